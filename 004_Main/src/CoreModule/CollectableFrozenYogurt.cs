@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// Pickup that flies to the player when the current picking container accepts it, then reports
+    /// the collected yogurt and destroys itself.
+    /// </summary>
+    public class CollectableFrozenYogurt : Entity
+    {
+        [SerializeField] private MeshRenderer meshRenderer;
+        public static Action<FrozenYogurt> Collected;
+
+        private FrozenYogurt frozenYogurt;
+        private bool collected;
+        private float flyingSpeed;
+
+        public bool IsFlying { get; private set; }
+
+        public void FlyToPlayer()
+        {
+            IsFlying = true;
+            var scale = transform.localScale;
+            // Reparenting can change the apparent scale, so the world-space scale read before it
+            // is written back as local scale.
+            transform.SetParent(FrozenYogurtFlyingToPlayerFlyingContainer.Instance.Transform);
+            transform.localScale = scale;
+            // Both tweens last 0.5s, so Collected fires about when the scale-down finishes and the
+            // object is destroyed.
+            transform.DOLocalMove(FrozenYogurtFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
+                .SetEase(Ease.InCubic).OnComplete(()=>Collected.Invoke(frozenYogurt));
+            transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
+        }
+
+        public override List<int> PackFlexData()
+        {
+            return null;
+        }
+
+        public override void UnpackFlexData(List<int> flexData)
+        {
+        
+        }
+
+        private void OnTriggerEnter(Collider other)
+        {
+            // Only colliders on layer 3 trigger collection; every other contact is ignored.
+            if (other.gameObject.layer != 3) return;
+        
+            if (!CurrentPickingContainerModel.Instance.AllowContainer(frozenYogurt,
+                    out var targetCollectIndex, out var mappedCone)) return;
+            Debug.Log("FY CHECK");
+            // Counts the yogurts already in the container so the per-container limit can be
+            // checked.
+            var currentCollectedCount = 0;
+            foreach (var collectable in CurrentPickingContainerModel.Instance.CollectedItems)
+            {
+                if (collectable.GetType() == typeof(FrozenYogurt))
+                {
+                    currentCollectedCount += 1;
+                }
+            }
+            // The limit applies only while the count is below the number of configured limits;
+            // past that, no limit is checked.
+            if (currentCollectedCount < GStack5.IceCreamLimitsForContainers.Count)
+            {
+                if (currentCollectedCount >= GStack5.IceCreamLimitsForContainers[targetCollectIndex].ToPlainInt())
+                    return;
+            }
+        
+            Camera.main.DOShakeRotation(0.3f,15,10,15);
+        
+            meshRenderer.enabled = false;
+            IsFlying = true;
+            collected = true;
+            FlyToPlayer();
+            PickableTutorial.Instance.OnCollect(frozenYogurt);
+        }
+        
+        private void LateUpdate()
+        {
+            if (collected)
+            {
+                // The lerp factor grows by elapsed time, so after about one second it reaches 1
+                // and snaps to the container.
+                flyingSpeed += Time.deltaTime;
+                frozenYogurt.transform.position =
+                    Vector3.Lerp(transform.position, FrozenYogurtFlyingToPlayerFlyingContainer.Instance.Transform.position,
+                        flyingSpeed);
+            }
+        }
+    }
+}

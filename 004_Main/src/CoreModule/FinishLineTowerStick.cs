@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace Main.CoreModule
+{
+	/// <summary>
+	/// Tower stick. The serialized Rigidbody and Collider let it switch between held in place and
+	/// free.
+	/// </summary>
+	public class FinishLineTowerStick : MonoBehaviour
+	{
+		[SerializeField]
+		private Material stickMaterial;
+		[SerializeField]
+		private GameObject nailObject;
+		[SerializeField]
+		private MeshRenderer meshRenderer;
+		[SerializeField]
+		private Rigidbody rb;
+		[SerializeField]
+		private Collider collider;
+
+		/// <summary>
+		/// Nail and Pop are the two states a stick can end in.
+		/// </summary>
+		public void Nail()
+		{
+
+		}
+
+		public void Pop()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace Main.CoreModule
+{
+	/// <summary>
+	/// Sets up the sky colors, reflection cubemap and main text outline. Each one has a separate
+	/// gold-level value.
+	/// </summary>
+	public class FogSetup : MonoBehaviour
+	{
+		[SerializeField]
+		private Color skyTopColor;
+		[SerializeField]
+		private Color skyBottomColor;
+		[SerializeField]
+		private Color goldSkyTopColor;
+		[SerializeField]
+		private Color goldSkyBottomColor;
+		/// <summary>
+		/// ColorUsage(false, false) hides alpha and HDR in the color picker, so the outline color
+		/// stays opaque and in low dynamic range.
+		/// </summary>
+		[SerializeField]
+		[ColorUsage(false, false)]
+		private Color mainTextOutlineColor;
+		[SerializeField]
+		[ColorUsage(false, false)]
+		private Color mainTextOutlineGoldLevelColor;
+		[SerializeField]
+		private Cubemap reflectionsMap;
+		[SerializeField]
+		private Cubemap reflectionsMapGoldLevel;
+		/// <summary>
+		/// This is a shared material asset, so any change made to it shows on all text that uses
+		/// it.
+		/// </summary>
+		[SerializeField]
+		private Material mainTextMaterial;
+		
+		private void Awake()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Main.CoreModule
+{
+    public class GoldMaterialRemapper : MonoBehaviour
+    {
+        [SerializeField] private MeshRenderer meshRenderer;
+        /// <summary>
+        /// Replacement materials to apply to the mesh renderer.
+        /// </summary>
+        [SerializeField] private List<Material> materials;
+
+        private void Awake()
+        {
+          
+        }
+    }
+}

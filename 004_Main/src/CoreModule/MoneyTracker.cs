@@ -1,0 +1,45 @@
+using Main.CoreModule.Events;
+using UnityEngine;
+
+namespace Main.CoreModule
+{
+    public class MoneyTracker : MonoBehaviour
+    {
+        public static MoneyTracker Instance;
+        /// <summary>
+        /// Subscribers receive the unrounded float total.
+        /// </summary>
+        public static System.Action<float> MoneyEarnedUpdated;
+
+        /// <summary>
+        /// Kept as a float so fractional earnings accumulate; reads round, e.g. 12.5 becomes 12
+        /// under banker's rounding.
+        /// </summary>
+        private float moneyEarned;
+
+        public int MoneyEarned => Mathf.RoundToInt(moneyEarned);
+
+        private void Awake()
+        {
+        }
+
+        private void OnEnable()
+        {
+        }
+
+        private void OnDisable()
+        {
+        }
+
+        private void OnCoinCollected()
+        {
+        }
+
+        /// <summary>
+        /// Multiplier scales the sale value of the sold popsicle.
+        /// </summary>
+        private void OnPopsicleSold(Popsicle popsicle, int multiplier)
+        {
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System.Collections;
+using UnityEngine;
+
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// Hook that spawns squash particles and eases the popsicle back on revive.
+    /// </summary>
+    public class PopsicleSquashVFX : PopsicleHook
+    {
+        private MeshRenderer m_PopsicleMeshRenderer;
+        private float m_ContentPositionFrom;
+        private float m_MeshPositionFrom;
+
+        protected override void OnSquashed()
+        {
+            // The colour is scaled by 10, giving channel values above 1.
+            VFXManager.Spawn(VFXManager.VFXType.SQUASH, PopsicleVFXUpdater.Instance.vfxTransform.position, Quaternion.identity, plMaterial: new Color(1f, 0.3607843f, 0.1921569f, 1f) * 10);
+        }
+
+        protected override void OnRevived()
+        {
+            StartCoroutine(ReviveRoutine());
+        }
+
+        /// <summary>
+        /// The target positions are captured at the moment of revive, so the first delta is zero
+        /// and the loop moves toward positions that were just read.
+        /// </summary>
+        private IEnumerator ReviveRoutine()
+        {
+            m_PopsicleMeshRenderer = m_Popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
+            m_ContentPositionFrom = m_Popsicle.ContentPosition;
+            m_MeshPositionFrom = m_Popsicle.MeshPosition;
+            
+            const float revivingTime = 0.1f;
+            var startTime = Time.time;
+
+            while (true)
+            {
+                var finished = Time.time - startTime >= revivingTime;
+                // The naming of these two deltas is swapped: the first is the mesh delta and the
+                // second is the content delta.
+                var meshContentPositionDelta = m_MeshPositionFrom - m_Popsicle.MeshPosition;
+                var contentMeshPositionDelta = m_ContentPositionFrom - m_Popsicle.ContentPosition;
+                
+                var meshPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * meshContentPositionDelta / revivingTime;
+                var contentPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * contentMeshPositionDelta / revivingTime;
+                
+                m_Popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
+                m_Popsicle.AddContentPositionOffset(contentPositionDeltaAmount);
+
+                if (finished)
+                    break;
+                
+                yield return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using TMPro;
+using UnityEngine;
+
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// Price label; LateUpdate currently does nothing.
+    /// </summary>
+    public class PriceTag : MonoBehaviour
+    {
+        [SerializeField] private TextMeshProUGUI textMesh;
+        
+        private void LateUpdate()
+        {
+        }
+
+        private string GetFormattedMoneyString(float money)
+        {
+            // The money value is truncated toward zero and not rounded.
+            return CoinUnitDefinitions.GetLargeCoinDisplayString((int) money);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Main.CoreModule
+{
+    public class RunwayHalf : Entity
+    {
+
+        
+        /// <summary>
+        /// Left empty, so no grid size override applies to this tile.
+        /// </summary>
+        protected override void OnGridSizeOverride()
+        {
+        }
+    }
+}

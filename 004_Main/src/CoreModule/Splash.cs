@@ -1,0 +1,28 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace Main.CoreModule {
+    public class Splash : MonoBehaviour {
+        
+        /// <summary>
+        /// The first Splash to wake becomes the shared instance; later ones never replace it.
+        /// </summary>
+        public static Splash Instance;
+        
+        [SerializeField] private GameObject content;
+        /// <summary>
+        /// Only this class can set IsShowing, so callers can read the splash state but not change
+        /// it.
+        /// </summary>
+        public bool IsShowing { get; private set; }
+
+        private void Awake() {
+            if (Instance == null) Instance = this;
+        }
+
+        private IEnumerator Start() {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,268 @@
+using Main.CoreModule;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Main.DebugModule
+{
+	// Token: 0x02000125 RID: 293
+	public partial class Debugger : MonoBehaviour
+	{
+		/// <summary>
+		/// Toggles visibility of the debug text found in Awake.
+		/// </summary>
+		public void ShowMaxDebugger()
+		{
+			this.active = !this.active;
+			this.txt.gameObject.SetActive(this.active);
+		}
+
+		public void HardReset()
+		{
+			StateManager.HardReset();
+			SceneManager.LoadScene("Game");
+		}
+
+		/// <summary>
+		/// Levels are clamped to 33..786; stepping past 786 stays there with the gold target at 10.
+		/// </summary>
+		public void NextLevel()
+		{
+			int num = StateManager.CurrentLevel;
+			if (num < 786)
+			{
+				num++;
+				StateManager.TargetGoldLevel = 1;
+			}
+			else
+			{
+				num = 786;
+				StateManager.TargetGoldLevel = 10;
+			}
+			StateManager.CurrentLevel = num;
+			StateManager.Update();
+			SceneManager.LoadScene("Game");
+		}
+
+		public void PreviousLevel()
+		{
+			int num = StateManager.CurrentLevel;
+			// At level 33 nothing changes but the scene still reloads.
+			if (num > 33)
+			{
+				num--;
+				StateManager.TargetGoldLevel = 1;
+			}
+			StateManager.CurrentLevel = num;
+			StateManager.Update();
+			SceneManager.LoadScene("Game");
+		}
+
+		/// <summary>
+		/// The gold target runs 1..10; going past 10 moves to the next level at target 1, e.g.
+		/// level 40 target 10 becomes level 41 target 1.
+		/// </summary>
+		public void NextGoldLevel()
+		{
+			int num = StateManager.TargetGoldLevel;
+			int num2 = StateManager.CurrentLevel;
+			if (num < 10)
+			{
+				num++;
+			}
+			else if (num2 < 786)
+			{
+				num = 1;
+				num2++;
+			}
+			StateManager.TargetGoldLevel = num;
+			StateManager.CurrentLevel = num2;
+			StateManager.Update();
+			SceneManager.LoadScene("Game");
+		}
+
+		public void PreviousGoldLevel()
+		{
+			int num = StateManager.TargetGoldLevel;
+			int num2 = StateManager.CurrentLevel;
+			if (num > 1)
+			{
+				num--;
+			}
+			else if (num2 > 33)
+			{
+				num = 10;
+				num2--;
+			}
+			StateManager.TargetGoldLevel = num;
+			StateManager.CurrentLevel = num2;
+			StateManager.Update();
+			SceneManager.LoadScene("Game");
+		}
+
+		/// <summary>
+		/// Each step moves the gold target by one and carries into the level, so shifting by 5 from
+		/// level 40 target 8 ends at level 41 target 3. At the ends of 33..786 the steps stop
+		/// having effect.
+		/// </summary>
+		public void ShiftLevels(int shiftAmount)
+		{
+			int num = StateManager.TargetGoldLevel;
+			int num2 = StateManager.CurrentLevel;
+			if (shiftAmount > 0)
+			{
+				for (int i = 0; i < shiftAmount; i++)
+				{
+					if (num < 10)
+					{
+						num++;
+					}
+					else if (num2 < 786)
+					{
+						num = 1;
+						num2++;
+					}
+				}
+			}
+			else
+			{
+				for (int j = 0; j > shiftAmount; j--)
+				{
+					if (num > 1)
+					{
+						num--;
+					}
+					else if (num2 > 33)
+					{
+						num = 10;
+						num2--;
+					}
+				}
+			}
+			StateManager.TargetGoldLevel = num;
+			StateManager.CurrentLevel = num2;
+			StateManager.Update();
+			SceneManager.LoadScene("Game");
+		}
+
+		public void MaxMoney()
+		{
+			StateManager.AddCoins(10000, false);
+		}
+
+		private void Awake()
+		{
+			// Only the first instance survives scene loads; later copies destroy themselves.
+			if (Debugger.instance)
+			{
+				Object.Destroy(base.gameObject);
+				return;
+			}
+			Debugger.instance = this;
+			Object.DontDestroyOnLoad(base.gameObject);
+			this.active = false;
+			this.txt = base.GetComponentInChildren<TextMeshProUGUI>(true);
+			SceneManager.sceneLoaded += this.OnSceneLoaded;
+		}
+
+		private void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)
+		{
+			this.lvltxtmsh.text = "Level: " + StateManager.Level.ToString();
+		}
+
+		/// <summary>
+		/// Sets all five themes, ten costumes each, every level 33..786 to gold 10, and each
+		/// upgrade to level 1, then saves before reloading.
+		/// </summary>
+		private void UnlockEverything()
+		{
+			int num = 33;
+			for (int i = 1; i <= 5; i++)
+			{
+				StateManager.UnlockTheme(i);
+				for (int j = 1; j <= 10; j++)
+				{
+					StateManager.UnlockCostume(i, j);
+				}
+			}
+			StateManager.SetCostumeForTheme(1, 2);
+			StateManager.SetCostumeForTheme(2, 2);
+			StateManager.SetCostumeForTheme(3, 2);
+			StateManager.SetCostumeForTheme(4, 2);
+			StateManager.SetCostumeForTheme(5, 2);
+			StateManager.EnableCostume(1, 1);
+			StateManager.EnableCostume(2, 3);
+			StateManager.EnableCostume(3, 6);
+			StateManager.EnableCostume(4, 8);
+			StateManager.EnableCostume(5, 9);
+			StateManager.SelectedTheme = 1;
+			TargetLevel[] targetLevels = LevelProvider.Instance.TargetLevels;
+			for (int k = 33; k <= 786; k++)
+			{
+				StateManager.SetGoldLevel(k, 10);
+			}
+			StateManager.AddCoins(900000, false);
+			StateManager.UpdateShieldUpgradeCost(num);
+			StateManager.OfflineEarningsUpgradeCost = num;
+			StateManager.PopsicleValueUpgradeCost = num;
+			StateManager.ShieldUpgradeLevel = 1;
+			StateManager.OfflineEarningsUpgradeLevel = 1;
+			StateManager.PopsicleValueUpgradeLevel = 1;
+			StateManager.CurrentLevel = 786;
+			StateManager.TargetGoldLevel = 10;
+			StateManager.Save();
+			SceneManager.LoadScene("Game");
+		}
+
+		/// <summary>
+		/// All shortcuts need Left Control held.
+		/// </summary>
+		private void Update()
+		{
+			if (Input.GetKey(KeyCode.LeftControl))
+			{
+				if (Input.GetKeyDown(KeyCode.Home))
+				{
+					this.HardReset();
+				}
+				if (Input.GetKeyDown(KeyCode.PageUp))
+				{
+					this.NextLevel();
+				}
+				if (Input.GetKeyDown(KeyCode.PageDown))
+				{
+					this.PreviousLevel();
+				}
+				if (Input.GetKeyDown(KeyCode.F1))
+				{
+					this.NextGoldLevel();
+				}
+				if (Input.GetKeyDown(KeyCode.F2))
+				{
+					this.PreviousGoldLevel();
+				}
+				if (Input.GetKeyDown(KeyCode.F4))
+				{
+					this.MaxMoney();
+				}
+				if (Input.GetKeyDown(KeyCode.F5))
+				{
+					this.UnlockEverything();
+				}
+				if (Input.GetKeyDown(KeyCode.F3))
+				{
+					this.ShiftLevels(5);
+				}
+				if (Input.GetKeyDown(KeyCode.End))
+				{
+					this.ShiftLevels(-5);
+				}
+			}
+		}
+
+		private static Debugger instance;
+
+		[SerializeField]
+		private TextMeshProUGUI lvltxtmsh;
+	}
+}

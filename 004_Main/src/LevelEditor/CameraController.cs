@@ -1,0 +1,65 @@
+using Main.InputModule;
+using UnityEngine;
+
+namespace Main.LevelEditor
+{
+	// Token: 0x0200012C RID: 300
+	public class CameraController : MonoBehaviour
+	{
+		/// <summary>
+		/// Move and Pivot both react to the middle button, so one drag pans and rotates at the same
+		/// time.
+		/// </summary>
+		private void Update()
+		{
+			this.Move();
+			this.Dolly();
+			this.Pivot();
+		}
+
+		private void Move()
+		{
+			InputState inputState = InputHandler.Instance.InputState;
+			if (inputState.MiddleMouseButtonPressed)
+			{
+				Debug.Log("Snaking");
+				// Pan speed scales with screen width and camera depth.
+				float d = base.transform.localPosition.z * (0.2f * (float)Screen.width / 1000f);
+				Vector3 translation = -inputState.MouseDelta.x * d * base.transform.right;
+				float d2 = 0.9f * (0.5f * ((float)Screen.height / 100f) / base.transform.GetComponent<Camera>().orthographicSize);
+				Vector3 translation2 = -inputState.MouseDelta.y * d2 * base.transform.up;
+				base.transform.Translate(translation, Space.World);
+				base.transform.Translate(translation2, Space.World);
+			}
+		}
+
+		private void Dolly()
+		{
+			Camera component = base.transform.GetComponent<Camera>();
+			InputState inputState = InputHandler.Instance.InputState;
+			if (inputState.ScrollWheelValue != 0f)
+			{
+				Vector3 translation = (inputState.ScrollWheelValue > 0f) ? (0.05f * base.transform.forward + 0.1f * base.transform.up) : (0.05f * -(base.transform.forward + base.transform.up));
+				base.transform.Translate(translation, Space.World);
+			}
+			// Orthographic size follows depth, e.g. z of -2 on a 1000-pixel screen gives 1 + 5 =
+			// 6.
+			component.orthographicSize = base.transform.localPosition.z * -0.5f + 0.5f * ((float)Screen.height / 100f);
+		}
+
+		private void Pivot()
+		{
+			InputState inputState = InputHandler.Instance.InputState;
+			if (inputState.MiddleMouseButtonPressed)
+			{
+				Vector3 eulerAngles = base.transform.eulerAngles;
+				eulerAngles.y += 0.2f * inputState.MouseDelta.x;
+				eulerAngles.x -= 0.2f * inputState.MouseDelta.y;
+				base.transform.rotation = Quaternion.Euler(eulerAngles);
+			}
+		}
+
+		[SerializeField]
+		private Transform camTransform;
+	}
+}

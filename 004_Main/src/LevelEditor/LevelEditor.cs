@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using Main.CoreModule;
+using Main.InputModule;
+using Main.LevelEditor.UI;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Main.LevelEditor
+{
+	// Token: 0x0200012E RID: 302
+	public partial class LevelEditor : MonoBehaviour
+	{
+		/// <summary>
+		/// The last element of the stack is the view on top; null only when the stack is empty.
+		/// </summary>
+		public EditorView ActiveView
+		{
+			get
+			{
+				if (this.activeViewsStack.Count <= 0)
+				{
+					return null;
+				}
+				return this.activeViewsStack[this.activeViewsStack.Count - 1];
+			}
+		}
+
+		public void SelectTool(Tool tool)
+		{
+			this.activeTool = tool;
+			Action<Tool> toolSelected = LevelEditor.ToolSelected;
+			if (toolSelected != null)
+			{
+				toolSelected(this.activeTool);
+			}
+			Action<Tool> toolToggled = LevelEditor.ToolToggled;
+			if (toolToggled == null)
+			{
+				return;
+			}
+			toolToggled(this.activeTool);
+		}
+
+		private void Awake()
+		{
+			LevelEditor.Instance = this;
+		}
+
+		private void Start()
+		{
+			this.activeViewsStack.Add(this.view);
+		}
+
+		private void OnEnable()
+		{
+			EditorFileSystem.Init();
+			EditorAction.ActionInitialized += this.OnActionInitialized;
+			InputHandler.KeyPressed += this.OnKeyPressed;
+			InputHandler.ContextualMenuInvoked += this.OnContextualMenuInvoked;
+			InputHandler.Cancel += this.OnCancel;
+			InputHandler.Delete += this.OnDelete;
+			InputHandler.Undo += this.OnUndo;
+			InputHandler.Redo += this.OnRedo;
+			InputHandler.GridClick += this.OnGridClick;
+			InputHandler.GridDragBegin += this.OnGridDragBegin;
+			InputHandler.GridDrag += this.OnGridDrag;
+			InputHandler.GridDragEnd += this.OnGridDragEnd;
+			Utils.LoadResources();
+		}
+
+		private void OnDisable()
+		{
+			EditorAction.ActionInitialized -= this.OnActionInitialized;
+			InputHandler.KeyPressed -= this.OnKeyPressed;
+			InputHandler.ContextualMenuInvoked -= this.OnContextualMenuInvoked;
+			InputHandler.Cancel -= this.OnCancel;
+			InputHandler.Delete -= this.OnDelete;
+			InputHandler.Undo -= this.OnUndo;
+			InputHandler.Redo -= this.OnRedo;
+			InputHandler.GridClick -= this.OnGridClick;
+			InputHandler.GridDragBegin -= this.OnGridDragBegin;
+			InputHandler.GridDrag -= this.OnGridDrag;
+			InputHandler.GridDragEnd -= this.OnGridDragEnd;
+		}
+
+		/// <summary>
+		/// The base view is never pushed; any other view is stacked and the base view hidden.
+		/// </summary>
+		private void OnViewEnabled(EditorView view)
+		{
+			if (view == this.view)
+			{
+				return;
+			}
+			this.activeViewsStack.Add(view);
+			this.view.SetActive(false);
+			Action<EditorView> viewDisplayedUpdated = LevelEditor.ViewDisplayedUpdated;
+			if (viewDisplayedUpdated == null)
+			{
+				return;
+			}
+			viewDisplayedUpdated(this.ActiveView);
+		}
+
+		/// <summary>
+		/// The base view shows again only when it is back on top, and then the camera tool is
+		/// selected.
+		/// </summary>
+		private void OnViewDisabled(EditorView view)
+		{
+			if (view == this.view)
+			{
+				return;
+			}
+			this.activeViewsStack.Remove(view);
+			this.view.SetActive(this.ActiveView == this.view);
+			if (this.ActiveView == this.view)
+			{
+				this.SelectTool(new CameraTool());
+			}
+			Action<EditorView> viewDisplayedUpdated = LevelEditor.ViewDisplayedUpdated;
+			if (viewDisplayedUpdated == null)
+			{
+				return;
+			}
+			viewDisplayedUpdated(this.ActiveView);
+		}
+
+		private void OnKeyPressed(KeyCode keyCode)
+		{
+			if (keyCode == KeyCode.End)
+			{
+				this.OnDelete();
+			}
+		}
+
+		private void OnCancel()
+		{
+		}
+
+		private void OnDelete()
+		{
+		}
+
+		private void OnContextualMenuInvoked(Vector2 inputPosition)
+		{
+		}
+
+		/// <summary>
+		/// The surface layer is checked first, so it wins over a runway entity in the same cell.
+		/// </summary>
+		private void OnGridClick(Vector2Int position)
+		{
+			Entity entityAtCell = EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, position);
+			if (entityAtCell == null)
+			{
+				entityAtCell = EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Runway, position);
+			}
+			this.activeTool.OnCellTouched(position, entityAtCell);
+		}
+
+		private void OnGridDragBegin(Vector2Int position)
+		{
+			Entity entityAtCell = EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, position);
+			if (entityAtCell == null)
+			{
+				entityAtCell = EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Runway, position);
+			}
+			this.activeTool.OnCellDragBegin(position, entityAtCell);
+		}
+
+		private void OnGridDrag(Vector2Int from, Vector2Int to)
+		{
+			this.activeTool.OnCellDrag(from, to);
+		}
+
+		private void OnGridDragEnd(Vector2Int from, Vector2Int to)
+		{
+			this.activeTool.OnCellDragEnd(from, to);
+		}
+
+		/// <summary>
+		/// actionsQueueIndex points at the last applied action; -1 means nothing left to undo.
+		/// </summary>
+		private void OnUndo()
+		{
+			if (this.actionsQueueIndex < 0)
+			{
+				return;
+			}
+			EditorAction editorAction = this.actionsQueue[this.actionsQueueIndex];
+			this.actionsQueueIndex--;
+			editorAction.Undo();
+			// ActionPerformed is invoked without a null check, so a listener must be subscribed
+			// before undo or redo runs.
+			EditorAction.ActionPerformed(editorAction);
+		}
+
+		private void OnRedo()
+		{
+			if (this.actionsQueueIndex + 1 >= this.actionsQueue.Count)
+			{
+				return;
+			}
+			this.actionsQueueIndex++;
+			EditorAction editorAction = this.actionsQueue[this.actionsQueueIndex];
+			editorAction.Redo();
+			EditorAction.ActionPerformed(editorAction);
+		}
+
+		/// <summary>
+		/// A new action drops every undone action after the index, so redo history is lost.
+		/// </summary>
+		private void OnActionInitialized(EditorAction action)
+		{
+			if (this.actionsQueueIndex + 1 < this.actionsQueue.Count)
+			{
+				this.actionsQueue.RemoveRange(this.actionsQueueIndex + 1, this.actionsQueue.Count - (this.actionsQueueIndex + 1));
+			}
+			this.actionsQueue.Add(action);
+			// The history keeps at most 100 actions; the oldest goes first.
+			if (this.actionsQueue.Count > 100)
+			{
+				this.actionsQueue.RemoveAt(0);
+			}
+			this.actionsQueueIndex = this.actionsQueue.Count - 1;
+		}
+
+		public static LevelEditor Instance;
+
+		public static Action<EditorView> ViewDisplayedUpdated;
+
+		public static Action<Tool> ToolSelected;
+
+		public static Action<Tool> ToolToggled;
+
+		private List<EditorView> activeViewsStack;
+
+		private Tool activeTool;
+
+		private int actionsQueueIndex;
+
+		private List<EditorAction> actionsQueue;
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Main.UIModule.BonusGame
+{
+	// Token: 0x02000124 RID: 292
+	public class ExitBonusGame : MonoBehaviour
+	{
+		public void Exit()
+		{
+			// Leaving is handled entirely by the assigned bonus board.
+			this.bonusBoard.ExitGame();
+		}
+
+		[SerializeField]
+		private BonusWheelBoard bonusBoard;
+	}
+}

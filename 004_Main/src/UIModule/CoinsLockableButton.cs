@@ -1,0 +1,101 @@
+using Main.ConfigModule;
+using Main.CoreModule;
+using System.Globalization;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Main.UIModule
+{
+    /// <summary>
+    /// Locked button that shows the player's money, using a currency-formatted label and a coin
+    /// icon sized to fit the text width.
+    /// </summary>
+    public class CoinsLockableButton : LockableButton
+    {
+        [SerializeField] private Color outlineColor = Color.white;
+        [SerializeField] private Color outlineColorDisabled;
+        [SerializeField] private TextMeshProUGUI costTextMesh = null;
+        [SerializeField] private TextMeshProUGUI costTextMeshOutline = null;
+        [SerializeField] private Image coinOutlineImage = null;
+        [SerializeField] private RectTransform coinRectTransform = null;
+        [SerializeField] private GameObject notificationIconObject = null;
+
+        public override void Lock(bool isLocked)
+        {
+            base.Lock(isLocked);
+
+            // Overwrites the serialized outlineColor on every lock change, so its Inspector value
+            // only matters until the first call.
+            outlineColor = isLocked ? outlineColorDisabled : Color.white;
+            coinOutlineImage.color = outlineColor;
+            costTextMeshOutline.color = outlineColor;
+
+            if (notificationIconObject != null)
+                notificationIconObject.SetActive(!isLocked);
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+
+            // The notification icon is visible exactly when the button is unlocked.
+            if (notificationIconObject != null)
+                notificationIconObject.SetActive(!isLocked);
+
+            ItemManager.Instance.ItemsModifiedEvent += OnItemsModified;
+
+            // costTextMesh must be assigned here; this line and the width check below read it
+            // without a null check.
+            if (costTextMeshOutline != null)
+                costTextMeshOutline.text = costTextMesh.text;
+
+            OnItemsModified();
+        }
+
+        private void OnDisable()
+        {
+            ItemManager.Instance.ItemsModifiedEvent -= OnItemsModified;
+        }
+
+        /// <summary>
+        /// The label shows the player's current money, not the item's cost.
+        /// </summary>
+        private void OnItemsModified()
+        {
+            int money = ItemManager.Instance.GetMoney();
+
+            string s = GetFormattedMoneyString(money);
+
+            if (costTextMesh != null)
+                costTextMesh.text = s;
+            if (costTextMeshOutline != null)
+                costTextMeshOutline.text = s;
+
+            // Resize coins.
+            float magnitude = costTextMesh.textBounds.size.x;
+            // Text width thresholds in pixels map to coin widths: up to 64 gives 24, over 64 gives
+            // 28, over 95 gives 32, and over 130 gives 36.
+            if (magnitude <= 64.0f)
+                coinRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 24.0f);
+            if (magnitude > 64.0f)
+                coinRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 28.0f);
+            if (magnitude > 95.0f)
+                coinRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 32.0f);
+            if (magnitude > 130.0f)
+                coinRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 36.0f);
+        }
+
+        private string GetFormattedMoneyString(int money)
+        {
+            // Since we are using a decimal and not a float, we need to cut off the decimal spot in the string
+            // i.e. "$0,099.99" gets turned into "$0,099"
+            string s = (((decimal)(money) / 100)).ToString("C", CultureInfo.GetCultureInfo(LocaleSettings.Instance.Locale));
+            // Drops the last three characters, for example "$99.99" becomes "$99". This assumes
+            // the currency symbol is not placed after the amount.
+            s = s.Substring(0, s.Length - 3);
+
+            return s;
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System.Collections;
+using TMPro;
+using UnityEngine;
+using LionStudios.Suite.Analytics;
+using Main.CoreModule;
+
+namespace Main.UIModule
+{
+    public class LevelCleared : MonoBehaviour
+    {
+        public static LevelCleared Instance;
+
+        [SerializeField]
+        private GameObject content;
+
+        [SerializeField]
+        private TextMeshProUGUI textMesh;
+
+        [SerializeField]
+        private Transform stamp;
+
+        [SerializeField]
+        private CanvasGroup canvasGroup;
+
+        public void Show()
+        {
+            content.SetActive(true);
+        }
+
+        void Awake()
+        {
+        }
+
+        void OnEnable()
+        {
+        }
+
+        void OnDisable()
+        {
+        }
+
+        void OnGameStateUpdated(GameState gameState)
+        {
+        }
+
+        IEnumerator AnimateRoutine(Transform target, float delay)
+        {
+            // Starts 50 times larger, waits delay seconds, then eases toward normal size.
+            target.transform.localScale = Vector3.one * 50f;
+
+            float lerper = 0;
+            while (lerper < delay)
+            {
+                lerper += Time.deltaTime;
+                yield return null;
+            }
+
+            // Lerp only approaches 1 asymptotically, so the loop stops as soon as x reaches 1 or
+            // less and scale is then snapped to exactly one.
+            while (target.transform.localScale.x > 1f)
+            {
+                target.transform.localScale = Vector3.Lerp(target.transform.localScale, Vector3.one, Time.deltaTime * 10f);
+
+                yield return null;
+            }
+
+            target.transform.localScale = Vector3.one;
+
+            yield return null;
+        }
+
+        IEnumerator AnimateStampRoutine()
+        {
+            // Stamp gets a random tilt between -30 and 30 degrees each time.
+            Vector3 finalAngle = new Vector3(0f, 0f, Random.Range(-30f, 30f));
+
+            stamp.transform.localEulerAngles = finalAngle;
+            yield return null;
+        }
+    }
+}

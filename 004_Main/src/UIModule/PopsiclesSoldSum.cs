@@ -1,0 +1,67 @@
+using System.Collections;
+using Main.CoreModule;
+using Main.Extensions;
+using Main.Managers;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Assertions;
+
+namespace Main.UIModule
+{
+	/// <summary>
+	/// Shows the running money total while the player waits or moves, and hides it when the
+	/// end-of-level sequence begins.
+	/// </summary>
+	public class PopsiclesSoldSum : MonoBehaviour
+	{
+		[SerializeField]
+		private GameObject content;
+		[SerializeField]
+		private TextMeshProUGUI textMesh;
+
+		private void OnEnable()
+		{
+			Player.Event.StateUpdated += this.OnPlayerStateUpdated;
+			MoneyManager.OnMoneyUpdated += this.OnMoneyUpdated;
+			EndOfLevelManager.OnEolSequenceBegin += OnEOLSequenceBegin;
+		}
+
+		private void OnDisable()
+		{
+			Player.Event.StateUpdated -= this.OnPlayerStateUpdated;
+			MoneyManager.OnMoneyUpdated -= this.OnMoneyUpdated;
+			EndOfLevelManager.OnEolSequenceBegin -= this.OnEOLSequenceBegin;
+		}
+
+		private void OnPlayerStateUpdated(PlayerState state)
+		{
+			// Any other player state hides the total.
+			this.content.gameObject.SetActive(state == PlayerState.Waiting || state == PlayerState.Moving);
+		}
+
+		private void OnEOLSequenceBegin()
+		{
+			this.content.gameObject.SetActive(false);
+		}
+
+		private void OnMoneyUpdated(float money)
+		{
+			this.textMesh.text = this.GetFormattedMoneyString(money);
+			
+			// Each update jumps to double size and shrinks back over 0.15 s; rapid updates start
+			// overlapping scale coroutines.
+			this.transform.localScale = Vector3.one * 2;
+			this.StartCoroutine(this.AnimateScaleRoutine());
+		}
+
+		private IEnumerator AnimateScaleRoutine()
+		{
+			yield return this.transform.ScaleTo(Vector3.one * 1f, 0.15f);
+		}
+		
+		private string GetFormattedMoneyString(float money)
+		{
+			return MoneyManager.Instance.Formatter.Format(money);
+		}
+	}
+}

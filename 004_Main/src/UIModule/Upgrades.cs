@@ -1,0 +1,198 @@
+using System;
+using Main.CoreModule;
+using Main.InputModule;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Main.UIModule
+{
+	// Token: 0x02000121 RID: 289
+	public class Upgrades : MonoBehaviour
+	{
+		/// <summary>
+		/// A level below 1 marks the upgrade as bought by rewarded ad, so the transaction carries
+		/// RVWatched true in that case and the coin cost otherwise.
+		/// </summary>
+		public void PurchaseShieldUpgrade()
+		{
+			int upgradeLevel = StateManager.ShieldUpgradeLevel;
+			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.Shield, StateManager.ShieldUpgradeCost, upgradeLevel < 1);
+			// The static event is copied to a local before the null check so a handler removed
+			// between check and call cannot cause a null invocation.
+			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
+			if (upgradePurchased != null)
+			{
+				upgradePurchased(obj);
+			}
+		}
+
+		public void PurchaseOfflineEarningsUpgrade()
+		{
+			int upgradeLevel = StateManager.OfflineEarningsUpgradeLevel;
+			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.OfflineEarnings, StateManager.OfflineEarningsUpgradeCost, upgradeLevel < 1);
+			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
+			if (upgradePurchased != null)
+			{
+				upgradePurchased(obj);
+			}
+		}
+
+		public void PurchasePopsicleValueUpgrade()
+		{
+			int upgradeLevel = StateManager.PopsicleValueUpgradeLevel;
+			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.PopsicleValue, StateManager.PopsicleValueUpgradeCost, upgradeLevel < 1);
+			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
+			if (upgradePurchased != null)
+			{
+				upgradePurchased(obj);
+			}
+		}
+
+		/// <summary>
+		/// The shop starts hidden; OnEnable then subscribes and refreshes every time it is shown.
+		/// </summary>
+		private void Awake()
+		{
+			base.gameObject.SetActive(false);
+		}
+
+		private void OnEnable()
+		{
+			// Every subscription here has a matching removal in OnDisable; add and remove handlers
+			// in pairs or a hidden shop keeps receiving events.
+			StateManager.GameStateUpdated += this.OnGameStateUpdated;
+			StateManager.OfflineEarningsCollected += this.OnOfflineEarningsCollected;
+			StateManager.CoinsSpentInStore += this.OnCoinsSpentInStore;
+			UiUtils.RewardedAdCompleted += this.OnRewardedAdCompleted;
+			UiUtils.RewardedAdHidden += this.OnRewardedAdHidden;
+			// Refreshing on enable covers state changes that happened while the shop was hidden
+			// and unsubscribed.
+			this.UpdateGUI();
+		}
+
+		private void OnDisable()
+		{
+			StateManager.GameStateUpdated -= this.OnGameStateUpdated;
+			StateManager.OfflineEarningsCollected -= this.OnOfflineEarningsCollected;
+			StateManager.CoinsSpentInStore -= this.OnCoinsSpentInStore;
+			UiUtils.RewardedAdCompleted -= this.OnRewardedAdCompleted;
+			UiUtils.RewardedAdHidden -= this.OnRewardedAdHidden;
+		}
+
+		private void OnGameStateUpdated(GameState gameState)
+		{
+			this.UpdateGUI();
+		}
+
+		private void OnOfflineEarningsCollected()
+		{
+			this.UpdateGUI();
+		}
+
+		private void OnCoinsSpentInStore(int a)
+		{
+			this.UpdateGUI();
+		}
+
+		/// <summary>
+		/// Only acts when this shop requested the ad; ad events raised for other screens are
+		/// ignored.
+		/// </summary>
+		private void OnRewardedAdCompleted()
+		{
+			if (this.awaitingAdCallback)
+			{
+				this.awaitingAdCallback = false;
+				// rewardedAdCompleted is true only while the purchase event runs, then cleared at
+				// once.
+				this.rewardedAdCompleted = true;
+				this.adLoadRaycastBlocker.SetActive(false);
+				Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
+				if (upgradePurchased != null)
+				{
+					// An ad-granted upgrade is sent with a cost of 0 and RVWatched true for
+					// whatever rvUpgrade holds.
+					upgradePurchased(new UpgradePurchaseTransaction(this.rvUpgrade, 0, true));
+				}
+				this.rewardedAdCompleted = false;
+			}
+		}
+
+		/// <summary>
+		/// Closing the ad without completing it just releases the input blocker; no purchase is
+		/// raised.
+		/// </summary>
+		private void OnRewardedAdHidden()
+		{
+			if (this.awaitingAdCallback)
+			{
+				this.awaitingAdCallback = false;
+				this.adLoadRaycastBlocker.SetActive(false);
+			}
+		}
+
+		private void UpdateGUI()
+		{
+			this.shieldUpgrade.SetState(this.GetUpgradeState(StateManager.ShieldUpgradeLevel));
+			this.offlineEarningsUpgrade.SetState(this.GetUpgradeState(StateManager.OfflineEarningsUpgradeLevel));
+			this.popsicleValueUpgrade.SetState(this.GetUpgradeState(StateManager.PopsicleValueUpgradeLevel));
+		}
+
+		/// <summary>
+		/// Levels map as: below 1 is RewardedVideo, 1 and 2 are Coins, 3 or more is Maxed.
+		/// </summary>
+		private UpgradeState GetUpgradeState(int upgradeLevel)
+		{
+			if (upgradeLevel < 1)
+			{
+				return UpgradeState.RewardedVideo;
+			}
+			if (upgradeLevel >= 3)
+			{
+				return UpgradeState.Maxed;
+			}
+			return UpgradeState.Coins;
+		}
+
+		public static Action<UpgradePurchaseTransaction> UpgradePurchased;
+
+		[SerializeField]
+		private GameObject content;
+
+		[SerializeField]
+		private Upgrade shieldUpgrade;
+
+		[SerializeField]
+		private Upgrade offlineEarningsUpgrade;
+
+		[SerializeField]
+		private Upgrade popsicleValueUpgrade;
+
+		[SerializeField]
+		private GameObject adLoadRaycastBlocker;
+
+		private UpgradeType rvUpgrade;
+
+		private bool awaitingAdCallback;
+
+		private bool rewardedAdCompleted;
+	}
+
+	// Token: 0x02000123 RID: 291
+	public struct UpgradePurchaseTransaction
+	{
+		public UpgradePurchaseTransaction(UpgradeType type, int coinsCost, bool rvWatched)
+		{
+			this.UpgradeType = type;
+			this.CoinsCost = coinsCost;
+			this.RVWatched = rvWatched;
+		}
+
+		public readonly UpgradeType UpgradeType;
+
+		public readonly int CoinsCost;
+
+		public readonly bool RVWatched;
+	}
+}
