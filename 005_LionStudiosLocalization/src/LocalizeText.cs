@@ -24,7 +24,7 @@ namespace LionStudios.Localization
             // object has no Text component.
             if (text != null)
             {
-                // Languages outside capslockBlackList get only their first letter raised; listed
+                // Languages on capslockBlackList get only their first letter raised; other
                 // languages get the whole string upper-cased.
                 if (Strings.CheckIfNotCapsLockText())
                     text.text = char.ToUpper(Strings.Get(keyword)[0]) + Strings.Get(keyword).Substring(1);

@@ -11,7 +11,7 @@ namespace LionStudios.Localization
     {
         private static Strings strings;
 
-        static string stringsResourceFileName = "";
+        static string stringsResourceFileName = "Strings";
 
         [SerializeField, Tooltip("By default, the Strings class initializes based upon the set device language.  By setting this value to true, you can override the automatic languge detection and set the language manually using the field below.")]
         bool overrideDeviceLanguage;
@@ -191,6 +191,12 @@ namespace LionStudios.Localization
             var headerCount = 0;
             for (int i = 0; i < headerRow.Length; i++)
             {
+                // The ID column is the one column the check below expects beside the languages.
+                if (headerRow[i] == "ID")
+                {
+                    headerCount++;
+                    continue;
+                }
                 if (headerRow[i] == deviceLanguage.ToString())
                 {
                     // After a match, the unified value is used when comparing the remaining
@@ -225,7 +231,7 @@ namespace LionStudios.Localization
                     }
                 }
             }
-            // Every listed language column plus one more must match. With three available
+            // Every listed language column plus the ID column must match. With three available
             // languages, four matching columns are required.
             if (headerCount != availableLanguages.Count + 1)
             {
@@ -287,7 +293,7 @@ namespace LionStudios.Localization
         public static bool CheckIfNotCapsLockText()
         {
             // Checks the device language, not languageOverride.
-            return !Instance.capslockBlackList.Contains(Application.systemLanguage);
+            return Instance.capslockBlackList.Contains(Application.systemLanguage);
         }
 
         public List<SystemLanguage> CapslockBlackList => capslockBlackList;

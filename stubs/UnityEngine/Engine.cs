@@ -1,0 +1,202 @@
+// Stand-in for Unity's player loop. Engine.Frame is the stand-in's own entry: the host and the tests drive frames with it; project code never calls it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Engine
+    {
+        internal static readonly List<GameObject> gameObjects = new List<GameObject>();
+        internal static readonly List<Object> destroyQueue = new List<Object>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        private static readonly HashSet<Component> awoken = new HashSet<Component>();
+        private static readonly HashSet<Component> started = new HashSet<Component>();
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+        /// <summary>Every live GameObject, in creation order.</summary>
+        public static IReadOnlyList<GameObject> Objects => gameObjects;
+
+        /// <summary>One frame of dt unscaled seconds: Start, Update, coroutines, LateUpdate, end of frame, destroys.</summary>
+        public static void Frame(float dt = 1f / 60f)
+        {
+            Time.Advance(dt);
+            Behaviours().Where(b => !started.Contains(b)).ToList().ForEach(b =>
+            {
+                started.Add(b);
+                if (Call(b, "Start") is System.Collections.IEnumerator routine)
+                {
+                    b.StartCoroutine(routine);
+                }
+            });
+            Behaviours().ForEach(b => Call(b, "Update"));
+            StepCoroutines(false);
+            Behaviours().ForEach(b => Call(b, "LateUpdate"));
+            StepCoroutines(true);
+            Input.EndFrame();
+            DestroyQueued();
+        }
+
+        internal static void HierarchyActivated(GameObject root, bool active)
+        {
+            foreach (Transform t in root.transform.SelfAndDescendants())
+            {
+                if (!ActiveBelow(t, root.transform))
+                {
+                    continue;
+                }
+                foreach (Component c in t.gameObject.LiveComponents)
+                {
+                    if (active)
+                    {
+                        Awaken(c);
+                        Enable(c);
+                    }
+                    else
+                    {
+                        Disable(c);
+                    }
+                }
+            }
+        }
+
+        private static bool ActiveBelow(Transform t, Transform root)
+        {
+            return t == root || (t.gameObject.activeSelf && ActiveBelow(t.parent, root));
+        }
+
+        internal static void Awaken(Component component)
+        {
+            if (awoken.Add(component))
+            {
+                Call(component, "Awake");
+            }
+        }
+
+        internal static void Enable(Component component)
+        {
+            if (!(component is Behaviour b) || b.enabled)
+            {
+                Call(component, "OnEnable");
+            }
+        }
+
+        internal static void Disable(Component component)
+        {
+            if (!(component is Behaviour b) || b.enabled)
+            {
+                Call(component, "OnDisable");
+            }
+            coroutines.ForEach(c => c.done |= c.owner == component && !component.gameObject.activeInHierarchy);
+        }
+
+        internal static bool NeedsRectTransform(Type type)
+        {
+            return typeof(UI.Graphic).IsAssignableFrom(type) || typeof(Canvas).IsAssignableFrom(type);
+        }
+
+        /// <summary>The objects a scene load removes: every root not kept by DontDestroyOnLoad.</summary>
+        internal static void DestroyScene()
+        {
+            gameObjects.Where(go => go.transform.parent == null && !go.keptOnLoad).ToList().ForEach(Object.Destroy);
+            DestroyQueued();
+        }
+
+        private static List<MonoBehaviour> Behaviours()
+        {
+            return gameObjects.Where(go => !go.destroyed && go.activeInHierarchy)
+                .SelectMany(go => go.LiveComponents.OfType<MonoBehaviour>())
+                .Where(b => b.enabled && awoken.Contains(b))
+                .OrderBy(b => b.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0)
+                .ToList();
+        }
+
+        private static void StepCoroutines(bool endOfFrame)
+        {
+            foreach (Coroutine coroutine in coroutines.ToArray())
+            {
+                if (!coroutine.done && coroutine.owner.gameObject.activeInHierarchy)
+                {
+                    coroutine.Step(endOfFrame);
+                }
+            }
+            coroutines.RemoveAll(c => c.done);
+        }
+
+        private static void DestroyQueued()
+        {
+            while (destroyQueue.Count > 0)
+            {
+                Object obj = destroyQueue[0];
+                destroyQueue.RemoveAt(0);
+                if (obj.destroyed)
+                {
+                    continue;
+                }
+                if (obj is GameObject go)
+                {
+                    foreach (Transform t in go.transform.SelfAndDescendants().Reverse())
+                    {
+                        t.gameObject.LiveComponents.Reverse().ToList().ForEach(c => DestroyComponent(c));
+                        t.gameObject.destroyed = true;
+                        gameObjects.Remove(t.gameObject);
+                    }
+                    go.transform.SetParent(null, false);
+                }
+                else
+                {
+                    DestroyComponent((Component)obj);
+                }
+            }
+        }
+
+        private static void DestroyComponent(Component component)
+        {
+            if (component.gameObject.activeInHierarchy)
+            {
+                Disable(component);
+            }
+            if (awoken.Contains(component))
+            {
+                Call(component, "OnDestroy");
+            }
+            coroutines.ForEach(c => c.done |= c.owner == component);
+            component.destroyed = true;
+            awoken.Remove(component);
+            started.Remove(component);
+        }
+
+        /// <summary>Calls a message method as Unity does: by name, public or not, the most derived one; an exception is logged.</summary>
+        internal static object Call(Component target, string name)
+        {
+            MethodInfo method = Find(target.GetType(), name);
+            if (method == null || target.destroyed)
+            {
+                return null;
+            }
+            try
+            {
+                return method.Invoke(target, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+                return null;
+            }
+        }
+
+        private static MethodInfo Find(Type type, string name)
+        {
+            if (!methods.TryGetValue((type, name), out MethodInfo method))
+            {
+                for (Type t = type; t != null && method == null; t = t.BaseType)
+                {
+                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                }
+                methods[(type, name)] = method;
+            }
+            return method;
+        }
+    }
+}

@@ -1,0 +1,218 @@
+// Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Color, Mathf, Random), computed for real.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2 zero => new Vector2(0f, 0f);
+
+        public static Vector2 one => new Vector2(1f, 1f);
+
+        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+
+        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+
+        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
+
+        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+
+        public static Vector2 operator *(float d, Vector2 a) => a * d;
+
+        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
+
+        public static bool operator ==(Vector2 a, Vector2 b) => (a - b).x * (a - b).x + (a - b).y * (a - b).y < 1e-10f;
+
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
+
+        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+
+        public override bool Equals(object other) => other is Vector2 v && this.x == v.x && this.y == v.y;
+
+        public override int GetHashCode() => HashCode.Combine(this.x, this.y);
+
+        public override string ToString() => $"({Mathf.Format(this.x)}, {Mathf.Format(this.y)})";
+    }
+
+    public struct Vector3
+    {
+        public float x;
+        public float y;
+        public float z;
+
+        public Vector3(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public Vector3(float x, float y) : this(x, y, 0f)
+        {
+        }
+
+        public static Vector3 zero => new Vector3(0f, 0f, 0f);
+
+        public static Vector3 one => new Vector3(1f, 1f, 1f);
+
+        public float magnitude => Mathf.Sqrt(this.x * this.x + this.y * this.y + this.z * this.z);
+
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+
+        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+
+        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+
+        public static Vector3 operator *(float d, Vector3 a) => a * d;
+
+        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+
+        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
+
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+
+        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+        {
+            t = Mathf.Clamp01(t);
+            return a + (b - a) * t;
+        }
+
+        public override bool Equals(object other) => other is Vector3 v && this.x == v.x && this.y == v.y && this.z == v.z;
+
+        public override int GetHashCode() => HashCode.Combine(this.x, this.y, this.z);
+
+        public override string ToString() => $"({Mathf.Format(this.x)}, {Mathf.Format(this.y)}, {Mathf.Format(this.z)})";
+    }
+
+    public struct Quaternion
+    {
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Quaternion(float x, float y, float z, float w)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+            this.w = w;
+        }
+
+        public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
+
+        /// <summary>Unity's order: about z, then x, then y.</summary>
+        public static Quaternion Euler(Vector3 euler)
+        {
+            return AngleAxis(euler.y, new Vector3(0f, 1f, 0f)) * AngleAxis(euler.x, new Vector3(1f, 0f, 0f)) * AngleAxis(euler.z, new Vector3(0f, 0f, 1f));
+        }
+
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            float half = angle * Mathf.Deg2Rad * 0.5f;
+            Vector3 n = axis / axis.magnitude * Mathf.Sin(half);
+            return new Quaternion(n.x, n.y, n.z, Mathf.Cos(half));
+        }
+
+        public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                float sinX = Mathf.Clamp(2f * (this.w * this.x - this.y * this.z), -1f, 1f);
+                float ex = MathF.Asin(sinX);
+                float ey = MathF.Atan2(2f * (this.w * this.y + this.x * this.z), 1f - 2f * (this.x * this.x + this.y * this.y));
+                float ez = MathF.Atan2(2f * (this.w * this.z + this.x * this.y), 1f - 2f * (this.x * this.x + this.z * this.z));
+                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+            }
+        }
+
+        public static Quaternion operator *(Quaternion a, Quaternion b)
+        {
+            return new Quaternion(
+                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        }
+
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            Vector3 u = new Vector3(q.x, q.y, q.z);
+            Vector3 t = Cross(u, v) * 2f;
+            return v + t * q.w + Cross(u, t);
+        }
+
+        private static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+
+        private static float Wrap(float degrees) => (degrees % 360f + 360f) % 360f;
+
+        public override string ToString() => $"({Mathf.Format(this.x)}, {Mathf.Format(this.y)}, {Mathf.Format(this.z)}, {Mathf.Format(this.w)})";
+    }
+
+    public struct Color
+    {
+        public float r;
+        public float g;
+        public float b;
+        public float a;
+
+        public Color(float r, float g, float b, float a = 1f)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static Color red => new Color(1f, 0f, 0f);
+
+        public static Color white => new Color(1f, 1f, 1f);
+
+        public override string ToString() => $"RGBA({Mathf.Format(this.r)}, {Mathf.Format(this.g)}, {Mathf.Format(this.b)}, {Mathf.Format(this.a)})";
+    }
+
+    public static class Mathf
+    {
+        public const float Deg2Rad = MathF.PI / 180f;
+        public const float Rad2Deg = 180f / MathF.PI;
+
+        public static float Sin(float f) => MathF.Sin(f);
+
+        public static float Cos(float f) => MathF.Cos(f);
+
+        public static float Sqrt(float f) => MathF.Sqrt(f);
+
+        public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+
+        public static float Clamp01(float value) => Clamp(value, 0f, 1f);
+
+        internal static string Format(float f) => f.ToString("0.00", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Seeded from GAME_SEED when it is set.</summary>
+    public static class Random
+    {
+        private static readonly System.Random random = int.TryParse(Environment.GetEnvironmentVariable("GAME_SEED"), out int seed) ? new System.Random(seed) : new System.Random();
+
+        /// <summary>min inclusive, max exclusive.</summary>
+        public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
+    }
+}

@@ -1,0 +1,296 @@
+// Stand-in for Unity's object model (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour): nothing is drawn, the lifecycle is real.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        private static int nextInstanceID = 1;
+        private readonly int instanceID = nextInstanceID++;
+        private string objectName;
+
+        internal bool destroyed;
+
+        public virtual string name
+        {
+            get { return this.objectName; }
+            set { this.objectName = value; }
+        }
+
+        public int GetInstanceID()
+        {
+            return this.instanceID;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = a is null || a.destroyed;
+            bool bNull = b is null || b.destroyed;
+            if (aNull || bNull)
+            {
+                return aNull && bNull;
+            }
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return o != null;
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is Object o ? this == o : other == null && this.destroyed;
+        }
+
+        public override int GetHashCode()
+        {
+            return this.instanceID;
+        }
+
+        public override string ToString()
+        {
+            return this.name + " (" + this.GetType().FullName + ")";
+        }
+
+        /// <summary>Takes effect at the end of the frame, as in Unity.</summary>
+        public static void Destroy(Object obj)
+        {
+            if (obj != null)
+            {
+                Engine.destroyQueue.Add(obj);
+            }
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            go.transform.root.gameObject.keptOnLoad = true;
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (GameObject go in Engine.gameObjects.ToArray())
+            {
+                if (!go.destroyed && go.activeInHierarchy)
+                {
+                    T found = go.GetComponent<T>();
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+            }
+            return null;
+        }
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool keptOnLoad;
+        private bool activeSelfValue = true;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            this.components.Add(new Transform { gameObject = this });
+            Engine.gameObjects.Add(this);
+        }
+
+        public Transform transform => (Transform)this.components[0];
+
+        public GameObject gameObject => this;
+
+        public bool activeSelf => this.activeSelfValue;
+
+        public bool activeInHierarchy => this.activeSelfValue && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy);
+
+        public void SetActive(bool value)
+        {
+            if (value == this.activeSelfValue)
+            {
+                return;
+            }
+            bool wasActive = this.activeInHierarchy;
+            this.activeSelfValue = value;
+            if (wasActive != this.activeInHierarchy)
+            {
+                Engine.HierarchyActivated(this, value);
+            }
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)this.AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type type)
+        {
+            if (type == typeof(RectTransform))
+            {
+                return this.transform as RectTransform ?? RectTransform.Replace(this);
+            }
+            if (Engine.NeedsRectTransform(type) && !(this.transform is RectTransform))
+            {
+                RectTransform.Replace(this);
+            }
+            Component component = (Component)Activator.CreateInstance(type, true);
+            component.gameObject = this;
+            this.components.Add(component);
+            if (this.activeInHierarchy)
+            {
+                Engine.Awaken(component);
+                Engine.Enable(component);
+            }
+            return component;
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)this.components.FirstOrDefault(c => c is T && !c.destroyed);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return this.components.OfType<T>().ToArray();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return this.GetComponentsInChildren<T>().FirstOrDefault();
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return this.transform.SelfAndDescendants()
+                .Where(t => t.gameObject.activeInHierarchy)
+                .SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
+        }
+
+        internal IEnumerable<Component> LiveComponents => this.components.Where(c => !c.destroyed).ToArray();
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+
+        public Transform transform => this.gameObject.transform;
+
+        public override string name
+        {
+            get { return this.gameObject.name; }
+            set { this.gameObject.name = value; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return this.gameObject.GetComponent<T>();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return this.gameObject.GetComponentInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return this.gameObject.GetComponentsInChildren<T>();
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool enabledValue = true;
+
+        public bool enabled
+        {
+            get { return this.enabledValue; }
+            set
+            {
+                if (value == this.enabledValue)
+                {
+                    return;
+                }
+                this.enabledValue = value;
+                if (this.gameObject.activeInHierarchy)
+                {
+                    if (value)
+                    {
+                        Engine.Enable(this);
+                    }
+                    else
+                    {
+                        Engine.Disable(this);
+                    }
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled => this.enabledValue && this.gameObject.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null)
+            {
+                throw new NullReferenceException("routine is null");
+            }
+            Coroutine coroutine = new Coroutine(this, routine);
+            Engine.coroutines.Add(coroutine);
+            coroutine.Advance();
+            return coroutine;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null)
+            {
+                routine.done = true;
+            }
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.coroutines.ForEach(c => c.done |= c.owner == this);
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DefaultExecutionOrder : Attribute
+    {
+        public DefaultExecutionOrder(int order)
+        {
+            this.order = order;
+        }
+
+        public int order { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class TooltipAttribute : Attribute
+    {
+        public TooltipAttribute(string tooltip)
+        {
+        }
+    }
+}

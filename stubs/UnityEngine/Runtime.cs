@@ -1,0 +1,105 @@
+// Stand-in for Unity's runtime services: Time, Debug, Application, Screen, Resources and TextAsset.
+using System;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; private set; }
+
+        public static float deltaTime { get; private set; }
+
+        public static float unscaledTime { get; private set; }
+
+        public static float unscaledDeltaTime { get; private set; }
+
+        public static float timeScale { get; set; } = 1f;
+
+        public static int frameCount { get; private set; }
+
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            unscaledDeltaTime = dt;
+            unscaledTime += dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+        }
+    }
+
+    /// <summary>Each call prints one line to standard output.</summary>
+    public static class Debug
+    {
+        public static void LogError(object message)
+        {
+            Console.WriteLine("Error: " + message);
+        }
+
+        public static void LogErrorFormat(string format, params object[] args)
+        {
+            LogError(string.Format(format, args));
+        }
+
+        public static void LogException(Exception exception)
+        {
+            LogError(exception);
+        }
+    }
+
+    public static class Application
+    {
+        /// <summary>The device language: $GAME_LANGUAGE (a SystemLanguage name), else English.</summary>
+        public static SystemLanguage systemLanguage =>
+            Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out SystemLanguage language) ? language : SystemLanguage.English;
+    }
+
+    public enum SystemLanguage
+    {
+        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
+        Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
+        Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
+        Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1080;
+
+        public static int height { get; private set; } = 1920;
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset(string text)
+        {
+            this.text = text;
+        }
+
+        public string text { get; }
+    }
+
+    public static class Resources
+    {
+        /// <summary>A TextAsset from a Resources/ folder beside the program (any extension); null when there is none.</summary>
+        public static T Load<T>(string path) where T : Object
+        {
+            string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+            string file = Directory.Exists(folder)
+                ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*").FirstOrDefault()
+                : null;
+            if (file == null || !typeof(T).IsAssignableFrom(typeof(TextAsset)))
+            {
+                return null;
+            }
+            return (T)(Object)new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+        }
+    }
+}
