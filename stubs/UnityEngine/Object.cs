@@ -20,11 +20,6 @@ namespace UnityEngine
             set { this.objectName = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return this.instanceID;
-        }
-
         public static bool operator ==(Object a, Object b)
         {
             bool aNull = a is null || a.destroyed;
@@ -168,18 +163,6 @@ namespace UnityEngine
             return this.components.OfType<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return this.GetComponentsInChildren<T>().FirstOrDefault();
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return this.transform.SelfAndDescendants()
-                .Where(t => t.gameObject.activeInHierarchy)
-                .SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
-        }
-
         internal IEnumerable<Component> LiveComponents => this.components.Where(c => !c.destroyed).ToArray();
     }
 
@@ -198,16 +181,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return this.gameObject.GetComponent<T>();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return this.gameObject.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return this.gameObject.GetComponentsInChildren<T>();
         }
     }
 
@@ -238,8 +211,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => this.enabledValue && this.gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -254,19 +225,6 @@ namespace UnityEngine
             Engine.coroutines.Add(coroutine);
             coroutine.Advance();
             return coroutine;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.coroutines.ForEach(c => c.done |= c.owner == this);
         }
     }
 

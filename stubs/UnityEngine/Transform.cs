@@ -24,8 +24,6 @@ namespace UnityEngine
 
         public Transform root => this.parentValue == null ? this : this.parentValue.root;
 
-        public int childCount => this.children.Count;
-
         public Vector3 position
         {
             get { return this.parentValue == null ? this.localPosition : this.parentValue.TransformPoint(this.localPosition); }
@@ -45,11 +43,6 @@ namespace UnityEngine
         }
 
         public Vector3 lossyScale => this.parentValue == null ? this.localScale : Vector3.Scale(this.parentValue.lossyScale, this.localScale);
-
-        public Transform GetChild(int index)
-        {
-            return this.children[index];
-        }
 
         public void SetParent(Transform newParent)
         {
