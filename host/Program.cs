@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using UnityEngine.EventSystems;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -92,12 +93,15 @@ namespace Host
                 case "click":
                     string path = string.Join(" ", words.Skip(1));
                     GameObject target = SceneObjects.Find(path);
-                    Button button = target != null && target.activeInHierarchy ? target.GetComponent<Button>() : null;
-                    if (button == null)
+                    IPointerClickHandler[] handlers = target != null && target.activeInHierarchy ? target.GetComponents<IPointerClickHandler>() : new IPointerClickHandler[0];
+                    if (handlers.Length == 0)
                     {
-                        throw new ArgumentException("no active Button at " + path);
+                        throw new ArgumentException("nothing to click at " + path);
                     }
-                    button.onClick.Invoke();
+                    handlers.ToList().ForEach(h => h.OnPointerClick(new PointerEventData(EventSystem.current)));
+                    break;
+                case "ad" when words[1] == "fail":
+                    MaxSdk.FailNextShow();
                     break;
                 case "dump":
                     Console.Write(Dump());

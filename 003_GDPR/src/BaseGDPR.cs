@@ -3,8 +3,16 @@ using UnityEngine;
 
 public class BaseGDPR : MonoBehaviour, IBribeNor
 {
+    [SerializeField] private Toggle adToggle;
+    [SerializeField] private Toggle analyticsToggle;
+
+    /// <summary>
+    /// Loads the dialog's texts, then wires the toggles.
+    /// </summary>
     public virtual void Initialize(UserStatus userStatus)
     {
+        GetComponent<GDPRLocalization>().ParseStrings();
+        Init();
     }
 
     /// <summary>
@@ -20,6 +28,8 @@ public class BaseGDPR : MonoBehaviour, IBribeNor
 
     public virtual void Init()
     {
+        adToggle.Init(() => BribeNor.AdConsentGranted, BribeNor.SetAdConsent);
+        analyticsToggle.Init(() => BribeNor.AnalyticsConsentGranted, BribeNor.SetAnalyticsConsent);
     }
 
     public virtual void OnGameStart()
@@ -28,5 +38,6 @@ public class BaseGDPR : MonoBehaviour, IBribeNor
 
     public virtual void ShowDynamic()
     {
+        gameObject.SetActive(true);
     }
 }

@@ -42,6 +42,7 @@ public class LionAdjustSdk : ILionSdk, ILionSettingsProvider
 	{
 		LionAdjustSdk.Instance = this;
 		this._isInitialized = true;
+		MaxSdkCallbacks.OnSdkInitializedEvent += this.OnMaxInitialized;
 	}
 
 	public void OnPreInitialize(LionCoreContext ctx)
@@ -65,10 +66,10 @@ public class LionAdjustSdk : ILionSdk, ILionSettingsProvider
 	public void ApplySettings(ILionSettingsInfo newSettings)
 	{
 		LionAdjustSdk._settings = (LionAdjustSdk.AdjustSettings)newSettings;
-		// Clears the flag and reruns OnInitialize on the stored Instance, so OnInitialize must
-		// have run first; until then Instance is null and this throws.
-		LionAdjustSdk.Instance._isInitialized = false;
-		LionAdjustSdk.Instance.OnInitialize(null);
+		// Clears the flag and reruns OnInitialize on this plug-in, so settings may come before
+		// the first initialization.
+		this._isInitialized = false;
+		this.OnInitialize(null);
 	}
 
 	public string GetRevenueToken()

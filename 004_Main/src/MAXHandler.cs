@@ -54,15 +54,18 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
 
     private bool gdprRequired;
     /// <summary>
-    /// Only the Android ad unit ids are used, on every platform; the iOS fields are never read.
+    /// The iOS ad unit ids on iOS, the Android ones everywhere else.
     /// </summary>
-    private string InterstitialAdUnit => _settings.interstitialAdUnitIdAndroid;
-    private string RewardedAdUnit => _settings.rewardedAdUnitIdAndroid;
-    private string BannerAdUnit => _settings.bannerAdUnitIdAndroid;
-    private string CrossPromoAdUnit => _settings.crossPromoAdUnitIdAndroid;
+    private static bool IsIos => Application.platform == RuntimePlatform.IPhonePlayer;
+    private string InterstitialAdUnit => IsIos ? _settings.interstitialAdUnitIdIos : _settings.interstitialAdUnitIdAndroid;
+    private string RewardedAdUnit => IsIos ? _settings.rewardedAdUnitIdIos : _settings.rewardedAdUnitIdAndroid;
+    private string BannerAdUnit => IsIos ? _settings.bannerAdUnitIdIos : _settings.bannerAdUnitIdAndroid;
+    private string CrossPromoAdUnit => IsIos ? _settings.crossPromoAdUnitIdIos : _settings.crossPromoAdUnitIdAndroid;
 
-    private float lastInterstitialTimeStamp;
-    private float lastRewardedTimeStamp;
+    // No ad has been shown yet, so the first loads are not held back by the cool-down.
+    private float lastInterstitialTimeStamp = float.NegativeInfinity;
+    private float lastRewardedTimeStamp = float.NegativeInfinity;
+    private LionAdMetaData shownInterstitial;
     
     public void ApplySettings(ILionSettingsInfo newSettings)
     {
@@ -92,12 +95,12 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
     public void OnInitialize(LionCoreContext ctx)
     { 
         Instance = this;
-        var config = LionStudiosSuite.GetSettings();
 
         MaxSdkCallbacks.Interstitial.OnAdLoadedEvent += OnAdLoaded;
         MaxSdkCallbacks.Interstitial.OnAdLoadFailedEvent += OnAdLoadFail;
         MaxSdkCallbacks.Interstitial.OnAdDisplayedEvent += OnAdDisplayed;
         MaxSdkCallbacks.Interstitial.OnAdDisplayFailedEvent += OnAdDisplayFailed;
+        MaxSdkCallbacks.Interstitial.OnAdHiddenEvent += OnInterstitialHidden;
 
         MaxSdkCallbacks.Rewarded.OnAdLoadedEvent += OnAdLoaded;
         MaxSdkCallbacks.Rewarded.OnAdLoadFailedEvent += OnAdLoadFail;
@@ -107,12 +110,10 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
         MaxSdkCallbacks.Banner.OnAdLoadedEvent += OnAdLoaded;
         MaxSdkCallbacks.Banner.OnAdLoadFailedEvent += OnAdLoadFail;
 
-        // The SDK key comes from LionStudiosSuite.GetSettings(), not from _settings.
-        MaxSdk.SetSdkKey(config.sdkKey);
-        MaxSdk.InitializeSdk() ;
-        // Subscribed after InitializeSdk, so Initialized only fires if the SDK's initialized event
-        // is raised after this line runs.
+        // Subscribed before InitializeSdk, so Initialized fires even when the SDK is up at once.
         MaxSdkCallbacks.OnSdkInitializedEvent += OnMaxInitialized;
+        MaxSdk.SetSdkKey(_settings.sdkKey);
+        MaxSdk.InitializeSdk() ;
     }
 
     public void OnPostInitialize(LionCoreContext ctx)
@@ -231,6 +232,11 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
     private void OnAdDisplayFailed(string adUnit, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo adInfo)
     {
     }
+
+    private void OnInterstitialHidden(string adUnit, MaxSdkBase.AdInfo adInfo)
+    {
+        LionEvents.CallInterstitialAdClosed(shownInterstitial ?? new LionAdMetaData());
+    }
     
     public void LoadAds(LionAdTypeFlag adType)
     {
@@ -247,7 +253,7 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
             // targeting.
             if ((adType & LionAdTypeFlag.Rewarded) != 0 && MaxSdk.IsUserRewardedTargetingEligible() == MaxSdk.YesNoUnknown.YES)
             {
-                if (LionStudiosSuite.GetSettings().rewardedAdsDisabled)
+                if (_settings.rewardedAdsDisabled)
                 {
                     // With rewarded ads disabled, eligibility is reset to unknown instead of
                     // loading.
@@ -272,7 +278,7 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
         // The banner is created at bottom centre and shown as soon as it is created.
         MaxSdk.CreateBanner(adUnit, MaxSdkBase.BannerPosition.BottomCenter);
 
-        MaxSdk.SetBannerBackgroundColor(adUnit, LionStudiosSuite.GetSettings().bannerBackgroundColor);
+        MaxSdk.SetBannerBackgroundColor(adUnit, _settings.bannerBackgroundColor);
 
         // Show banner at start
         MaxSdk.ShowBanner(adUnit);
@@ -302,9 +308,6 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
     {
         if (IsAdReady(adType))
         {
-            // Raised before every show, for any ad type, including banners and rewarded ads.
-            LionEvents.CallInterstitialAdClosed(new LionAdMetaData {placement = placement, level = level?.ToString()});
-
             switch (adType)
             {
                 case LionAdType.Banner:
@@ -312,6 +315,8 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
                     break;
                 
                 case LionAdType.Interstitial:
+                    // Listeners are told the interstitial closed when the SDK hides it.
+                    shownInterstitial = new LionAdMetaData {placement = placement, level = level?.ToString()};
                     MaxSdk.ShowInterstitial(InterstitialAdUnit);
                     // The timestamp feeds the 6-second cool-down in LoadInterstitialAd.
                     lastInterstitialTimeStamp = Time.realtimeSinceStartup;
@@ -370,9 +375,9 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
                     break;
             }
         }
-        else
+        else if (adType == LionAdType.Interstitial)
         {
-            // When nothing is ready to hide, listeners are still told the ad closed.
+            // When no interstitial is ready to hide, listeners are still told it closed.
             LionEvents.CallInterstitialAdClosed(new LionAdMetaData { placement = placement, level = level?.ToString()});
         }
     }

@@ -14,6 +14,8 @@ namespace UnityEngine
         private static readonly HashSet<Component> awoken = new HashSet<Component>();
         private static readonly HashSet<Component> started = new HashSet<Component>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly List<(int frame, Action action)> later = new List<(int, Action)>();
+        private static bool initializedOnLoad;
 
         /// <summary>Every live GameObject, in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects => gameObjects;
@@ -31,11 +33,58 @@ namespace UnityEngine
                 }
             });
             Behaviours().ForEach(b => Call(b, "Update"));
+            later.Where(l => l.frame <= Time.frameCount).ToList().ForEach(l =>
+            {
+                later.Remove(l);
+                l.action();
+            });
             StepCoroutines(false);
             Behaviours().ForEach(b => Call(b, "LateUpdate"));
             StepCoroutines(true);
             Input.EndFrame();
             DestroyQueued();
+        }
+
+        /// <summary>For the stand-ins: runs the action in the frame that is frames ahead, after Update.</summary>
+        internal static void Later(int frames, Action action)
+        {
+            later.Add((Time.frameCount + frames, action));
+        }
+
+        /// <summary>The game's types: those of every assembly that the loaded ones reference, the stand-ins' own left out.</summary>
+        internal static IEnumerable<Type> GameTypes()
+        {
+            Dictionary<string, Assembly> found = new Dictionary<string, Assembly>();
+            Queue<Assembly> queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            while (queue.Count > 0)
+            {
+                Assembly assembly = queue.Dequeue();
+                if (found.TryAdd(assembly.GetName().Name, assembly))
+                {
+                    foreach (AssemblyName reference in assembly.GetReferencedAssemblies().Where(r => !found.ContainsKey(r.Name) && !r.Name.StartsWith("System") && !r.Name.StartsWith("Microsoft")))
+                    {
+                        queue.Enqueue(Assembly.Load(reference));
+                    }
+                }
+            }
+            string stubs = typeof(Engine).Assembly.GetName().Name;
+            return found.Values.Where(a => a.GetReferencedAssemblies().Any(r => r.Name == stubs)).SelectMany(a => a.GetTypes());
+        }
+
+        /// <summary>After the first scene load: the [RuntimeInitializeOnLoadMethod] methods, once.</summary>
+        internal static void SceneLoaded()
+        {
+            if (initializedOnLoad)
+            {
+                return;
+            }
+            initializedOnLoad = true;
+            foreach (MethodInfo method in GameTypes().Concat(typeof(Engine).Assembly.GetTypes())
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(m => m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null))
+            {
+                method.Invoke(null, null);
+            }
         }
 
         internal static void HierarchyActivated(GameObject root, bool active)

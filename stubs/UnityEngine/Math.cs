@@ -174,6 +174,8 @@ namespace UnityEngine
 
         public static Color white => new Color(1f, 1f, 1f);
 
+        public static Color black => new Color(0f, 0f, 0f);
+
         public override string ToString() => $"RGBA({Mathf.Format(this.r)}, {Mathf.Format(this.g)}, {Mathf.Format(this.b)}, {Mathf.Format(this.a)})";
     }
 
@@ -191,6 +193,8 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
+
+        public static int RoundToInt(float f) => (int)MathF.Round(f);
 
         internal static string Format(float f) => f.ToString("0.00", CultureInfo.InvariantCulture);
     }

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -63,6 +64,77 @@ namespace UnityEngine
             {
                 Engine.destroyQueue.Add(obj);
             }
+        }
+
+        /// <summary>
+        /// Copies the original's whole GameObject: serialized fields are copied, references to objects inside the
+        /// copied hierarchy point into the copy, then the copy wakes up (Awake, OnEnable) as a new scene object.
+        /// </summary>
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            GameObject source = original as GameObject ?? (original as Component).gameObject;
+            Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+            GameObject copy = CopyHierarchy(source.transform, null, copies).gameObject;
+            copy.name = source.name + "(Clone)";
+            foreach (KeyValuePair<Object, Object> pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
+            {
+                for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
+                {
+                    foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => IsSerialized(f, t)))
+                    {
+                        field.SetValue(pair.Value, Remap(field.GetValue(pair.Key), copies));
+                    }
+                }
+            }
+            copy.SetActive(source.activeSelf);
+            return (T)copies[original];
+        }
+
+        private static Transform CopyHierarchy(Transform source, Transform parent, Dictionary<Object, Object> copies)
+        {
+            GameObject copy = new GameObject(source.name);
+            copy.SetActive(parent != null && source.gameObject.activeSelf);
+            Transform transform = source is RectTransform ? copy.AddComponent<RectTransform>() : copy.transform;
+            transform.SetParent(parent, false);
+            transform.localPosition = source.localPosition;
+            transform.localRotation = source.localRotation;
+            transform.localScale = source.localScale;
+            copies[source.gameObject] = copy;
+            copies[source] = transform;
+            foreach (Component component in source.gameObject.LiveComponents.Where(c => !(c is Transform)))
+            {
+                copies[component] = copy.AddComponent(component.GetType());
+            }
+            foreach (Transform child in source)
+            {
+                CopyHierarchy(child, transform, copies);
+            }
+            return transform;
+        }
+
+        /// <summary>As Unity: the engine's own components keep all their state; a script its public and [SerializeField] fields.</summary>
+        private static bool IsSerialized(FieldInfo field, Type declaringType)
+        {
+            return declaringType.Assembly == typeof(Object).Assembly
+                || (field.IsPublic && !field.IsNotSerialized) || field.GetCustomAttribute<SerializeField>() != null;
+        }
+
+        private static object Remap(object value, Dictionary<Object, Object> copies)
+        {
+            if (value is Object o && copies.TryGetValue(o, out Object copy))
+            {
+                return copy;
+            }
+            if (value is IList list && value.GetType().IsGenericType && typeof(Object).IsAssignableFrom(value.GetType().GetGenericArguments()[0]))
+            {
+                IList remapped = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in list)
+                {
+                    remapped.Add(Remap(item, copies));
+                }
+                return remapped;
+            }
+            return value;
         }
 
         public static void DontDestroyOnLoad(Object target)

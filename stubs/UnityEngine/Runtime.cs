@@ -1,5 +1,6 @@
-// Stand-in for Unity's runtime services: Time, Debug, Application, Screen, Resources and TextAsset.
+// Stand-in for Unity's runtime services: Time, Debug, Application, Screen, Resources, TextAsset, ScriptableObject, Font and attributes.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -19,6 +20,8 @@ namespace UnityEngine
 
         public static int frameCount { get; private set; }
 
+        public static float realtimeSinceStartup => unscaledTime;
+
         internal static void Advance(float dt)
         {
             frameCount++;
@@ -32,6 +35,11 @@ namespace UnityEngine
     /// <summary>Each call prints one line to standard output.</summary>
     public static class Debug
     {
+        public static void Log(object message)
+        {
+            Console.WriteLine("Log: " + message);
+        }
+
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + message);
@@ -50,9 +58,29 @@ namespace UnityEngine
 
     public static class Application
     {
+        public static event Action<string> deepLinkActivated;
+
+        /// <summary>$GAME_DATA_DIR, else ./save.</summary>
+        public static string persistentDataPath => Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? "save";
+
+        /// <summary>$GAME_PLATFORM (a RuntimePlatform name), else Android.</summary>
+        public static RuntimePlatform platform =>
+            Enum.TryParse(Environment.GetEnvironmentVariable("GAME_PLATFORM"), out RuntimePlatform platform) ? platform : RuntimePlatform.Android;
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL: " + url);
+        }
+
         /// <summary>The device language: $GAME_LANGUAGE (a SystemLanguage name), else English.</summary>
         public static SystemLanguage systemLanguage =>
             Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out SystemLanguage language) ? language : SystemLanguage.English;
+    }
+
+    public enum RuntimePlatform
+    {
+        Android,
+        IPhonePlayer,
     }
 
     public enum SystemLanguage
@@ -86,11 +114,31 @@ namespace UnityEngine
         public string text { get; }
     }
 
+    public class ScriptableObject : Object
+    {
+    }
+
+    public class Font : Object
+    {
+    }
+
     public static class Resources
     {
-        /// <summary>A TextAsset from a Resources/ folder beside the program (any extension); null when there is none.</summary>
+        private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+
+        /// <summary>Host: an asset (prefab, ScriptableObject) that Load finds under the path.</summary>
+        public static void Register(string path, Object asset)
+        {
+            assets[path] = asset;
+        }
+
+        /// <summary>An asset the host registered, or a TextAsset from a Resources/ folder beside the program (any extension); else null.</summary>
         public static T Load<T>(string path) where T : Object
         {
+            if (assets.TryGetValue(path, out Object asset))
+            {
+                return asset as T;
+            }
             string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
             string file = Directory.Exists(folder)
                 ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*").FirstOrDefault()
@@ -101,5 +149,22 @@ namespace UnityEngine
             }
             return (T)(Object)new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
         }
+    }
+}
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public HeaderAttribute(string header)
+        {
+        }
+    }
+
+    /// <summary>The Engine calls these static methods once, after the first scene has loaded.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
+    {
     }
 }

@@ -36,6 +36,7 @@ namespace UnityEngine.SceneManagement
             }
             Engine.DestroyScene();
             builder();
+            Engine.SceneLoaded();
             sceneLoaded?.Invoke(new Scene { name = sceneName }, LoadSceneMode.Single);
         }
     }

@@ -1,5 +1,6 @@
-// Stand-in for Unity's UI (Canvas, CanvasGroup, UnityEngine.UI graphics and Button): plain objects that keep what is set on them.
+// Stand-in for Unity's UI (Canvas, CanvasGroup, UnityEngine.UI graphics, Button and layout groups, EventSystems): plain objects that keep what is set on them.
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
@@ -53,6 +54,8 @@ namespace UnityEngine.UI
     {
         public virtual string text { get; set; } = "";
 
+        public Font font { get; set; }
+
         public int fontSize { get; set; } = 14;
 
         public TextAnchor alignment { get; set; }
@@ -71,12 +74,60 @@ namespace UnityEngine.UI
     {
     }
 
-    public class Button : MonoBehaviour
+    public sealed class VerticalLayoutGroup : Behaviour
+    {
+    }
+
+    public sealed class HorizontalLayoutGroup : Behaviour
+    {
+    }
+
+    public class Button : MonoBehaviour, IPointerClickHandler
     {
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            this.onClick.Invoke();
+        }
 
         public class ButtonClickedEvent : UnityEvent
         {
         }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    /// <summary>The scene's input module: the one last enabled is current.</summary>
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current { get; private set; }
+
+        private void OnEnable()
+        {
+            current = this;
+        }
+
+        private void OnDisable()
+        {
+            if (current == this)
+            {
+                current = null;
+            }
+        }
+    }
+
+    public class PointerEventData
+    {
+        public PointerEventData(EventSystem eventSystem)
+        {
+        }
+    }
+
+    /// <summary>The host's click command calls it on the clicked object.</summary>
+    public interface IPointerClickHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
     }
 }

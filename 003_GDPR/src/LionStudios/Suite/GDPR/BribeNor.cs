@@ -33,22 +33,42 @@ namespace LionStudios.Suite.GDPR
         [SettingsButton]
         public void OpenGDPRSettings()
         {
-            
+            Show();
         }
 
         public void ApplySettings(ILionSettingsInfo newSettings)
         {
-
+            if (newSettings is BribeNorSettings settings)
+            {
+                _settings = settings;
+                SyncSettings();
+            }
         }
 
+        /// <summary>
+        /// Copies the suite's settings into the dialog's GDPRSettings asset.
+        /// </summary>
         public static void SyncSettings()
         {
-
+            GDPRSettings gdprSettings = GDPRSettings.Get();
+            gdprSettings.appName = _settings.appName;
+            gdprSettings.showFixItBannerOnDecline = _settings.showFixItBannerOnDecline;
+            gdprSettings.fixItBannerHeight = _settings.fixItBannerHeight;
+            gdprSettings.fontScale = _settings.fontScale;
+            gdprSettings.titleFontColor = _settings.titleFontColor;
+            gdprSettings.baseFontColor = _settings.baseFontColor;
+            gdprSettings.secondaryColor = _settings.secondaryColor;
+            gdprSettings.showBorders = _settings.showBorders;
+            gdprSettings.backgroundColor = _settings.backgroundColor;
+            foreach (privacyLinksClass link in _settings._privacyLinks)
+            {
+                GDPRSettings.AddPrivacyLink(link.privacyLink);
+            }
         }
 
         public ILionSettingsInfo GetSettings()
         {
-            return null;
+            return _settings;
         }
 
         /// <summary>
@@ -117,50 +137,98 @@ namespace LionStudios.Suite.GDPR
         public static UserStatus Status { get; private set; }
 
         /// <summary>
-        /// Get-only static properties: only a static constructor or initializer can set them.
+        /// Read from the status and the kept choices; where consent rules do not apply, consent is granted.
         /// </summary>
-        public static bool CanShowGdpr { get; }
-        public static bool Completed { get; }
-        public static bool AdConsentGranted { get; }
-        public static bool Active { get; }
+        public static bool CanShowGdpr => Status == UserStatus.Applies;
+        public static bool Completed => _PrivacySettings.completed;
+        public static bool AdConsentGranted => Status == UserStatus.DoesNotApply || _PrivacySettings.ads;
+        public static bool Active => _Singleton != null && _Singleton.gameObject.activeSelf;
 
         public void OnInitialize(LionCoreContext ctx)
         {
+            if (_Initialized)
+            {
+                return;
+            }
+            _Initialized = true;
+            _PrivacySettings = GDPRPersistentData.Load();
+            Initialize(ctx.GdprApplies == null ? UserStatus.Unknown : ctx.GdprApplies.Value ? UserStatus.Applies : UserStatus.DoesNotApply);
         }
 
         public static void Initialize(UserStatus userStatus)
         {
+            Status = userStatus;
+            if (userStatus == UserStatus.Unknown)
+            {
+                OnGDPRAppliesUnknown?.Invoke();
+            }
+            else if (userStatus == UserStatus.DoesNotApply)
+            {
+                SetDoesNotApply();
+            }
+            else if (!Completed)
+            {
+                Show();
+            }
         }
 
         public static void Show()
         {
+            if (_Singleton == null)
+            {
+                _Singleton = UnityEngine.Object.Instantiate(GDPRSettings.Get().gdprPrefab);
+                UnityEngine.Object.DontDestroyOnLoad(_Singleton.gameObject);
+                _Singleton.Initialize(Status);
+            }
+            _Singleton.ShowDynamic();
+            OnOpen?.Invoke();
         }
 
         public static void Hide()
         {
+            if (_Singleton != null)
+            {
+                _Singleton.gameObject.SetActive(false);
+            }
+            OnClosed?.Invoke();
         }
 
         public static void SetDoesNotApply()
         {
+            Status = UserStatus.DoesNotApply;
+            Hide();
         }
 
         public static BaseGDPR GetGDPR()
         {
-            return null;
+            return _Singleton;
         }
 
         public static void SetGDPRCompleted()
         {
+            _PrivacySettings.completed = true;
+            _PrivacySettings.Save();
+            Debug.Log($"BribeNor: consent completed (ads {_PrivacySettings.ads}, analytics {_PrivacySettings.analytics})");
+            Hide();
+            OnCompleted?.Invoke();
         }
 
         public static void SetAdConsent(bool value)
         {
+            _PrivacySettings.ads = value;
+            _PrivacySettings.Save();
+            Debug.Log("BribeNor: ad consent " + value);
+            OnAdConsentUpdated?.Invoke();
         }
 
-        public static bool AnalyticsConsentGranted { get; }
+        public static bool AnalyticsConsentGranted => Status == UserStatus.DoesNotApply || _PrivacySettings.analytics;
 
         public static void SetAnalyticsConsent(bool value)
         {
+            _PrivacySettings.analytics = value;
+            _PrivacySettings.Save();
+            Debug.Log("BribeNor: analytics consent " + value);
+            OnAnalyticsConsentUpdated?.Invoke();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LionStudios.Localization;
 using UnityEngine;
 
 namespace LionStudios.Suite.GDPR
@@ -10,8 +11,12 @@ namespace LionStudios.Suite.GDPR
         /// </summary>
         public List<SystemLanguage> availableLanguages;
 
+        /// <summary>
+        /// Adds the dialog's texts (Resources/GDPR) to the Strings table.
+        /// </summary>
         public void ParseStrings()
         {
+            Strings.ParseStringsFile(availableLanguages, "GDPR");
         }
     }
 }

@@ -14,14 +14,22 @@ namespace LionStudios.Suite.GDPR
 
         private void Start()
         {
+            EnforceScreen();
         }
 
         private void Update()
         {
+            EnforceScreen();
         }
 
+        /// <summary>
+        /// The vertical layout on a portrait screen, the horizontal one on a landscape screen.
+        /// </summary>
         private void EnforceScreen()
         {
+            bool portrait = Screen.height >= Screen.width;
+            _vertical.gameObject.SetActive(portrait);
+            _horizontal.gameObject.SetActive(!portrait);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -28,22 +29,56 @@ namespace LionStudios.Suite.GDPR
 
         private void Awake()
         {
+            gdprSettings = GDPRSettings.Get();
+            fullTextList = titleTextList.Concat(textList).ToArray();
+            lastScale = 1f;
         }
 
+        /// <summary>
+        /// The dialog needs an EventSystem to take clicks; one is made for it when the scene has none.
+        /// </summary>
         private void Start()
         {
+            if (EventSystem.current == null)
+            {
+                _tmpEventSystem = new GameObject("EventSystem").AddComponent<EventSystem>();
+            }
+            UpdateFormatting();
         }
 
         private void OnDisable()
         {
+            if (_tmpEventSystem != null)
+            {
+                Destroy(_tmpEventSystem.gameObject);
+                _tmpEventSystem = null;
+            }
         }
 
         public void UpdateFormatting()
         {
+            backgroundImageList.ForEach(image => image.color = gdprSettings.backgroundColor);
+            secondaryImageList.ForEach(image => image.color = gdprSettings.secondaryColor);
+            borderImageList.ForEach(image => image.enabled = gdprSettings.showBorders);
+            titleTextList.ForEach(text => text.color = gdprSettings.titleFontColor);
+            textList.ForEach(text => text.color = gdprSettings.baseFontColor);
+            foreach (Text text in fullTextList)
+            {
+                text.font = gdprSettings.font;
+            }
+            ScaleFonts(gdprSettings.fontScale);
         }
 
+        /// <summary>
+        /// Font sizes are scaled from the last scale applied, so applying a scale twice does not compound.
+        /// </summary>
         public void ScaleFonts(float newScale)
         {
+            foreach (Text text in fullTextList)
+            {
+                text.fontSize = Mathf.RoundToInt(text.fontSize / lastScale * newScale);
+            }
+            lastScale = newScale;
         }
     }
 }

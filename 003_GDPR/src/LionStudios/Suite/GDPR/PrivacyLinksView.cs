@@ -11,7 +11,15 @@ namespace LionStudios.Suite.GDPR
         /// </summary>
         void OnEnable()
         {
-            
+            // The links of an earlier enable are replaced, not added to.
+            foreach (Transform link in transform)
+            {
+                Destroy(link.gameObject);
+            }
+            foreach (string url in GDPRSettings.Get().privacyLinks)
+            {
+                PrivacyLink.Create(transform, url);
+            }
         }
     }
 }

@@ -19,11 +19,18 @@ namespace LionStudios.Suite.GDPR
 
         public void Init(Func<bool> GetState, Action<bool> SetState)
         {
+            _GetState = GetState;
+            _SetState = SetState;
+            _Initialized = true;
+            RefreshView();
         }
 
         public void RefreshView()
         {
-            
+            if (_Initialized)
+            {
+                UpdateView(_GetState());
+            }
         }
 
         /// <summary>
@@ -31,16 +38,20 @@ namespace LionStudios.Suite.GDPR
         /// </summary>
         public void OnEnable()
         {
-            
+            RefreshView();
         }
 
         void UpdateView(bool state)
         {
-           
+            on.SetActive(state);
+            off.SetActive(!state);
         }
 
         public void OnPointerClick(PointerEventData eventData)
         {
+            bool state = !_GetState();
+            _SetState(state);
+            UpdateView(state);
         }
     }
 }
