@@ -45,9 +45,13 @@ namespace Host
 
         private static void Game()
         {
-            Strings strings = SceneObjects.Add("Strings", typeof(Strings)).GetComponent<Strings>();
-            SceneObjects.Set(strings, "availableLanguages", new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.French });
-            SceneObjects.Set(strings, "capslockBlackList", new List<SystemLanguage> { SystemLanguage.French });
+            // Strings keeps itself across loads (DontDestroyOnLoad), as if from a start scene: made on the first load only.
+            if (Object.FindObjectOfType<Strings>() == null)
+            {
+                Strings strings = SceneObjects.Add("Strings", typeof(Strings)).GetComponent<Strings>();
+                SceneObjects.Set(strings, "availableLanguages", new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.French });
+                SceneObjects.Set(strings, "capslockBlackList", new List<SystemLanguage> { SystemLanguage.French });
+            }
             SceneObjects.Add("GDPRHelper", typeof(GDPRHelper));
 
             SceneObjects.Add("Canvas", typeof(Canvas));

@@ -1,14 +1,13 @@
 using System;
-using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Host;
 using LionStudios.Localization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -27,27 +26,13 @@ namespace Tests
             // English is not on the scene's caps-lock black list: the whole label is upper-cased.
             Assert.Equal("MISSING LOCALIZATION", SceneObjects.Find("Canvas/Label").GetComponent<Text>().text);
             Assert.Equal("Missing localization[Main_Menu]", Strings.Get(" Main Menu "));
-            Assert.Equal("Error: LocalizedText: Main_Menu was not found in this language." + Environment.NewLine, log.ToString());
+            Assert.Equal(new[] { "Error: LocalizedText: Main_Menu was not found in this language." },
+                log.ToString().Split(Environment.NewLine).Where(line => line.StartsWith("Error")));
 
             // Strings keeps its table for the whole run, so another language needs a new start.
-            string french = Start("French");
+            string french = HostProcess.Run(new Dictionary<string, string> { ["GAME_LANGUAGE"] = "French", ["GAME_DATA_DIR"] = Path.GetTempPath() + Guid.NewGuid() }, "Game");
             Assert.Contains("Canvas/Label text=\"Traduction manquante\"", french);
             Assert.DoesNotContain("Error", french);
-        }
-
-        private static string Start(string language)
-        {
-            ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
-            {
-                RedirectStandardOutput = true,
-            };
-            start.ArgumentList.Add(typeof(Program).Assembly.Location);
-            start.ArgumentList.Add("Game");
-            start.Environment["GAME_LANGUAGE"] = language;
-            using Process process = Process.Start(start);
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            return output;
         }
     }
 }

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>Runs the start (the host program) as a new process: what a restart of the game needs.</summary>
+    public static class HostProcess
+    {
+        /// <summary>In-process tests save to a temporary GAME_DATA_DIR.</summary>
+        [ModuleInitializer]
+        internal static void UseTemporaryData()
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid()));
+        }
+
+        public static string Run(IDictionary<string, string> environment, params string[] args)
+        {
+            ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+            {
+                RedirectStandardOutput = true,
+                WorkingDirectory = Path.GetDirectoryName(typeof(Host.Program).Assembly.Location),
+            };
+            start.ArgumentList.Add(typeof(Host.Program).Assembly.Location);
+            foreach (string arg in args)
+            {
+                start.ArgumentList.Add(arg);
+            }
+            foreach (KeyValuePair<string, string> variable in environment)
+            {
+                start.Environment[variable.Key] = variable.Value;
+            }
+            using Process process = Process.Start(start);
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            Assert.Equal(0, process.ExitCode);
+            return output;
+        }
+
+        /// <summary>An input file kept with the host (host/inputs/).</summary>
+        public static string Input(string name, [CallerFilePath] string here = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(here), "..", "host", "inputs", name);
+        }
+    }
+}
