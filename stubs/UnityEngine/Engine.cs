@@ -17,6 +17,9 @@ namespace UnityEngine
         private static readonly List<(int frame, Action action)> later = new List<(int, Action)>();
         private static bool initializedOnLoad;
 
+        /// <summary>For the tween stand-in: steps its tweens once a frame, after the coroutines.</summary>
+        internal static Action Tweens;
+
         /// <summary>Every live GameObject, in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects => gameObjects;
 
@@ -39,6 +42,7 @@ namespace UnityEngine
                 l.action();
             });
             StepCoroutines(false);
+            Tweens?.Invoke();
             Behaviours().ForEach(b => Call(b, "LateUpdate"));
             StepCoroutines(true);
             Input.EndFrame();
