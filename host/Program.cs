@@ -116,20 +116,28 @@ namespace Host
             return new Vector2(float.Parse(words[at], CultureInfo.InvariantCulture), float.Parse(words[at + 1], CultureInfo.InvariantCulture));
         }
 
-        /// <summary>The screen: each active object's path with its texts, images' fill and colour, and CanvasGroup alpha.</summary>
+        /// <summary>
+        /// The screen: each active object's path with its texts, images' fill and colour, and CanvasGroup alpha;
+        /// an object of the world (not under a Canvas) away from the origin, with its position.
+        /// </summary>
         public static string Dump()
         {
             StringBuilder screen = new StringBuilder("--- screen ---\n");
             foreach (GameObject go in Engine.Objects.Where(go => go.transform.parent == null && go.activeInHierarchy))
             {
-                DumpObject(go.transform, screen);
+                DumpObject(go.transform, screen, false);
             }
             return screen.ToString();
         }
 
-        private static void DumpObject(Transform t, StringBuilder screen)
+        private static void DumpObject(Transform t, StringBuilder screen, bool inCanvas)
         {
             screen.Append(SceneObjects.PathOf(t.gameObject));
+            inCanvas |= t.gameObject.GetComponent<Canvas>() != null;
+            if (!inCanvas && t.position != Vector3.zero)
+            {
+                screen.Append(" pos=" + t.position);
+            }
             foreach (Component c in t.gameObject.GetComponents<Component>())
             {
                 screen.Append(c switch
@@ -146,7 +154,7 @@ namespace Host
             {
                 if (child.gameObject.activeSelf)
                 {
-                    DumpObject(child, screen);
+                    DumpObject(child, screen, inCanvas);
                 }
             }
         }

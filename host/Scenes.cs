@@ -2,7 +2,10 @@ using System.Collections.Generic;
 using LionStudios.Localization;
 using LionStudios.Suite.Core;
 using LionStudios.Suite.GDPR;
+using Main.CoreModule;
+using Main.InputModule;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -41,18 +44,44 @@ namespace Host
             });
             LionStudiosSuite.Settings.Add(new MAXHandler().GetSettings());
             LionStudiosSuite.Settings.Add(new LionAdjustSdk().GetSettings());
+            foreach (EntityID id in new[] { EntityID.Runway, EntityID.RunwayHalf, EntityID.RunwayCenterHole, EntityID.RunwayNarrowCenter, EntityID.RunwayNarrowSide })
+            {
+                Resources.Register("Entities/" + id, new EntitySO { ID = (int)id, footprint = new Vector2Int(5, 5), Prefab = SceneObjects.Find("Prefabs/" + id) });
+            }
         }
 
         private static void Game()
         {
-            // Strings keeps itself across loads (DontDestroyOnLoad), as if from a start scene: made on the first load only.
-            if (Object.FindObjectOfType<Strings>() == null)
+            // The app's objects keep themselves across loads (DontDestroyOnLoad), as if from a start scene: made on the first load only.
+            if (UnityEngine.Object.FindObjectOfType<AppController>() == null)
             {
+                SceneObjects.Add("App", typeof(AppController), typeof(TransitionsHandler), typeof(Splash));
+                SceneObjects.Add("App/Canvas", typeof(Canvas));
+                Image overlay = SceneObjects.Add("App/Canvas/Overlay", typeof(Image)).GetComponent<Image>();
+                overlay.color = new Color(0f, 0f, 0f, 0f);
+                overlay.gameObject.SetActive(false);
+                SceneObjects.Set(SceneObjects.Find("App").GetComponent<TransitionsHandler>(), "overlay", overlay);
+                SceneObjects.Set(SceneObjects.Find("App").GetComponent<Splash>(), "content", SceneObjects.Add("App/Canvas/Splash", typeof(Image)));
+                SceneObjects.Find("App/Canvas/Splash").SetActive(false);
+
                 Strings strings = SceneObjects.Add("Strings", typeof(Strings)).GetComponent<Strings>();
                 SceneObjects.Set(strings, "availableLanguages", new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.French });
                 SceneObjects.Set(strings, "capslockBlackList", new List<SystemLanguage> { SystemLanguage.French });
             }
             SceneObjects.Add("GDPRHelper", typeof(GDPRHelper));
+            SceneObjects.Add("EventSystem", typeof(EventSystem));
+            SceneObjects.Add("Input", typeof(InputProcessorInitializer));
+            SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper));
+            GameObject environment = SceneObjects.Add("Environment", typeof(FogSetup), typeof(PhysicsTimeStep), typeof(LevelInfo));
+            SceneObjects.Set(environment.GetComponent<FogSetup>(), "skyTopColor", new Color(0.4f, 0.7f, 1f));
+            SceneObjects.Set(environment.GetComponent<FogSetup>(), "skyBottomColor", new Color(0.9f, 0.95f, 1f));
+            SceneObjects.Set(environment.GetComponent<FogSetup>(), "goldSkyTopColor", new Color(1f, 0.75f, 0.2f));
+            SceneObjects.Set(environment.GetComponent<FogSetup>(), "goldSkyBottomColor", new Color(1f, 0.95f, 0.7f));
+            SceneObjects.Set(environment.GetComponent<FogSetup>(), "mainTextOutlineColor", new Color(0.1f, 0.2f, 0.5f));
+            SceneObjects.Set(environment.GetComponent<FogSetup>(), "mainTextOutlineGoldLevelColor", new Color(0.5f, 0.3f, 0f));
+            SceneObjects.Set(environment.GetComponent<PhysicsTimeStep>(), "stepsPerSecond", 60);
+            SceneObjects.Set(environment.GetComponent<PhysicsTimeStep>(), "gravity", -20f);
+            SceneObjects.Set(environment.GetComponent<LevelInfo>(), "levelColors", new List<Color> { new Color(1f, 0.4f, 0.6f), new Color(0.4f, 0.8f, 1f) });
 
             SceneObjects.Add("Canvas", typeof(Canvas));
             Label("Canvas/Label", "Misc_Missing_Localization");
@@ -60,6 +89,19 @@ namespace Host
 
         private static void Prefabs()
         {
+            // The runway tiles: blank art; the plain runway swaps to its gold materials on the gold level.
+            foreach (System.Type tile in new[] { typeof(Runway), typeof(RunwayHalf), typeof(RunwayCenterHole), typeof(RunwayNarrowCenter), typeof(RunwayNarrowSide) })
+            {
+                Entity entity = SceneObjects.Add("Prefabs/" + tile.Name, tile, typeof(MeshRenderer)).GetComponent<Entity>();
+                SceneObjects.Set(entity, "mapLayer", MapLayer.Runway);
+                SceneObjects.Set(entity, "isExpandable", true);
+                SceneObjects.Set(entity, "gridSize", new Vector2Int(5, 5));
+            }
+            GameObject runway = SceneObjects.Find("Prefabs/Runway");
+            runway.AddComponent<GoldMaterialRemapper>();
+            SceneObjects.Set(runway.GetComponent<GoldMaterialRemapper>(), "meshRenderer", runway.GetComponent<MeshRenderer>());
+            SceneObjects.Set(runway.GetComponent<GoldMaterialRemapper>(), "materials", new List<Material> { new Material { name = "Gold" } });
+
             // The consent dialog.
             GameObject gdpr = SceneObjects.Add("Prefabs/GDPR", typeof(Canvas), typeof(BaseGDPR), typeof(GDPRView), typeof(GDPRLocalization), typeof(GDPRScreenTwoControl));
             Image background = SceneObjects.Add("Prefabs/GDPR/Background", typeof(Image)).GetComponent<Image>();

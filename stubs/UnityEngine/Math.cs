@@ -1,4 +1,4 @@
-// Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Color, Mathf, Random), computed for real.
+// Stand-in for Unity's math types (Vector2, Vector3, Vector2Int, Vector3Int, Quaternion, Color, Mathf, Random), computed for real.
 using System;
 using System.Globalization;
 
@@ -24,6 +24,8 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+
+        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
 
         public static bool operator ==(Vector2 a, Vector2 b) => (a - b).x * (a - b).x + (a - b).y * (a - b).y < 1e-10f;
 
@@ -57,6 +59,8 @@ namespace UnityEngine
         {
         }
 
+        public static Vector3 zero => new Vector3(0f, 0f, 0f);
+
         public static Vector3 one => new Vector3(1f, 1f, 1f);
 
         public float magnitude => Mathf.Sqrt(this.x * this.x + this.y * this.y + this.z * this.z);
@@ -86,6 +90,50 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(this.x, this.y, this.z);
 
         public override string ToString() => $"({Mathf.Format(this.x)}, {Mathf.Format(this.y)}, {Mathf.Format(this.z)})";
+    }
+
+    public struct Vector2Int
+    {
+        public int x;
+        public int y;
+
+        public Vector2Int(int x, int y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2Int operator +(Vector2Int a, Vector2Int b) => new Vector2Int(a.x + b.x, a.y + b.y);
+
+        public static bool operator ==(Vector2Int a, Vector2Int b) => a.x == b.x && a.y == b.y;
+
+        public static bool operator !=(Vector2Int a, Vector2Int b) => !(a == b);
+
+        public override bool Equals(object other) => other is Vector2Int v && this == v;
+
+        public override int GetHashCode() => HashCode.Combine(this.x, this.y);
+
+        public override string ToString() => $"({this.x}, {this.y})";
+    }
+
+    public struct Vector3Int
+    {
+        public int x;
+        public int y;
+        public int z;
+
+        public Vector3Int(int x, int y, int z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public static Vector3Int operator +(Vector3Int a, Vector3Int b) => new Vector3Int(a.x + b.x, a.y + b.y, a.z + b.z);
+
+        public static implicit operator Vector3(Vector3Int v) => new Vector3(v.x, v.y, v.z);
+
+        public override string ToString() => $"({this.x}, {this.y}, {this.z})";
     }
 
     public struct Quaternion
@@ -195,6 +243,8 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 
         public static int RoundToInt(float f) => (int)MathF.Round(f);
+
+        public static float MoveTowards(float current, float target, float maxDelta) => MathF.Abs(target - current) <= maxDelta ? target : current + MathF.Sign(target - current) * maxDelta;
 
         internal static string Format(float f) => f.ToString("0.00", CultureInfo.InvariantCulture);
     }

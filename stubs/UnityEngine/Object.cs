@@ -42,6 +42,11 @@ namespace UnityEngine
             return o != null;
         }
 
+        public int GetInstanceID()
+        {
+            return this.instanceID;
+        }
+
         public override bool Equals(object other)
         {
             return other is Object o ? this == o : other == null && this.destroyed;
@@ -88,6 +93,16 @@ namespace UnityEngine
             }
             copy.SetActive(source.activeSelf);
             return (T)copies[original];
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            T copy = Instantiate(original);
+            Transform transform = (copy as GameObject ?? (copy as Component).gameObject).transform;
+            transform.SetParent(parent, false);
+            transform.position = position;
+            transform.rotation = rotation;
+            return copy;
         }
 
         private static Transform CopyHierarchy(Transform source, Transform parent, Dictionary<Object, Object> copies)

@@ -22,6 +22,8 @@ namespace UnityEngine
 
         public static float realtimeSinceStartup => unscaledTime;
 
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+
         internal static void Advance(float dt)
         {
             frameCount++;
@@ -63,9 +65,11 @@ namespace UnityEngine
         /// <summary>$GAME_DATA_DIR, else ./save.</summary>
         public static string persistentDataPath => Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? "save";
 
-        /// <summary>$GAME_PLATFORM (a RuntimePlatform name), else Android.</summary>
+        /// <summary>$GAME_PLATFORM (a RuntimePlatform name: Android, IPhonePlayer, WindowsPlayer), else Android.</summary>
         public static RuntimePlatform platform =>
             Enum.TryParse(Environment.GetEnvironmentVariable("GAME_PLATFORM"), out RuntimePlatform platform) ? platform : RuntimePlatform.Android;
+
+        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
 
         public static void OpenURL(string url)
         {
@@ -81,6 +85,7 @@ namespace UnityEngine
     {
         Android,
         IPhonePlayer,
+        WindowsPlayer,
     }
 
     public enum SystemLanguage
@@ -132,6 +137,16 @@ namespace UnityEngine
             assets[path] = asset;
         }
 
+        /// <summary>The assets the host registered under the folder, or the TextAssets of that folder beside the program, by name.</summary>
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            string folder = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+            IEnumerable<string> files = Directory.Exists(folder) ? Directory.GetFiles(folder).OrderBy(f => f) : Enumerable.Empty<string>();
+            return assets.Where(a => a.Key.StartsWith(path + "/")).Select(a => a.Value)
+                .Concat(files.Select(f => Load<Object>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)))))
+                .OfType<T>().ToArray();
+        }
+
         /// <summary>An asset the host registered, or a TextAsset from a Resources/ folder beside the program (any extension); else null.</summary>
         public static T Load<T>(string path) where T : Object
         {
@@ -154,6 +169,24 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
+    public static class Physics
+    {
+        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class ColorUsageAttribute : Attribute
+    {
+        public ColorUsageAttribute(bool showAlpha, bool hdr)
+        {
+        }
+    }
+
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HeaderAttribute : Attribute
     {
@@ -166,5 +199,17 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {
+    }
+}
+
+namespace UnityEngine.Serialization
+{
+    /// <summary>Keeps a field's data under an earlier name.</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class FormerlySerializedAsAttribute : Attribute
+    {
+        public FormerlySerializedAsAttribute(string oldName)
+        {
+        }
     }
 }

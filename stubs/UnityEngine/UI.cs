@@ -99,10 +99,25 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
+    using System.Linq;
+    using UnityEngine.UI;
+
     /// <summary>The scene's input module: the one last enabled is current.</summary>
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get; private set; }
+
+        /// <summary>Whether the pointer is on an active UI graphic: its rect, in screen pixels, is sizeDelta around its position.</summary>
+        public bool IsPointerOverGameObject()
+        {
+            Vector2 pointer = Input.mousePosition;
+            return Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Graphic>()).Any(graphic =>
+            {
+                Vector3 center = graphic.rectTransform.position;
+                Vector2 size = graphic.rectTransform.sizeDelta;
+                return graphic.enabled && System.Math.Abs(pointer.x - center.x) * 2f <= size.x && System.Math.Abs(pointer.y - center.y) * 2f <= size.y;
+            });
+        }
 
         private void OnEnable()
         {

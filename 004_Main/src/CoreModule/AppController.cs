@@ -12,8 +12,12 @@ namespace Main.CoreModule
         public static LevelType LoadedLevelType { get; private set; }
         #endregion Custom Region
 
+        /// <summary>
+        /// The app's object (with its transitions and splash) lives through every level load.
+        /// </summary>
         private void Awake()
         {
+            DontDestroyOnLoad(gameObject);
         }
 
         #region CustomMethods
@@ -22,14 +26,21 @@ namespace Main.CoreModule
         /// </summary>
         public static void LoadLevelByType(LevelType levelType)
         {
+            LoadedLevelType = levelType;
+            TransitionsHandler.Instance.Transition(levelType);
         }
         
+        /// <summary>
+        /// Loads the current level of the progression, or restarts it.
+        /// </summary>
         public static void LoadLevel()
         {
+            LoadLevelByType(LevelType.Normal);
         }
 
         public static void LoadGoldLevel()
         {
+            LoadLevelByType(LevelType.Gold);
         }
         #endregion Custom Methods
     }

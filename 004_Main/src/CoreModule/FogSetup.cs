@@ -39,9 +39,16 @@ namespace Main.CoreModule
 		[SerializeField]
 		private Material mainTextMaterial;
 		
+		/// <summary>
+		/// The gold level gets its own sky, reflections and text outline.
+		/// </summary>
 		private void Awake()
 		{
-
+			bool goldLevel = AppController.LoadedLevelType == LevelType.Gold;
+			Shader.SetGlobalColor("_SkyTopColor", goldLevel ? goldSkyTopColor : skyTopColor);
+			Shader.SetGlobalColor("_SkyBottomColor", goldLevel ? goldSkyBottomColor : skyBottomColor);
+			RenderSettings.customReflection = goldLevel ? reflectionsMapGoldLevel : reflectionsMap;
+			mainTextMaterial.SetColor("_OutlineColor", goldLevel ? mainTextOutlineGoldLevelColor : mainTextOutlineColor);
 		}
 	}
 }

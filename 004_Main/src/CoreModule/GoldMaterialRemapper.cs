@@ -11,9 +11,15 @@ namespace Main.CoreModule
         /// </summary>
         [SerializeField] private List<Material> materials;
 
+        /// <summary>
+        /// On the gold level the mesh takes its gold materials.
+        /// </summary>
         private void Awake()
         {
-          
+            if (AppController.LoadedLevelType == LevelType.Gold)
+            {
+                meshRenderer.sharedMaterials = materials.ToArray();
+            }
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Main.CoreModule
 
         private void Awake()
         {
+            Instance = this;
         }
     }
 }

@@ -14,6 +14,8 @@ namespace Main.CoreModule
 
         private void Awake()
         {
+            Time.fixedDeltaTime = 1f / stepsPerSecond;
+            Physics.gravity = new Vector3(0f, gravity, 0f);
         }
     }
 }

@@ -1,4 +1,3 @@
-using SWS;
 using UnityEngine;
 
 namespace Main.CoreModule

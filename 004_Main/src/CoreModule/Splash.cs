@@ -21,8 +21,15 @@ namespace Main.CoreModule {
             if (Instance == null) Instance = this;
         }
 
+        /// <summary>
+        /// The splash stays up for the first second of the game, then gives way.
+        /// </summary>
         private IEnumerator Start() {
-            return null;
+            IsShowing = true;
+            content.SetActive(true);
+            yield return new WaitForSecondsRealtime(1f);
+            content.SetActive(false);
+            IsShowing = false;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace Main.CoreModule {
@@ -24,8 +25,27 @@ namespace Main.CoreModule {
             if (Instance == null) Instance = this;
         }
         
+        /// <summary>
+        /// The overlay fades in, the game scene loads the level under it, then the overlay fades out.
+        /// </summary>
         private IEnumerator TransitionRoutine(LevelType levelType) {
-            return null;
+            IsShowing = true;
+            overlay.gameObject.SetActive(true);
+            yield return FadeRoutine(1f);
+            SceneManager.LoadScene("Game");
+            yield return FadeRoutine(0f);
+            overlay.gameObject.SetActive(false);
+            IsShowing = false;
+        }
+
+        private IEnumerator FadeRoutine(float targetAlpha) {
+            const float fadeDuration = 0.25f;
+            Color color = overlay.color;
+            while (color.a != targetAlpha) {
+                yield return null;
+                color.a = Mathf.MoveTowards(color.a, targetAlpha, Time.unscaledDeltaTime / fadeDuration);
+                overlay.color = color;
+            }
         }
     }
 }

@@ -25,12 +25,21 @@ namespace Main.InputModule
         /// </summary>
         public static TouchData TouchData { get; protected set; }
 
+        /// <summary>
+        /// The drag speed is the average over this span, so one jittery frame does not jerk the player.
+        /// </summary>
+        private const float AveragingDuration = 0.1f;
+
         private void Start()
         {
+            eventSystem = EventSystem.current;
+            frameInputs = new List<FrameInput>();
         }
 
         protected void RegisterInput(Vector2 frameDelta, Vector2 totalDelta)
         {
+            frameInputs.Add(new FrameInput(Time.time, frameDelta));
+            this.totalDelta = totalDelta;
         }
 
         /// <summary>
@@ -38,16 +47,33 @@ namespace Main.InputModule
         /// </summary>
         protected bool IsPointerOverUIObject(Vector2 pointerPosition)
         {
-            return default;
+            return eventSystem != null && eventSystem.IsPointerOverGameObject();
         }
 
+        /// <summary>
+        /// Publishes this frame's touch: whether a valid touch is down, its averaged frame delta and its delta
+        /// since it began.
+        /// </summary>
         protected void ProcessInput()
         {
+            frameInputs.RemoveAll(frameInput => Time.time - frameInput.TimeStamp > AveragingDuration);
+            if (!touchValid)
+            {
+                frameInputs.Clear();
+                totalDelta = Vector2.zero;
+            }
+            TouchData = new TouchData(touchValid, GetAverageDelta(), totalDelta);
         }
 
         private Vector2 GetAverageDelta()
         {
-            return default;
+            if (frameInputs.Count == 0)
+            {
+                return Vector2.zero;
+            }
+            Vector2 sum = Vector2.zero;
+            frameInputs.ForEach(frameInput => sum += frameInput.Delta);
+            return sum / frameInputs.Count;
         }
 
         /// <summary>
@@ -55,21 +81,26 @@ namespace Main.InputModule
         /// </summary>
         protected readonly struct FrameInput
         {
-            public readonly float TimeStamp => default;
-            public readonly Vector2 Delta => default;
+            public readonly float TimeStamp { get; }
+            public readonly Vector2 Delta { get; }
             public FrameInput(float timeStamp, Vector2 delta)
             {
+                TimeStamp = timeStamp;
+                Delta = delta;
             }
         }
     }
 
     public readonly struct TouchData
     {
-        public readonly bool IsActive => default;
-        public readonly Vector2 FrameDelta => default;
-        public readonly Vector2 TotalDelta => default;
+        public readonly bool IsActive { get; }
+        public readonly Vector2 FrameDelta { get; }
+        public readonly Vector2 TotalDelta { get; }
         public TouchData(bool isActive, Vector2 frameDelta, Vector2 totalDelta)
         {
+            IsActive = isActive;
+            FrameDelta = frameDelta;
+            TotalDelta = totalDelta;
         }
     }
 }

@@ -10,6 +10,14 @@ namespace Main.InputModule
         /// </summary>
         private void Awake()
         {
+            if (Application.isMobilePlatform)
+            {
+                gameObject.AddComponent<MobileInputProcessor>();
+            }
+            else
+            {
+                gameObject.AddComponent<StandaloneInputProcessor>();
+            }
         }
     }
 }

@@ -12,8 +12,27 @@ namespace Main.InputModule
     {
         private Vector2 touchStartPosition;
 
+        /// <summary>
+        /// A touch that begins off the menus is reported as a screen touch and then tracked until it lifts.
+        /// </summary>
         private void LateUpdate()
         {
+            if (GetMasterTouch(out Touch touch))
+            {
+                if (touch.phase == TouchPhase.Began)
+                {
+                    touchStartPosition = touch.position;
+                    touchValid = !IsPointerOverUIObject(touch.position);
+                    if (touchValid) ScreenTouch?.Invoke(touch.position);
+                }
+                if (touchValid) RegisterInput(touch.deltaPosition, touch.position - touchStartPosition);
+                if (touch.phase == TouchPhase.Ended) touchValid = false;
+            }
+            else
+            {
+                touchValid = false;
+            }
+            ProcessInput();
         }
 
         /// <summary>
@@ -21,8 +40,8 @@ namespace Main.InputModule
         /// </summary>
         private bool GetMasterTouch(out Touch touch)
         {
-            touch = default;
-            return default;
+            touch = Input.touchCount > 0 ? Input.GetTouch(0) : default;
+            return Input.touchCount > 0;
         }
     }
 }

@@ -14,8 +14,28 @@ namespace Main.InputModule
         private Vector2 lastMousePosition;
         private Vector2 startPosition;
 
+        /// <summary>
+        /// The left mouse button does what a finger does on mobile.
+        /// </summary>
         private void Update()
         {
+            Vector2 mousePosition = Input.mousePosition;
+            if (Input.GetMouseButtonDown(0))
+            {
+                startPosition = lastMousePosition = mousePosition;
+                touchValid = !IsPointerOverUIObject(mousePosition);
+                if (touchValid) ScreenTouch?.Invoke(mousePosition);
+            }
+            if (Input.GetMouseButton(0) && touchValid)
+            {
+                RegisterInput(mousePosition - lastMousePosition, mousePosition - startPosition);
+                lastMousePosition = mousePosition;
+            }
+            else
+            {
+                touchValid = false;
+            }
+            ProcessInput();
         }
     }
 }

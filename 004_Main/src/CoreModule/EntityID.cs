@@ -1,0 +1,14 @@
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// The kind of a placed entity, as saved maps store it (EntityRepresentation.ID); new kinds go at the end.
+    /// </summary>
+    public enum EntityID
+    {
+        Runway,
+        RunwayHalf,
+        RunwayCenterHole,
+        RunwayNarrowCenter,
+        RunwayNarrowSide,
+    }
+}
