@@ -35,7 +35,7 @@ namespace UnityEngine
         /// <summary>Host: a finger (and the left mouse button) goes down, moves or lifts at a screen point.</summary>
         public static void Touch(TouchPhase phase, Vector2 position)
         {
-            Vector2 last = touchList.Count > 0 ? touchList[0].position : position;
+            Vector2 last = phase == TouchPhase.Began || touchList.Count == 0 ? position : touchList[0].position;
             touchList.Clear();
             touchList.Add(new Touch { fingerId = 0, phase = phase, position = position, deltaPosition = position - last });
             Mouse(0, phase != TouchPhase.Ended, position);
