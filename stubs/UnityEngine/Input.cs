@@ -1,6 +1,5 @@
 // Stand-in for Unity's Input: the game reads the state that the host sets for the coming frame.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -17,8 +16,6 @@ namespace UnityEngine
         public static Vector2 mouseScrollDelta { get; private set; }
 
         public static int touchCount => touchList.Count;
-
-        public static Touch[] touches => touchList.ToArray();
 
         public static Touch GetTouch(int index) => touchList[index];
 
@@ -37,7 +34,7 @@ namespace UnityEngine
         {
             Vector2 last = phase == TouchPhase.Began || touchList.Count == 0 ? position : touchList[0].position;
             touchList.Clear();
-            touchList.Add(new Touch { fingerId = 0, phase = phase, position = position, deltaPosition = position - last });
+            touchList.Add(new Touch { phase = phase, position = position, deltaPosition = position - last });
             Mouse(0, phase != TouchPhase.Ended, position);
         }
 
@@ -91,8 +88,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
-
         public Vector2 position { get; set; }
 
         public Vector2 deltaPosition { get; set; }

@@ -103,8 +103,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2Int operator +(Vector2Int a, Vector2Int b) => new Vector2Int(a.x + b.x, a.y + b.y);
-
         public static bool operator ==(Vector2Int a, Vector2Int b) => a.x == b.x && a.y == b.y;
 
         public static bool operator !=(Vector2Int a, Vector2Int b) => !(a == b);

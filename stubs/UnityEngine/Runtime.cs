@@ -96,17 +96,12 @@ namespace UnityEngine
         Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
     }
 
+    /// <summary>A portrait phone screen.</summary>
     public static class Screen
     {
-        public static int width { get; private set; } = 1080;
+        public static int width => 1080;
 
-        public static int height { get; private set; } = 1920;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
+        public static int height => 1920;
     }
 
     public class TextAsset : Object
