@@ -1,12 +1,17 @@
+using System;
 using System.Collections.Generic;
+using Cinemachine;
+using EPOOutline;
 using LionStudios.Localization;
 using LionStudios.Suite.Core;
 using LionStudios.Suite.GDPR;
+using Main;
 using Main.CoreModule;
 using Main.InputModule;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using TMPro;
 using UnityEngine.UI;
 
 namespace Host
@@ -24,6 +29,9 @@ namespace Host
             }
             registered = true;
             SceneManager.Register("Game", () => SceneObjects.Build(Game));
+            // What the game's state machines go through, printed as it happens.
+            GameController.StateUpdated += state => Console.WriteLine("Game state: " + state);
+            Player.StateUpdated += state => Console.WriteLine($"Player state: {state} at {Player.Instance.transform.position}");
             SceneObjects.BuildAssets(Prefabs);
             Resources.Register(nameof(GDPRSettings), new GDPRSettings
             {
@@ -46,7 +54,7 @@ namespace Host
             LionStudiosSuite.Settings.Add(new LionAdjustSdk().GetSettings());
             foreach (EntityID id in new[] { EntityID.Runway, EntityID.RunwayHalf, EntityID.RunwayCenterHole, EntityID.RunwayNarrowCenter, EntityID.RunwayNarrowSide })
             {
-                Resources.Register("Entities/" + id, new EntitySO { ID = (int)id, footprint = new Vector2Int(5, 5), Prefab = SceneObjects.Find("Prefabs/" + id) });
+                Resources.Register("Entities/" + id, new EntitySO { ID = (int)id, footprint = new Vector2Int(5, 5), Prefab = SceneObjects.Find("Prefabs/" + id), offset = new Vector3Int(-2, 0, 0) });
             }
         }
 
@@ -68,10 +76,27 @@ namespace Host
                 SceneObjects.Set(strings, "availableLanguages", new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.French });
                 SceneObjects.Set(strings, "capslockBlackList", new List<SystemLanguage> { SystemLanguage.French });
             }
+            SceneObjects.Add("Game", typeof(GameController));
             SceneObjects.Add("GDPRHelper", typeof(GDPRHelper));
             SceneObjects.Add("EventSystem", typeof(EventSystem));
             SceneObjects.Add("Input", typeof(InputProcessorInitializer));
-            SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper));
+            SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper), typeof(LevelManager), typeof(PopsiclesDistributor));
+            SceneObjects.Add("Path", typeof(RunwayManager)).transform.localPosition = new Vector3(0f, 0f, 2f);
+
+            // The runner: the stack's content and the hand; the cameras follow it.
+            GameObject player = SceneObjects.Add("Player", typeof(Player));
+            SceneObjects.Set(player.GetComponent<Player>(), "content", SceneObjects.Add("Player/Content").transform);
+            SceneObjects.Add("Player/Hand", typeof(Hand), typeof(Animator), typeof(SkinnedMeshRenderer));
+            GameObject cameras = SceneObjects.Add("Cameras", typeof(CameraController));
+            GameObject mainCamera = SceneObjects.Add("Cameras/Main Camera", typeof(Camera), typeof(CinemachineBrain), typeof(Outliner));
+            mainCamera.tag = "MainCamera";
+            SceneObjects.Set(cameras.GetComponent<CameraController>(), "camera", mainCamera.GetComponent<Camera>());
+            SceneObjects.Set(cameras.GetComponent<CameraController>(), "outliner", mainCamera.GetComponent<Outliner>());
+            SceneObjects.Set(cameras.GetComponent<CameraController>(), "baseVirtualCam", SceneObjects.Add("Cameras/Base", typeof(CinemachineVirtualCamera)).GetComponent<CinemachineVirtualCamera>());
+            CinemachineVirtualCamera eol = SceneObjects.Add("Cameras/End Of Level", typeof(CinemachineVirtualCamera)).GetComponent<CinemachineVirtualCamera>();
+            eol.Priority = 5;
+            SceneObjects.Set(cameras.GetComponent<CameraController>(), "eolVirtualCam", eol);
+            SceneObjects.Set(cameras.GetComponent<CameraController>(), "finishLineOffset", new Vector3(0f, 6f, -8f));
             GameObject environment = SceneObjects.Add("Environment", typeof(FogSetup), typeof(PhysicsTimeStep), typeof(LevelInfo));
             SceneObjects.Set(environment.GetComponent<FogSetup>(), "skyTopColor", new Color(0.4f, 0.7f, 1f));
             SceneObjects.Set(environment.GetComponent<FogSetup>(), "skyBottomColor", new Color(0.9f, 0.95f, 1f));
@@ -85,6 +110,14 @@ namespace Host
 
             SceneObjects.Add("Canvas", typeof(Canvas));
             Label("Canvas/Label", "Misc_Missing_Localization");
+            SceneObjects.Set(SceneObjects.Add("Canvas/Level", typeof(Main.UIModule.Level)).GetComponent<Main.UIModule.Level>(), "textMesh",
+                SceneObjects.Add("Canvas/Level/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Add("Canvas/SlideToPlay", typeof(Image), typeof(Main.UIModule.SlideToPlay));
+            GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
+            SceneObjects.Set(gameUI.GetComponent<GameUI>(), "biteMeText", SceneObjects.Add("Canvas/GameUI/BiteMe", typeof(Text)));
+            SceneObjects.Find("Canvas/GameUI/BiteMe").SetActive(false);
+            SceneObjects.Set(gameUI.GetComponent<GameUI>(), "bottomBarMessage", SceneObjects.Add("Canvas/GameUI/BottomBar", typeof(CanvasGroup)).GetComponent<CanvasGroup>());
+            SceneObjects.Add("Canvas/GameUI/BottomBar/Text", typeof(Text));
         }
 
         private static void Prefabs()

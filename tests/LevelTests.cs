@@ -22,8 +22,8 @@ namespace Tests
             Assert.Contains("App/Canvas/Splash", screens[1]);
             Assert.DoesNotContain("App/Canvas/Splash", screens[2]);
             // Level01: runway, half, narrow centre, runway, down the middle of the run, each on its cell's corner.
-            Assert.Contains("Level/Runway(Clone) pos=(-0.50, -0.50, -0.50)\nLevel/RunwayHalf(Clone) pos=(-0.50, -0.50, 9.50)\n"
-                + "Level/RunwayNarrowCenter(Clone) pos=(-0.50, -0.50, 14.50)\nLevel/Runway(Clone) pos=(-0.50, -0.50, 19.50)", screens[2]);
+            Assert.Contains("Level/Runway(Clone) pos=(-2.50, -0.50, -0.50)\nLevel/RunwayHalf(Clone) pos=(-2.50, -0.50, 9.50)\n"
+                + "Level/RunwayNarrowCenter(Clone) pos=(-2.50, -0.50, 14.50)\nLevel/Runway(Clone) pos=(-2.50, -0.50, 19.50)", screens[2]);
         }
 
         [Fact]

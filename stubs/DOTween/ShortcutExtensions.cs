@@ -63,6 +63,8 @@ namespace DG.Tweening
         }
 
         /// <summary>The local rotation jumps between vibrato points a second, strength degrees fading to none; randomness shortens them at random.</summary>
+        public static Tweener DOShakeRotation(this Camera target, float duration, float strength, int vibrato, float randomness) => target.transform.DOShakeRotation(duration, strength, vibrato, randomness);
+
         public static Tweener DOShakeRotation(this Transform target, float duration, float strength, int vibrato, float randomness)
         {
             return new Tweener(target, duration, t =>

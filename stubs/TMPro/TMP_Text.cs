@@ -1,4 +1,4 @@
-// Stand-in for TextMesh Pro's text component: keeps its text.
+// Stand-in for TextMesh Pro's text components: they keep their text.
 using UnityEngine.UI;
 
 namespace TMPro
@@ -6,5 +6,9 @@ namespace TMPro
     public abstract class TMP_Text : Graphic
     {
         public virtual string text { get; set; } = "";
+    }
+
+    public class TextMeshProUGUI : TMP_Text
+    {
     }
 }

@@ -63,6 +63,8 @@ namespace UnityEngine
 
         public static Vector3 one => new Vector3(1f, 1f, 1f);
 
+        public static Vector3 forward => new Vector3(0f, 0f, 1f);
+
         public float magnitude => Mathf.Sqrt(this.x * this.x + this.y * this.y + this.z * this.z);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);

@@ -198,6 +198,10 @@ namespace UnityEngine
 
         public bool activeSelf => this.activeSelfValue;
 
+        public int layer { get; set; }
+
+        public string tag { get; set; } = "Untagged";
+
         public bool activeInHierarchy => this.activeSelfValue && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
@@ -250,6 +254,13 @@ namespace UnityEngine
             return this.components.OfType<T>().ToArray();
         }
 
+        /// <summary>The first on this object or, depth first, on an active child.</summary>
+        public T GetComponentInChildren<T>()
+        {
+            return this.transform.SelfAndDescendants().Where(t => t == this.transform || t.gameObject.activeInHierarchy)
+                .Select(t => t.gameObject.GetComponent<T>()).FirstOrDefault(c => c != null);
+        }
+
         internal IEnumerable<Component> LiveComponents => this.components.Where(c => !c.destroyed).ToArray();
     }
 
@@ -268,6 +279,11 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return this.gameObject.GetComponent<T>();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return this.gameObject.GetComponentInChildren<T>();
         }
     }
 

@@ -1,5 +1,6 @@
-// Stand-in for Unity's rendering objects (Material, Cubemap, renderers, Shader globals, RenderSettings): nothing is drawn; they keep what is set on them.
+// Stand-in for Unity's rendering objects (Material, Cubemap, renderers, meshes, textures, Camera, Animator, Shader globals, RenderSettings): nothing is drawn; they keep what is set on them.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -28,6 +29,41 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+    }
+
+    public class Mesh : Object
+    {
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+    }
+
+    public class Texture2D : Object
+    {
+    }
+
+    /// <summary>A camera draws nothing here; its place and lens are kept. main is the first active one tagged MainCamera.</summary>
+    public class Camera : Behaviour
+    {
+        public float fieldOfView { get; set; } = 60f;
+
+        public float farClipPlane { get; set; } = 1000f;
+
+        public static Camera main
+        {
+            get { return Engine.gameObjects.Where(go => !go.destroyed && go.activeInHierarchy && go.tag == "MainCamera").Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
+        }
+    }
+
+    /// <summary>Plays no animation; its object carries the rig.</summary>
+    public class Animator : Behaviour
     {
     }
 

@@ -164,6 +164,10 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
+    public class Collider : Component
+    {
+    }
+
     public static class Physics
     {
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);

@@ -42,6 +42,12 @@ namespace UnityEngine
             set { this.rotation = Quaternion.Euler(value); }
         }
 
+        public Vector3 localEulerAngles
+        {
+            get { return this.localRotation.eulerAngles; }
+            set { this.localRotation = Quaternion.Euler(value); }
+        }
+
         public Vector3 lossyScale => this.parentValue == null ? this.localScale : Vector3.Scale(this.parentValue.lossyScale, this.localScale);
 
         public void SetParent(Transform newParent)

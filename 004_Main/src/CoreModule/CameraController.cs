@@ -48,13 +48,21 @@ namespace Main.CoreModule
 
         #region Properties
 
-        public float FarClipPlane => default;
-        public Camera UICamera => default;
+        public float FarClipPlane => camera.farClipPlane;
+        public Camera UICamera => uICamera;
+
+        /// <summary>
+        /// The lens of the base camera with one popsicle in the stack, and how much it widens for each
+        /// popsicle more.
+        /// </summary>
+        private const float BaseFieldOfView = 60f;
+        private const float FieldOfViewPerPopsicle = 1f;
         #endregion Properties
 
         #region UnityMethods
         public void EnableOutliner(bool isEnabled)
         {
+            outliner.enabled = isEnabled;
         }
 
         /// <summary>
@@ -62,14 +70,20 @@ namespace Main.CoreModule
         /// </summary>
         public void SwitchToEOLCam()
         {
+            switchedToEOL = true;
+            eolVirtualCam.Priority = baseVirtualCam.Priority + 1;
         }
 
         private void Awake()
         {
+            Instance = this;
+            mainTransposer = baseVirtualCam.GetCinemachineComponent<CinemachineTransposer>();
         }
 
         private void Start()
         {
+            baseCamFollow = baseVirtualCam.Follow;
+            eolCamFollow = eolVirtualCam.Follow;
         }
 
         /// <summary>
@@ -78,22 +92,51 @@ namespace Main.CoreModule
         /// </summary>
         private void OnEnable()
         {
+            Player.StateUpdated += OnPlayerStateUpdated;
         }
 
         private void OnDisable()
         {
+            Player.StateUpdated -= OnPlayerStateUpdated;
         }
 
+        /// <summary>
+        /// The player stopping past the finish line ends the level: the end-of-level camera takes over.
+        /// </summary>
         private void OnPlayerStateUpdated(PlayerState state)
         {
+            if (state == PlayerState.Waiting && finishLineReached && !switchedToEOL)
+            {
+                SwitchToEOLCam();
+            }
         }
 
+        /// <summary>
+        /// The base camera follows the run along the runway but not the steering across it; from the
+        /// finish line on it keeps the finish-line offset. The end-of-level camera follows the player.
+        /// </summary>
         private void Update()
         {
+            Player player = Player.Instance;
+            if (player == null) return;
+
+            baseCamFollow.position = new Vector3(0f, 0f, player.Z);
+            eolCamFollow.position = player.transform.position;
+            if (!finishLineReached && player.FinishLineStepsCleared > 0)
+            {
+                finishLineReached = true;
+                mainTransposer.m_FollowOffset = finishLineOffset;
+            }
+            UpdateFOV();
         }
 
+        /// <summary>
+        /// The lens widens with the stack, so the whole stack stays in view.
+        /// </summary>
         private void UpdateFOV()
         {
+            float target = BaseFieldOfView + (Player.Instance.Length - 1) * FieldOfViewPerPopsicle;
+            baseVirtualCam.m_Lens.FieldOfView = Mathf.MoveTowards(baseVirtualCam.m_Lens.FieldOfView, target, 10f * Time.deltaTime);
         }
         #endregion Unity Methods
     }

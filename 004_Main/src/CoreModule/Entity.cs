@@ -56,12 +56,26 @@ namespace Main.CoreModule
         {
         }
 
+        /// <summary>
+        /// A selected entity is outlined.
+        /// </summary>
         public void Select()
         {
+            Outline outline = GetComponent<Outline>();
+            if (outline == null)
+            {
+                outline = gameObject.AddComponent<Outline>();
+            }
+            outline.enabled = true;
         }
 
         public void Deselect()
         {
+            Outline outline = GetComponent<Outline>();
+            if (outline != null)
+            {
+                outline.enabled = false;
+            }
         }
     }
 }

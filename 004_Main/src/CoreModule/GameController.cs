@@ -1,19 +1,19 @@
 using System;
-using Data.CoreModule;
-using Main.AdsModule;
-using Main.BalanceModule;
-using Main.LocalizationModule;
-using Main.ShopModule;
+using Main.InputModule;
 using Main.UIModule;
 using TMPro;
 using UnityEngine;
 
 namespace Main.CoreModule
 {
+    /// <summary>
+    /// Runs early, so Instance is set before the UI reads the state.
+    /// </summary>
+    [DefaultExecutionOrder(-100)]
     public class GameController : MonoBehaviour
     {
         /// <summary>
-        /// Single shared reference; nothing shown assigns it, so it stays null until set elsewhere.
+        /// Single shared reference, set in Awake.
         /// </summary>
         public static GameController Instance;
         /// <summary>
@@ -22,41 +22,71 @@ namespace Main.CoreModule
         /// </summary>
         public static Action<GameState> StateUpdated;
         /// <summary>
-        /// Only this class can change the state, through SetState.
+        /// Only this class sets the state; others change it through SetState.
         /// </summary>
         public GameState State { get; private set; }
 
         private void Awake()
         {
+            Instance = this;
         }
 
+        /// <summary>
+        /// The level opens on its intro; the first touch starts the run.
+        /// </summary>
         private void Start()
         {
+            SetState(GameState.LevelIntro);
         }
 
         private void OnEnable()
         {
+            InputProcessor.ScreenTouch += OnTouch;
+            Player.StateUpdated += OnPlayerStateUpdated;
         }
 
         private void OnDisable()
         {
+            InputProcessor.ScreenTouch -= OnTouch;
+            Player.StateUpdated -= OnPlayerStateUpdated;
         }
 
         private void OnTouch(Vector2 touchPosition)
         {
+            if (State == GameState.LevelIntro)
+            {
+                SetState(GameState.Gameplay);
+            }
         }
 
+        /// <summary>
+        /// The player dying loses the level; the player stopping at the end of the run wins it.
+        /// </summary>
         private void OnPlayerStateUpdated(PlayerState playerState)
         {
-          
+            if (State != GameState.Gameplay)
+            {
+                return;
+            }
+            if (playerState == PlayerState.Dead)
+            {
+                SetState(GameState.Lose);
+            }
+            else if (playerState == PlayerState.Waiting)
+            {
+                OnWin();
+            }
         }
 
-        private void SetState(GameState state)
+        public void SetState(GameState state)
         {
+            State = state;
+            StateUpdated?.Invoke(state);
         }
 
         private void OnWin()
         {
+            SetState(GameState.GameWin);
         }
     }
 }

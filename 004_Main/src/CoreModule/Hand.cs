@@ -20,6 +20,8 @@ namespace Main.CoreModule
 
         void Awake()
         {
+            animator = GetComponent<Animator>();
+            SkinnedMeshRenderer = GetComponentInChildren<SkinnedMeshRenderer>();
         }
     }
 }

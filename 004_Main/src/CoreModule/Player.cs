@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Main.InputModule;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -17,8 +18,17 @@ namespace Main.CoreModule
         /// reference held here.
         /// </summary>
         public static Player Instance;
-        public static float DistanceBetweenPopsicles { get; }
-        public static float DistanceFromGround { get; }
+        public static float DistanceBetweenPopsicles { get; } = 1f;
+        public static float DistanceFromGround { get; } = 0.5f;
+
+        /// <summary>
+        /// Half the runway's width: the player's x stays within it.
+        /// </summary>
+        private const float HalfRunwayWidth = 2f;
+        /// <summary>
+        /// How far the player's x moves for a drag across the whole screen.
+        /// </summary>
+        private const float SteerWidth = 6f;
         /// <summary>
         /// Static delegates outlive the scene that subscribed to them. Handlers attached from scene
         /// objects must be removed, for example in OnDisable, or they stay referenced after those
@@ -64,19 +74,22 @@ namespace Main.CoreModule
         /// </summary>
         public int Length => popsicles.Count;
         public int FinishLineStepsCleared { get; private set; }
-        public float Z { get; }
-        public Vector3 StackEndPosition { get; }
-        public Quaternion StackEndRotation { get; }
+        public float Z => transform.position.z;
+        public Vector3 StackEndPosition => content.TransformPoint(GetSlotPosition(popsicles.Count));
+        public Quaternion StackEndRotation => content.rotation;
         public bool FailAllowed { get; }
         public bool HasRevived { get; private set; }
         public bool IsFalling { get; private set; }
-        public Transform HandTransform { get; }
-        public Transform Content { get; }
+        public Transform HandTransform => hand.transform;
+        public Transform Content => content;
         /// <summary>
         /// Only this class can set StackValue.
         /// </summary>
         public float StackValue { get; private set; }
-        private void UpdateStackValue() { }
+        private void UpdateStackValue()
+        {
+            StackValue = popsicles.Count;
+        }
         private void TickShield() { }
         private void SetShield(bool isShielded) { }
         public void Revive() { }
@@ -90,19 +103,96 @@ namespace Main.CoreModule
         public void Melt() { }
         public void Squash() { }
         private void Kill() { }
-        private void Awake() { }
-        private void OnEnable() { }
-        private void OnDisable() { }
+        private void Awake()
+        {
+            Instance = this;
+            popsicles = new List<Popsicle>();
+            popsiclesForRevival = new List<Popsicle>();
+            hand = GetComponentInChildren<Hand>();
+            moveSpeed = 8f;
+            acceleration = 8f;
+        }
+
+        private void OnEnable()
+        {
+            GameController.StateUpdated += OnGameStateUpdated;
+            CollectableMold.Collected += OnMoldCollected;
+        }
+
+        private void OnDisable()
+        {
+            GameController.StateUpdated -= OnGameStateUpdated;
+            CollectableMold.Collected -= OnMoldCollected;
+        }
         private void OnPopsiclesGenerated() { }
-        private void OnGameStateUpdated(GameState gameState) { }
+        /// <summary>
+        /// The level's intro puts the first popsicle in the hand; play starts the run.
+        /// </summary>
+        private void OnGameStateUpdated(GameState gameState)
+        {
+            if (gameState == GameState.LevelIntro)
+            {
+                AddPopsicle(0);
+            }
+            else if (gameState == GameState.Gameplay)
+            {
+                SetState(PlayerState.Moving);
+            }
+        }
         private void OnPopsicleOrnamentInserted(Popsicle popsicle, Ornament ornament) { }
-        private void OnMoldCollected(CollectableMold mold) { }
+        private void OnMoldCollected(CollectableMold mold)
+        {
+            AddPopsicle(mold.PopsicleID);
+        }
         private void OnIceCreamConeCollected(int rank) { }
         private void OnFrozenYogurtCollected(FrozenYogurt frozenYogurt) { }
         private void OnPowerUpCollected(PowerUp powerUp) { }
-        private void Update() { }
-        private void SetState(PlayerState state) { }
-        private void AddPopsicle(int popsicleID) { }
+        /// <summary>
+        /// The popsicles close up on their places in the stack; while moving, the player speeds up to
+        /// its run speed, follows the drag across and stops at the end of the run.
+        /// </summary>
+        private void Update()
+        {
+            for (int i = 0; i < popsicles.Count; i++)
+            {
+                Transform popsicle = popsicles[i].transform;
+                popsicle.localPosition = Vector3.Lerp(popsicle.localPosition, GetSlotPosition(i), 10f * Time.deltaTime);
+            }
+            if (State != PlayerState.Moving) return;
+
+            currentMoveSpeed = Mathf.MoveTowards(currentMoveSpeed, moveSpeed, acceleration * Time.deltaTime);
+            if (InputProcessor.TouchData.IsActive)
+            {
+                xTarget = Mathf.Clamp(xTarget + InputProcessor.TouchData.FrameDelta.x / Screen.width * SteerWidth, -HalfRunwayWidth, HalfRunwayWidth);
+            }
+            transform.position = new Vector3(xTarget, transform.position.y, Z + currentMoveSpeed * Time.deltaTime);
+            if (Z >= LevelManager.Instance.zMax)
+            {
+                SetState(PlayerState.Waiting);
+            }
+        }
+
+        /// <summary>
+        /// The popsicles stand in a row ahead of the hand.
+        /// </summary>
+        private Vector3 GetSlotPosition(int index)
+        {
+            return new Vector3(0f, DistanceFromGround, (index + 1) * DistanceBetweenPopsicles);
+        }
+
+        private void SetState(PlayerState state)
+        {
+            State = state;
+            StateUpdated?.Invoke(state);
+        }
+
+        private void AddPopsicle(int popsicleID)
+        {
+            Popsicle popsicle = PopsiclesDistributor.Instance.GetPopsicle();
+            popsicle.transform.SetParent(content);
+            popsicles.Add(popsicle);
+            UpdateStackValue();
+        }
         private void AddIceCreamCone(int rank) { }
         private void AddFrozenYogurt(FrozenYogurt frozenYogurt) { }
     }

@@ -28,7 +28,7 @@ namespace Main.CoreModule
             if (popsicles.Count == 0)
             {
                 var popsicle = new GameObject("Popsicle");
-                FindObjectOfType<RunwayManager>().PlaceOnPath(popsicle.transform, popsicles.Count + 1, RunwayManager.PlacementObjectType.POPSICLE);
+                FindObjectOfType<RunwayManager>().PlaceOnPath(popsicle.transform, TotalPopsiclesGenerated + 1, RunwayManager.PlacementObjectType.POPSICLE);
                 popsicle.AddComponent<Popsicle>();
                 // The popsicle starts at zero scale and pops in with OutBack over 0.5 s.
                 popsicle.transform.localScale = Vector3.one * 0f;
@@ -41,7 +41,7 @@ namespace Main.CoreModule
                     FindObjectOfType<GameUI>().ShowBiteMeText();
                     clone.Stick.Index = 1;
                 }
-                popsicle.GetComponent<Popsicle>().Init(popsicles.Count + 1, clone, this);
+                popsicle.GetComponent<Popsicle>().Init(TotalPopsiclesGenerated + 1, clone, this);
                 TotalPopsiclesGenerated++;
                 return popsicle.GetComponent<Popsicle>();
             }
@@ -68,18 +68,20 @@ namespace Main.CoreModule
 
         private void OnEnable()
         {
-            LevelManager.LevelUnpacked += OnLevelUnpacked;
+            LevelMapper.LevelUnpacked += OnLevelUnpacked;
         }
 
         private void OnDisable()
         {
-            LevelManager.LevelUnpacked -= OnLevelUnpacked;
+            LevelMapper.LevelUnpacked -= OnLevelUnpacked;
         }
 
         private void OnLevelUnpacked()
         {
             popsicles = new List<Popsicle>();
             TotalPopsiclesGenerated = 0;
+            // The level's first popsicle waits on the runway for the player.
+            popsicles.Add(GetPopsicle());
         }
     }
 }

@@ -19,13 +19,13 @@ namespace Main.UIModule
 
         private void OnEnable()
         {
-            GameManager.GameStateUpdatedEvent += OnGameStateUpdated;
-            OnGameStateUpdated(GameManager.GameState);
+            GameController.StateUpdated += OnGameStateUpdated;
+            OnGameStateUpdated(GameController.Instance.State);
         }
 
         private void OnDisable()
         {
-            GameManager.GameStateUpdatedEvent -= OnGameStateUpdated;
+            GameController.StateUpdated -= OnGameStateUpdated;
         }
 
         /// <summary>

@@ -1,0 +1,9 @@
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// Marks what hazards can hurt.
+    /// </summary>
+    public interface IDamageable
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// The power-ups a dispenser can hold.
+    /// </summary>
+    public enum PowerUp
+    {
+        Magnet,
+        Grow,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// A texture that a bomb spawner puts on the popsicles it hits.
+    /// </summary>
+    public enum TextureBomb
+    {
+    }
+}

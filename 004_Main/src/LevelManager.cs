@@ -1,0 +1,44 @@
+using System.Linq;
+using Main.CoreModule;
+using UnityEngine;
+
+namespace Main
+{
+    /// <summary>
+    /// The level being played: its number and where its run ends.
+    /// </summary>
+    public class LevelManager : MonoBehaviour
+    {
+        public static LevelManager Instance;
+
+        /// <summary>
+        /// The level's number as shown, 1 for the first.
+        /// </summary>
+        public static int Level => LevelDatabase.GetCurrentLevelID() + 1;
+
+        /// <summary>
+        /// The world z where the runway ends.
+        /// </summary>
+        public float zMax;
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+
+        private void OnEnable()
+        {
+            LevelMapper.LevelUnpacked += OnLevelUnpacked;
+        }
+
+        private void OnDisable()
+        {
+            LevelMapper.LevelUnpacked -= OnLevelUnpacked;
+        }
+
+        private void OnLevelUnpacked()
+        {
+            zMax = SceneDatabase.ActiveLevel.RunwayMap.Max(entry => entry.GridPosition.y + entry.EntityRepresentation.GridSize.y) - 0.5f;
+        }
+    }
+}
