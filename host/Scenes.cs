@@ -129,6 +129,11 @@ namespace Host
                 SceneObjects.Set(entity, "mapLayer", MapLayer.Runway);
                 SceneObjects.Set(entity, "isExpandable", true);
                 SceneObjects.Set(entity, "gridSize", new Vector2Int(5, 5));
+                if (tile != typeof(Runway) && tile != typeof(RunwayHalf))
+                {
+                    SceneObjects.Set(entity, "centerTransform", SceneObjects.Add("Prefabs/" + tile.Name + "/Center").transform);
+                    SceneObjects.Set(entity, "transitionOutTransform", SceneObjects.Add("Prefabs/" + tile.Name + "/TransitionOut").transform);
+                }
             }
             GameObject runway = SceneObjects.Find("Prefabs/Runway");
             runway.AddComponent<GoldMaterialRemapper>();

@@ -23,7 +23,8 @@ namespace Tests
             Assert.DoesNotContain("App/Canvas/Splash", screens[2]);
             // Level01: runway, half, narrow centre, runway, down the middle of the run, each on its cell's corner.
             Assert.Contains("Level/Runway(Clone) pos=(-2.50, -0.50, -0.50)\nLevel/RunwayHalf(Clone) pos=(-2.50, -0.50, 9.50)\n"
-                + "Level/RunwayNarrowCenter(Clone) pos=(-2.50, -0.50, 14.50)\nLevel/Runway(Clone) pos=(-2.50, -0.50, 19.50)", screens[2]);
+                + "Level/RunwayNarrowCenter(Clone) pos=(-2.50, -0.50, 14.50)\n", screens[2]);
+            Assert.Contains("Level/RunwayNarrowCenter(Clone)/TransitionOut pos=(-2.50, -0.50, 18.50)\nLevel/Runway(Clone) pos=(-2.50, -0.50, 19.50)", screens[2]);
         }
 
         [Fact]
@@ -38,6 +39,8 @@ namespace Tests
             {
                 Program.Play(new[] { "frames 1" });
                 Assert.Equal(new[] { 10, 5, 5, 10 }, Tiles().Select(tile => tile.GridSize.y));
+                // A plain tile stretches over its cells.
+                Assert.Equal(new Vector3(5f, 1f, 10f), Tiles()[0].transform.localScale);
                 Assert.Same(SceneObjects.Find("Level").GetComponent<Level>(), SceneDatabase.ActiveLevel);
 
                 AppController.LoadGoldLevel();

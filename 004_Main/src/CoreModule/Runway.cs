@@ -5,10 +5,11 @@ namespace Main.CoreModule
     public class Runway : Entity
     {
         /// <summary>
-        /// Left empty, so no grid size override applies to this tile.
+        /// The tile stretches over its cells.
         /// </summary>
         protected override void OnGridSizeOverride()
         {
+            transform.localScale = new Vector3(GridSize.x, 1f, GridSize.y);
         }
     }
 }

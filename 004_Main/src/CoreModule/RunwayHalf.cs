@@ -7,10 +7,11 @@ namespace Main.CoreModule
 
         
         /// <summary>
-        /// Left empty, so no grid size override applies to this tile.
+        /// The tile stretches over its cells.
         /// </summary>
         protected override void OnGridSizeOverride()
         {
+            transform.localScale = new Vector3(GridSize.x, 1f, GridSize.y);
         }
     }
 }

@@ -7,8 +7,12 @@ namespace Main.CoreModule
         [SerializeField] private Transform   centerTransform;
         [SerializeField] private Transform   transitionOutTransform;
         /// <summary>
-        /// No grid size override; the two transforms are only set in the inspector.
+        /// The middle piece runs the tile's length but for its last row, where the way out stands.
         /// </summary>
-        protected override       void        OnGridSizeOverride() { }
+        protected override       void        OnGridSizeOverride()
+        {
+            centerTransform.localScale = new Vector3(GridSize.x, 1f, GridSize.y - 1);
+            transitionOutTransform.localPosition = new Vector3(0f, 0f, GridSize.y - 1);
+        }
     }
 }
