@@ -29,9 +29,13 @@ namespace Host
             }
             registered = true;
             SceneManager.Register("Game", () => SceneObjects.Build(Game));
-            // What the game's state machines go through, printed as it happens.
+            // What the game's state machines go through and what the player collects, printed as it happens.
             GameController.StateUpdated += state => Console.WriteLine("Game state: " + state);
             Player.StateUpdated += state => Console.WriteLine($"Player state: {state} at {Player.Instance.transform.position}");
+            CollectableMold.Collected += mold => Console.WriteLine("Collected: mold " + mold.PopsicleID);
+            CollectableIceCreamCone.Collected += rank => Console.WriteLine("Collected: ice-cream cone " + rank);
+            CollectableFrozenYogurt.Collected += frozenYogurt => Console.WriteLine("Collected: frozen yogurt " + frozenYogurt);
+            PowerUpDispenser.PowerUpCollected += powerUp => Console.WriteLine("Collected: power-up " + powerUp);
             SceneObjects.BuildAssets(Prefabs);
             Resources.Register(nameof(GDPRSettings), new GDPRSettings
             {
@@ -52,9 +56,10 @@ namespace Host
             });
             LionStudiosSuite.Settings.Add(new MAXHandler().GetSettings());
             LionStudiosSuite.Settings.Add(new LionAdjustSdk().GetSettings());
-            foreach (EntityID id in new[] { EntityID.Runway, EntityID.RunwayHalf, EntityID.RunwayCenterHole, EntityID.RunwayNarrowCenter, EntityID.RunwayNarrowSide })
+            foreach (EntityID id in Enum.GetValues<EntityID>())
             {
-                Resources.Register("Entities/" + id, new EntitySO { ID = (int)id, footprint = new Vector2Int(5, 5), Prefab = SceneObjects.Find("Prefabs/" + id), offset = new Vector3Int(-2, 0, 0) });
+                GameObject prefab = SceneObjects.Find("Prefabs/" + id);
+                Resources.Register("Entities/" + id, new EntitySO { ID = (int)id, footprint = prefab.GetComponent<Entity>().GridSize, Prefab = prefab, offset = new Vector3Int(-2, 0, 0) });
             }
         }
 
@@ -78,15 +83,27 @@ namespace Host
             }
             SceneObjects.Add("Game", typeof(GameController));
             SceneObjects.Add("GDPRHelper", typeof(GDPRHelper));
+            SceneObjects.Set(SceneObjects.Add("MoldMeshProvider", typeof(MoldMeshProvider)).GetComponent<MoldMeshProvider>(), "meshes", new List<MoldMeshProvider.MoldMesh>
+            {
+                new MoldMeshProvider.MoldMesh { mesh = new Mesh { name = "Mold A" }, rotation = 0f },
+                new MoldMeshProvider.MoldMesh { mesh = new Mesh { name = "Mold B" }, rotation = 90f },
+            });
             SceneObjects.Add("EventSystem", typeof(EventSystem));
             SceneObjects.Add("Input", typeof(InputProcessorInitializer));
-            SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper), typeof(LevelManager), typeof(PopsiclesDistributor));
+            SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper), typeof(LevelManager), typeof(PopsiclesDistributor), typeof(MagnetPullHandler));
             SceneObjects.Add("Path", typeof(RunwayManager)).transform.localPosition = new Vector3(0f, 0f, 2f);
 
             // The runner: the stack's content and the hand; the cameras follow it.
             GameObject player = SceneObjects.Add("Player", typeof(Player));
             SceneObjects.Set(player.GetComponent<Player>(), "content", SceneObjects.Add("Player/Content").transform);
             SceneObjects.Add("Player/Hand", typeof(Hand), typeof(Animator), typeof(SkinnedMeshRenderer));
+            // The stack's box on layer 3, which pickups and stations react to; above it, where pickups fly to.
+            GameObject stack = SceneObjects.Add("Player/Stack", typeof(BoxCollider));
+            stack.layer = 3;
+            stack.GetComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 1f);
+            SceneObjects.Add("Player/MoldTarget", typeof(MoldFlyingToPlayerFlyingContainer)).transform.localPosition = new Vector3(0f, 3f, 0f);
+            SceneObjects.Add("Player/ConeTarget", typeof(ConeFlyingToPlayerFlyingContainer)).transform.localPosition = new Vector3(0f, 3f, 0f);
+            SceneObjects.Add("Player/FrozenYogurtTarget", typeof(FrozenYogurtFlyingToPlayerFlyingContainer)).transform.localPosition = new Vector3(0f, 3f, 0f);
             GameObject cameras = SceneObjects.Add("Cameras", typeof(CameraController));
             GameObject mainCamera = SceneObjects.Add("Cameras/Main Camera", typeof(Camera), typeof(CinemachineBrain), typeof(Outliner));
             mainCamera.tag = "MainCamera";
@@ -135,6 +152,39 @@ namespace Host
                     SceneObjects.Set(entity, "transitionOutTransform", SceneObjects.Add("Prefabs/" + tile.Name + "/TransitionOut").transform);
                 }
             }
+            // The pickups, each a trigger box on its cell, and what holds them.
+            Pickup("Prefabs/CollectableMold", typeof(CollectableMold));
+            Pickup("Prefabs/CollectableIceCreamCone", typeof(CollectableIceCreamCone));
+            SceneObjects.Set(SceneObjects.Find("Prefabs/CollectableIceCreamCone").GetComponent<CollectableIceCreamCone>(), "coneObjects",
+                new List<GameObject> { SceneObjects.Add("Prefabs/CollectableIceCreamCone/Cone 0"), SceneObjects.Add("Prefabs/CollectableIceCreamCone/Cone 1") });
+            Pickup("Prefabs/CollectableFrozenYogurt", typeof(CollectableFrozenYogurt), typeof(MeshRenderer));
+            SceneObjects.Set(SceneObjects.Find("Prefabs/CollectableFrozenYogurt").GetComponent<CollectableFrozenYogurt>(), "meshRenderer",
+                SceneObjects.Find("Prefabs/CollectableFrozenYogurt").GetComponent<MeshRenderer>());
+            PowerUpDispenser dispenser = Pickup("Prefabs/PowerUpDispenser", typeof(PowerUpDispenser)).GetComponent<PowerUpDispenser>();
+            SceneObjects.Set(dispenser, "rotationSpeed", 90f);
+            SceneObjects.Set(dispenser, "movementSpeed", 3f);
+            SceneObjects.Set(dispenser, "rotatorTransform", SceneObjects.Add("Prefabs/PowerUpDispenser/Rotator").transform);
+            SceneObjects.Set(dispenser, "magnetPowerUp", SceneObjects.Add("Prefabs/PowerUpDispenser/Rotator/Magnet"));
+            SceneObjects.Set(dispenser, "growPowerUp", SceneObjects.Add("Prefabs/PowerUpDispenser/Rotator/Grow"));
+            SceneObjects.Set(dispenser, "collectVFX", SceneObjects.Add("Prefabs/PowerUpDispenser/CollectVFX"));
+            SceneObjects.Find("Prefabs/PowerUpDispenser/CollectVFX").SetActive(false);
+            CollectableMoldsRotator rotator = Surface("Prefabs/CollectableMoldsRotator", typeof(CollectableMoldsRotator)).GetComponent<CollectableMoldsRotator>();
+            SceneObjects.Set(rotator, "rotationSpeed", 90f);
+            SceneObjects.Set(rotator, "contentTransform", SceneObjects.Add("Prefabs/CollectableMoldsRotator/Content").transform);
+            SceneObjects.Find("Prefabs/CollectableMoldsRotator/Content").transform.localPosition = new Vector3(0.5f, 2f, 0.5f);
+            List<Transform> rotatorMolds = new List<Transform>();
+            MoldsTrack track = Surface("Prefabs/MoldsTrack", typeof(MoldsTrack)).GetComponent<MoldsTrack>();
+            SceneObjects.Set(track, "speed", 3f);
+            SceneObjects.Set(track, "moldsContainer", SceneObjects.Add("Prefabs/MoldsTrack/Molds").transform);
+            for (int i = 0; i < 4; i++)
+            {
+                rotatorMolds.Add(Pickup($"Prefabs/CollectableMoldsRotator/Content/Mold {i}", typeof(CollectableMold)).transform);
+                rotatorMolds[i].localPosition = new Vector3(0f, 1.5f, 0f);
+                Pickup($"Prefabs/MoldsTrack/Molds/Slot {i}/Mold", typeof(CollectableMold));
+                SceneObjects.Find($"Prefabs/MoldsTrack/Molds/Slot {i}").transform.localPosition = new Vector3(0.5f, 3f * i, 0.5f);
+            }
+            SceneObjects.Set(rotator, "molds", rotatorMolds);
+
             GameObject runway = SceneObjects.Find("Prefabs/Runway");
             runway.AddComponent<GoldMaterialRemapper>();
             SceneObjects.Set(runway.GetComponent<GoldMaterialRemapper>(), "meshRenderer", runway.GetComponent<MeshRenderer>());
@@ -166,6 +216,29 @@ namespace Host
                 SceneObjects.Find("Prefabs/GDPR/Vertical/Analytics/Label").GetComponent<Text>(),
                 Label("Prefabs/GDPR/Vertical/Accept/Label", "GDPR_Accept"),
             });
+        }
+
+        /// <summary>A one-cell entity of the surface layer, blank art.</summary>
+        private static GameObject Surface(string path, params Type[] components)
+        {
+            GameObject entity = SceneObjects.Add(path, components);
+            SceneObjects.Set(entity.GetComponent<Entity>(), "mapLayer", MapLayer.Surface);
+            SceneObjects.Set(entity.GetComponent<Entity>(), "gridSize", new Vector2Int(1, 1));
+            return entity;
+        }
+
+        /// <summary>A pickup: its trigger box on the cell; a mold has its mesh below it.</summary>
+        private static GameObject Pickup(string path, params Type[] components)
+        {
+            GameObject pickup = Surface(path, components);
+            BoxCollider box = pickup.AddComponent<BoxCollider>();
+            box.isTrigger = true;
+            box.center = new Vector3(0.5f, 0.5f, 0.5f);
+            if (pickup.GetComponent<CollectableMold>() != null)
+            {
+                SceneObjects.Add(path + "/Mesh", typeof(MeshFilter));
+            }
+            return pickup;
         }
 
         private static LionStudios.Suite.GDPR.Toggle ConsentToggle(string path, string keyword)

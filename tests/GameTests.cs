@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using Host;
 using Main.CoreModule;
@@ -14,10 +12,7 @@ namespace Tests
         [Fact]
         public void TouchStartsTheRunADragSteersAndTheRunwaysEndWins()
         {
-            string run = HostProcess.Run(new Dictionary<string, string> { ["GAME_DATA_DIR"] = System.IO.Path.GetTempPath() + Guid.NewGuid(), ["GAME_GDPR_APPLIES"] = "false" },
-                "Game", HostProcess.Input("run.txt"));
-            string[] screens = run.Split("--- screen ---");
-            Assert.DoesNotContain("Error", run);
+            string[] screens = HostProcess.PlayGame("run.txt");
             Assert.Contains("Game state: LevelIntro", screens[0]);
             Assert.Contains("Canvas/Level/Text text=\"LEVEL 1\"", screens[1]);
             Assert.Contains("Canvas/SlideToPlay", screens[1]);

@@ -42,6 +42,14 @@ namespace Tests
             return output;
         }
 
+        /// <summary>The Game scene on fresh save data and with no consent dialog, played on an input file: the output, cut at each screen.</summary>
+        public static string[] PlayGame(string input)
+        {
+            string output = Run(new Dictionary<string, string> { ["GAME_DATA_DIR"] = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), ["GAME_GDPR_APPLIES"] = "false" }, "Game", Input(input));
+            Assert.DoesNotContain("Error", output);
+            return output.Split("--- screen ---");
+        }
+
         /// <summary>An input file kept with the host (host/inputs/).</summary>
         public static string Input(string name, [CallerFilePath] string here = "")
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Host;
 using Main.CoreModule;
@@ -11,14 +10,12 @@ namespace Tests
 {
     public class LevelTests
     {
-        private static Entity[] Tiles() => SceneObjects.Find("Level").transform.Cast<Transform>().Select(tile => tile.GetComponent<Entity>()).ToArray();
+        private static Entity[] Tiles() => SceneObjects.Find("Level").transform.Cast<Transform>().Select(tile => tile.GetComponent<Entity>()).Where(entity => entity.MapLayer == MapLayer.Runway).ToArray();
 
         [Fact]
         public void StartShowsTheSplashOverTheUnpackedFirstLevelThenHidesIt()
         {
-            string start = HostProcess.Run(new Dictionary<string, string> { ["GAME_DATA_DIR"] = System.IO.Path.GetTempPath() + Guid.NewGuid() }, "Game", HostProcess.Input("level.txt"));
-            string[] screens = start.Split("--- screen ---");
-            Assert.DoesNotContain("Error", start);
+            string[] screens = HostProcess.PlayGame("level.txt");
             Assert.Contains("App/Canvas/Splash", screens[1]);
             Assert.DoesNotContain("App/Canvas/Splash", screens[2]);
             // Level01: runway, half, narrow centre, runway, down the middle of the run, each on its cell's corner.

@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop. Engine.Frame is the stand-in's own entry: the host and the tests drive frames with it; project code never calls it.
+// Stand-in for Unity's player loop, with trigger contacts between box colliders. Engine.Frame is the stand-in's own entry: the host and the tests drive frames with it; project code never calls it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,7 @@ namespace UnityEngine
         private static readonly HashSet<Component> started = new HashSet<Component>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static readonly List<(int frame, Action action)> later = new List<(int, Action)>();
+        private static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         private static bool initializedOnLoad;
 
         /// <summary>For the tween stand-in: steps its tweens once a frame, after the coroutines.</summary>
@@ -43,6 +44,7 @@ namespace UnityEngine
             });
             StepCoroutines(false);
             Tweens?.Invoke();
+            StepTriggers();
             Behaviours().ForEach(b => Call(b, "LateUpdate"));
             StepCoroutines(true);
             Input.EndFrame();
@@ -172,6 +174,45 @@ namespace UnityEngine
                 .ToList();
         }
 
+        /// <summary>Trigger contacts: pairs of colliders, one of them a trigger, that start, keep or stop overlapping.</summary>
+        private static void StepTriggers()
+        {
+            List<Collider> colliders = gameObjects.Where(go => !go.destroyed && go.activeInHierarchy)
+                .SelectMany(go => go.LiveComponents.OfType<Collider>()).Where(c => c.enabled).ToList();
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < colliders.Count; i++)
+            {
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    if ((colliders[i].isTrigger || colliders[j].isTrigger) && colliders[i].Overlaps(colliders[j]))
+                    {
+                        now.Add((colliders[i], colliders[j]));
+                    }
+                }
+            }
+            HashSet<(Collider, Collider)> before = contacts;
+            contacts = now;
+            foreach ((Collider a, Collider b) in now)
+            {
+                SendTrigger(a, b, before.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter");
+            }
+            foreach ((Collider a, Collider b) in before.Where(pair => !now.Contains(pair)))
+            {
+                SendTrigger(a, b, "OnTriggerExit");
+            }
+        }
+
+        private static void SendTrigger(Collider a, Collider b, string message)
+        {
+            foreach ((Collider self, Collider other) in new[] { (a, b), (b, a) })
+            {
+                if (!self.destroyed && !other.destroyed)
+                {
+                    self.gameObject.LiveComponents.OfType<MonoBehaviour>().Where(m => m.enabled).ToList().ForEach(m => Call(m, message, other));
+                }
+            }
+        }
+
         private static void StepCoroutines(bool endOfFrame)
         {
             foreach (Coroutine coroutine in coroutines.ToArray())
@@ -228,16 +269,16 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message method as Unity does: by name, public or not, the most derived one; an exception is logged.</summary>
-        internal static object Call(Component target, string name)
+        internal static object Call(Component target, string name, Collider collider = null)
         {
-            MethodInfo method = Find(target.GetType(), name);
+            MethodInfo method = Find(target.GetType(), name, collider == null ? Type.EmptyTypes : new[] { typeof(Collider) });
             if (method == null || target.destroyed)
             {
                 return null;
             }
             try
             {
-                return method.Invoke(target, null);
+                return method.Invoke(target, collider == null ? null : new object[] { collider });
             }
             catch (TargetInvocationException e)
             {
@@ -246,13 +287,13 @@ namespace UnityEngine
             }
         }
 
-        private static MethodInfo Find(Type type, string name)
+        private static MethodInfo Find(Type type, string name, Type[] parameters)
         {
             if (!methods.TryGetValue((type, name), out MethodInfo method))
             {
                 for (Type t = type; t != null && method == null; t = t.BaseType)
                 {
-                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, parameters, null);
                 }
                 methods[(type, name)] = method;
             }

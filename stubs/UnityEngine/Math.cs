@@ -65,6 +65,10 @@ namespace UnityEngine
 
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
 
+        public static Vector3 up => new Vector3(0f, 1f, 0f);
+
+        public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+
         public float magnitude => Mathf.Sqrt(this.x * this.x + this.y * this.y + this.z * this.z);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -237,6 +241,10 @@ namespace UnityEngine
         public static float Cos(float f) => MathF.Cos(f);
 
         public static float Sqrt(float f) => MathF.Sqrt(f);
+
+        public static float Abs(float f) => MathF.Abs(f);
+
+        public static int Min(int a, int b) => Math.Min(a, b);
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 

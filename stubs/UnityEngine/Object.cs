@@ -158,6 +158,11 @@ namespace UnityEngine
             go.transform.root.gameObject.keptOnLoad = true;
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.gameObjects.Where(go => !go.destroyed && go.activeInHierarchy).SelectMany(go => go.LiveComponents.OfType<T>()).ToArray();
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in Engine.gameObjects.ToArray())

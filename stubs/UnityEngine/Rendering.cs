@@ -25,6 +25,8 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        public bool enabled { get; set; } = true;
+
         public Material[] sharedMaterials { get; set; } = new Material[0];
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's runtime services: Time, Debug, Application, Screen, Resources, TextAsset, ScriptableObject, Font and attributes.
+// Stand-in for Unity's runtime services: Time, Debug, Application, Screen, Resources, TextAsset, ScriptableObject, Font, colliders and attributes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -164,8 +164,36 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
+    /// <summary>A collider is a box in world space (see Engine's trigger contacts); other kinds than BoxCollider are a unit box.</summary>
     public class Collider : Component
     {
+        public bool enabled { get; set; } = true;
+
+        public bool isTrigger { get; set; }
+
+        internal virtual (Vector3 center, Vector3 size) LocalBox => (Vector3.zero, Vector3.one);
+
+        internal bool Overlaps(Collider other)
+        {
+            (Vector3 a, Vector3 aHalf) = this.WorldBox();
+            (Vector3 b, Vector3 bHalf) = other.WorldBox();
+            return Math.Abs(a.x - b.x) < aHalf.x + bHalf.x && Math.Abs(a.y - b.y) < aHalf.y + bHalf.y && Math.Abs(a.z - b.z) < aHalf.z + bHalf.z;
+        }
+
+        private (Vector3 center, Vector3 half) WorldBox()
+        {
+            Vector3 size = Vector3.Scale(this.transform.lossyScale, this.LocalBox.size);
+            return (this.transform.TransformPoint(this.LocalBox.center), new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) * 0.5f);
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal override (Vector3 center, Vector3 size) LocalBox => (this.center, this.size);
     }
 
     public static class Physics

@@ -24,6 +24,8 @@ namespace UnityEngine
 
         public Transform root => this.parentValue == null ? this : this.parentValue.root;
 
+        public int childCount => this.children.Count;
+
         public Vector3 position
         {
             get { return this.parentValue == null ? this.localPosition : this.parentValue.TransformPoint(this.localPosition); }

@@ -31,18 +31,18 @@ namespace Main.CoreModule
             // Both tweens last 0.5s, so Collected fires about when the scale-down finishes and the
             // object is destroyed.
             transform.DOLocalMove(FrozenYogurtFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
-                .SetEase(Ease.InCubic).OnComplete(()=>Collected.Invoke(frozenYogurt));
+                .SetEase(Ease.InCubic).OnComplete(()=>Collected?.Invoke(frozenYogurt));
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
         }
 
         public override List<int> PackFlexData()
         {
-            return null;
+            return new List<int> { (int)frozenYogurt };
         }
 
         public override void UnpackFlexData(List<int> flexData)
         {
-        
+            frozenYogurt = (FrozenYogurt)flexData[0];
         }
 
         private void OnTriggerEnter(Collider other)
@@ -63,9 +63,9 @@ namespace Main.CoreModule
                     currentCollectedCount += 1;
                 }
             }
-            // The limit applies only while the count is below the number of configured limits;
-            // past that, no limit is checked.
-            if (currentCollectedCount < GStack5.IceCreamLimitsForContainers.Count)
+            // The limit applies to the containers that have one configured; past those, no limit is
+            // checked.
+            if (targetCollectIndex < GStack5.IceCreamLimitsForContainers.Count)
             {
                 if (currentCollectedCount >= GStack5.IceCreamLimitsForContainers[targetCollectIndex].ToPlainInt())
                     return;
@@ -87,7 +87,7 @@ namespace Main.CoreModule
                 // The lerp factor grows by elapsed time, so after about one second it reaches 1
                 // and snaps to the container.
                 flyingSpeed += Time.deltaTime;
-                frozenYogurt.transform.position =
+                transform.position =
                     Vector3.Lerp(transform.position, FrozenYogurtFlyingToPlayerFlyingContainer.Instance.Transform.position,
                         flyingSpeed);
             }

@@ -28,18 +28,18 @@ namespace Main.CoreModule
             transform.SetParent(ConeFlyingToPlayerFlyingContainer.Instance.Transform);
             transform.localScale = scale;
             transform.DOLocalMove(ConeFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
-                .SetEase(Ease.InCubic).OnComplete(()=>Collected.Invoke(rank));
+                .SetEase(Ease.InCubic).OnComplete(()=>Collected?.Invoke(rank));
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
         }
 
          public override List<int> PackFlexData()
         {
-            return null;
+            return new List<int> { rank };
         }
 
         public override void UnpackFlexData(List<int> flexData)
         {
-        
+            rank = flexData[0];
         }
 
         private void OnTriggerEnter(Collider other)

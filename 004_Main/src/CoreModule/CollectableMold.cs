@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
@@ -41,8 +42,18 @@ namespace Main.CoreModule
             OverrideIsFlipped(isFlipped);
 
             transform.DOLocalMove(MoldFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
-                .SetEase(Ease.InCubic).OnComplete(()=>Collected.Invoke(this));
+                .SetEase(Ease.InCubic).OnComplete(()=>Collected?.Invoke(this));
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
+        }
+
+        public override List<int> PackFlexData()
+        {
+            return new List<int> { PopsicleID };
+        }
+
+        public override void UnpackFlexData(List<int> flexData)
+        {
+            PopsicleID = flexData[0];
         }
 
         private void Awake()
@@ -82,9 +93,9 @@ namespace Main.CoreModule
             IsFlying = true;
 
             collected = true;
-            // Unlike the other pickups, this does not call FlyToPlayer itself; listeners on
-            // FlyingToPlayer are expected to react.
-            FlyingToPlayer.Invoke(this);
+            // Listeners on FlyingToPlayer (a moving track) let go of the mold before it flies.
+            FlyingToPlayer?.Invoke(this);
+            FlyToPlayer();
 
             PickableTutorial.Instance.OnCollect(this);
         }

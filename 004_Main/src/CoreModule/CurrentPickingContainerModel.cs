@@ -1,11 +1,27 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Main.CoreModule
 {
     /// <summary>
-    /// Which of the player's containers a picked-up item goes into.
+    /// The container being filled: the front popsicle of the player's stack, and what it has taken in.
+    /// A collected mold starts a new, empty container.
     /// </summary>
     public class CurrentPickingContainerModel
     {
         public static CurrentPickingContainerModel Instance { get; } = new CurrentPickingContainerModel();
+
+        private readonly List<object> collectedItems = new List<object>();
+
+        public IEnumerable<object> CollectedItems => collectedItems;
+
+        private CurrentPickingContainerModel()
+        {
+            LevelMapper.LevelUnpacked += collectedItems.Clear;
+            CollectableMold.Collected += mold => collectedItems.Clear();
+            CollectableIceCreamCone.Collected += rank => collectedItems.Add(rank);
+            CollectableFrozenYogurt.Collected += frozenYogurt => collectedItems.Add(frozenYogurt);
+        }
 
         /// <summary>
         /// A mold is always taken: it becomes the next container on the player's stack.
@@ -14,6 +30,25 @@ namespace Main.CoreModule
         {
             index = Player.Instance.Length;
             return true;
+        }
+
+        /// <summary>
+        /// A container takes one cone.
+        /// </summary>
+        public bool AllowContainer(int rank, out int index)
+        {
+            index = Player.Instance.Length - 1;
+            return index >= 0 && !collectedItems.OfType<int>().Any();
+        }
+
+        /// <summary>
+        /// Frozen yogurt goes on the container's cone, if it has one (mappedCone is its rank, else -1).
+        /// </summary>
+        public bool AllowContainer(FrozenYogurt frozenYogurt, out int index, out int mappedCone)
+        {
+            index = Player.Instance.Length - 1;
+            mappedCone = collectedItems.OfType<int>().DefaultIfEmpty(-1).First();
+            return index >= 0;
         }
     }
 }

@@ -10,5 +10,11 @@ namespace Main.CoreModule
         RunwayCenterHole,
         RunwayNarrowCenter,
         RunwayNarrowSide,
+        CollectableMold,
+        CollectableMoldsRotator,
+        MoldsTrack,
+        CollectableIceCreamCone,
+        CollectableFrozenYogurt,
+        PowerUpDispenser,
     }
 }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Main.CoreModule.Events;
+using System.Linq;
 using Main.LevelEditor;
 using UnityEngine;
 
@@ -14,12 +14,19 @@ namespace Main.CoreModule
         private List<CollectableIceCreamCone> iceCreamCones;
         private List<CollectableFrozenYogurt> frozenYogurts;
 
+        /// <summary>
+        /// How near the player a pickup must be for the magnet to pull it.
+        /// </summary>
+        private const float Range = 4f;
+
         private void OnEnable()
         {
+            LevelMapper.LevelUnpacked += OnLevelUnpacked;
         }
 
         private void OnDisable()
         {
+            LevelMapper.LevelUnpacked -= OnLevelUnpacked;
         }
 
         /// <summary>
@@ -27,22 +34,52 @@ namespace Main.CoreModule
         /// </summary>
         private void OnLevelUnpacked()
         {
+            molds = FindObjectsOfType<CollectableMold>().ToList();
+            iceCreamCones = FindObjectsOfType<CollectableIceCreamCone>().ToList();
+            frozenYogurts = FindObjectsOfType<CollectableFrozenYogurt>().ToList();
         }
 
+        /// <summary>
+        /// While the player has the magnet, pickups in range fly to it.
+        /// </summary>
         private void Update()
         {
+            if (molds == null || !Player.Instance.IsPolarized) return;
+            PullMolds();
+            PullIceCreamCones();
+            PullFrozenYogurts();
         }
 
         private void PullMolds()
         {
+            molds.RemoveAll(mold => mold == null);
+            foreach (CollectableMold mold in molds.Where(mold => !mold.IsFlying && InRange(mold)))
+            {
+                mold.FlyToPlayer();
+            }
         }
 
         private void PullIceCreamCones()
         {
+            iceCreamCones.RemoveAll(cone => cone == null);
+            foreach (CollectableIceCreamCone cone in iceCreamCones.Where(cone => !cone.IsFlying && InRange(cone)))
+            {
+                cone.FlyToPlayer();
+            }
         }
 
         private void PullFrozenYogurts()
         {
+            frozenYogurts.RemoveAll(frozenYogurt => frozenYogurt == null);
+            foreach (CollectableFrozenYogurt frozenYogurt in frozenYogurts.Where(frozenYogurt => !frozenYogurt.IsFlying && InRange(frozenYogurt)))
+            {
+                frozenYogurt.FlyToPlayer();
+            }
+        }
+
+        private static bool InRange(Entity pickup)
+        {
+            return Vector3.Distance(pickup.transform.position, Player.Instance.transform.position) <= Range;
         }
     }
 }

@@ -29,18 +29,18 @@ namespace Main.CoreModule
         private HashSet<Transform> moldsFlyingToPlayer;
 
         /// <summary>
-        /// Never assigned in the shown code, so it stays 0 and the molds do not move unless it is
-        /// set elsewhere; -1 runs the downward branch, any other value the upward one.
+        /// From the level's flex data: -1 runs the downward branch, any other value the upward one.
         /// </summary>
         private int direction;
 
         public override List<int> PackFlexData()
         {
-            return null;
+            return new List<int> { direction };
         }
 
         public override void UnpackFlexData(List<int> flexData)
         {
+            direction = flexData[0];
         }
 
         private void Awake()
@@ -57,12 +57,12 @@ namespace Main.CoreModule
 
         private void OnEnable()
         {
-            CollectableMold.CollectableMoldFlyingToPlayer += OnMoldFlyingToPlayer;
+            CollectableMold.FlyingToPlayer += OnMoldFlyingToPlayer;
         }
 
         private void OnDisable()
         {
-            CollectableMold.CollectableMoldFlyingToPlayer -= OnMoldFlyingToPlayer;
+            CollectableMold.FlyingToPlayer -= OnMoldFlyingToPlayer;
         }
 
         private void OnMoldFlyingToPlayer(CollectableMold mold)
@@ -104,9 +104,10 @@ namespace Main.CoreModule
                 if (mold1.position.y <= -2)
                 {
                     molds.Remove(mold1);
-                    // Moving downward, a mold passing y -2 goes to the back of the list, but its
-                    // position is not reset here.
+                    // Moving downward, a mold passing y -2 goes to the back of the list and jumps
+                    // back up to y 11.
                     molds.Add(mold1);
+                    mold1.position = new Vector3(mold1.position.x, 11f, mold1.position.z);
 
                     moldsFlyingToPlayer.Remove(mold1);
                 }
@@ -115,6 +116,7 @@ namespace Main.CoreModule
                 {
                     molds.Remove(mold2);
                     molds.Add(mold2);
+                    mold2.position = new Vector3(mold2.position.x, 11f, mold2.position.z);
 
                     moldsFlyingToPlayer.Remove(mold2);
                 }
@@ -124,9 +126,9 @@ namespace Main.CoreModule
                 if (mold1.position.y >= 11f)
                 {
                     molds.Remove(mold1);
-                    // Moving upward, a mold reaching y 11 goes to the front and jumps to y -11,
+                    // Moving upward, a mold reaching y 11 goes to the back and jumps to y -11,
                     // which gives a 22 unit loop.
-                    molds.Insert(0, mold1);
+                    molds.Add(mold1);
                     mold1.position = new Vector3(mold1.position.x, -11f, mold1.position.z);
 
                     // Clearing the flag lets a recycled mold move with the track again.
@@ -136,7 +138,7 @@ namespace Main.CoreModule
                 if (mold2.position.y >= 11f)
                 {
                     molds.Remove(mold2);
-                    molds.Insert(0, mold2);
+                    molds.Add(mold2);
                     mold2.position = new Vector3(mold2.position.x, -11f, mold2.position.z);
 
                     moldsFlyingToPlayer.Remove(mold2);

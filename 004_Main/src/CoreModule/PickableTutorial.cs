@@ -7,7 +7,10 @@ namespace Main.CoreModule
     {
         public static PickableTutorial Instance { get; } = new PickableTutorial();
 
-        public void OnCollect(CollectableMold mold)
+        /// <summary>
+        /// Takes any pick-up: a mold, a cone's rank or a yogurt's flavour.
+        /// </summary>
+        public void OnCollect(object pickable)
         {
             if (LevelSetter.LevelNumber == 0)
             {

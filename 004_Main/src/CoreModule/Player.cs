@@ -117,12 +117,18 @@ namespace Main.CoreModule
         {
             GameController.StateUpdated += OnGameStateUpdated;
             CollectableMold.Collected += OnMoldCollected;
+            CollectableIceCreamCone.Collected += OnIceCreamConeCollected;
+            CollectableFrozenYogurt.Collected += OnFrozenYogurtCollected;
+            PowerUpDispenser.PowerUpCollected += OnPowerUpCollected;
         }
 
         private void OnDisable()
         {
             GameController.StateUpdated -= OnGameStateUpdated;
             CollectableMold.Collected -= OnMoldCollected;
+            CollectableIceCreamCone.Collected -= OnIceCreamConeCollected;
+            CollectableFrozenYogurt.Collected -= OnFrozenYogurtCollected;
+            PowerUpDispenser.PowerUpCollected -= OnPowerUpCollected;
         }
         private void OnPopsiclesGenerated() { }
         /// <summary>
@@ -144,9 +150,26 @@ namespace Main.CoreModule
         {
             AddPopsicle(mold.PopsicleID);
         }
-        private void OnIceCreamConeCollected(int rank) { }
-        private void OnFrozenYogurtCollected(FrozenYogurt frozenYogurt) { }
-        private void OnPowerUpCollected(PowerUp powerUp) { }
+        private void OnIceCreamConeCollected(int rank)
+        {
+            AddIceCreamCone(rank);
+        }
+
+        private void OnFrozenYogurtCollected(FrozenYogurt frozenYogurt)
+        {
+            AddFrozenYogurt(frozenYogurt);
+        }
+
+        /// <summary>
+        /// The magnet stays on for the rest of the level.
+        /// </summary>
+        private void OnPowerUpCollected(PowerUp powerUp)
+        {
+            if (powerUp == PowerUp.Magnet)
+            {
+                IsPolarized = true;
+            }
+        }
         /// <summary>
         /// The popsicles close up on their places in the stack; while moving, the player speeds up to
         /// its run speed, follows the drag across and stops at the end of the run.
@@ -193,7 +216,24 @@ namespace Main.CoreModule
             popsicles.Add(popsicle);
             UpdateStackValue();
         }
-        private void AddIceCreamCone(int rank) { }
-        private void AddFrozenYogurt(FrozenYogurt frozenYogurt) { }
+        private void AddIceCreamCone(int rank)
+        {
+            AddOnFrontPopsicle(new GameObject("IceCreamCone " + rank));
+        }
+
+        private void AddFrozenYogurt(FrozenYogurt frozenYogurt)
+        {
+            AddOnFrontPopsicle(new GameObject("FrozenYogurt " + frozenYogurt));
+        }
+
+        /// <summary>
+        /// Cones and scoops pile up on the front popsicle, the container being filled.
+        /// </summary>
+        private void AddOnFrontPopsicle(GameObject item)
+        {
+            Transform front = popsicles[popsicles.Count - 1].transform;
+            item.transform.SetParent(front, false);
+            item.transform.localPosition = Vector3.up * (front.childCount * DistanceBetweenPopsicles);
+        }
     }
 }

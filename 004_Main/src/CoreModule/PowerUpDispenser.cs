@@ -1,16 +1,13 @@
 using System.Collections.Generic;
-using ScoreSetV2_DamageNumber;
 using UnityEngine;
 using TMPro;
 using MoreMountains.NiceVibrations;
-using DamageNumbersPro;
 using System;
 
 namespace Main.CoreModule
 {
     /// <summary>
-    /// Holds a power-up that appears when its platform rises; Animate only sets a flag, and Update
-    /// does nothing in the shown code.
+    /// Holds a power-up that appears when its platform rises; while animated it bobs, and it always spins.
     /// </summary>
     public class PowerUpDispenser : Entity
     {
@@ -30,14 +27,36 @@ namespace Main.CoreModule
         [SerializeField] private GameObject  collectVFX;
                          private bool        isAnimated;
         public                   void        Animate(bool isAnimated) { this.isAnimated = isAnimated; }
-        public override          void        UnpackFlexData(List<int>    flexData) { }
+        public override          void        UnpackFlexData(List<int>    flexData)
+        {
+            powerUp = (PowerUp)flexData[0];
+            EnablePowerUpMesh();
+        }
+        public static            string      GetPowerUpName(PowerUp      powerUp)  { return powerUp.ToString(); }
+        public override          List<int>   PackFlexData() { return new List<int> { (int)powerUp }; }
+        private                  void        EnablePowerUpMesh()
+        {
+            magnetPowerUp.SetActive(powerUp == PowerUp.Magnet);
+            growPowerUp.SetActive(powerUp == PowerUp.Grow);
+        }
         /// <summary>
-        /// Always returns null for any power-up.
+        /// The player's stack (layer 3) takes the power-up once.
         /// </summary>
-        public static            string      GetPowerUpName(PowerUp      powerUp)  { return null; }
-        public override          List<int>   PackFlexData() { return null; }
-        private                  void        EnablePowerUpMesh()           { }
-        private                  void        OnTriggerEnter(Collider other) { }
-        private                  void        Update()                      { }
+        private                  void        OnTriggerEnter(Collider other)
+        {
+            if (collected || other.gameObject.layer != 3) return;
+            collected = true;
+            rotatorTransform.gameObject.SetActive(false);
+            collectVFX.SetActive(true);
+            PowerUpCollected?.Invoke(powerUp);
+            if (powerUp == PowerUp.Magnet) MagnetBirth?.Invoke();
+        }
+        private                  void        Update()
+        {
+            rotatorTransform.Rotate(Vector3.up, rotationSpeed * Time.deltaTime);
+            if (!isAnimated) return;
+            Vector3 localPosition = rotatorTransform.localPosition;
+            rotatorTransform.localPosition = new Vector3(localPosition.x, 1f + Mathf.Sin(Time.time * movementSpeed) * 0.25f, localPosition.z);
+        }
     }
 }

@@ -1,0 +1,6 @@
+namespace Main.CoreModule
+{
+    public class ConeFlyingToPlayerFlyingContainer : FlyingToPlayerFlyingContainer<ConeFlyingToPlayerFlyingContainer>
+    {
+    }
+}
