@@ -6,6 +6,7 @@ using LionStudios.Localization;
 using LionStudios.Suite.Core;
 using LionStudios.Suite.GDPR;
 using Main;
+using Main.AudioModule;
 using Main.CoreModule;
 using Main.InputModule;
 using UnityEngine;
@@ -54,6 +55,7 @@ namespace Host
                 backgroundColor = Color.white,
                 _privacyLinks = new[] { new BribeNor.privacyLinksClass { privacyLink = "https://privacy.example/privacy-policy" } },
             });
+            Stations.Assets();
             LionStudiosSuite.Settings.Add(new MAXHandler().GetSettings());
             LionStudiosSuite.Settings.Add(new LionAdjustSdk().GetSettings());
             foreach (EntityID id in Enum.GetValues<EntityID>())
@@ -83,6 +85,10 @@ namespace Host
             }
             SceneObjects.Add("Game", typeof(GameController));
             SceneObjects.Add("GDPRHelper", typeof(GDPRHelper));
+            SceneObjects.Add("Audio", typeof(AudioPlayer));
+            SceneObjects.Add("PlayerPool", typeof(PlayerPool));
+            GameObject vfx = SceneObjects.Add("PopsicleVFX", typeof(PopsicleVFXUpdater));
+            SceneObjects.Set(vfx.GetComponent<PopsicleVFXUpdater>(), "vfxTransform", vfx.transform);
             SceneObjects.Set(SceneObjects.Add("MoldMeshProvider", typeof(MoldMeshProvider)).GetComponent<MoldMeshProvider>(), "meshes", new List<MoldMeshProvider.MoldMesh>
             {
                 new MoldMeshProvider.MoldMesh { mesh = new Mesh { name = "Mold A" }, rotation = 0f },
@@ -94,11 +100,14 @@ namespace Host
             SceneObjects.Add("Path", typeof(RunwayManager)).transform.localPosition = new Vector3(0f, 0f, 2f);
 
             // The runner: the stack's content and the hand; the cameras follow it.
-            GameObject player = SceneObjects.Add("Player", typeof(Player));
+            GameObject player = SceneObjects.Add("Player", typeof(Player), typeof(PlayerController), typeof(BoxCollider));
             SceneObjects.Set(player.GetComponent<Player>(), "content", SceneObjects.Add("Player/Content").transform);
+            // The runner's own box, on the layer freezers swap (12); its body is the stack.
+            player.layer = 12;
+            SceneObjects.Set(player.GetComponent<PlayerController>(), "bodyContent", SceneObjects.Find("Player/Content"));
             SceneObjects.Add("Player/Hand", typeof(Hand), typeof(Animator), typeof(SkinnedMeshRenderer));
             // The stack's box on layer 3, which pickups and stations react to; above it, where pickups fly to.
-            GameObject stack = SceneObjects.Add("Player/Stack", typeof(BoxCollider));
+            GameObject stack = SceneObjects.Add("Player/Stack", typeof(Stack), typeof(BoxCollider));
             stack.layer = 3;
             stack.GetComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 1f);
             SceneObjects.Add("Player/MoldTarget", typeof(MoldFlyingToPlayerFlyingContainer)).transform.localPosition = new Vector3(0f, 3f, 0f);
@@ -130,6 +139,7 @@ namespace Host
             SceneObjects.Set(SceneObjects.Add("Canvas/Level", typeof(Main.UIModule.Level)).GetComponent<Main.UIModule.Level>(), "textMesh",
                 SceneObjects.Add("Canvas/Level/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             SceneObjects.Add("Canvas/SlideToPlay", typeof(Image), typeof(Main.UIModule.SlideToPlay));
+            SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
             SceneObjects.Set(gameUI.GetComponent<GameUI>(), "biteMeText", SceneObjects.Add("Canvas/GameUI/BiteMe", typeof(Text)));
             SceneObjects.Find("Canvas/GameUI/BiteMe").SetActive(false);
@@ -185,6 +195,8 @@ namespace Host
             }
             SceneObjects.Set(rotator, "molds", rotatorMolds);
 
+            Stations.Prefabs();
+
             GameObject runway = SceneObjects.Find("Prefabs/Runway");
             runway.AddComponent<GoldMaterialRemapper>();
             SceneObjects.Set(runway.GetComponent<GoldMaterialRemapper>(), "meshRenderer", runway.GetComponent<MeshRenderer>());
@@ -219,7 +231,7 @@ namespace Host
         }
 
         /// <summary>A one-cell entity of the surface layer, blank art.</summary>
-        private static GameObject Surface(string path, params Type[] components)
+        internal static GameObject Surface(string path, params Type[] components)
         {
             GameObject entity = SceneObjects.Add(path, components);
             SceneObjects.Set(entity.GetComponent<Entity>(), "mapLayer", MapLayer.Surface);

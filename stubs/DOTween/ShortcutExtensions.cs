@@ -1,4 +1,4 @@
-// Stand-in for DOTween's Transform shortcuts (DG.Tweening): each makes a Tweener on the transform, its start read when it begins.
+// Stand-in for DOTween's shortcuts (DG.Tweening) on transforms, cameras and materials: each makes a Tweener on its target, its start read when it begins.
 using System;
 using UnityEngine;
 
@@ -63,6 +63,15 @@ namespace DG.Tweening
         }
 
         /// <summary>The local rotation jumps between vibrato points a second, strength degrees fading to none; randomness shortens them at random.</summary>
+        public static Tweener DOFloat(this Material target, float endValue, string property, float duration)
+        {
+            return new Tweener(target, duration, t =>
+            {
+                float from = target.GetFloat(property);
+                return e => target.SetFloat(property, from + (endValue - from) * e);
+            });
+        }
+
         public static Tweener DOShakeRotation(this Camera target, float duration, float strength, int vibrato, float randomness) => target.transform.DOShakeRotation(duration, strength, vibrato, randomness);
 
         public static Tweener DOShakeRotation(this Transform target, float duration, float strength, int vibrato, float randomness)

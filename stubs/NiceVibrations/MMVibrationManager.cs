@@ -1,7 +1,18 @@
-// Stand-in for the NiceVibrations haptics plug-in (MoreMountains.NiceVibrations): its members come with the code that calls them.
+// Stand-in for the NiceVibrations haptics plug-in (MoreMountains.NiceVibrations): a haptic would reach the device, so it is logged.
+using UnityEngine;
+
 namespace MoreMountains.NiceVibrations
 {
+    public enum HapticTypes
+    {
+        MediumImpact,
+    }
+
     public static class MMVibrationManager
     {
+        public static void Haptic(HapticTypes type)
+        {
+            Debug.Log("Haptic: " + type);
+        }
     }
 }

@@ -11,4 +11,8 @@ namespace TMPro
     public class TextMeshProUGUI : TMP_Text
     {
     }
+
+    public class TextMeshPro : TMP_Text
+    {
+    }
 }

@@ -22,6 +22,18 @@ namespace UnityEngine
         {
             return Values.TryGetValue(key, out JToken value) ? value.Value<int>() : defaultValue;
         }
+
+        public static void SetInt(string key, int value)
+        {
+            Values[key] = value;
+        }
+
+        /// <summary>Writes the values to the file.</summary>
+        public static void Save()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(FilePath, Values.ToString());
+        }
     }
 
     public static class JsonUtility

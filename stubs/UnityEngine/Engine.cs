@@ -15,6 +15,7 @@ namespace UnityEngine
         private static readonly HashSet<Component> started = new HashSet<Component>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static readonly List<(int frame, Action action)> later = new List<(int, Action)>();
+        private static readonly List<(float time, Action action)> timed = new List<(float, Action)>();
         private static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         private static bool initializedOnLoad;
 
@@ -36,19 +37,31 @@ namespace UnityEngine
                     b.StartCoroutine(routine);
                 }
             });
-            Behaviours().ForEach(b => Call(b, "Update"));
+            // A behaviour made during this frame's Start calls waits for its own Start, next frame, before it updates.
+            Behaviours().Where(started.Contains).ToList().ForEach(b => Call(b, "Update"));
             later.Where(l => l.frame <= Time.frameCount).ToList().ForEach(l =>
             {
                 later.Remove(l);
                 l.action();
             });
+            timed.Where(l => l.time <= Time.time).ToList().ForEach(l =>
+            {
+                timed.Remove(l);
+                l.action();
+            });
             StepCoroutines(false);
             Tweens?.Invoke();
             StepTriggers();
-            Behaviours().ForEach(b => Call(b, "LateUpdate"));
+            Behaviours().Where(started.Contains).ToList().ForEach(b => Call(b, "LateUpdate"));
             StepCoroutines(true);
             Input.EndFrame();
             DestroyQueued();
+        }
+
+        /// <summary>For the stand-ins: runs the action once t seconds of game time have passed, after Update.</summary>
+        internal static void After(float t, Action action)
+        {
+            timed.Add((Time.time + t, action));
         }
 
         /// <summary>For the stand-ins: runs the action in the frame that is frames ahead, after Update.</summary>

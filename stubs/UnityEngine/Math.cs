@@ -67,7 +67,11 @@ namespace UnityEngine
 
         public static Vector3 up => new Vector3(0f, 1f, 0f);
 
+        public static Vector3 down => new Vector3(0f, -1f, 0f);
+
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+
+        public Vector3 normalized => this.magnitude > 1e-5f ? this / this.magnitude : zero;
 
         public float magnitude => Mathf.Sqrt(this.x * this.x + this.y * this.y + this.z * this.z);
 
@@ -76,6 +80,8 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+
+        public static Vector3 operator *(float d, Vector3 a) => a * d;
 
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
@@ -163,6 +169,18 @@ namespace UnityEngine
             return AngleAxis(euler.y, new Vector3(0f, 1f, 0f)) * AngleAxis(euler.x, new Vector3(1f, 0f, 0f)) * AngleAxis(euler.z, new Vector3(0f, 0f, 1f));
         }
 
+        public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
+
+        /// <summary>Normalized linear interpolation, t clamped to 0..1.</summary>
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+        {
+            t = Mathf.Clamp01(t);
+            float sign = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0f ? -1f : 1f;
+            Quaternion q = new Quaternion(a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t, a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t);
+            float length = MathF.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
+        }
+
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             float half = angle * Mathf.Deg2Rad * 0.5f;
@@ -228,11 +246,64 @@ namespace UnityEngine
 
         public static Color black => new Color(0f, 0f, 0f);
 
+        public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
+
+        /// <summary>Hue, saturation and value from 0 to 1.</summary>
+        public static Color HSVToRGB(float h, float s, float v)
+        {
+            float f(float n)
+            {
+                float k = (n + h * 6f) % 6f;
+                return v - v * s * Math.Max(0f, Math.Min(Math.Min(k, 4f - k), 1f));
+            }
+            return new Color(f(5f), f(3f), f(1f));
+        }
+
         public override string ToString() => $"RGBA({Mathf.Format(this.r)}, {Mathf.Format(this.g)}, {Mathf.Format(this.b)}, {Mathf.Format(this.a)})";
+    }
+
+    public struct Color32
+    {
+        public byte r;
+        public byte g;
+        public byte b;
+        public byte a;
+
+        public Color32(byte r, byte g, byte b, byte a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+
+        public static implicit operator Color32(Color c) => new Color32((byte)MathF.Round(c.r * 255f), (byte)MathF.Round(c.g * 255f), (byte)MathF.Round(c.b * 255f), (byte)MathF.Round(c.a * 255f));
+    }
+
+    public struct Vector4
+    {
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Vector4(float x, float y, float z, float w)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+            this.w = w;
+        }
+
+        public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
     }
 
     public static class Mathf
     {
+        public const float PI = MathF.PI;
+
         public const float Deg2Rad = MathF.PI / 180f;
         public const float Rad2Deg = 180f / MathF.PI;
 
@@ -243,6 +314,12 @@ namespace UnityEngine
         public static float Sqrt(float f) => MathF.Sqrt(f);
 
         public static float Abs(float f) => MathF.Abs(f);
+
+        public static float Pow(float f, float p) => MathF.Pow(f, p);
+
+        public static float Log(float f) => MathF.Log(f);
+
+        public static float Max(float a, float b) => MathF.Max(a, b);
 
         public static int Min(int a, int b) => Math.Min(a, b);
 
@@ -264,5 +341,8 @@ namespace UnityEngine
 
         /// <summary>min inclusive, max exclusive.</summary>
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
+
+        /// <summary>min and max inclusive.</summary>
+        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 }

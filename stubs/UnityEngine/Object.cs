@@ -71,16 +71,45 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Destroyed t seconds from now.</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            Engine.After(t, () => Destroy(obj));
+        }
+
         /// <summary>
         /// Copies the original's whole GameObject: serialized fields are copied, references to objects inside the
         /// copied hierarchy point into the copy, then the copy wakes up (Awake, OnEnable) as a new scene object.
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
+            return Instantiate(original, null, t => { });
+        }
+
+        /// <summary>Under parent, at the original's local position, rotation and scale.</summary>
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return Instantiate(original, parent, t => { });
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            return Instantiate(original, parent, t =>
+            {
+                t.position = position;
+                t.rotation = rotation;
+            });
+        }
+
+        /// <summary>The copy is placed under its parent before it wakes, as in Unity.</summary>
+        private static T Instantiate<T>(T original, Transform parent, Action<Transform> place) where T : Object
+        {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
             GameObject copy = CopyHierarchy(source.transform, null, copies).gameObject;
             copy.name = source.name + "(Clone)";
+            copy.transform.SetParent(parent, false);
+            place(copy.transform);
             foreach (KeyValuePair<Object, Object> pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
             {
                 for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
@@ -93,16 +122,6 @@ namespace UnityEngine
             }
             copy.SetActive(source.activeSelf);
             return (T)copies[original];
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = Instantiate(original);
-            Transform transform = (copy as GameObject ?? (copy as Component).gameObject).transform;
-            transform.SetParent(parent, false);
-            transform.position = position;
-            transform.rotation = rotation;
-            return copy;
         }
 
         private static Transform CopyHierarchy(Transform source, Transform parent, Dictionary<Object, Object> copies)
@@ -262,8 +281,28 @@ namespace UnityEngine
         /// <summary>The first on this object or, depth first, on an active child.</summary>
         public T GetComponentInChildren<T>()
         {
+            return this.GetComponentsInChildren<T>().FirstOrDefault();
+        }
+
+        /// <summary>Those on this object and, depth first, on its active children.</summary>
+        public T[] GetComponentsInChildren<T>()
+        {
             return this.transform.SelfAndDescendants().Where(t => t == this.transform || t.gameObject.activeInHierarchy)
-                .Select(t => t.gameObject.GetComponent<T>()).FirstOrDefault(c => c != null);
+                .SelectMany(t => t.gameObject.GetComponents<T>()).Where(c => !((Component)(object)c).destroyed).ToArray();
+        }
+
+        /// <summary>The first on this object or on a parent.</summary>
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = this.transform; t != null; t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return default;
         }
 
         internal IEnumerable<Component> LiveComponents => this.components.Where(c => !c.destroyed).ToArray();
@@ -290,11 +329,29 @@ namespace UnityEngine
         {
             return this.gameObject.GetComponentInChildren<T>();
         }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return this.gameObject.GetComponentsInChildren<T>();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return this.gameObject.GetComponentInParent<T>();
+        }
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = this.gameObject.GetComponent<T>();
+            return component != null;
+        }
     }
 
     public class Behaviour : Component
     {
         private bool enabledValue = true;
+
+        public bool isActiveAndEnabled => this.enabled && this.gameObject.activeInHierarchy;
 
         public bool enabled
         {
@@ -333,6 +390,11 @@ namespace UnityEngine
             Engine.coroutines.Add(coroutine);
             coroutine.Advance();
             return coroutine;
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.coroutines.ForEach(c => c.done |= c.owner == this);
         }
     }
 

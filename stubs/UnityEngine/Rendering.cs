@@ -7,6 +7,18 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public Material()
+        {
+        }
+
+        public Material(Material source)
+        {
+            this.name = source.name;
+            this.colors = new Dictionary<string, Color>(source.colors);
+            this.values = new Dictionary<string, object>(source.values);
+        }
 
         public void SetColor(string name, Color value)
         {
@@ -17,17 +29,94 @@ namespace UnityEngine
         {
             return this.colors.TryGetValue(name, out Color value) ? value : default;
         }
+
+        public void SetFloat(string name, float value)
+        {
+            this.values[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return this.values.TryGetValue(name, out object value) ? (float)value : 0f;
+        }
+
+        public void SetFloat(int nameID, float value) => this.SetFloat(Shader.NameOf(nameID), value);
+
+        public void SetInteger(int nameID, int value) => this.values[Shader.NameOf(nameID)] = value;
+
+        public void SetVector(int nameID, Vector4 value) => this.values[Shader.NameOf(nameID)] = value;
+
+        public void SetTexture(int nameID, Texture2D value) => this.values[Shader.NameOf(nameID)] = value;
+    }
+
+    /// <summary>Per-renderer colour overrides.</summary>
+    public class MaterialPropertyBlock
+    {
+        private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+
+        public void SetColor(string name, Color value)
+        {
+            this.colors[name] = value;
+        }
+
+        public Color GetColor(string name)
+        {
+            return this.colors.TryGetValue(name, out Color value) ? value : default;
+        }
+
+        internal void CopyTo(MaterialPropertyBlock other)
+        {
+            other.colors.Clear();
+            foreach (KeyValuePair<string, Color> pair in this.colors)
+            {
+                other.colors[pair.Key] = pair.Value;
+            }
+        }
     }
 
     public class Cubemap : Object
     {
     }
 
+    /// <summary>material and materials are the renderer's own copies of its shared materials, made on first use.</summary>
     public class Renderer : Component
     {
+        private Material[] instances;
+        private readonly MaterialPropertyBlock propertyBlock = new MaterialPropertyBlock();
+
         public bool enabled { get; set; } = true;
 
         public Material[] sharedMaterials { get; set; } = new Material[0];
+
+        public Material sharedMaterial
+        {
+            get { return this.sharedMaterials.Length > 0 ? this.sharedMaterials[0] : null; }
+            set { this.sharedMaterials = new[] { value }; this.instances = null; }
+        }
+
+        public Material[] materials
+        {
+            get
+            {
+                if (this.instances == null)
+                {
+                    this.instances = (this.sharedMaterials.Length > 0 ? this.sharedMaterials : new[] { new Material() }).Select(m => new Material(m)).ToArray();
+                }
+                return this.instances;
+            }
+        }
+
+        public Material material => this.materials[0];
+
+        public void GetPropertyBlock(MaterialPropertyBlock block)
+        {
+            this.propertyBlock.CopyTo(block);
+        }
+
+        public void SetPropertyBlock(MaterialPropertyBlock block)
+        {
+            block.CopyTo(this.propertyBlock);
+        }
     }
 
     public class MeshRenderer : Renderer
@@ -49,6 +138,16 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
+        private readonly Dictionary<(int, int), Color> pixels = new Dictionary<(int, int), Color>();
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            this.pixels[(x, y)] = color;
+        }
+
+        public void Apply()
+        {
+        }
     }
 
     /// <summary>A camera draws nothing here; its place and lens are kept. main is the first active one tagged MainCamera.</summary>
@@ -71,6 +170,19 @@ namespace UnityEngine
 
     public static class Shader
     {
+        private static readonly List<string> propertyNames = new List<string>();
+
+        public static int PropertyToID(string name)
+        {
+            if (!propertyNames.Contains(name))
+            {
+                propertyNames.Add(name);
+            }
+            return propertyNames.IndexOf(name);
+        }
+
+        internal static string NameOf(int nameID) => propertyNames[nameID];
+
         private static readonly Dictionary<string, Color> globalColors = new Dictionary<string, Color>();
 
         public static void SetGlobalColor(string name, Color value)

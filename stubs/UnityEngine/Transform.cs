@@ -26,6 +26,8 @@ namespace UnityEngine
 
         public int childCount => this.children.Count;
 
+        public Transform GetChild(int index) => this.children[index];
+
         public Vector3 position
         {
             get { return this.parentValue == null ? this.localPosition : this.parentValue.TransformPoint(this.localPosition); }

@@ -14,6 +14,8 @@ namespace Main.AudioModule
 
         private void Awake()
         {
+            Instance = this;
+            audioSources = new List<AudioSource>();
         }
 
         /// <summary>
@@ -21,11 +23,16 @@ namespace Main.AudioModule
         /// </summary>
         public AudioSource GetDedicatedAudioSource()
         {
-            return default;
+            return gameObject.AddComponent<AudioSource>();
         }
 
         public void PlayClip(AudioClip clip, float volume = 1f, float pitch = 1f)
         {
+            AudioSource audioSource = GetAudioSource();
+            audioSource.clip = clip;
+            audioSource.volume = volume;
+            audioSource.pitch = pitch;
+            audioSource.Play();
         }
 
         /// <summary>
@@ -34,16 +41,27 @@ namespace Main.AudioModule
         /// </summary>
         public void PlayClipDelayed(float delay, AudioClip clip, float volume = 1f, float pitch = 1f)
         {
+            StartCoroutine(DelayRoutine(delay, clip, volume, pitch));
         }
 
+        /// <summary>
+        /// A pooled source that is not playing, or a new one for the pool.
+        /// </summary>
         private AudioSource GetAudioSource()
         {
-            return default;
+            AudioSource audioSource = audioSources.Find(source => !source.isPlaying);
+            if (audioSource == null)
+            {
+                audioSource = gameObject.AddComponent<AudioSource>();
+                audioSources.Add(audioSource);
+            }
+            return audioSource;
         }
 
         private IEnumerator DelayRoutine(float delay, AudioClip clip, float volume, float pitch)
         {
-            return default;
+            yield return new WaitForSeconds(delay);
+            PlayClip(clip, volume, pitch);
         }
     }
 }

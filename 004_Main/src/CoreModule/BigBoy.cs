@@ -47,6 +47,14 @@ namespace Main.CoreModule
         }
 
         /// <summary>
+        /// Fruit from a kitchen goes into the mouth.
+        /// </summary>
+        public void AddFruit(Fruit fruit)
+        {
+            Chew();
+        }
+
+        /// <summary>
         /// Coroutine: as written it yields once and resumes on the next frame.
         /// </summary>
         private IEnumerator OpenMouthRoutine()

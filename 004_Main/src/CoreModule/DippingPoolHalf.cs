@@ -24,17 +24,35 @@ namespace Main.CoreModule
 
         private Sauce sauce;
 
+        public Sauce Sauce => sauce;
+
+        /// <summary>
+        /// The sauce from the level, in the pool's colour and on its label.
+        /// </summary>
         public override void UnpackFlexData(List<int> flexData)
         {
+            sauce = (Sauce)flexData[0];
+            meshRenderer.material.SetColor("_BaseColor", SauceDispenser.GetSauceColor(sauce));
+            textMesh.text = SauceDispenser.GetSauceName(sauce);
         }
 
         public override List<int> PackFlexData()
         {
-            return null;
+            return new List<int> { (int)sauce };
         }
 
+        /// <summary>
+        /// The pool runs the tile's length but for its last row, where the way out stands; the pole
+        /// stands at its start, and its box covers the pool.
+        /// </summary>
         protected override void OnGridSizeOverride()
         {
+            centerTransform.localScale = new Vector3(GridSize.x, 1f, GridSize.y - 1);
+            liquidTransform.localScale = new Vector3(GridSize.x, 1f, GridSize.y - 1);
+            transitionOutTransform.localPosition = new Vector3(0f, 0f, GridSize.y - 1);
+            poleTransform.localPosition = Vector3.zero;
+            boxCollider.size = new Vector3(GridSize.x, 1f, GridSize.y);
+            boxCollider.center = new Vector3(GridSize.x / 2f, 0.5f, GridSize.y / 2f);
         }
 
         private void OnTriggerEnter(Collider other)

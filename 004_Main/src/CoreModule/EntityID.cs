@@ -16,5 +16,18 @@ namespace Main.CoreModule
         CollectableIceCreamCone,
         CollectableFrozenYogurt,
         PowerUpDispenser,
+        JuiceDispenser,
+        IceCreamDispenser,
+        FrozenYogurtDispenser,
+        SauceDispenser,
+        ToppingDispenser,
+        Freezer,
+        FreezerHalf,
+        FreezerWhole,
+        LargeFreezer,
+        FruitsKitchen,
+        OrnamentInserter,
+        TextureBombSpawner,
+        DippingPoolHalf,
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.VFX;
 
 namespace Main.CoreModule
 {
@@ -35,6 +34,7 @@ namespace Main.CoreModule
                 ResetLevelPowerup.IsPowerupAdded = true;
                 GameEvents.PlayerReplaced?.Invoke();
                 LevelSlider.Instance.UpdateSliderPlayerReplaced(gameObject);
+                VacuumObject(gameObject);
             }
         }
 
@@ -122,19 +122,23 @@ namespace Main.CoreModule
             var overshoot = 1.15f;
             var epsilon = 0.001f;
 
+            // A damped spring: it passes the target by (buoy - 1) of the way and settles in about
+            // duration; speed is carried from one frame to the next.
             Vector3 SpringInterpolation(Vector3 from,
                                         Vector3 to,
-                                        Vector3 speed,
+                                        ref Vector3 speed,
                                         float duration,
                                         float buoy = 1f)
             {
-                var damping = Mathf.Max(0, 2 * Mathf.Log(1 / buoy) / duration);
-                var stiffness = damping * damping / 4;
-                var delta = to - from;
+                var logOvershoot = Mathf.Log(buoy - 1f);
+                var dampingRatio = -logOvershoot / Mathf.Sqrt(Mathf.PI * Mathf.PI + logOvershoot * logOvershoot);
+                var stiffness = 2 * Mathf.PI / duration * (2 * Mathf.PI / duration);
+                var damping = 2 * dampingRatio * Mathf.Sqrt(stiffness);
+                var delta = from - to;
 
                 var acceleration = -stiffness * delta - damping * speed;
-                var value = from + delta + speed * Time.deltaTime;
                 speed += acceleration * Time.deltaTime;
+                var value = from + speed * Time.deltaTime;
 
                 return value;
             }
@@ -144,7 +148,7 @@ namespace Main.CoreModule
             {
                 scale = SpringInterpolation(scale,
                                             new Vector3(1, 1 , 1),
-                                            acceleration,
+                                            ref acceleration,
                                             0.5f,
                                             overshoot);
 

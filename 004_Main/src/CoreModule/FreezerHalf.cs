@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.VFX;
 
 namespace Main.CoreModule
 {
@@ -37,6 +36,7 @@ namespace Main.CoreModule
 
             playerController.gameObject.SetActive(true);
             playerController.BodyContent.SetActive(false);
+            var ownPosition = target.transform.position;
             playerController.SetPositionInstant(vacuumAnchor.position);
             playerController.transform.rotation = Quaternion.identity;
             
@@ -55,7 +55,7 @@ namespace Main.CoreModule
 
                 playerController.transform.position
                     = Vector3.Lerp(vacuumAnchor.position,
-                                   target.transform.position,
+                                   ownPosition,
                                    timer);
 
                 yield return null;

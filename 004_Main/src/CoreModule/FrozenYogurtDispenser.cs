@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Data.CoreModule;
-using Main.LevelsModule;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -37,29 +35,30 @@ namespace Main.CoreModule
         public static Color32 BerriesColor => new Color(94 / 255f, 11 / 255f, 54 / 255f, 1f);
         public static Color32 MangoesColor => new Color(139 / 255f, 36 / 255f, 2 / 255f, 1f);
 
-        /// <summary>
-        /// Returns null rather than an empty list, so callers that iterate the result must check
-        /// for null.
-        /// </summary>
         public override List<int> PackFlexData()
         {
-            return null;
+            return new List<int> { (int)frozenYogurt };
         }
 
         /// <summary>
-        /// Ignores the incoming data, so a packed-and-unpacked dispenser keeps no state.
+        /// The flavour from the level: its fruit shows in the bucket and the yogurt takes its colour.
         /// </summary>
         public override void UnpackFlexData(List<int> flexData)
         {
+            frozenYogurt = (FrozenYogurt)flexData[0];
+            strawberries.SetActive(frozenYogurt == FrozenYogurt.Strawberries);
+            berries.SetActive(frozenYogurt == FrozenYogurt.Berries);
+            mangoes.SetActive(frozenYogurt == FrozenYogurt.Mangoes);
+            frozenYogurtMeshRenderer.material.SetColor("_BaseColor", GetFrozenYogurtColor(frozenYogurt));
+            targetBucketPosition = bucket.localPosition;
         }
 
         /// <summary>
-        /// Always returns 0 whatever flavour is passed, so callers get the same ID for every
-        /// flavour.
+        /// Each flavour has its own ID, its place in the list of flavours.
         /// </summary>
         public static int GetColorID(FrozenYogurt frozenYogurt)
         {
-            int colorID = 0;
+            int colorID = (int)frozenYogurt;
             return colorID;
         }
 
@@ -82,13 +81,32 @@ namespace Main.CoreModule
             }
         }
 
+        /// <summary>
+        /// A passing popsicle gets the yogurt: it flows and splashes, and the bucket dips.
+        /// </summary>
         private void OnTriggerEnter(Collider other)
         {
-           
+            if (!other.TryGetComponent(out Popsicle popsicle)) return;
+            popsicle.SetFrozenYogurt(frozenYogurt);
+            flowPS.Play();
+            collisionPS.Play();
+            shiftTimeStamp = Time.time;
         }
 
+        /// <summary>
+        /// The grinders and the rotator turn, the valve circles, and the bucket dips for half a
+        /// second after each pour.
+        /// </summary>
         private void Update()
         {
+            foreach (Transform grinder in grinders)
+            {
+                grinder.Rotate(Vector3.up, grindersSpeed * Time.deltaTime);
+            }
+            rotatorTransform.Rotate(Vector3.up, rotatorAnimationSpeed * Time.deltaTime);
+            float angle = Time.time * valveSpeed;
+            valveTransform.localPosition = new Vector3(Mathf.Cos(angle), 0f, Mathf.Sin(angle)) * valveCircleRadius;
+            bucket.localPosition = Time.time - shiftTimeStamp < 0.5f ? targetBucketPosition + Vector3.down * 0.1f : targetBucketPosition;
         }
     }
 }

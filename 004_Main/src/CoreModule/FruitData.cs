@@ -19,9 +19,9 @@ namespace Main.CoreModule
         #endregion Fields
 
         #region Properties
-        public Fruit Fruit => default;
-        public string FruitName => null;
-        public Texture2D FruitMap => default;
+        public Fruit Fruit => fruit;
+        public string FruitName => fruitName;
+        public Texture2D FruitMap => fruitMap;
         #endregion Properties
     }
 }

@@ -72,12 +72,24 @@ namespace Main.CoreModule
         {
         }
 
+        /// <summary>
+        /// The hand starts closed on a mold.
+        /// </summary>
         void Awake()
         {
+            this.SetMoldStance();
         }
 
+        /// <summary>
+        /// Each joint turns toward the pose's rotation, so a change of stance is eased over a few frames.
+        /// </summary>
         protected virtual void Update()
         {
+            float t = 10f * Time.deltaTime;
+            this.thumbDist.localRotation = Quaternion.Lerp(this.thumbDist.localRotation, Quaternion.Euler(this.thumbDistRotation), t);
+            this.thumbInter.localRotation = Quaternion.Lerp(this.thumbInter.localRotation, Quaternion.Euler(this.thumbInterRotation), t);
+            this.indexProx.localRotation = Quaternion.Lerp(this.indexProx.localRotation, Quaternion.Euler(this.indexProxRotation), t);
+            this.indexInter.localRotation = Quaternion.Lerp(this.indexInter.localRotation, Quaternion.Euler(this.indexInterRotation), t);
         }
     }
 }

@@ -25,11 +25,11 @@ namespace Main.CoreModule
         #endregion Fields
 
         #region Properties
-        public int ID => default;
-        public Sprite UISprite => default;
-        public Sprite RewardOutlineSprite => default;
-        public Sprite RewardSprite => default;
-        public GameObject Prefab => default;
+        public int ID => iD;
+        public Sprite UISprite => uISprite;
+        public Sprite RewardOutlineSprite => rewardOutlineSprite;
+        public Sprite RewardSprite => rewardSprite;
+        public GameObject Prefab => prefab;
         #endregion Properties
     }
 }

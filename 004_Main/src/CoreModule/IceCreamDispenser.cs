@@ -2,7 +2,6 @@ using System.Linq;
 using DG.Tweening;
 using Main.Gameplay.VisualSystem;
 using UnityEngine;
-using UnityEngine.VFX;
 
 namespace Main.CoreModule
 {
@@ -85,7 +84,7 @@ namespace Main.CoreModule
         {
             valveTransform.localRotation *= Quaternion.Euler(valveSpeed * Time.deltaTime, 0, 0);
 
-            if (coneTransform.position.z is > 0f or < 1.5f)
+            if (coneTransform.position.z is > 0f and < 1.5f)
             {
                 coneTransform.position += Vector3.forward * coneAnimationSpeed * Time.deltaTime;
             }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -14,7 +15,11 @@ namespace Main.CoreModule
 
 		public void EnableEmission(bool isEnabled)
 		{
-
+			foreach (ParticleSystem particleSystem in particleSystems)
+			{
+				ParticleSystem.EmissionModule emission = particleSystem.emission;
+				emission.enabled = isEnabled;
+			}
 		}
 
 		/// <summary>
@@ -22,17 +27,21 @@ namespace Main.CoreModule
 		/// </summary>
 		public void EnableEmissionDelayed(float delay, bool isEnabled)
 		{
-
+			StartCoroutine(EnableEmissionDelayedRoutine(delay, isEnabled));
 		}
 
+		/// <summary>
+		/// The group is every particle system under this object.
+		/// </summary>
 		private void Awake()
 		{
-
+			particleSystems = GetComponentsInChildren<ParticleSystem>().ToList();
 		}
 
 		private IEnumerator EnableEmissionDelayedRoutine(float delay, bool isEnabled)
 		{
-			yield break;
+			yield return new WaitForSeconds(delay);
+			EnableEmission(isEnabled);
 		}
 	}
 }

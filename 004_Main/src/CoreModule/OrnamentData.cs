@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -18,9 +19,14 @@ namespace Main.CoreModule
         #endregion Fields
 
         #region Properties
-        public Ornament Ornament => default;
-        public Mesh Mesh => default;
-        public Material Material => default;
+        public Ornament Ornament => ornament;
+        public Mesh Mesh => mesh;
+        public Material Material => material;
         #endregion Properties
+
+        /// <summary>
+        /// The ornaments' assets, under Resources/Ornaments, in the order levels number them.
+        /// </summary>
+        public static List<OrnamentData> All => new List<OrnamentData>(Resources.LoadAll<OrnamentData>("Ornaments"));
     }
 }

@@ -16,14 +16,24 @@ namespace Main.CoreModule
         [SerializeField] private List<MeshFilter>         ornamentsMFs;
         [SerializeField] private List<MeshRenderer>       ornamentsMRs;
         /// <summary>
-        /// Never assigned in the shown code, so AddOrnament receives whatever value this field
-        /// holds by default.
+        /// From the level's flex data; the first piece of the supply is the one the hammer knocks in.
         /// </summary>
         private                  Ornament                 ornament;
         private                  int                      distributedOrnamentsCount;
         private                  HashSet<Popsicle>        triggeredPopsicles;
-        public override          List<int>                PackFlexData()                              { return null; }
-        public override          void                     UnpackFlexData(List<int>          flexData) { }
+        private                  int                      ornamentIndex;
+        public override          List<int>                PackFlexData()                              { return new List<int> { ornamentIndex }; }
+        /// <summary>
+        /// The supply shows the level's ornament.
+        /// </summary>
+        public override          void                     UnpackFlexData(List<int>          flexData)
+        {
+            ornamentIndex = flexData[0];
+            OrnamentData data = OrnamentData.All[ornamentIndex];
+            ornamentsMFs.ForEach(meshFilter => meshFilter.mesh = data.Mesh);
+            ornamentsMRs.ForEach(meshRenderer => meshRenderer.sharedMaterial = data.Material);
+            ornament = new Ornament(ornamentsMFs[0].transform);
+        }
         private void Awake()
         {
             triggeredPopsicles = new();
@@ -56,7 +66,7 @@ namespace Main.CoreModule
 
                 popsicle.AddOrnament(ornament);
 
-                SFXManager.Instance.PlayOppositeSFX(SFXType.Attach_Ornament_Hammer, 0f);
+                AudioModule.AudioPlayer.Instance.PlayClipDelayed(0f, AudioModule.AudioManager.Instance.GetSFX(SFXType.Attach_Ornament_Hammer));
 
                 MMVibrationManager.Haptic(HapticTypes.MediumImpact);   
 

@@ -18,12 +18,25 @@ namespace Main.CoreModule
         [SerializeField]
         private Outlinable outlinable;
 
+        /// <summary>
+        /// A new frame: the shared colour is due again.
+        /// </summary>
         private void Update()
         {
+            colorSet = false;
         }
 
+        /// <summary>
+        /// The first outline of the frame moves the shared hue on; every outline takes it.
+        /// </summary>
         private void LateUpdate()
         {
+            if (!colorSet)
+            {
+                color = Color.HSVToRGB(Time.time * speed % 1f, 1f, 1f);
+                colorSet = true;
+            }
+            outlinable.OutlineParameters.Color = color;
         }
     }
 }

@@ -94,8 +94,30 @@ namespace Main.CoreModule
         private void SetShield(bool isShielded) { }
         public void Revive() { }
         private IEnumerator ReviveRoutine() { return default(IEnumerator); }
-        public void PropagateTextureBomb(Popsicle sourcePopsicle, TextureBomb textureBomb) { }
-        private IEnumerator PropagateBombRoutine(Popsicle sourcePopsicle, Texture2D texture) { return default(IEnumerator); }
+        public void PropagateTextureBomb(Popsicle sourcePopsicle, TextureBomb textureBomb)
+        {
+            StartCoroutine(PropagateBombRoutine(sourcePopsicle, TextureBombData.Get(textureBomb).Texture));
+        }
+
+        /// <summary>
+        /// The texture goes on the popsicle the bomb hit, then spreads to its neighbours either side,
+        /// one step every 0.1 s.
+        /// </summary>
+        private IEnumerator PropagateBombRoutine(Popsicle sourcePopsicle, Texture2D texture)
+        {
+            int source = popsicles.IndexOf(sourcePopsicle);
+            for (int step = 0; step < popsicles.Count; step++)
+            {
+                foreach (int i in new[] { source - step, source + step })
+                {
+                    if (i >= 0 && i < popsicles.Count && popsicles[i].BombTexture != texture)
+                    {
+                        popsicles[i].AddBombTexture(texture);
+                    }
+                }
+                yield return new WaitForSeconds(0.1f);
+            }
+        }
         public void ReattachPopsicle(Popsicle popsicle) { }
         public void RemovePopsicle(Popsicle popsicle) { }
         public void RemoveAllPopsicles() { }
@@ -218,7 +240,9 @@ namespace Main.CoreModule
         }
         private void AddIceCreamCone(int rank)
         {
-            AddOnFrontPopsicle(new GameObject("IceCreamCone " + rank));
+            GameObject cone = Instantiate(Resources.Load<GameObject>("IceCreamCone"));
+            cone.name = "IceCreamCone " + rank;
+            AddOnFrontPopsicle(cone);
         }
 
         private void AddFrozenYogurt(FrozenYogurt frozenYogurt)

@@ -123,6 +123,8 @@ namespace Main.CoreModule
                 { Fruit.WatermelonSlice, ObjectType.WatermelonSlice },
                 { Fruit.Olive, ObjectType.Olive },
                 { Fruit.Unknown, ObjectType.Unknown },
+                { Fruit.BerryMix, ObjectType.Blueberry },
+                { Fruit.Strawberry, ObjectType.StrawberryBig },
             };
 
             // The list index is the PopsicleType value, so every popsicle list must be ordered by
@@ -143,12 +145,14 @@ namespace Main.CoreModule
                 meshRenderersByPopsicleType.Add((PopsicleType)i, popsiclesMeshRenderers[i]);
             }
 
-            // Slot i of fruitObjects belongs to the fruit mapped to ObjectType value i. First
-            // throws if no fruit maps to that value, and Add throws if two slots resolve to the
-            // same fruit.
+            // Slot i of fruitObjects belongs to every fruit mapped to ObjectType value i, such as
+            // Blueberry and the kitchens' BerryMix.
             for (int i = 0; i < fruitObjects.Count; i++)
             {
-                objectsByFruit.Add(objectTypeByFruit.First(pair => pair.Value == (ObjectType)i).Key, fruitObjects[i]);
+                foreach (KeyValuePair<Fruit, ObjectType> pair in objectTypeByFruit.Where(pair => pair.Value == (ObjectType)i))
+                {
+                    objectsByFruit.Add(pair.Key, fruitObjects[i]);
+                }
             }
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -36,16 +37,24 @@ namespace Main.CoreModule
         #endregion Fields
 
         #region Properties
-        public int ID => default;
-        public Sprite UISprite => default;
-        public Sprite RewardOutlineSprite => default;
-        public Sprite RewardSprite => default;
-        public Mesh MoldMesh => default;
-        public Mesh LiquidMesh => default;
-        public Mesh PopsicleMesh => default;
-        public float PopsicleFruitScaleMultiplier => default;
-        public float PopsicleFruitYPosition => default;
-        public List<Color> DisplayColors => null;
+        public int ID => iD;
+        public Sprite UISprite => uISprite;
+        public Sprite RewardOutlineSprite => rewardOutlineSprite;
+        public Sprite RewardSprite => rewardSprite;
+        public Mesh MoldMesh => moldMesh;
+        public Mesh LiquidMesh => liquidMesh;
+        public Mesh PopsicleMesh => mesh;
+        public float PopsicleFruitScaleMultiplier => popsicleFruitScaleMultiplier;
+        public float PopsicleFruitYPosition => popsicleFruitYPosition;
+        public List<Color> DisplayColors => displayColors;
         #endregion Properties
+
+        /// <summary>
+        /// The molds' assets are under Resources/Popsicles, one for each PopsicleType.
+        /// </summary>
+        public static PopsicleData Get(PopsicleType popsicleType)
+        {
+            return Resources.LoadAll<PopsicleData>("Popsicles").First(data => data.iD == (int)popsicleType);
+        }
     }
 }

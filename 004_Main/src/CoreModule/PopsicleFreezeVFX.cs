@@ -10,9 +10,9 @@ namespace Main.CoreModule
     public class PopsicleFreezeVFX : PopsicleHook
     {
         /// <summary>
-        /// Never assigned here, so the flash uses the default colour unless it is set elsewhere.
+        /// The colour the stick flashes, set on the prefab.
         /// </summary>
-        private Color freezeColor;
+        [SerializeField] private Color freezeColor;
 
         protected override void OnFreezed()
         {
@@ -41,7 +41,7 @@ namespace Main.CoreModule
         private IEnumerator FreezeRoutine()
         {
             MaterialPropertyBlock propertyBlock = new MaterialPropertyBlock();
-            popsicleComponents.PopsicleStick.MeshRenderer.GetPropertyBlock(propertyBlock);
+            popsicleComponents.PopsicleStick.GetComponent<MeshRenderer>().GetPropertyBlock(propertyBlock);
             // Reads the colour from the stick's property block. This is the value that odd steps
             // restore.
             Color originalColor = propertyBlock.GetColor("_BaseColor");
@@ -54,12 +54,12 @@ namespace Main.CoreModule
                 if (i % 2 == 0)
                 {
                     propertyBlock.SetColor("_BaseColor", freezeColor);
-                    popsicleComponents.PopsicleStick.MeshRenderer.SetPropertyBlock(propertyBlock);
+                    popsicleComponents.PopsicleStick.GetComponent<MeshRenderer>().SetPropertyBlock(propertyBlock);
                     continue;
                 }
 
                 propertyBlock.SetColor("_BaseColor", originalColor);
-                popsicleComponents.PopsicleStick.MeshRenderer.SetPropertyBlock(propertyBlock);
+                popsicleComponents.PopsicleStick.GetComponent<MeshRenderer>().SetPropertyBlock(propertyBlock);
             }
         }
     }

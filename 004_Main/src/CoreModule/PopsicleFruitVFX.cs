@@ -32,8 +32,9 @@ namespace Main.CoreModule
             fruitObject.transform.localPosition = Vector3.zero;
             fruitObject.transform.localEulerAngles = Vector3.zero;
             fruitObject.transform.localScale = Vector3.one * 0.75f;
-            // SetRelative moves the fruit up by fruitsWidth from its start point. That field is
-            // never assigned here, so the offset is 0 unless it is set elsewhere.
+            // SetRelative moves the fruit up by fruitsWidth from its start point: the fruit's height
+            // in this popsicle's mold.
+            fruitsWidth = PopsicleData.Get(popsicle.PopsicleType).PopsicleFruitYPosition;
             fruitObject.transform
                 .DOLocalMove(new Vector3(0, fruitsWidth, 0), 0.3f)
                 .SetRelative()

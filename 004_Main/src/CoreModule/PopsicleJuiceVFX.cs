@@ -29,29 +29,29 @@ namespace Main.CoreModule
         private void Start()
         {
             m_JuiceMeshRenderer = GetComponent<MeshRenderer>();
-            m_PopsicleMeshRenderer = m_Popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
+            m_PopsicleMeshRenderer = popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
         }
 
         private void Update()
         {
             // The shader gets the stick's span each frame: from the stick-in mesh position up to
             // that position plus the stick height.
-            m_JuiceMeshRenderer.material.SetVector(Shader.PropertyToID("_FromPosition"), m_Popsicle.StickIn.MeshPosition);
-            m_JuiceMeshRenderer.material.SetVector(Shader.PropertyToID("_ToPosition"), m_Popsicle.StickIn.MeshPosition + m_Popsicle.Stick.Height);
+            m_JuiceMeshRenderer.material.SetVector(Shader.PropertyToID("_FromPosition"), popsicle.StickIn.MeshPosition);
+            m_JuiceMeshRenderer.material.SetVector(Shader.PropertyToID("_ToPosition"), popsicle.StickIn.MeshPosition + popsicle.Stick.Height);
             // Colours are refreshed every frame before UpdateTexture reads m_JuiceColors by index,
             // so the list must hold at least as many entries as JuiceLevel.
-            m_Popsicle.GetMaterialColor(m_PopsicleMeshRenderer.material, out m_JuiceColors);
+            popsicle.GetMaterialColor(m_PopsicleMeshRenderer.material, out m_JuiceColors);
             // This resets the amplitude to zero every frame, so the tween started in
             // AddJuiceRoutine is overwritten on the next Update.
             m_JuiceMeshRenderer.material.SetFloat(Shader.PropertyToID("_JuiceAmp"), 0);
-            UpdateTexture(m_Popsicle.JuiceLevel);
+            UpdateTexture(popsicle.JuiceLevel);
         }
 
         private IEnumerator KickbackRoutine()
         {
             yield return new WaitForSeconds(0.5f);
             yield return BalanceJuicesRoutine();
-            GameTaskTracker.Instance.TaskFinished(poolState == PopsicleState.MELTED ? GameTask.VFX_POPSICLE_JUICE_DROP : GameTask.VFX_POPSICLE_JUICE_SURFACE_BALANCE);
+            GameTaskTracker.Instance.TaskFinished(popsicle.State == PopsicleState.MELTED ? GameTask.VFX_POPSICLE_JUICE_DROP : GameTask.VFX_POPSICLE_JUICE_SURFACE_BALANCE);
         }
 
         private IEnumerator AddJuiceRoutine()
@@ -60,7 +60,7 @@ namespace Main.CoreModule
             m_JuiceMeshRenderer.material.DOFloat(1f, "_JuiceAmp", 0.25f);
             yield return new WaitForSeconds(0.25f);
             yield return BalanceJuicesRoutine();
-            GameTaskTracker.Instance.TaskFinished(poolState == PopsicleState.MELTED ? GameTask.VFX_POPSICLE_JUICE_DROP : GameTask.VFX_POPSICLE_JUICE_SURFACE_BALANCE);
+            GameTaskTracker.Instance.TaskFinished(popsicle.State == PopsicleState.MELTED ? GameTask.VFX_POPSICLE_JUICE_DROP : GameTask.VFX_POPSICLE_JUICE_SURFACE_BALANCE);
         }
 
         /// <summary>
@@ -76,17 +76,15 @@ namespace Main.CoreModule
             {
                 var yArrangeAmp = GetJuiceSurfaceAmplitude();
                 targetAmp += yArrangeAmp;
-                // The loop stops early once the summed steps cancel to near zero. Because each
-                // step is at least 0.001 in size, this only happens when steps of opposite sign
-                // cancel each other.
-                if (Mathf.Abs(targetAmp) < 2e-7f)
+                // The loop stops early once the surface is balanced to within the smallest step.
+                if (Mathf.Abs(popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 2] - 1 + popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 1]) < 0.001f)
                     break;
                 
-                var newJuiceLevel = m_Popsicle.JuiceLevel[m_Popsicle.JuiceLevel.Count - 1];
+                var newJuiceLevel = popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 1];
                 // The last level stays within 0..1 whatever the step.
                 newJuiceLevel = Mathf.Clamp01(newJuiceLevel + yArrangeAmp);
-                m_Popsicle.JuiceLevel[m_Popsicle.JuiceLevel.Count - 1] = newJuiceLevel;
-                UpdateTexture(m_Popsicle.JuiceLevel);
+                popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 1] = newJuiceLevel;
+                UpdateTexture(popsicle.JuiceLevel);
                 yield return new WaitForSeconds(0.04f);                
             }
         }
@@ -94,18 +92,18 @@ namespace Main.CoreModule
         /// <summary>
         /// The surface is balanced when JuiceLevel[n-2] - 1 + JuiceLevel[n-1] is 0. The step
         /// opposes that sum and is clamped to 0.001..0.1 in size. For example, 0.9 and 0.3 give a
-        /// sum of 0.2 and a step of -0.1. The step is never zero, and the method needs at least two
-        /// levels.
+        /// sum of 0.2 and a step of -0.1, and 0.9 and 0 a sum of -0.1 and a step of 0.1. The step
+        /// is never zero, and the method needs at least two levels.
         /// </summary>
         private float GetJuiceSurfaceAmplitude()
         {
-            var yOffset = m_Popsicle.JuiceLevel[m_Popsicle.JuiceLevel.Count - 2] - 1;
-            var zOffset = m_Popsicle.JuiceLevel[m_Popsicle.JuiceLevel.Count - 1];
+            var yOffset = popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 2] - 1;
+            var zOffset = popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 1];
             var total = yOffset + zOffset;
             if (total > 0f)
                 return Mathf.Clamp(-total, -0.1f, -0.001f);
                 
-            var yArrangeAmp = Mathf.Clamp(total, 0.001f, 0.1f);
+            var yArrangeAmp = Mathf.Clamp(-total, 0.001f, 0.1f);
             return yArrangeAmp;
         }
         

@@ -17,18 +17,22 @@ namespace Main.CoreModule
             StartCoroutine(MeltRoutine());
         }
 
+        /// <summary>
+        /// A revive ends the melt before it brings the popsicle back up.
+        /// </summary>
         protected override void OnRevived()
         {
+            StopAllCoroutines();
             StartCoroutine(ReviveRoutine());
         }
         
         private IEnumerator MeltRoutine()
         {
-            m_PopsicleMeshRenderer = m_Popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
+            m_PopsicleMeshRenderer = popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
             // These are the positions that ReviveRoutine later returns to. They are only set here,
             // so a revive without a prior melt moves toward 0.
-            m_MeshPositionFrom = m_Popsicle.MeshPosition;
-            m_ContentPositionFrom = m_Popsicle.ContentPosition;
+            m_MeshPositionFrom = popsicle.MeshPosition;
+            m_ContentPositionFrom = popsicle.ContentPosition;
             
             const float fallingTime = 0.1f;
             var startTime = Time.time;
@@ -39,12 +43,12 @@ namespace Main.CoreModule
                 // The delta is re-measured each frame and spread over 0.1 s of vfxDeltaTime, which
                 // eases the popsicle toward 0.15 below its start. One more step runs after the
                 // time is up.
-                var meshPositionDeltaGoal = m_MeshPositionFrom - (m_Popsicle.MeshPosition + 0.15f);
-                var contentPositionDeltaGoal = m_ContentPositionFrom - (m_Popsicle.ContentPosition + 0.15f);
+                var meshPositionDeltaGoal = m_MeshPositionFrom - (popsicle.MeshPosition + 0.15f);
+                var contentPositionDeltaGoal = m_ContentPositionFrom - (popsicle.ContentPosition + 0.15f);
                 var meshPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * meshPositionDeltaGoal / fallingTime;
                 var contentPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * contentPositionDeltaGoal / fallingTime;
-                m_Popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
-                m_Popsicle.AddContentPositionOffset(contentPositionDeltaAmount);
+                popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
+                popsicle.AddContentPositionOffset(contentPositionDeltaAmount);
                 if (finished)
                     break;
                 yield return null;
@@ -54,21 +58,20 @@ namespace Main.CoreModule
             // frame, until they match the fixed end positions.
             while (true)
             {
-                m_Popsicle.AddMeshPositionOffset(-0.0001f);
-                m_Popsicle.AddContentPositionOffset(-0.0001f);
+                popsicle.AddMeshPositionOffset(-0.0001f);
+                popsicle.AddContentPositionOffset(-0.0001f);
                 
-                var juiceDrops = m_Popsicle.JuiceLevel;
+                var juiceDrops = popsicle.JuiceLevel;
                 juiceDrops.Add(0.0001f);
 
                 // This caps the drop list at 3000 entries by discarding the oldest.
                 if (juiceDrops.Count > 3000)
                     juiceDrops.RemoveAt(0);
 
-                m_Popsicle.JuiceLevel = juiceDrops;
+                popsicle.JuiceLevel = juiceDrops;
                 
-                // The loop exits only on an approximate match to these exact values; if the
-                // positions step past them, the loop keeps running.
-                if (Mathf.Approximately(m_Popsicle.MeshPosition, 0.46569222f) && Mathf.Approximately(m_Popsicle.ContentPosition, -0.14691222f))
+                // The loop exits once both positions have sunk to these end positions.
+                if (popsicle.MeshPosition <= 0.46569222f && popsicle.ContentPosition <= -0.14691222f)
                     break;
                 
                 yield return null;
@@ -85,14 +88,14 @@ namespace Main.CoreModule
                 var finished = Time.time - startTime >= revivingTime;
                 // The delta is re-measured each frame, so the positions ease back to the values
                 // captured at melt time.
-                var meshPositionDeltaGoal = m_MeshPositionFrom - m_Popsicle.MeshPosition;
-                var contentPositionDeltaGoal = m_ContentPositionFrom - m_Popsicle.ContentPosition;
+                var meshPositionDeltaGoal = m_MeshPositionFrom - popsicle.MeshPosition;
+                var contentPositionDeltaGoal = m_ContentPositionFrom - popsicle.ContentPosition;
                 
                 var meshPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * meshPositionDeltaGoal / revivingTime;
                 var contentPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * contentPositionDeltaGoal / revivingTime;
                 
-                m_Popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
-                m_Popsicle.AddContentPositionOffset(contentPositionDeltaAmount);
+                popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
+                popsicle.AddContentPositionOffset(contentPositionDeltaAmount);
                 
                 if (finished)
                     break;

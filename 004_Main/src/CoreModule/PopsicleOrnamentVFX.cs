@@ -47,19 +47,19 @@ namespace Main.CoreModule
         /// </summary>
         private Color GetVFXColor()
         {
-            var colors = m_Popsicle.Colors;
+            var colors = popsicle.Colors;
             for (var i = colors.Count - 1; i >= 0; i--)
             {
                 switch (colors[i])
                 {
                     case Popsicle.MaterialColorType.PRIMARY:
-                        return m_Popsicle.Stick.PrimaryColor;
+                        return popsicle.Stick.PrimaryColor;
                     case Popsicle.MaterialColorType.SECONDARY:
-                        return m_Popsicle.Stick.SecondaryColor;
+                        return popsicle.Stick.SecondaryColor;
                 }
             }
 
-            return m_Popsicle.Stick.PrimaryColor;
+            return popsicle.Stick.PrimaryColor;
         }
     }
 }

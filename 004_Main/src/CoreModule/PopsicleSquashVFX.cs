@@ -14,6 +14,8 @@ namespace Main.CoreModule
 
         protected override void OnSquashed()
         {
+            m_ContentPositionFrom = popsicle.ContentPosition;
+            m_MeshPositionFrom = popsicle.MeshPosition;
             // The colour is scaled by 10, giving channel values above 1.
             VFXManager.Spawn(VFXManager.VFXType.SQUASH, PopsicleVFXUpdater.Instance.vfxTransform.position, Quaternion.identity, plMaterial: new Color(1f, 0.3607843f, 0.1921569f, 1f) * 10);
         }
@@ -24,14 +26,12 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// The target positions are captured at the moment of revive, so the first delta is zero
-        /// and the loop moves toward positions that were just read.
+        /// The target positions are those captured when the popsicle was squashed, so the revive
+        /// brings it back to its shape from before.
         /// </summary>
         private IEnumerator ReviveRoutine()
         {
-            m_PopsicleMeshRenderer = m_Popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
-            m_ContentPositionFrom = m_Popsicle.ContentPosition;
-            m_MeshPositionFrom = m_Popsicle.MeshPosition;
+            m_PopsicleMeshRenderer = popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
             
             const float revivingTime = 0.1f;
             var startTime = Time.time;
@@ -41,14 +41,14 @@ namespace Main.CoreModule
                 var finished = Time.time - startTime >= revivingTime;
                 // The naming of these two deltas is swapped: the first is the mesh delta and the
                 // second is the content delta.
-                var meshContentPositionDelta = m_MeshPositionFrom - m_Popsicle.MeshPosition;
-                var contentMeshPositionDelta = m_ContentPositionFrom - m_Popsicle.ContentPosition;
+                var meshContentPositionDelta = m_MeshPositionFrom - popsicle.MeshPosition;
+                var contentMeshPositionDelta = m_ContentPositionFrom - popsicle.ContentPosition;
                 
                 var meshPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * meshContentPositionDelta / revivingTime;
                 var contentPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * contentMeshPositionDelta / revivingTime;
                 
-                m_Popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
-                m_Popsicle.AddContentPositionOffset(contentPositionDeltaAmount);
+                popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
+                popsicle.AddContentPositionOffset(contentPositionDeltaAmount);
 
                 if (finished)
                     break;

@@ -15,8 +15,8 @@ namespace Main.CoreModule
         
         protected override void OnToppingAdded()
         {
-            m_PopsicleMeshRenderer = m_Popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
-            var toppingTransform = m_Popsicle.CreateToppingTransform();
+            m_PopsicleMeshRenderer = popsicle.GetVFXComponentBase(PopsicleVFXComponentType.MESH_RENDERER) as MeshRenderer;
+            var toppingTransform = popsicle.CreateToppingTransform();
             var toppingStack = toppingTransform.GetComponent<PopsicleToppingStack>();
 
             var meshParticleSystem = VFXManager.Spawn(VFXManager.VFXType.MESH_PARTICLES, toppingTransform).GetComponent<ParticleSystem>();
@@ -37,7 +37,7 @@ namespace Main.CoreModule
         private void AddTopping(ParticleSystem ps, ToppingData toppingData)
         {
             ps.transform.localScale = Vector3.one * toppingData.TransformScale;
-            ps.transform.localPosition = new Vector3(m_Popsicle.MeshPosition, m_Popsicle.ContentPosition, 0f);
+            ps.transform.localPosition = new Vector3(popsicle.MeshPosition, popsicle.ContentPosition, 0f);
             
             ps.textureSheetAnimation.SetSprite(0, toppingData.AnimationSprite);
 
@@ -48,7 +48,7 @@ namespace Main.CoreModule
             
             var velocityOverLifetime = ps.velocityOverLifetime;
             // The forward speed is twice the bite radius, which is one bite diameter per second.
-            velocityOverLifetime.z = m_Popsicle.BiteRadius * 2;
+            velocityOverLifetime.z = popsicle.BiteRadius * 2;
         }
         
         protected override void OnSquashed()
@@ -79,7 +79,7 @@ namespace Main.CoreModule
             // The wait is the clip's rate divided by its length.
             yield return new WaitForSeconds((float) meshToppingData.AnimationSprite.rate / meshToppingData.AnimationSprite.length);
             // ToppingIndex is 1-based here. A value of 0 makes the index -1 and throws.
-            m_PopsicleMeshRenderer.materials[m_Popsicle.ToppingIndex - 1].DOFloat(1f, "VFXAmp", 0.25f);
+            m_PopsicleMeshRenderer.materials[popsicle.ToppingIndex - 1].DOFloat(1f, "VFXAmp", 0.25f);
             GameTaskTracker.Instance.TaskFinished(GameTask.VFX_POPSICLE_INSERT_TOPPING);
         }
     }

@@ -35,39 +35,75 @@ namespace Main.CoreModule
 
 		private Sauce sauce;
 
-		/// <summary>
-		/// Returns null rather than an empty list, so callers that serialize flex data must accept
-		/// null.
-		/// </summary>
 		public override List<int> PackFlexData()
 		{
-			return null;
-		}
-
-		public override void UnpackFlexData(List<int> flexData)
-		{
+			return new List<int> { (int)sauce };
 		}
 
 		/// <summary>
-		/// Gives 0 for every sauce as written, so IDs cannot tell sauces apart.
+		/// The sauce from the level, shown in its colour and named on the label.
+		/// </summary>
+		public override void UnpackFlexData(List<int> flexData)
+		{
+			sauce = (Sauce)flexData[0];
+			sauceMeshRenderer.material.SetColor("_BaseColor", GetSauceColor(sauce));
+			textMesh.text = GetSauceName(sauce);
+		}
+
+		/// <summary>
+		/// Each sauce has its own ID, its place in the list of sauces.
 		/// </summary>
 		public static int GetColorID(Sauce sauce)
 		{
-			int result = 0;
+			int result = (int)sauce;
 
 			return result;
 		}
 		public static string GetSauceName(Sauce sauce)
 		{
-			return null;
+			return sauce switch
+			{
+				Sauce.Chocolate => "CHOCOLATE",
+				Sauce.RaspberrySauce => "RASPBERRY",
+				Sauce.Caramel => "CARAMEL",
+				Sauce.SugarLime => "SUGAR LIME",
+				Sauce.SourCherries => "SOUR CHERRIES",
+				Sauce.DarkChocolate => "DARK CHOCOLATE",
+				Sauce.OrangeAvalanche => "ORANGE AVALANCHE",
+				Sauce.BlueRaspberry => "BLUE RASPBERRY",
+				Sauce.WhiteChocolate => "WHITE CHOCOLATE",
+				Sauce.Grapes => "GRAPES",
+				Sauce.Gold => "GOLD",
+				Sauce.PinkGold => "PINK GOLD",
+				_ => "SILVER"
+			};
 		}
 		public static Color32 GetSauceColor(Sauce sauce)
 		{
-			return default;
+			return sauce switch
+			{
+				Sauce.Chocolate => ChocolateColor,
+				Sauce.RaspberrySauce => RaspberrySauceColor,
+				Sauce.Caramel => CaramelColor,
+				Sauce.SugarLime => SugarLimeColor,
+				Sauce.SourCherries => SourCherries,
+				Sauce.DarkChocolate => DarkChocolateColor,
+				Sauce.OrangeAvalanche => OrangeAvalancheColor,
+				Sauce.BlueRaspberry => BlueRaspberryColor,
+				Sauce.WhiteChocolate => WhiteChocolateColor,
+				Sauce.Grapes => GrapesColor,
+				Sauce.Gold => GoldColor,
+				Sauce.PinkGold => PinkGoldColor,
+				_ => SilverColor
+			};
 		}
 
 		private void OnTriggerEnter(Collider other)
 		{
+			if (other.TryGetComponent(out Popsicle popsicle))
+			{
+				popsicle.AddSauce(sauce);
+			}
 		}
 	}
 }

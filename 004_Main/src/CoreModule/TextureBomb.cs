@@ -5,5 +5,7 @@ namespace Main.CoreModule
     /// </summary>
     public enum TextureBomb
     {
+        Dots,
+        Stripes,
     }
 }

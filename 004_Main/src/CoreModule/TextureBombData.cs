@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -18,9 +19,17 @@ namespace Main.CoreModule
         #endregion Fields
 
         #region Properties
-        public TextureBomb TextureBomb => default;
-        public Color SpawnerColor => default;
-        public Texture2D Texture => default;
+        public TextureBomb TextureBomb => textureBomb;
+        public Color SpawnerColor => spawnerColor;
+        public Texture2D Texture => texture;
         #endregion Properties
+
+        /// <summary>
+        /// The bombs' assets are under Resources/TextureBombs.
+        /// </summary>
+        public static TextureBombData Get(TextureBomb textureBomb)
+        {
+            return Resources.LoadAll<TextureBombData>("TextureBombs").First(data => data.textureBomb == textureBomb);
+        }
     }
 }

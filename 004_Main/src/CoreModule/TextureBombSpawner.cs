@@ -30,19 +30,37 @@ namespace Main.CoreModule
 
 		public override List<int> PackFlexData()
 		{
-			return null;
+			return new List<int> { (int)textureBomb };
 		}
 
+		/// <summary>
+		/// The bomb from the level, in its spawner colour.
+		/// </summary>
 		public override void UnpackFlexData(List<int> flexData)
 		{
+			textureBomb = (TextureBomb)flexData[0];
+			bombMeshRenderer.material.SetColor("_BaseColor", TextureBombData.Get(textureBomb).SpawnerColor);
 		}
 
+		/// <summary>
+		/// The bomb spins and bobs until it is taken.
+		/// </summary>
 		private void Update()
 		{
+			rotatorTransform.Rotate(Vector3.up, rotationSpeed * Time.deltaTime);
+			bombTransform.localPosition = new Vector3(0f, Mathf.Sin(Time.time * movementSpeed) * 0.1f, 0f);
 		}
 
+		/// <summary>
+		/// The first popsicle to touch the bomb takes it, and its texture spreads along the stack from there.
+		/// </summary>
 		private void OnTriggerEnter(Collider other)
 		{
+			if (isCollected || !other.TryGetComponent(out Popsicle popsicle)) return;
+			isCollected = true;
+			bombTransform.gameObject.SetActive(false);
+			Collected?.Invoke();
+			Player.Instance.PropagateTextureBomb(popsicle, textureBomb);
 		}
 	}
 }

@@ -29,21 +29,41 @@ namespace Main.CoreModule
 		/// </summary>
 		public static string GetToppingName(Topping topping)
 		{
-			return null;
+			return topping switch
+			{
+				Topping.Sprinkles => "SPRINKLES",
+				Topping.ChocolateChips => "CHOCO CHIPS",
+				_ => "NUTS"
+			};
 		}
 		public override List<int> PackFlexData()
 		{
-			return null;
+			return new List<int> { (int)topping };
 		}
 		public override void UnpackFlexData(List<int> flexData)
 		{
+			topping = (Topping)flexData[0];
+			textMesh.text = GetToppingName(topping);
 		}
 
 		private void OnTriggerEnter(Collider other)
 		{
+			if (other.TryGetComponent(out Popsicle popsicle))
+			{
+				popsicle.AddTopping(topping);
+			}
 		}
+		/// <summary>
+		/// The particles turn in their rotators and run down the chute, over and over.
+		/// </summary>
 		private void Update()
 		{
+			foreach (Transform particlesRotator in particlesRotators)
+			{
+				particlesRotator.Rotate(Vector3.up, 360f * tubeParticlesSpeed * Time.deltaTime);
+			}
+			pipeParticlesOffset = new Vector3(0f, (pipeParticlesOffset.y - tubeParticlesSpeed * Time.deltaTime) % 1f, 0f);
+			chuteParticlesAnchor.localPosition = pipeParticlesOffset;
 		}
 	}
 }

@@ -1,0 +1,11 @@
+namespace Main.CoreModule
+{
+    /// <summary>
+    /// The two layers of a topping: its pieces and its sauce.
+    /// </summary>
+    public enum ToppingMaterialType
+    {
+        MESH,
+        SAUCE,
+    }
+}
