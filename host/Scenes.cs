@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Cinemachine;
 using EPOOutline;
 using LionStudios.Localization;
@@ -37,6 +38,13 @@ namespace Host
             CollectableIceCreamCone.Collected += rank => Console.WriteLine("Collected: ice-cream cone " + rank);
             CollectableFrozenYogurt.Collected += frozenYogurt => Console.WriteLine("Collected: frozen yogurt " + frozenYogurt);
             PowerUpDispenser.PowerUpCollected += powerUp => Console.WriteLine("Collected: power-up " + powerUp);
+            Popsicle.OnJuiceAdded += popsicle => PrintPopsicle(popsicle, $"juice (layers {popsicle.JuiceLevel.Count - 1})");
+            Popsicle.OnFreezed += popsicle => PrintPopsicle(popsicle, "frozen");
+            Popsicle.OnFruitAdded += popsicle => PrintPopsicle(popsicle, "fruit " + popsicle.Fruit);
+            Popsicle.OnToppingAdded += popsicle => PrintPopsicle(popsicle, "topping " + popsicle.Topping);
+            Popsicle.OnSauceAdded += popsicle => PrintPopsicle(popsicle, "sauce " + popsicle.Sauce);
+            Popsicle.OnOrnamentInserted += (popsicle, ornament) => PrintPopsicle(popsicle, "ornament");
+            Popsicle.OnBombTextureAdded += (popsicle, texture) => PrintPopsicle(popsicle, "texture " + texture.name);
             SceneObjects.BuildAssets(Prefabs);
             Resources.Register(nameof(GDPRSettings), new GDPRSettings
             {
@@ -104,6 +112,7 @@ namespace Host
             SceneObjects.Set(player.GetComponent<Player>(), "content", SceneObjects.Add("Player/Content").transform);
             // The runner's own box, on the layer freezers swap (12); its body is the stack.
             player.layer = 12;
+            player.GetComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 0f);
             SceneObjects.Set(player.GetComponent<PlayerController>(), "bodyContent", SceneObjects.Find("Player/Content"));
             SceneObjects.Add("Player/Hand", typeof(Hand), typeof(Animator), typeof(SkinnedMeshRenderer));
             // The stack's box on layer 3, which pickups and stations react to; above it, where pickups fly to.
@@ -228,6 +237,12 @@ namespace Host
                 SceneObjects.Find("Prefabs/GDPR/Vertical/Analytics/Label").GetComponent<Text>(),
                 Label("Prefabs/GDPR/Vertical/Accept/Label", "GDPR_Accept"),
             });
+        }
+
+        /// <summary>A popsicle's change, with the popsicle's place in the stack (1 nearest the hand).</summary>
+        private static void PrintPopsicle(Popsicle popsicle, string change)
+        {
+            Console.WriteLine($"Popsicle {popsicle.transform.parent.Cast<Transform>().ToList().IndexOf(popsicle.transform) + 1}: {change}");
         }
 
         /// <summary>A one-cell entity of the surface layer, blank art.</summary>

@@ -24,6 +24,8 @@ namespace Host
             SceneObjects.Set(cone.GetComponent<Cone>(), "creamParticles", SceneObjects.Add("Prefabs/IceCreamCone/Cream", typeof(ParticleSystem)).GetComponent<ParticleSystem>());
 
             Station("JuiceDispenser", typeof(JuiceDispenser));
+            SceneObjects.Set(SceneObjects.Find("Prefabs/JuiceDispenser").GetComponent<JuiceDispenser>(), "juiceMeshRenderer", SceneObjects.Add("Prefabs/JuiceDispenser/Nozzle", typeof(MeshRenderer)).GetComponent<MeshRenderer>());
+            SceneObjects.Find("Prefabs/JuiceDispenser/Nozzle").transform.localPosition = new Vector3(2.5f, 0.5f, 0.5f);
             SceneObjects.Set(SceneObjects.Find("Prefabs/JuiceDispenser").GetComponent<JuiceDispenser>(), "particles",
                 new[] { SceneObjects.Add("Prefabs/JuiceDispenser/Juice 0", typeof(ParticleSystem)).GetComponent<ParticleSystem>(), SceneObjects.Add("Prefabs/JuiceDispenser/Juice 1", typeof(ParticleSystem)).GetComponent<ParticleSystem>() });
             Station("IceCreamDispenser", typeof(IceCreamDispenser));
@@ -141,8 +143,8 @@ namespace Host
             SceneObjects.Set(station.GetComponent<Entity>(), "gridSize", new Vector2Int(5, 1));
             BoxCollider box = station.GetComponent<BoxCollider>();
             box.isTrigger = true;
-            box.center = new Vector3(2.5f, 0.5f, 0.5f);
-            box.size = new Vector3(5f, 1f, 1f);
+            box.center = new Vector3(2.5f, 1.5f, 0.5f);
+            box.size = new Vector3(5f, 3f, 1f);
             return station;
         }
 

@@ -251,13 +251,13 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// Cones and scoops pile up on the front popsicle, the container being filled.
+        /// Cones and scoops pile up on the front popsicle, the container being filled, above its look.
         /// </summary>
         private void AddOnFrontPopsicle(GameObject item)
         {
             Transform front = popsicles[popsicles.Count - 1].transform;
             item.transform.SetParent(front, false);
-            item.transform.localPosition = Vector3.up * (front.childCount * DistanceBetweenPopsicles);
+            item.transform.localPosition = Vector3.up * ((front.childCount - 1) * DistanceBetweenPopsicles);
         }
     }
 }

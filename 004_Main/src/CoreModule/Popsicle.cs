@@ -58,8 +58,8 @@ namespace Main.CoreModule
         /// Which of the stick's two colours each layer of juice has.
         /// </summary>
         public IList<MaterialColorType> Colors => colors;
-        public float MeshPosition { get; private set; } = 0.7f;
-        public float ContentPosition { get; private set; } = 0.1f;
+        public float MeshPosition { get; private set; } = 0.58f;
+        public float ContentPosition { get; private set; } = -0.03f;
         public float BiteRadius => 0.25f;
         /// <summary>
         /// How many toppings the popsicle has; the newest one is number ToppingIndex.

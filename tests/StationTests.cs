@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Host;
+using Main.CoreModule;
+using Main.Gameplay.VisualSystem;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class StationTests
+    {
+        private readonly List<string> changes = new List<string>();
+
+        /// <summary>The second level, whose stations the popsicles pass, started; the first level is current again after the test.</summary>
+        private static void PlaySecondLevel(Action test)
+        {
+            PlayerPrefs.SetInt("CurrentLevelID", 1);
+            try
+            {
+                Scenes.Register();
+                SceneManager.LoadScene("Game");
+                Program.Play(new[] { "frames 70", "touch 540 900", "frames 1", "release" });
+                test();
+            }
+            finally
+            {
+                PlayerPrefs.SetInt("CurrentLevelID", 0);
+            }
+        }
+
+        private static Popsicle[] Stack() => SceneObjects.Find("Player/Content").GetComponentsInChildren<Popsicle>();
+
+        [Fact]
+        public void EachStationChangesThePopsiclesThatPassIt()
+        {
+            Action<Popsicle> onSauce = popsicle => changes.Add("sauce " + popsicle.Sauce);
+            Popsicle.OnSauceAdded += onSauce;
+            try
+            {
+                PlaySecondLevel(() => {
+                float largestBody = 0f;
+                for (int frame = 0; frame < 400; frame++)
+                {
+                    Program.Play(new[] { "frames 1" });
+                    largestBody = Math.Max(largestBody, SceneObjects.Find("Player/Content").transform.localScale.x);
+                }
+                Popsicle[] stack = Stack();
+                Assert.Equal(2, stack.Length);
+                Assert.All(stack, popsicle =>
+                {
+                    Assert.Single(popsicle.Colors);
+                    Assert.Equal(FrozenYogurt.Berries, popsicle.FrozenYogurt);
+                    Assert.Equal(Topping.Sprinkles, popsicle.Topping);
+                    Assert.Equal(Fruit.Kiwi, popsicle.Fruit);
+                    Assert.NotNull(popsicle.Ornament);
+                    Assert.Equal("Dots", popsicle.BombTexture.name);
+                    Assert.True(popsicle.IsFrozen);
+                    Assert.Equal(Sauce.DarkChocolate, popsicle.Sauce);
+                });
+                Assert.Equal(new[] { "sauce Caramel", "sauce Caramel", "sauce DarkChocolate", "sauce DarkChocolate" }, changes);
+                // The juice tutorial level grows the fill of the dispenser's colour; the cone went to the ice-cream dispenser, filled.
+                Assert.Equal("(2.00, 2.00, 2.00)", stack[0].GetComponentsInChildren<Filler>().Single(filler => filler.ColorID == 0).transform.localScale.ToString());
+                Assert.True(SceneObjects.Find("Level/IceCreamDispenser(Clone)/Cone/IceCreamCone 0").GetComponent<Cone>().IsFilled);
+                // The freezer swapped the runner, which popped out with a spring past its size.
+                Assert.Equal(16, SceneObjects.Find("Player").layer);
+                Assert.InRange(largestBody, 1.05f, 1.3f);
+                });
+            }
+            finally
+            {
+                Popsicle.OnSauceAdded -= onSauce;
+            }
+        }
+
+        [Fact]
+        public void JuiceSettlesLevelAndAMeltEndsOrIsStoppedByARevive()
+        {
+            PlaySecondLevel(() => {
+            Program.Play(new[] { "frames 150" });
+            Popsicle[] stack = Stack();
+            List<float> juice = stack[0].JuiceLevel;
+            Assert.InRange(juice[juice.Count - 2] - 1 + juice[juice.Count - 1], -0.001f, 0.001f);
+
+            Popsicle.OnMelted(stack[0]);
+            Program.Play(new[] { "frames 200" });
+            int melted = stack[0].JuiceLevel.Count;
+            Program.Play(new[] { "frames 10" });
+            Assert.Equal(melted, stack[0].JuiceLevel.Count);
+
+            Popsicle.OnMelted(stack[1]);
+            Program.Play(new[] { "frames 10" });
+            Popsicle.OnRevived(stack[1]);
+            int revived = stack[1].JuiceLevel.Count;
+            Program.Play(new[] { "frames 10" });
+            Assert.Equal(revived, stack[1].JuiceLevel.Count);
+            });
+        }
+
+        [Fact]
+        public void HalfFreezerDropsTheRunnerAtItsAnchorAndSlidesItBackToWhereItWas()
+        {
+            Scenes.Register();
+            SceneManager.LoadScene("Game");
+            Program.Play(new[] { "frames 70" });
+            Transform player = SceneObjects.Find("Player").transform;
+            UnityEngine.Object.Instantiate(EntitySO.ByID((int)EntityID.FreezerHalf).Prefab, player.position + new Vector3(-2.5f, 0f, -0.5f), Quaternion.identity, SceneObjects.Find("Level").transform);
+            Program.Play(new[] { "frames 5" });
+            Assert.Equal(new Vector3(-2.5f, 0f, -0.5f).ToString(), player.position.ToString());
+            Program.Play(new[] { "frames 40" });
+            Assert.Equal(Vector3.zero.ToString(), player.position.ToString());
+        }
+    }
+}
