@@ -64,6 +64,7 @@ namespace Host
                 _privacyLinks = new[] { new BribeNor.privacyLinksClass { privacyLink = "https://privacy.example/privacy-policy" } },
             });
             Stations.Assets();
+            Mechanisms.Assets();
             LionStudiosSuite.Settings.Add(new MAXHandler().GetSettings());
             LionStudiosSuite.Settings.Add(new LionAdjustSdk().GetSettings());
             foreach (EntityID id in Enum.GetValues<EntityID>())
@@ -105,6 +106,7 @@ namespace Host
             SceneObjects.Add("EventSystem", typeof(EventSystem));
             SceneObjects.Add("Input", typeof(InputProcessorInitializer));
             SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper), typeof(LevelManager), typeof(PopsiclesDistributor), typeof(MagnetPullHandler));
+            SceneObjects.Add("GhostRunway", typeof(RevivalGhostRunway));
             SceneObjects.Add("Path", typeof(RunwayManager)).transform.localPosition = new Vector3(0f, 0f, 2f);
 
             // The runner: the stack's content and the hand; the cameras follow it.
@@ -114,7 +116,10 @@ namespace Host
             player.layer = 12;
             player.GetComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 0f);
             SceneObjects.Set(player.GetComponent<PlayerController>(), "bodyContent", SceneObjects.Find("Player/Content"));
-            SceneObjects.Add("Player/Hand", typeof(Hand), typeof(Animator), typeof(SkinnedMeshRenderer));
+            // The hand, on the player layer (13) that flamethrowers burn, and the shield around the player.
+            SceneObjects.Add("Player/Hand", typeof(Hand), typeof(Animator), typeof(SkinnedMeshRenderer), typeof(BoxCollider)).layer = 13;
+            SceneObjects.Set(player.GetComponent<Player>(), "shield", SceneObjects.Add("Player/Shield", typeof(Shield), typeof(MeshRenderer)).GetComponent<Shield>());
+            SceneObjects.Find("Player/Shield").transform.localScale = Vector3.zero;
             // The stack's box on layer 3, which pickups and stations react to; above it, where pickups fly to.
             GameObject stack = SceneObjects.Add("Player/Stack", typeof(Stack), typeof(BoxCollider));
             stack.layer = 3;
@@ -179,14 +184,7 @@ namespace Host
             Pickup("Prefabs/CollectableFrozenYogurt", typeof(CollectableFrozenYogurt), typeof(MeshRenderer));
             SceneObjects.Set(SceneObjects.Find("Prefabs/CollectableFrozenYogurt").GetComponent<CollectableFrozenYogurt>(), "meshRenderer",
                 SceneObjects.Find("Prefabs/CollectableFrozenYogurt").GetComponent<MeshRenderer>());
-            PowerUpDispenser dispenser = Pickup("Prefabs/PowerUpDispenser", typeof(PowerUpDispenser)).GetComponent<PowerUpDispenser>();
-            SceneObjects.Set(dispenser, "rotationSpeed", 90f);
-            SceneObjects.Set(dispenser, "movementSpeed", 3f);
-            SceneObjects.Set(dispenser, "rotatorTransform", SceneObjects.Add("Prefabs/PowerUpDispenser/Rotator").transform);
-            SceneObjects.Set(dispenser, "magnetPowerUp", SceneObjects.Add("Prefabs/PowerUpDispenser/Rotator/Magnet"));
-            SceneObjects.Set(dispenser, "growPowerUp", SceneObjects.Add("Prefabs/PowerUpDispenser/Rotator/Grow"));
-            SceneObjects.Set(dispenser, "collectVFX", SceneObjects.Add("Prefabs/PowerUpDispenser/CollectVFX"));
-            SceneObjects.Find("Prefabs/PowerUpDispenser/CollectVFX").SetActive(false);
+            Dispenser("Prefabs/PowerUpDispenser");
             CollectableMoldsRotator rotator = Surface("Prefabs/CollectableMoldsRotator", typeof(CollectableMoldsRotator)).GetComponent<CollectableMoldsRotator>();
             SceneObjects.Set(rotator, "rotationSpeed", 90f);
             SceneObjects.Set(rotator, "contentTransform", SceneObjects.Add("Prefabs/CollectableMoldsRotator/Content").transform);
@@ -205,6 +203,7 @@ namespace Host
             SceneObjects.Set(rotator, "molds", rotatorMolds);
 
             Stations.Prefabs();
+            Mechanisms.Prefabs();
 
             GameObject runway = SceneObjects.Find("Prefabs/Runway");
             runway.AddComponent<GoldMaterialRemapper>();
@@ -254,8 +253,22 @@ namespace Host
             return entity;
         }
 
+        /// <summary>A power-up dispenser: its power-up models turn on a rotator; a burst shows when it is taken.</summary>
+        internal static PowerUpDispenser Dispenser(string path)
+        {
+            PowerUpDispenser dispenser = Pickup(path, typeof(PowerUpDispenser)).GetComponent<PowerUpDispenser>();
+            SceneObjects.Set(dispenser, "rotationSpeed", 90f);
+            SceneObjects.Set(dispenser, "movementSpeed", 3f);
+            SceneObjects.Set(dispenser, "rotatorTransform", SceneObjects.Add(path + "/Rotator").transform);
+            SceneObjects.Set(dispenser, "magnetPowerUp", SceneObjects.Add(path + "/Rotator/Magnet"));
+            SceneObjects.Set(dispenser, "growPowerUp", SceneObjects.Add(path + "/Rotator/Grow"));
+            SceneObjects.Set(dispenser, "collectVFX", SceneObjects.Add(path + "/CollectVFX"));
+            SceneObjects.Find(path + "/CollectVFX").SetActive(false);
+            return dispenser;
+        }
+
         /// <summary>A pickup: its trigger box on the cell; a mold has its mesh below it.</summary>
-        private static GameObject Pickup(string path, params Type[] components)
+        internal static GameObject Pickup(string path, params Type[] components)
         {
             GameObject pickup = Surface(path, components);
             BoxCollider box = pickup.AddComponent<BoxCollider>();

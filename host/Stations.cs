@@ -137,7 +137,7 @@ namespace Host
         }
 
         /// <summary>A station across the runway's five lanes, one row deep, with a trigger box over it.</summary>
-        private static GameObject Station(string name, Type type)
+        internal static GameObject Station(string name, Type type)
         {
             GameObject station = Scenes.Surface("Prefabs/" + name, type, typeof(BoxCollider));
             SceneObjects.Set(station.GetComponent<Entity>(), "gridSize", new Vector2Int(5, 1));
@@ -149,7 +149,7 @@ namespace Host
         }
 
         /// <summary>The station's label, a 3-D text above it.</summary>
-        private static GameObject Label(GameObject station, string field)
+        internal static GameObject Label(GameObject station, string field)
         {
             SceneObjects.Set(station.GetComponent<Entity>(), field, SceneObjects.Add(SceneObjects.PathOf(station) + "/Label", typeof(TextMeshPro)).GetComponent<TextMeshPro>());
             return station;

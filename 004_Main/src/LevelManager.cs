@@ -16,6 +16,8 @@ namespace Main
         /// </summary>
         public static int Level => LevelDatabase.GetCurrentLevelID() + 1;
 
+        public static bool IsPlaying => GameController.Instance.State == GameState.Gameplay;
+
         /// <summary>
         /// The world z where the runway ends.
         /// </summary>

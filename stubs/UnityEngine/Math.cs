@@ -83,6 +83,8 @@ namespace UnityEngine
 
         public static Vector3 operator *(float d, Vector3 a) => a * d;
 
+        public static Vector3 operator -(Vector3 a) => a * -1f;
+
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
@@ -316,6 +318,8 @@ namespace UnityEngine
         public static float Abs(float f) => MathF.Abs(f);
 
         public static float Pow(float f, float p) => MathF.Pow(f, p);
+
+        public static float Floor(float f) => MathF.Floor(f);
 
         public static float Log(float f) => MathF.Log(f);
 

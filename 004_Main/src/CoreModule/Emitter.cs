@@ -12,5 +12,14 @@ namespace Main.CoreModule
         {
             AudioPlayer.Instance.PlayClip(AudioManager.Instance.GetSFX(key));
         }
+
+        /// <summary>
+        /// The effect under Resources/VFX by its key, for as long as its particles last.
+        /// </summary>
+        public static void EmitVFX(string key, Vector3 position)
+        {
+            GameObject vfx = Object.Instantiate(Resources.Load<GameObject>("VFX/" + key), position, Quaternion.identity, null);
+            Object.Destroy(vfx, vfx.GetComponent<ParticleSystem>().main.duration);
+        }
     }
 }

@@ -29,5 +29,15 @@ namespace Main.CoreModule
         OrnamentInserter,
         TextureBombSpawner,
         DippingPoolHalf,
+        TriggerButton,
+        PowerUpPlatformTriggerReceiver,
+        MoldsPlatformTriggerReceiver,
+        LeverEmitter,
+        PerpendicularRunwayLeverReceiver,
+        ObstacleSpike,
+        SpikesGate,
+        SpikesRotator,
+        SpikesSlider,
+        Flamethrower,
     }
 }

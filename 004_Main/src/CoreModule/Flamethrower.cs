@@ -18,7 +18,7 @@ namespace Main.CoreModule
                 if (LevelDatabase.GetCurrentLevelID() == ProgressData.FlamethrowerTutorialLevel) SceneDatabase.ActiveLevel.SetTutorial(this, 1f);
             }
 
-            GameEvents.PlayerRevivalBegan += OnRevivalBegin;
+            Player.RevivalBegin += OnRevivalBegin;
         }
 
         private void OnDisable()
@@ -28,16 +28,15 @@ namespace Main.CoreModule
                 if (LevelDatabase.GetCurrentLevelID() == ProgressData.FlamethrowerTutorialLevel) SceneDatabase.ActiveLevel.SetTutorial(this);
             }
 
-            GameEvents.PlayerRevivalBegan -= OnRevivalBegin;
+            Player.RevivalBegin -= OnRevivalBegin;
         }
 
         /// <summary>
-        /// Stays disabled for the rest of this object's life, because nothing here sets the flag
-        /// back.
+        /// A revival switches off the flamethrowers inside its safe zone.
         /// </summary>
         private void OnRevivalBegin(float revivalSafeZone)
         {
-            isDisabled = true;
+            isDisabled |= Mathf.Abs(transform.position.z - Player.Instance.Z) < revivalSafeZone;
         }
 
         private void OnTriggerEnter(Collider other)
@@ -47,7 +46,7 @@ namespace Main.CoreModule
             const int layerPlayer = 13;
             if(other.gameObject.layer == layerPlayer)
             {
-                var player = PlayerController.Instance;
+                var player = Player.Instance;
                 var position = player.transform.position;
                 Emitter.EmitAudio("flamethrower", position);
                 Emitter.EmitVFX("fire", position);
@@ -55,7 +54,7 @@ namespace Main.CoreModule
                 // The failure is reported before ResetLevel, so it is recorded against the current
                 // attempt.
                 Main.Logic.DataModule.RateManager.Instance.PlayerFailedByPlayerError("firethrewer");
-                GameLogic.Instance.ResetLevel();
+                AppController.LoadLevel();
             }
         }
 
@@ -65,7 +64,7 @@ namespace Main.CoreModule
             const int layerPlayer = 13;
             if(other.gameObject.layer == layerPlayer)
             {
-                Emitter.EmitAudio("burning", PlayerController.Instance.transform.position);
+                Emitter.EmitAudio("burning", Player.Instance.transform.position);
             }
         }
     }

@@ -13,5 +13,17 @@ namespace Main.CoreModule
 
         public List<MapEntry> RunwayMap => runwayMap;
         public List<MapEntry> SurfaceMap => surfaceMap;
+
+        /// <summary>
+        /// The entity a tutorial points at, and how strongly (0 for none).
+        /// </summary>
+        public Entity TutorialTarget { get; private set; }
+        public float TutorialValue { get; private set; }
+
+        public void SetTutorial(Entity target, float value = 0f)
+        {
+            TutorialTarget = value > 0f ? target : null;
+            TutorialValue = value;
+        }
     }
 }

@@ -77,12 +77,12 @@ namespace Main.CoreModule
         {
             // Subscribes on enable and unsubscribes on disable, so a disabled receiver ignores
             // button presses.
-            Switchboard.Instance.TriggerButtonTriggered += OnTriggerButtonTriggered;
+            TriggerButton.Triggered += OnTriggerButtonTriggered;
         }
 
         private void OnDisable()
         {
-            Switchboard.Instance.TriggerButtonTriggered -= OnTriggerButtonTriggered;
+            TriggerButton.Triggered -= OnTriggerButtonTriggered;
         }
 
         private void OnTriggerButtonTriggered(int channel)
@@ -102,7 +102,7 @@ namespace Main.CoreModule
             var doorClosedPosition = new Vector3(4f, 0f, 0f);
             var doorOpenPostion = new Vector3(5.5f, 0f, 0f);
 
-            yield return liftPlatform.DOLocalMove(downPoint, 1.5f).SetEase(Ease.Linear);
+            yield return liftPlatform.DOLocalMove(downPoint, 1.5f).SetEase(Ease.Linear).WaitForCompletion();
 
             foreach (var mold in molds)
             {
@@ -116,8 +116,8 @@ namespace Main.CoreModule
                     mold.GetChild(2).DOLocalRotate(new Vector3(0f, 0f, 0f), 0.5f));
             }
 
-            yield return leftDoor.DOLocalMove(doorClosedPosition, 0.25f);
-            yield return rightDoor.DOLocalMove(-doorClosedPosition, 0.25f);
+            yield return leftDoor.DOLocalMove(doorClosedPosition, 0.25f).WaitForCompletion();
+            yield return rightDoor.DOLocalMove(-doorClosedPosition, 0.25f).WaitForCompletion();
 
             foreach (var mold in molds)
             {
@@ -139,8 +139,8 @@ namespace Main.CoreModule
                     barOne.DOLocalMove(new Vector3(-pointOne.x, pointOne.y, pointOne.z), 1f);
                     barTwo.DOLocalMove(new Vector3(-pointTwo.x, pointTwo.y, pointTwo.z), 1f);
                     pointThree.DOLocalMove(new Vector3(-pointThree.localPosition.x, pointThree.localPosition.y, pointThree.localPosition.z), 1f);
-                    rotOne.DORotate(new Vector3(rotOne.localRotation.x, rotOne.localRotation.y + 180f, rotOne.localRotation.z), 1f);
-                    rotTwo.DORotate(new Vector3(rotTwo.localRotation.x, rotTwo.localRotation.y + 180f, rotTwo.localRotation.z), 1f);
+                    rotOne.DOLocalRotate(new Vector3(rotOne.localEulerAngles.x, rotOne.localEulerAngles.y + 180f, rotOne.localEulerAngles.z), 1f);
+                    rotTwo.DOLocalRotate(new Vector3(rotTwo.localEulerAngles.x, rotTwo.localEulerAngles.y + 180f, rotTwo.localEulerAngles.z), 1f);
                 }
 
                 else
@@ -154,8 +154,8 @@ namespace Main.CoreModule
             // Gives the 1-second mold tweens time to finish before the doors open.
             yield return new WaitForSeconds(1f);
 
-            yield return leftDoor.DOLocalMove(doorOpenPostion, 0.25f);
-            yield return rightDoor.DOLocalMove(-doorOpenPostion, 0.25f);
+            yield return leftDoor.DOLocalMove(doorOpenPostion, 0.25f).WaitForCompletion();
+            yield return rightDoor.DOLocalMove(-doorOpenPostion, 0.25f).WaitForCompletion();
 
             foreach (var mold in molds)
             {
@@ -169,7 +169,7 @@ namespace Main.CoreModule
                     mold.GetChild(2).DOLocalRotate(new Vector3(0f, 0f, 0f), 0.5f));
             }
 
-            yield return liftPlatform.DOLocalMove(upPoint, 1.5f).SetEase(Ease.Linear);
+            yield return liftPlatform.DOLocalMove(upPoint, 1.5f).SetEase(Ease.Linear).WaitForCompletion();
         }
     }
 }

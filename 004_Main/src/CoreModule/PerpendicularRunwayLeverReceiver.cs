@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DamageNumbersPro;
 using UnityEngine;
 using TMPro;
 using MoreMountains.NiceVibrations;
@@ -18,32 +17,36 @@ namespace Main.CoreModule
         
         private int         segment;
 
+        /// <summary>
+        /// How many segments a receiver moves: one for each lane of the runway.
+        /// </summary>
         public static int SegmentsCount
         {
             get
             {
-                // Always 0 regardless of any instance.
-                return 0;
+                return 5;
             }
         }
         
         public override List<int> PackFlexData()
         {
-            return null;
+            return new List<int> { channel };
         }       
 
         public override void UnpackFlexData(List<int> flexData)
         {
+            channel = flexData[0];
+            channelTextMesh.text = channel.ToString();
         }
 
         private void OnEnable()
         {
-            LeverEmitter.RunwayLeverHandleMoved += OnLeverEmitterPushed;
+            LeverEmitter.Pushed += OnLeverEmitterPushed;
         }
 
         private void OnDisable()
         {
-            LeverEmitter.RunwayLeverHandleMoved -= OnLeverEmitterPushed;
+            LeverEmitter.Pushed -= OnLeverEmitterPushed;
         }
 
         private void OnLeverEmitterPushed(int channel, float offset)

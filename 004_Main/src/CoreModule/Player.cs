@@ -30,6 +30,10 @@ namespace Main.CoreModule
         /// </summary>
         private const float SteerWidth = 6f;
         /// <summary>
+        /// How far either side of a revived player the hazards leave it alone.
+        /// </summary>
+        private const float RevivalSafeZone = 10f;
+        /// <summary>
         /// Static delegates outlive the scene that subscribed to them. Handlers attached from scene
         /// objects must be removed, for example in OnDisable, or they stay referenced after those
         /// objects are destroyed.
@@ -77,7 +81,10 @@ namespace Main.CoreModule
         public float Z => transform.position.z;
         public Vector3 StackEndPosition => content.TransformPoint(GetSlotPosition(popsicles.Count));
         public Quaternion StackEndRotation => content.rotation;
-        public bool FailAllowed { get; }
+        /// <summary>
+        /// Hazards can hurt the player only while it runs, unshielded and not invulnerable.
+        /// </summary>
+        public bool FailAllowed => State == PlayerState.Moving && !Shielded && Time.time - invBeginTimeStamp >= invDuration;
         public bool HasRevived { get; private set; }
         public bool IsFalling { get; private set; }
         public Transform HandTransform => hand.transform;
@@ -90,10 +97,58 @@ namespace Main.CoreModule
         {
             StackValue = popsicles.Count;
         }
-        private void TickShield() { }
-        private void SetShield(bool isShielded) { }
-        public void Revive() { }
-        private IEnumerator ReviveRoutine() { return default(IEnumerator); }
+        private void TickShield()
+        {
+            if (Shielded && Time.time - shieldBeginTimeStamp >= shieldDuration)
+            {
+                SetShield(false);
+            }
+        }
+
+        private void SetShield(bool isShielded)
+        {
+            Shielded = isShielded;
+            shieldBeginTimeStamp = Time.time;
+            if (isShielded)
+            {
+                shield.AnimateIn();
+            }
+            else
+            {
+                shield.AnimateOut();
+            }
+        }
+
+        /// <summary>
+        /// The lost popsicles come back and the run goes on from where it ended.
+        /// </summary>
+        public void Revive()
+        {
+            HasRevived = true;
+            StartCoroutine(ReviveRoutine());
+        }
+
+        /// <summary>
+        /// Back on the runway, the hazards near the player stand down, the popsicles come back one by
+        /// one, and after a short invulnerability the player runs again.
+        /// </summary>
+        private IEnumerator ReviveRoutine()
+        {
+            IsFalling = false;
+            transform.position = new Vector3(xTarget, 0f, Z);
+            SetState(PlayerState.REVIVING);
+            RevivalBegin?.Invoke(RevivalSafeZone);
+            foreach (Popsicle popsicle in popsiclesForRevival)
+            {
+                ReattachPopsicle(popsicle);
+                yield return new WaitForSeconds(0.1f);
+            }
+            popsiclesForRevival.Clear();
+            invBeginTimeStamp = Time.time;
+            invDuration = 1f;
+            currentMoveSpeed = 0f;
+            SetState(PlayerState.Moving);
+        }
         public void PropagateTextureBomb(Popsicle sourcePopsicle, TextureBomb textureBomb)
         {
             StartCoroutine(PropagateBombRoutine(sourcePopsicle, TextureBombData.Get(textureBomb).Texture));
@@ -118,13 +173,68 @@ namespace Main.CoreModule
                 yield return new WaitForSeconds(0.1f);
             }
         }
-        public void ReattachPopsicle(Popsicle popsicle) { }
-        public void RemovePopsicle(Popsicle popsicle) { }
-        public void RemoveAllPopsicles() { }
-        public void Explode() { }
-        public void Melt() { }
-        public void Squash() { }
-        private void Kill() { }
+        public void ReattachPopsicle(Popsicle popsicle)
+        {
+            popsicle.transform.SetParent(content);
+            popsicle.gameObject.SetActive(true);
+            popsicles.Add(popsicle);
+            popsicle.Revive();
+            UpdateStackValue();
+        }
+
+        /// <summary>
+        /// The popsicle stays behind on the runway, kept for a revive; with the last one gone the
+        /// player is out.
+        /// </summary>
+        public void RemovePopsicle(Popsicle popsicle)
+        {
+            if (!popsicles.Remove(popsicle)) return;
+            popsiclesForRevival.Add(popsicle);
+            popsicle.transform.SetParent(null);
+            UpdateStackValue();
+            if (popsicles.Count == 0)
+            {
+                Kill();
+            }
+        }
+
+        public void RemoveAllPopsicles()
+        {
+            foreach (Popsicle popsicle in popsicles.ToArray())
+            {
+                RemovePopsicle(popsicle);
+            }
+        }
+
+        /// <summary>
+        /// A hazard hit the player itself: the whole stack is lost.
+        /// </summary>
+        public void Explode()
+        {
+            RemoveAllPopsicles();
+        }
+
+        public void Melt()
+        {
+            popsicles.ForEach(popsicle => popsicle.Melt());
+            RemoveAllPopsicles();
+        }
+
+        public void Squash()
+        {
+            popsicles.ForEach(popsicle => popsicle.Squash());
+            RemoveAllPopsicles();
+        }
+
+        /// <summary>
+        /// Out of popsicles, the player drops off the runway.
+        /// </summary>
+        private void Kill()
+        {
+            IsFalling = true;
+            fallVelocity = Vector3.zero;
+            SetState(PlayerState.Dead);
+        }
         private void Awake()
         {
             Instance = this;
@@ -165,6 +275,11 @@ namespace Main.CoreModule
             else if (gameState == GameState.Gameplay)
             {
                 SetState(PlayerState.Moving);
+                shieldDuration = UpgradesUtils.GetShieldDuration(UpgradesInfo.Shield);
+                if (shieldDuration > 0f)
+                {
+                    SetShield(true);
+                }
             }
         }
         private void OnPopsicleOrnamentInserted(Popsicle popsicle, Ornament ornament) { }
@@ -203,6 +318,12 @@ namespace Main.CoreModule
                 Transform popsicle = popsicles[i].transform;
                 popsicle.localPosition = Vector3.Lerp(popsicle.localPosition, GetSlotPosition(i), 10f * Time.deltaTime);
             }
+            if (IsFalling)
+            {
+                fallVelocity += Physics.gravity * Time.deltaTime;
+                transform.position += fallVelocity * Time.deltaTime;
+            }
+            TickShield();
             if (State != PlayerState.Moving) return;
 
             currentMoveSpeed = Mathf.MoveTowards(currentMoveSpeed, moveSpeed, acceleration * Time.deltaTime);

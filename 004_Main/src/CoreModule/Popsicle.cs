@@ -163,6 +163,23 @@ namespace Main.CoreModule
             OnOrnamentInserted?.Invoke(this, ornament);
         }
 
+        public void Melt()
+        {
+            State = PopsicleState.MELTED;
+            OnMelted?.Invoke(this);
+        }
+
+        public void Squash()
+        {
+            OnSquashed?.Invoke(this);
+        }
+
+        public void Revive()
+        {
+            State = PopsicleState.SOLID;
+            OnRevived?.Invoke(this);
+        }
+
         public void AddBombTexture(Texture2D texture)
         {
             BombTexture = texture;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using DamageNumbersPro;
 using UnityEngine;
 using TMPro;
 using DG.Tweening;
@@ -24,25 +23,43 @@ namespace Main.CoreModule
         private                  int                            powerUp;
 
         private bool isTriggered;
-        public override              List<int>                  PackFlexData()                           { return null; }       
-        public override              void                       UnpackFlexData(List<int>          flexData) { }
+        public override              List<int>                  PackFlexData()                           { return new List<int> { channel, powerUp }; }       
+        /// <summary>
+        /// The channel it opens on and the power-up its dispenser holds.
+        /// </summary>
+        public override              void                       UnpackFlexData(List<int>          flexData)
+        {
+            channel = flexData[0];
+            powerUp = flexData[1];
+            channelTextMesh.text = channel.ToString();
+            powerUpDispenser.UnpackFlexData(new List<int> { powerUp });
+        }
+        /// <summary>
+        /// The dispenser waits below, idle, until the button opens the platform.
+        /// </summary>
         private void Awake()
         {
+            powerUpDispenser.Animate(false);
         }
         private void OnEnable()
         {
-            TriggerButton.TriggerButtonTriggered += OnTriggerButtonTriggered;
+            TriggerButton.Triggered += OnTriggerButtonTriggered;
         }
 
         private void OnDisable()
         {
-            TriggerButton.TriggerButtonTriggered -= OnTriggerButtonTriggered;
+            TriggerButton.Triggered -= OnTriggerButtonTriggered;
         }
 
+        /// <summary>
+        /// The platform opens once, on its own channel.
+        /// </summary>
         private void OnTriggerButtonTriggered(int channel)
         {
-            if (this.channel != channel)
+            if (this.channel != channel || isTriggered)
                 return;
+
+            isTriggered = true;
 
             StartCoroutine(AnimateInRoutine());
         }
@@ -60,12 +77,9 @@ namespace Main.CoreModule
 
             yield return new WaitForSeconds(2.0f);
 
-            // Snaps the platform almost at once to y -3.25 so the 3 s rise always starts from the
-            // same height.
-            liftPlatform.DOMoveY(-3.25f, 0.025f);
+            // Snaps the platform to y -3.25 so the 3 s rise always starts from the same height.
+            liftPlatform.position = new Vector3(liftPlatform.position.x, -3.25f, liftPlatform.position.z);
 
-            // The target uses x and z read before the snap tween runs, so these must not change
-            // during it.
             liftPlatform.DOMove(new Vector3(liftPlatform.position.x, -1.5f, liftPlatform.position.z), 3)
             .OnComplete(() =>
             {

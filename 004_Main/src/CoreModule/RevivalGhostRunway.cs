@@ -15,12 +15,12 @@ namespace Main.CoreModule
         private void OnEnable()
         {
             zMax = FindObjectOfType<LevelManager>().zMax;
-            PlayerState.StateUpdated += OnPlayerStateUpdated;
+            Player.StateUpdated += OnPlayerStateUpdated;
         }
 
         private void OnDisable()
         {
-            PlayerState.StateUpdated -= OnPlayerStateUpdated;
+            Player.StateUpdated -= OnPlayerStateUpdated;
         }
 
         private void OnPlayerStateUpdated(PlayerState state)

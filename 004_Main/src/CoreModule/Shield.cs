@@ -19,12 +19,26 @@ namespace Main.CoreModule {
             StartCoroutine(AnimateInRoutine());
         }
 
+        /// <summary>
+        /// The shield grows to its size over a quarter of a second.
+        /// </summary>
         private System.Collections.IEnumerator AnimateInRoutine() {
-            return null;
+            for (float t = 0f; t < 0.25f; t += Time.deltaTime) {
+                transform.localScale = Vector3.one * (t / 0.25f);
+                yield return null;
+            }
+            transform.localScale = Vector3.one;
         }
 
+        /// <summary>
+        /// The shield shrinks away over a quarter of a second.
+        /// </summary>
         private System.Collections.IEnumerator AnimateOutRoutine() {
-            return null;
+            for (float t = 0f; t < 0.25f; t += Time.deltaTime) {
+                transform.localScale = Vector3.one * (1f - t / 0.25f);
+                yield return null;
+            }
+            transform.localScale = Vector3.zero;
         }
     }
 }

@@ -22,15 +22,26 @@ namespace Main.CoreModule
 
 		public override List<int> PackFlexData()
 		{
-			return null;
+			return new List<int> { spikesCount, direction };
 		}
 
+		/// <summary>
+		/// How many of its spikes show (at most all) and which way round it turns (1 or -1).
+		/// </summary>
 		public override void UnpackFlexData(List<int> flexData)
 		{
+			maxSpikes = spikes.Count;
+			spikesCount = Mathf.Min(flexData[0], maxSpikes);
+			direction = flexData[1];
+			for (int i = 0; i < maxSpikes; i++)
+			{
+				spikes[i].gameObject.SetActive(i < spikesCount);
+			}
 		}
 
 		private void Update()
 		{
+			contentTransform.Rotate(Vector3.up, rotationSpeed * direction * Time.deltaTime);
 		}
 	}
 }

@@ -22,11 +22,20 @@ namespace Main.CoreModule
 		private float strideDuration;
 		private float totalDuration;
 
+		/// <summary>
+		/// A stride from one end to the other takes a second and a half; a round trip is two.
+		/// </summary>
 		private void Awake()
 		{
+			strideDuration = 1.5f;
+			totalDuration = 2f * strideDuration;
+			speed = Mathf.Abs(to - from) / strideDuration;
 		}
 		private void Update()
 		{
+			float t = Time.time % totalDuration;
+			float x = t < strideDuration ? from + (to - from) * t / strideDuration : to + (from - to) * (t - strideDuration) / strideDuration;
+			spikesContainer.localPosition = new Vector3(x, spikesContainer.localPosition.y, spikesContainer.localPosition.z);
 		}
 	}
 }

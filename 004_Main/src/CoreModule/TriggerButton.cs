@@ -38,22 +38,46 @@ namespace Main.CoreModule
 
 		public override List<int> PackFlexData()
 		{
-			return null;
+			return new List<int> { channel };
 		}
 		public override void UnpackFlexData(List<int> flexData)
 		{
+			channel = flexData[0];
+			channelTextMesh.text = channel.ToString();
 		}
 
+		/// <summary>
+		/// The player's stack (layer 3) presses the button, once.
+		/// </summary>
 		private void OnTriggerEnter(Collider other)
 		{
+			if (isTriggered || other.gameObject.layer != 3) return;
+			isTriggered = true;
+			StartCoroutine(TriggerRoutine());
+			Triggered?.Invoke(channel);
 		}
+		/// <summary>
+		/// Until it is pressed, the button bobs.
+		/// </summary>
 		private void Update()
 		{
+			if (isTriggered) return;
+			buttonTransform.localPosition = new Vector3(0f, Mathf.Sin(Time.time * frequency) * amplitude, 0f);
 		}
 
+		/// <summary>
+		/// The button goes down with a flash and sparkles.
+		/// </summary>
 		private IEnumerator TriggerRoutine()
 		{
-			return null;
+			triggerVFX.SetActive(true);
+			sparklesPS.Play();
+			for (float t = 0f; t < 0.2f; t += Time.deltaTime)
+			{
+				buttonTransform.localPosition = Vector3.Lerp(buttonTransform.localPosition, new Vector3(0f, -0.1f, 0f), t / 0.2f);
+				yield return null;
+			}
+			buttonTransform.localPosition = new Vector3(0f, -0.1f, 0f);
 		}
 	}
 }

@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.Linq;
+using Main.CoreModule;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>Buttons and levers with what they work, and the hazards: blank art, real values.</summary>
+    internal static class Mechanisms
+    {
+        internal static void Prefabs()
+        {
+            TriggerButton button = Stations.Label(Scenes.Pickup("Prefabs/TriggerButton", typeof(TriggerButton)), "channelTextMesh").GetComponent<TriggerButton>();
+            SceneObjects.Set(button, "buttonTransform", SceneObjects.Add("Prefabs/TriggerButton/Button").transform);
+            SceneObjects.Set(button, "triggerVFX", SceneObjects.Add("Prefabs/TriggerButton/VFX"));
+            SceneObjects.Find("Prefabs/TriggerButton/VFX").SetActive(false);
+            SceneObjects.Set(button, "sparklesPS", SceneObjects.Add("Prefabs/TriggerButton/Sparkles", typeof(ParticleSystem)).GetComponent<ParticleSystem>());
+            SceneObjects.Set(button, "frequency", 3f);
+            SceneObjects.Set(button, "amplitude", 0.05f);
+
+            // The power-up platform: its lift waits below the runway with a dispenser on it.
+            PowerUpPlatformTriggerReceiver platform = Stations.Label(Stations.Station("PowerUpPlatformTriggerReceiver", typeof(PowerUpPlatformTriggerReceiver)), "channelTextMesh").GetComponent<PowerUpPlatformTriggerReceiver>();
+            Transform lift = SceneObjects.Add("Prefabs/PowerUpPlatformTriggerReceiver/Lift").transform;
+            lift.localPosition = new Vector3(0f, -3.75f, 0f);
+            SceneObjects.Set(platform, "liftPlatform", lift);
+            SceneObjects.Set(platform, "powerUpDispenser", Scenes.Dispenser("Prefabs/PowerUpPlatformTriggerReceiver/Lift/Dispenser"));
+            SceneObjects.Find("Prefabs/PowerUpPlatformTriggerReceiver/Lift/Dispenser").transform.localPosition = new Vector3(2f, 2f, 0f);
+            SceneObjects.Set(platform, "leftDoor", SceneObjects.Add("Prefabs/PowerUpPlatformTriggerReceiver/LeftDoor").transform);
+            SceneObjects.Set(platform, "rightDoor", SceneObjects.Add("Prefabs/PowerUpPlatformTriggerReceiver/RightDoor").transform);
+
+            // The molds platform: each mold's bars, parts and cap, as its routine finds them by place.
+            MoldsPlatformTriggerReceiver molds = Stations.Label(Stations.Station("MoldsPlatformTriggerReceiver", typeof(MoldsPlatformTriggerReceiver)), "channelTextMesh").GetComponent<MoldsPlatformTriggerReceiver>();
+            SceneObjects.Set(molds, "liftPlatform", SceneObjects.Add("Prefabs/MoldsPlatformTriggerReceiver/Lift").transform);
+            SceneObjects.Set(molds, "leftDoor", SceneObjects.Add("Prefabs/MoldsPlatformTriggerReceiver/LeftDoor").transform);
+            SceneObjects.Set(molds, "rightDoor", SceneObjects.Add("Prefabs/MoldsPlatformTriggerReceiver/RightDoor").transform);
+            SceneObjects.Set(molds, "molds", Enumerable.Range(0, 2).Select(i =>
+            {
+                string mold = $"Prefabs/MoldsPlatformTriggerReceiver/Lift/Mold {i}";
+                SceneObjects.Add(mold + "/Frame/Bars/Base");
+                SceneObjects.Add(mold + "/Frame/Bars/Bar 1").transform.localPosition = new Vector3(0.3f, 0f, 0f);
+                SceneObjects.Add(mold + "/Frame/Bars/Bar 2").transform.localPosition = new Vector3(0.6f, 0f, 0f);
+                SceneObjects.Add(mold + "/Parts/Part 1/Base");
+                SceneObjects.Add(mold + "/Parts/Part 1/Point").transform.localPosition = new Vector3(0.4f, 0f, 0f);
+                SceneObjects.Add(mold + "/Parts/Part 2");
+                SceneObjects.Add(mold + "/Cap");
+                return SceneObjects.Find(mold).transform;
+            }).ToList());
+
+            LeverEmitter lever = Stations.Label(Stations.Station("LeverEmitter", typeof(LeverEmitter)), "channelTextMesh").GetComponent<LeverEmitter>();
+            SceneObjects.Set(lever, "leverTransform", SceneObjects.Add("Prefabs/LeverEmitter/Lever", typeof(BoxCollider)).transform);
+            SceneObjects.Find("Prefabs/LeverEmitter/Lever").transform.localPosition = new Vector3(0.15f, 0f, 0f);
+            SceneObjects.Set(lever, "leverCollider", SceneObjects.Find("Prefabs/LeverEmitter/Lever").GetComponent<BoxCollider>());
+            PerpendicularRunwayLeverReceiver receiver = Stations.Label(Stations.Station("PerpendicularRunwayLeverReceiver", typeof(PerpendicularRunwayLeverReceiver)), "channelTextMesh").GetComponent<PerpendicularRunwayLeverReceiver>();
+            SceneObjects.Set(receiver, "segments", Enumerable.Range(0, PerpendicularRunwayLeverReceiver.SegmentsCount)
+                .Select(i => SceneObjects.Add($"Prefabs/PerpendicularRunwayLeverReceiver/Segment {i}").transform).ToList());
+
+            // The hazards.
+            Scenes.Pickup("Prefabs/ObstacleSpike", typeof(ObstacleSpike));
+            SpikesGate gate = Wide("SpikesGate", typeof(SpikesGate)).GetComponent<SpikesGate>();
+            SceneObjects.Set(gate, "pistons", Enumerable.Range(0, 5).Select(i =>
+            {
+                string path = $"Prefabs/SpikesGate/Spikes/Piston {i}";
+                SpikesGatePiston piston = SceneObjects.Add(path, typeof(SpikesGatePiston), typeof(BoxCollider)).GetComponent<SpikesGatePiston>();
+                piston.transform.localPosition = new Vector3(i + 0.5f, 0f, 0.5f);
+                BoxCollider box = piston.GetComponent<BoxCollider>();
+                box.isTrigger = true;
+                box.center = new Vector3(0f, 0.5f, 0f);
+                box.enabled = false;
+                SceneObjects.Set(piston, "boxCollider", box);
+                SceneObjects.Set(piston, "poleTransform", SceneObjects.Add(path + "/Pole").transform);
+                SceneObjects.Set(piston, "spikesTransform", SceneObjects.Add(path + "/Spikes").transform);
+                return piston;
+            }).ToList());
+            SceneObjects.Set(gate, "spikesContent", SceneObjects.Find("Prefabs/SpikesGate/Spikes"));
+            SpikesRotator rotator = Scenes.Surface("Prefabs/SpikesRotator", typeof(SpikesRotator)).GetComponent<SpikesRotator>();
+            SceneObjects.Set(rotator, "rotationSpeed", 90f);
+            Transform content = SceneObjects.Add("Prefabs/SpikesRotator/Content").transform;
+            content.localPosition = new Vector3(0.5f, 0f, 0.5f);
+            SceneObjects.Set(rotator, "contentTransform", content);
+            SceneObjects.Set(rotator, "spikes", Enumerable.Range(0, 4).Select(i =>
+            {
+                Transform spike = Scenes.Pickup($"Prefabs/SpikesRotator/Content/Spike {i}", typeof(ObstacleSpike)).transform;
+                spike.localPosition = Quaternion.Euler(0f, 90f * i, 0f) * new Vector3(0f, 0f, 1.5f);
+                return spike;
+            }).ToList());
+            SpikesSlider slider = Wide("SpikesSlider", typeof(SpikesSlider)).GetComponent<SpikesSlider>();
+            SceneObjects.Set(slider, "from", 0f);
+            SceneObjects.Set(slider, "to", 4f);
+            SceneObjects.Set(slider, "spikesContainer", SceneObjects.Add("Prefabs/SpikesSlider/Spikes").transform);
+            Scenes.Pickup("Prefabs/SpikesSlider/Spikes/Spike", typeof(ObstacleSpike));
+            Stations.Station("Flamethrower", typeof(Flamethrower));
+        }
+
+        /// <summary>An entity across the runway's five lanes whose parts feel what touches them.</summary>
+        private static GameObject Wide(string name, System.Type type)
+        {
+            GameObject entity = Scenes.Surface("Prefabs/" + name, type);
+            SceneObjects.Set(entity.GetComponent<Entity>(), "gridSize", new Vector2Int(5, 1));
+            return entity;
+        }
+
+        /// <summary>The sounds and effects the mechanisms and hazards play.</summary>
+        internal static void Assets()
+        {
+            foreach (string key in new[] { "lever", "flamethrower", "burning" })
+            {
+                Resources.Register("SFX/" + key, new AudioClip { name = key });
+            }
+            foreach (string key in new[] { "fire", "burn" })
+            {
+                Resources.Register("VFX/" + key, SceneObjects.Add("Prefabs/VFX " + key, typeof(ParticleSystem)));
+            }
+        }
+    }
+}
