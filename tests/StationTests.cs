@@ -99,6 +99,27 @@ namespace Tests
             });
         }
 
+        private class JuiceCounter : GameHook
+        {
+            public int Count;
+
+            protected override void OnPopsicleFilledWithJuice(Popsicle popsicle) => Count++;
+        }
+
+        [Fact]
+        public void GameHookHearsThePopsiclesWhileEnabled()
+        {
+            PlaySecondLevel(() =>
+            {
+                JuiceCounter hook = new GameObject("Hook").AddComponent<JuiceCounter>();
+                Program.Play(new[] { "frames 90" });
+                Assert.Equal(2, hook.Count);
+                hook.enabled = false;
+                Popsicle.OnJuiceAdded(Stack()[0]);
+                Assert.Equal(2, hook.Count);
+            });
+        }
+
         [Fact]
         public void HalfFreezerDropsTheRunnerAtItsAnchorAndSlidesItBackToWhereItWas()
         {

@@ -362,17 +362,14 @@ namespace UnityEngine
                 {
                     return;
                 }
-                this.enabledValue = value;
-                if (this.gameObject.activeInHierarchy)
+                if (this.gameObject.activeInHierarchy && !value)
                 {
-                    if (value)
-                    {
-                        Engine.Enable(this);
-                    }
-                    else
-                    {
-                        Engine.Disable(this);
-                    }
+                    Engine.Disable(this);
+                }
+                this.enabledValue = value;
+                if (this.gameObject.activeInHierarchy && value)
+                {
+                    Engine.Enable(this);
                 }
             }
         }

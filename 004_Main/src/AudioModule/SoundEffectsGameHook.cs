@@ -12,10 +12,17 @@ namespace Main.AudioModule
 
         private void AddQuery(AudioClip clip, float volume, float pitch)
         {
+            (playClipQueries ??= new List<PlayClipQuery>()).Add(new PlayClipQuery(clip, volume, pitch));
         }
 
+        /// <summary>
+        /// The frame's queued clips play together, once the frame's events are in.
+        /// </summary>
         private void LateUpdate()
         {
+            if (playClipQueries == null) return;
+            playClipQueries.ForEach(query => AudioPlayer.Instance.PlayClip(query.Clip, query.Volume, query.Pitch));
+            playClipQueries.Clear();
         }
 
         /// <summary>
@@ -23,11 +30,14 @@ namespace Main.AudioModule
         /// </summary>
         private readonly struct PlayClipQuery
         {
-            public readonly AudioClip Clip => default;
-            public readonly float Volume => default;
-            public readonly float Pitch => default;
+            public readonly AudioClip Clip { get; }
+            public readonly float Volume { get; }
+            public readonly float Pitch { get; }
             public PlayClipQuery(AudioClip clip, float volume, float pitch)
             {
+                Clip = clip;
+                Volume = volume;
+                Pitch = pitch;
             }
         }
     }

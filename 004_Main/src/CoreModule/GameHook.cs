@@ -1,8 +1,4 @@
-using Data.CoreModule;
-using Data.Utility;
-using Main.AdsModule;
 using Main.CoreModule;
-using Main.ShopModule;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -19,12 +15,40 @@ namespace Main.CoreModule
         /// </summary>
         private void OnEnable()
         {
-            
+            Player.PopsicleSold += OnPopsicleSold;
+            Player.PopsicleCrossedFinishLine += OnPopsicleCrossedFinishLine;
+            CollectableMold.Collected += OnPopsicleMoldCollected;
+            CollectableIceCreamCone.Collected += OnIceCreamConeCollected;
+            CollectableFrozenYogurt.Collected += OnFrozenYogurtCollected;
+            PowerUpDispenser.PowerUpCollected += OnPowerUpCollected;
+            TextureBombSpawner.Collected += OnTextureBombCollected;
+            LeverEmitter.Pushed += OnLeverPushed;
+            LeverEmitter.ReachedEnd += OnLeverReachedEnd;
+            TriggerButton.Triggered += OnTriggerButtonTriggered;
+            Popsicle.OnJuiceAdded += OnPopsicleFilledWithJuice;
+            Popsicle.OnFreezed += OnPopsicleFrozen;
+            Popsicle.OnToppingAdded += OnPopsicleToppingAdded;
+            Popsicle.OnDelivered += OnPopsicleDelivered;
+            Popsicle.OnFruitAdded += OnPopsicleFruitAdded;
         }
 
         private void OnDisable()
         {
-            
+            Player.PopsicleSold -= OnPopsicleSold;
+            Player.PopsicleCrossedFinishLine -= OnPopsicleCrossedFinishLine;
+            CollectableMold.Collected -= OnPopsicleMoldCollected;
+            CollectableIceCreamCone.Collected -= OnIceCreamConeCollected;
+            CollectableFrozenYogurt.Collected -= OnFrozenYogurtCollected;
+            PowerUpDispenser.PowerUpCollected -= OnPowerUpCollected;
+            TextureBombSpawner.Collected -= OnTextureBombCollected;
+            LeverEmitter.Pushed -= OnLeverPushed;
+            LeverEmitter.ReachedEnd -= OnLeverReachedEnd;
+            TriggerButton.Triggered -= OnTriggerButtonTriggered;
+            Popsicle.OnJuiceAdded -= OnPopsicleFilledWithJuice;
+            Popsicle.OnFreezed -= OnPopsicleFrozen;
+            Popsicle.OnToppingAdded -= OnPopsicleToppingAdded;
+            Popsicle.OnDelivered -= OnPopsicleDelivered;
+            Popsicle.OnFruitAdded -= OnPopsicleFruitAdded;
         }
 
         /// <summary>

@@ -298,13 +298,18 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// The magnet stays on for the rest of the level.
+        /// The magnet stays on for the rest of the level; each grow makes the stack a quarter bigger.
         /// </summary>
         private void OnPowerUpCollected(PowerUp powerUp)
         {
             if (powerUp == PowerUp.Magnet)
             {
                 IsPolarized = true;
+            }
+            else
+            {
+                growthLevel++;
+                content.localScale = Vector3.one * (1f + 0.25f * growthLevel);
             }
         }
         /// <summary>
