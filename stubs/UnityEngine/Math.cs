@@ -1,4 +1,4 @@
-// Stand-in for Unity's math types (Vector2, Vector3, Vector2Int, Vector3Int, Quaternion, Color, Mathf, Random), computed for real.
+// Stand-in for Unity's math types (Vector2, Vector3, Vector4, Vector2Int, Vector3Int, Quaternion, Color, Color32, Mathf, Random), computed for real.
 using System;
 using System.Globalization;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Main.InputModule;
 using UnityEngine;
 
@@ -93,9 +94,12 @@ namespace Main.CoreModule
         /// Only this class can set StackValue.
         /// </summary>
         public float StackValue { get; private set; }
+        /// <summary>
+        /// What the stack's popsicles are worth together.
+        /// </summary>
         private void UpdateStackValue()
         {
-            StackValue = popsicles.Count;
+            StackValue = popsicles.Sum(popsicle => popsicle.Setting.Money);
         }
         private void TickShield()
         {
