@@ -89,6 +89,41 @@ namespace Host
             SceneObjects.Set(slider, "spikesContainer", SceneObjects.Add("Prefabs/SpikesSlider/Spikes").transform);
             Scenes.Pickup("Prefabs/SpikesSlider/Spikes/Spike", typeof(ObstacleSpike));
             Stations.Station("Flamethrower", typeof(Flamethrower));
+            FinishLine();
+        }
+
+        /// <summary>The finish line: its steps with their multipliers (the last a tower of them) and the big boy at the end.</summary>
+        private static void FinishLine()
+        {
+            TowerMultiplier tower = SceneObjects.Add("Prefabs/TowerMultiplier", typeof(TowerMultiplier), typeof(MeshRenderer)).GetComponent<TowerMultiplier>();
+            SceneObjects.Set(tower, "scaleTransform", tower.transform);
+            SceneObjects.Set(tower, "meshRenderer", tower.GetComponent<MeshRenderer>());
+            SceneObjects.Set(tower, "textMesh", SceneObjects.Add("Prefabs/TowerMultiplier/Label", typeof(TMPro.TextMeshPro)).GetComponent<TMPro.TextMeshPro>());
+
+            FinishLine finish = Scenes.Surface("Prefabs/Finish", typeof(FinishLine)).GetComponent<FinishLine>();
+            SceneObjects.Set(finish, "gridSize", new Vector2Int(5, 1));
+            BigBoy bigBoy = SceneObjects.Add("Prefabs/Finish/BigBoy", typeof(BigBoy)).GetComponent<BigBoy>();
+            SceneObjects.Set(bigBoy, "headTransform", SceneObjects.Add("Prefabs/Finish/BigBoy/Head").transform);
+            SceneObjects.Set(bigBoy, "deliveryTarget", SceneObjects.Add("Prefabs/Finish/BigBoy/Head/Mouth").transform);
+            SceneObjects.Set(finish, "bigBoy", bigBoy);
+            System.Type[] kinds = { typeof(FinishLineStep), typeof(FinishLineStepWithCharacter), typeof(FinishLineFinalStep) };
+            SceneObjects.Set(finish, "steps", Enumerable.Range(0, kinds.Length).Select(i =>
+            {
+                string path = $"Prefabs/Finish/Step {i}";
+                FinishLineStep step = SceneObjects.Add(path, kinds[i], typeof(MeshRenderer)).GetComponent<FinishLineStep>();
+                step.transform.localPosition = new Vector3(2.5f, 0f, 0.5f);
+                SceneObjects.Set(step, "multiplier", i + 1);
+                SceneObjects.Set(step, "meshRenderer", step.GetComponent<MeshRenderer>());
+                SceneObjects.Set(step, "textMesh", SceneObjects.Add(path + "/Label", typeof(TMPro.TextMeshPro)).GetComponent<TMPro.TextMeshPro>());
+                SceneObjects.Set(step, "deliveryTarget", SceneObjects.Add(path + "/Target").transform);
+                return step;
+            }).ToList());
+            SceneObjects.Set(SceneObjects.Find("Prefabs/Finish/Step 1").GetComponent<FinishLineStepWithCharacter>(), "characterAnimator",
+                SceneObjects.Add("Prefabs/Finish/Step 1/Character", typeof(Animator)).GetComponent<Animator>());
+            FinishLineFinalStep last = SceneObjects.Find("Prefabs/Finish/Step 2").GetComponent<FinishLineFinalStep>();
+            SceneObjects.Set(last, "meshRenderers", new List<MeshRenderer> { last.GetComponent<MeshRenderer>() });
+            SceneObjects.Set(last, "towerMultiplierPrefab", tower.gameObject);
+            SceneObjects.Set(last, "multipliersTower", SceneObjects.Add("Prefabs/Finish/Step 2/Tower").transform);
         }
 
         /// <summary>An entity across the runway's five lanes whose parts feel what touches them.</summary>

@@ -38,6 +38,8 @@ namespace Host
             CollectableIceCreamCone.Collected += rank => Console.WriteLine("Collected: ice-cream cone " + rank);
             CollectableFrozenYogurt.Collected += frozenYogurt => Console.WriteLine("Collected: frozen yogurt " + frozenYogurt);
             PowerUpDispenser.PowerUpCollected += powerUp => Console.WriteLine("Collected: power-up " + powerUp);
+            Player.PopsicleSold += (popsicle, multiplier) => Console.WriteLine($"Sold: a popsicle worth {popsicle.Setting.Money} at x{multiplier}");
+            Player.FinishLineStepCleared += step => Console.WriteLine($"Finish line: step {step + 1} cleared, {MoneyTracker.Instance.MoneyEarned} earned");
             Popsicle.OnJuiceAdded += popsicle => PrintPopsicle(popsicle, $"juice (layers {popsicle.JuiceLevel.Count - 1})");
             Popsicle.OnFreezed += popsicle => PrintPopsicle(popsicle, "frozen");
             Popsicle.OnFruitAdded += popsicle => PrintPopsicle(popsicle, "fruit " + popsicle.Fruit);
@@ -105,7 +107,7 @@ namespace Host
             });
             SceneObjects.Add("EventSystem", typeof(EventSystem));
             SceneObjects.Add("Input", typeof(InputProcessorInitializer));
-            SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper), typeof(LevelManager), typeof(PopsiclesDistributor), typeof(MagnetPullHandler));
+            SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper), typeof(LevelManager), typeof(PopsiclesDistributor), typeof(MagnetPullHandler), typeof(MoneyTracker));
             SceneObjects.Add("GhostRunway", typeof(RevivalGhostRunway));
             SceneObjects.Add("Path", typeof(RunwayManager)).transform.localPosition = new Vector3(0f, 0f, 2f);
 

@@ -47,6 +47,8 @@ namespace UnityEngine
         public void SetVector(int nameID, Vector4 value) => this.values[Shader.NameOf(nameID)] = value;
 
         public void SetTexture(int nameID, Texture2D value) => this.values[Shader.NameOf(nameID)] = value;
+
+        public void SetTexture(string name, Texture2D value) => this.values[name] = value;
     }
 
     /// <summary>Per-renderer colour overrides.</summary>
@@ -140,6 +142,14 @@ namespace UnityEngine
     {
         private readonly Dictionary<(int, int), Color> pixels = new Dictionary<(int, int), Color>();
 
+        public Texture2D()
+        {
+        }
+
+        public Texture2D(int width, int height)
+        {
+        }
+
         public void SetPixel(int x, int y, Color color)
         {
             this.pixels[(x, y)] = color;
@@ -163,9 +173,15 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Plays no animation; its object carries the rig.</summary>
+    /// <summary>Plays no animation; its object carries the rig, and it keeps the triggers set on it.</summary>
     public class Animator : Behaviour
     {
+        private readonly HashSet<string> triggers = new HashSet<string>();
+
+        public void SetTrigger(string name)
+        {
+            this.triggers.Add(name);
+        }
     }
 
     public static class Shader

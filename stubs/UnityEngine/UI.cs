@@ -67,7 +67,14 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public float fillAmount { get; set; } = 1f;
+        private float fillAmountValue = 1f;
+
+        /// <summary>Kept between 0 and 1, as Unity does.</summary>
+        public float fillAmount
+        {
+            get { return this.fillAmountValue; }
+            set { this.fillAmountValue = Mathf.Clamp01(value); }
+        }
     }
 
     public sealed class GraphicRaycaster : Behaviour

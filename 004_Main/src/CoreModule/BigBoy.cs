@@ -32,18 +32,22 @@ namespace Main.CoreModule
         #region Methods
         private void Awake()
         {
+            smr = GetComponentInChildren<SkinnedMeshRenderer>();
         }
 
         public void OpenMouth()
         {
+            StartCoroutine(OpenMouthRoutine());
         }
 
         public void CloseMouth()
         {
+            StartCoroutine(CloseMouthRoutine());
         }
 
         public void Chew()
         {
+            StartCoroutine(ChewRoutine());
         }
 
         /// <summary>
@@ -55,29 +59,45 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// Coroutine: as written it yields once and resumes on the next frame.
+        /// The head stretches up as the mouth opens.
         /// </summary>
         private IEnumerator OpenMouthRoutine()
         {
-            yield return null;
+            for (float t = 0f; t < 0.15f; t += Time.deltaTime)
+            {
+                headTransform.localScale = new Vector3(1f, 1f + t / 0.15f * 0.2f, 1f);
+                yield return null;
+            }
+            headTransform.localScale = new Vector3(1f, 1.2f, 1f);
         }
 
         private IEnumerator ChewRoutine()
         {
-            yield return null;
+            yield return ScaleHeadRoutine();
         }
 
         private IEnumerator CloseMouthRoutine()
         {
-            yield return null;
+            for (float t = 0f; t < 0.15f; t += Time.deltaTime)
+            {
+                headTransform.localScale = new Vector3(1f, 1.2f - t / 0.15f * 0.2f, 1f);
+                yield return null;
+            }
+            headTransform.localScale = Vector3.one;
         }
 
         /// <summary>
-        /// Also yields a single frame before finishing.
+        /// One chew: the head squashes and comes back over a fifth of a second.
         /// </summary>
         private IEnumerator ScaleHeadRoutine()
         {
-            yield return null;
+            Vector3 from = headTransform.localScale;
+            for (float t = 0f; t < 0.2f; t += Time.deltaTime)
+            {
+                headTransform.localScale = new Vector3(from.x * (1f + 0.1f * Mathf.Sin(t / 0.2f * Mathf.PI)), from.y * (1f - 0.1f * Mathf.Sin(t / 0.2f * Mathf.PI)), from.z);
+                yield return null;
+            }
+            headTransform.localScale = from;
         }
         #endregion Methods
     }

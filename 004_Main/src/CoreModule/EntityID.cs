@@ -39,5 +39,6 @@ namespace Main.CoreModule
         SpikesRotator,
         SpikesSlider,
         Flamethrower,
+        Finish,
     }
 }

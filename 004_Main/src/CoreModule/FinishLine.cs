@@ -20,7 +20,8 @@ namespace Main.CoreModule
         /// </summary>
         public float ZPosition => steps[0].ZPosition;
         public static float DistanceBetweenSteps => 40f;
-        public Path Path { get; private set; }
+        public VertexPath Path { get; private set; }
+        public int StepsCount => steps.Count;
         public Transform BigBoyTransform => bigBoy.transform;
 
         public Transform GetDeliveryTarget(int stepID)
@@ -32,19 +33,21 @@ namespace Main.CoreModule
         {
             Instance = this;
 
-            // The loop re-reads ZPosition after step 0 has been overwritten, so the later steps
-            // are measured from step 0's new z. Each step then sits another 40 units further back.
-            float currentDistance = ZPosition + 35f;
+            // The steps are measured from where step 0 stood: the first 35 units along the run, each
+            // later one another 40 units on (the level runs toward +z).
+            float startZ = ZPosition;
+            float currentDistance = 35f;
             for (int i = 0; i < steps.Count; i++)
             {
-                steps[i].ZPosition = ZPosition - currentDistance;
+                steps[i].ZPosition = startZ + currentDistance;
                 currentDistance += DistanceBetweenSteps;
             }
         }
 
         private void Start()
         {
-            GameEvents.PlayerStateUpdated += OnPlayerStateUpdated;
+            Player.StateUpdated += OnPlayerStateUpdated;
+            Player.FinishLineStepCleared += OnPlayerClearedStep;
         }
 
         private void OnEnable()
@@ -56,7 +59,7 @@ namespace Main.CoreModule
 
             // Builds a bezier path through the step positions in list order, so the steps list
             // must stay ordered along the track.
-            Path Travel()
+            VertexPath Travel()
             {
                 var root = new GameObject("Spline Root").transform;
                 root.position = new Vector3(0f, 0f, ZPosition);
@@ -76,6 +79,8 @@ namespace Main.CoreModule
         
         private void OnDisable()
         {
+            Player.StateUpdated -= OnPlayerStateUpdated;
+            Player.FinishLineStepCleared -= OnPlayerClearedStep;
             if (SceneDatabase.ActiveLevel != null)
             {
                 if (LevelDatabase.GetCurrentLevelID() == ProgressData.FinishLineTutorialLevel) SceneDatabase.ActiveLevel.SetTutorial(this);

@@ -20,6 +20,10 @@ namespace Main.CoreModule
         /// </summary>
         public void Setup(float z, float height, Color color, int multiplier)
         {
+            transform.position = new Vector3(transform.position.x, transform.position.y, z);
+            scalableTransform.localScale = new Vector3(1f, height, 1f);
+            meshRenderer.material.SetColor("_BaseColor", color);
+            textMesh.text = "x" + multiplier;
         }
     }
 }

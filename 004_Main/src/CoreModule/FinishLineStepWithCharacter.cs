@@ -12,12 +12,14 @@ namespace Main.CoreModule
 		
 		public override void Trigger()
 		{
-			
+			base.Trigger();
+			characterAnimator.SetTrigger("Catch");
 		}
 		
 		public override void TriggerFailed()
 		{
-			
+			base.TriggerFailed();
+			characterAnimator.SetTrigger("Sad");
 		}
 	}
 }

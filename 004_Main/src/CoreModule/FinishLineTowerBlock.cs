@@ -50,27 +50,62 @@ namespace Main.CoreModule
 
 		public void Flash(int count)
 		{
-
+			StartCoroutine(AnimateFlashRoutine(count));
 		}
 
 		public void StopFlashing()
 		{
-
+			StopAllCoroutines();
+			isFlashing = false;
+			blockMeshRenderer.material.SetColor("_BaseColor", baseColor);
 		}
 
+		/// <summary>
+		/// count flashes, each one flashSpeed seconds long.
+		/// </summary>
 		private IEnumerator AnimateFlashRoutine(int count)
 		{
-			yield break;
+			for (int i = 0; i < count; i++)
+			{
+				flashBeginTimeStamp = Time.time;
+				isFlashing = true;
+				yield return new WaitForSeconds(flashSpeed);
+			}
+			StopFlashing();
 		}
 
+		/// <summary>
+		/// The block takes its reward's colour and label; Height is its share of the tower, higher for
+		/// bigger rewards.
+		/// </summary>
 		public void SetReward(BlockReward reward)
 		{
-
+			Reward = reward;
+			baseColor = reward switch
+			{
+				BlockReward.Coins2X => coins2X,
+				BlockReward.Coins3X => coins3X,
+				BlockReward.Coins4X => coins4X,
+				BlockReward.Coins5X => coins5X,
+				BlockReward.Coins10X => coins10X,
+				BlockReward.Coins25X => coins25X,
+				BlockReward.Coins50X => coins50X,
+				_ => death
+			};
+			flashColor = Color.white;
+			Height = 1f + (int)reward * 0.25f;
+			textMesh.text = reward == BlockReward.Death ? "X" : reward.ToString().Replace("Coins", "");
+			blockMeshRenderer.material.SetColor("_BaseColor", baseColor);
 		}
 
+		/// <summary>
+		/// While flashing, the colour goes from the flash colour back to the block's own over a flash.
+		/// </summary>
 		private void Update()
 		{
-
+			if (!isFlashing) return;
+			float t = Mathf.Clamp01((Time.time - flashBeginTimeStamp) / flashSpeed);
+			blockMeshRenderer.material.SetColor("_BaseColor", new Color(flashColor.r + (baseColor.r - flashColor.r) * t, flashColor.g + (baseColor.g - flashColor.g) * t, flashColor.b + (baseColor.b - flashColor.b) * t));
 		}
 	}
 }

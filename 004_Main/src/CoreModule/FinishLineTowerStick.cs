@@ -22,14 +22,26 @@ namespace Main.CoreModule
 		/// <summary>
 		/// Nail and Pop are the two states a stick can end in.
 		/// </summary>
+		/// <summary>
+		/// Held in place with its nail showing.
+		/// </summary>
 		public void Nail()
 		{
-
+			nailObject.SetActive(true);
+			meshRenderer.sharedMaterial = stickMaterial;
+			rb.isKinematic = true;
+			collider.enabled = false;
 		}
 
+		/// <summary>
+		/// Let go: it falls on its own.
+		/// </summary>
 		public void Pop()
 		{
-
+			nailObject.SetActive(false);
+			transform.SetParent(null);
+			rb.isKinematic = false;
+			collider.enabled = true;
 		}
 	}
 }

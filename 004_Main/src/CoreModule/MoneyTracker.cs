@@ -1,4 +1,3 @@
-using Main.CoreModule.Events;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -21,18 +20,23 @@ namespace Main.CoreModule
 
         private void Awake()
         {
+            Instance = this;
         }
 
         private void OnEnable()
         {
+            Player.PopsicleSold += OnPopsicleSold;
         }
 
         private void OnDisable()
         {
+            Player.PopsicleSold -= OnPopsicleSold;
         }
 
         private void OnCoinCollected()
         {
+            moneyEarned += 1f;
+            MoneyEarnedUpdated?.Invoke(moneyEarned);
         }
 
         /// <summary>
@@ -40,6 +44,8 @@ namespace Main.CoreModule
         /// </summary>
         private void OnPopsicleSold(Popsicle popsicle, int multiplier)
         {
+            moneyEarned += popsicle.Setting.Money * multiplier;
+            MoneyEarnedUpdated?.Invoke(moneyEarned);
         }
     }
 }

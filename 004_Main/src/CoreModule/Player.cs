@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using DG.Tweening;
 using Main.InputModule;
 using UnityEngine;
 
@@ -67,6 +68,7 @@ namespace Main.CoreModule
         private List<Popsicle> popsiclesForRevival;
 
         private float acceleration;
+        private bool crossedFinishLine;
         private float shieldBeginTimeStamp;
         private float shieldDuration;
 
@@ -341,10 +343,65 @@ namespace Main.CoreModule
                 xTarget = Mathf.Clamp(xTarget + InputProcessor.TouchData.FrameDelta.x / Screen.width * SteerWidth, -HalfRunwayWidth, HalfRunwayWidth);
             }
             transform.position = new Vector3(xTarget, transform.position.y, Z + currentMoveSpeed * Time.deltaTime);
+            UpdateFinishLine();
             if (Z >= LevelManager.Instance.zMax)
             {
                 SetState(PlayerState.Waiting);
             }
+        }
+
+        /// <summary>
+        /// Past the finish line, each step the player reaches takes the front popsicle and sells it at
+        /// the step's multiplier; the last step takes all that are left.
+        /// </summary>
+        private void UpdateFinishLine()
+        {
+            FinishLine finishLine = FinishLine.Instance;
+            if (finishLine == null) return;
+            if (!crossedFinishLine && Z >= finishLine.transform.position.z)
+            {
+                crossedFinishLine = true;
+                PopsicleCrossedFinishLine?.Invoke();
+            }
+            int stepID = FinishLineStepsCleared;
+            if (stepID < finishLine.StepsCount && popsicles.Count > 0 && Z >= finishLine.ZPosition + stepID * FinishLine.DistanceBetweenSteps)
+            {
+                FinishLineStepsCleared++;
+                bool lastStep = stepID == finishLine.StepsCount - 1;
+                StartCoroutine(DeliverRoutine(stepID, lastStep ? popsicles.Count : 1, lastStep));
+            }
+        }
+
+        /// <summary>
+        /// The popsicles go to the step's delivery target one by one and are sold; at the last step
+        /// the big boy eats them. With none left the run ends, and the steps not reached fail.
+        /// </summary>
+        private IEnumerator DeliverRoutine(int stepID, int count, bool lastStep)
+        {
+            FinishLineStep step = FinishLine.Instance.GetDeliveryTarget(stepID).GetComponentInParent<FinishLineStep>();
+            BigBoy bigBoy = FinishLine.Instance.BigBoyTransform.GetComponent<BigBoy>();
+            if (lastStep) bigBoy.OpenMouth();
+            for (int i = 0; i < count && popsicles.Count > 0; i++)
+            {
+                Popsicle popsicle = popsicles[popsicles.Count - 1];
+                popsicles.Remove(popsicle);
+                UpdateStackValue();
+                popsicle.transform.SetParent(step.DeliveryTarget);
+                popsicle.transform.DOLocalMove(Vector3.zero, 0.25f);
+                PopsicleSold?.Invoke(popsicle, step.Multiplier);
+                popsicle.Deliver();
+                step.Trigger();
+                if (lastStep) bigBoy.Chew();
+                yield return new WaitForSeconds(0.25f);
+            }
+            if (lastStep) bigBoy.CloseMouth();
+            FinishLineStepCleared?.Invoke(stepID);
+            if (popsicles.Count > 0) yield break;
+            for (int i = stepID + 1; i < FinishLine.Instance.StepsCount; i++)
+            {
+                FinishLine.Instance.GetDeliveryTarget(i).GetComponentInParent<FinishLineStep>().TriggerFailed();
+            }
+            SetState(PlayerState.Waiting);
         }
 
         /// <summary>

@@ -163,6 +163,14 @@ namespace Main.CoreModule
             OnOrnamentInserted?.Invoke(this, ornament);
         }
 
+        /// <summary>
+        /// Handed over at the finish line.
+        /// </summary>
+        public void Deliver()
+        {
+            OnDelivered?.Invoke(this);
+        }
+
         public void Melt()
         {
             State = PopsicleState.MELTED;

@@ -10,8 +10,12 @@ namespace Main.CoreModule
     {
         [SerializeField] private TextMeshProUGUI textMesh;
         
+        /// <summary>
+        /// Shows what the player's stack is worth.
+        /// </summary>
         private void LateUpdate()
         {
+            textMesh.text = GetFormattedMoneyString(Player.Instance.StackValue);
         }
 
         private string GetFormattedMoneyString(float money)

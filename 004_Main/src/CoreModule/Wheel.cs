@@ -12,8 +12,19 @@ namespace Main.CoreModule {
         /// </summary>
         public ReadOnlyCollection<WheelSegment> Segments => segments.AsReadOnly();
 
+        /// <summary>
+        /// One pixel a degree, round the wheel: each segment's colour over its degrees.
+        /// </summary>
         public Texture2D GenerateColorMap() {
-            return null;
+            var colorMap = new Texture2D(360, 1);
+            var degree = 0;
+            foreach (var segment in segments) {
+                for (var i = 0; i < segment.Degrees && degree < 360; i++, degree++) {
+                    colorMap.SetPixel(degree, 0, segment.Color);
+                }
+            }
+            colorMap.Apply();
+            return colorMap;
         }
     }
 }

@@ -12,9 +12,15 @@ namespace Main.CoreModule {
         private Wheel wheel;
 
         private void Awake() {
+            wheel = wheels[Random.Range(0, wheels.Count)];
+            GenerateMultipliers();
         }
 
+        /// <summary>
+        /// The wheel's segments become its colour map.
+        /// </summary>
         private void GenerateMultipliers() {
+            wheelMeshRenderer.material.SetTexture("_ColorMap", wheel.GenerateColorMap());
         }
     }
 }

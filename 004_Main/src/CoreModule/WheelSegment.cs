@@ -7,11 +7,11 @@ namespace Main.CoreModule {
         /// Degrees is a whole number, so slices cannot have fractional angles.
         /// </summary>
         [SerializeField] private int degrees;
-        public int Degrees => default;
+        public int Degrees => degrees;
         [SerializeField] private Color color;
-        public Color Color => default;
+        public Color Color => color;
 
         [SerializeField] private int multiplier;
-        public int Multiplier => default;
+        public int Multiplier => multiplier;
     }
 }

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Host;
+using Main.CoreModule;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class FinishTests
+    {
+        [Fact]
+        public void EachStepSellsAtItsMultiplierTheTowerClimbsAndTheEmptyStackWins()
+        {
+            List<int> multipliers = new List<int>();
+            Action<Popsicle, int> onSold = (popsicle, multiplier) => multipliers.Add(multiplier);
+            Player.PopsicleSold += onSold;
+            PlayerPrefs.SetInt("CurrentLevelID", 3);
+            try
+            {
+                Scenes.Register();
+                SceneManager.LoadScene("Game");
+                Program.Play(new[] { "frames 70", "touch 540 900", "frames 1", "release" });
+                Assert.Equal(new[] { 45f, 85f, 125f }, SceneObjects.Find("Level/Finish(Clone)").GetComponentsInChildren<FinishLineStep>().Select(step => step.ZPosition));
+                Program.Play(new[] { "frames 1300" });
+            }
+            finally
+            {
+                PlayerPrefs.SetInt("CurrentLevelID", 0);
+                Player.PopsicleSold -= onSold;
+            }
+            // Four popsicles: one at each of the first two steps, the two left on the tower, which climbs.
+            Assert.Equal(new[] { 1, 2, 3, 4 }, multipliers);
+            Assert.Equal(100, MoneyTracker.Instance.MoneyEarned);
+            Assert.Equal(0, Player.Instance.Length);
+            Assert.Equal(GameState.GameWin, GameController.Instance.State);
+            Assert.Equal(1f, SceneObjects.Find("Canvas/LevelSlider/Fill").GetComponent<UnityEngine.UI.Image>().fillAmount);
+        }
+    }
+}
