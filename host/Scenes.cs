@@ -155,6 +155,7 @@ namespace Host
             SceneObjects.Set(SceneObjects.Add("Canvas/Level", typeof(Main.UIModule.Level)).GetComponent<Main.UIModule.Level>(), "textMesh",
                 SceneObjects.Add("Canvas/Level/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             SceneObjects.Add("Canvas/SlideToPlay", typeof(Image), typeof(Main.UIModule.SlideToPlay));
+            EndOfLevelScreens();
             SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
             SceneObjects.Set(gameUI.GetComponent<GameUI>(), "biteMeText", SceneObjects.Add("Canvas/GameUI/BiteMe", typeof(Text)));
@@ -238,6 +239,40 @@ namespace Host
                 SceneObjects.Find("Prefabs/GDPR/Vertical/Analytics/Label").GetComponent<Text>(),
                 Label("Prefabs/GDPR/Vertical/Accept/Label", "GDPR_Accept"),
             });
+        }
+
+        /// <summary>
+        /// The HUD's sale labels and running total, the cash stacks that fly to the counter, and the
+        /// level-cleared banner with its "tap to continue".
+        /// </summary>
+        private static void EndOfLevelScreens()
+        {
+            Main.UIModule.PopsicleSold sold = SceneObjects.Add("Canvas/PopsicleSold", typeof(Main.UIModule.PopsicleSold)).GetComponent<Main.UIModule.PopsicleSold>();
+            SceneObjects.Set(sold, "canvasRectTransform", SceneObjects.Find("Canvas").GetComponent<RectTransform>());
+            SceneObjects.Set(sold, "textMeshes", Enumerable.Range(0, 3).Select(i => SceneObjects.Add($"Canvas/PopsicleSold/Label {i}", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>()).ToList());
+            Enumerable.Range(0, 3).ToList().ForEach(i => SceneObjects.Find($"Canvas/PopsicleSold/Label {i}").SetActive(false));
+            Main.UIModule.PopsiclesSoldSum sum = SceneObjects.Add("Canvas/PopsiclesSoldSum", typeof(Main.UIModule.PopsiclesSoldSum)).GetComponent<Main.UIModule.PopsiclesSoldSum>();
+            SceneObjects.Set(sum, "content", SceneObjects.Add("Canvas/PopsiclesSoldSum/Content"));
+            SceneObjects.Set(sum, "textMesh", SceneObjects.Add("Canvas/PopsiclesSoldSum/Content/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            Main.UIModule.MoneyTransfer transfer = SceneObjects.Add("Canvas/MoneyTransfer", typeof(Main.UIModule.MoneyTransfer)).GetComponent<Main.UIModule.MoneyTransfer>();
+            SceneObjects.Set(transfer, "localAnchor", SceneObjects.Add("Canvas/MoneyTransfer/Anchor", typeof(RectTransform)).GetComponent<RectTransform>());
+            SceneObjects.Set(transfer, "stacks", Enumerable.Range(0, 3).Select(i => SceneObjects.Add($"Canvas/MoneyTransfer/Stack {i}", typeof(Image)).GetComponent<RectTransform>()).ToList());
+            SceneObjects.Add("Player/Multiplier", typeof(Main.UIModule.Multiplier));
+            SceneObjects.Set(SceneObjects.Find("Player/Multiplier").GetComponent<Main.UIModule.Multiplier>(), "textMesh", SceneObjects.Add("Player/Multiplier/Label", typeof(TextMeshPro)).GetComponent<TextMeshPro>());
+
+            Main.UIModule.LevelCleared cleared = SceneObjects.Add("Canvas/LevelCleared", typeof(Main.UIModule.LevelCleared)).GetComponent<Main.UIModule.LevelCleared>();
+            SceneObjects.Set(cleared, "content", SceneObjects.Add("Canvas/LevelCleared/Content", typeof(CanvasGroup)));
+            SceneObjects.Set(cleared, "canvasGroup", SceneObjects.Find("Canvas/LevelCleared/Content").GetComponent<CanvasGroup>());
+            SceneObjects.Set(cleared, "textMesh", SceneObjects.Add("Canvas/LevelCleared/Content/Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(cleared, "stamp", SceneObjects.Add("Canvas/LevelCleared/Content/Stamp", typeof(Image)).transform);
+            Main.UIModule.TapToContinue tap = SceneObjects.Add("Canvas/TapToContinue", typeof(CanvasGroup), typeof(Main.UIModule.SineWaveScaleAnimator), typeof(TextMeshProUGUI), typeof(Main.UIModule.TapToContinue))
+                .GetComponent<Main.UIModule.TapToContinue>();
+            SceneObjects.Set(tap, "canvasGroup", tap.GetComponent<CanvasGroup>());
+            SceneObjects.Set(tap, "textMesh", tap.GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(tap, "scaleAnimator", tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>());
+            SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "speed", 200f);
+            SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "minScale", Vector3.one * 0.9f);
+            SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "maxScale", Vector3.one * 1.1f);
         }
 
         /// <summary>A popsicle's change, with the popsicle's place in the stack (1 nearest the hand).</summary>

@@ -24,7 +24,10 @@ namespace Tests
                 SceneManager.LoadScene("Game");
                 Program.Play(new[] { "frames 70", "touch 540 900", "frames 1", "release" });
                 Assert.Equal(new[] { 45f, 85f, 125f }, SceneObjects.Find("Level/Finish(Clone)").GetComponentsInChildren<FinishLineStep>().Select(step => step.ZPosition));
-                Program.Play(new[] { "frames 1300" });
+                Program.Play(new[] { "frames 380" });
+                // The sale shows its payout over the popsicle.
+                Assert.Equal("+10", SceneObjects.Find("Canvas/PopsicleSold").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single().text);
+                Program.Play(new[] { "frames 920" });
             }
             finally
             {
@@ -37,6 +40,11 @@ namespace Tests
             Assert.Equal(0, Player.Instance.Length);
             Assert.Equal(GameState.GameWin, GameController.Instance.State);
             Assert.Equal(1f, SceneObjects.Find("Canvas/LevelSlider/Fill").GetComponent<UnityEngine.UI.Image>().fillAmount);
+            // The banner names the level won, and a second on, "tap to continue" fades in.
+            Assert.Equal("LEVEL 4", SceneObjects.Find("Canvas/LevelCleared/Content/Title").GetComponent<TMPro.TextMeshProUGUI>().text);
+            Assert.Equal(1f, SceneObjects.Find("Canvas/LevelCleared/Content/Title").transform.localScale.x);
+            Program.Play(new[] { "frames 90" });
+            Assert.Equal(1f, SceneObjects.Find("Canvas/TapToContinue").GetComponent<CanvasGroup>().alpha);
         }
     }
 }

@@ -389,6 +389,13 @@ namespace UnityEngine
             return coroutine;
         }
 
+        /// <summary>The routine is the method of that name taking the value.</summary>
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo method = this.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return this.StartCoroutine((IEnumerator)method.Invoke(this, new[] { value }));
+        }
+
         public void StopAllCoroutines()
         {
             Engine.coroutines.ForEach(c => c.done |= c.owner == this);

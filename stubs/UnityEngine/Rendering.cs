@@ -1,4 +1,5 @@
 // Stand-in for Unity's rendering objects (Material, Cubemap, renderers, meshes, textures, Camera, Animator, Shader globals, RenderSettings): nothing is drawn; they keep what is set on them.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -166,6 +167,15 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
 
         public float farClipPlane { get; set; } = 1000f;
+
+        /// <summary>A perspective projection onto the host's screen; z is the depth in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 p = Quaternion.Inverse(this.transform.rotation) * (position - this.transform.position);
+            float half = MathF.Tan(this.fieldOfView * Mathf.Deg2Rad / 2f) * p.z;
+            float aspect = (float)Screen.width / Screen.height;
+            return new Vector3((p.x / (half * aspect) + 1f) * Screen.width / 2f, (p.y / half + 1f) * Screen.height / 2f, p.z);
+        }
 
         public static Camera main
         {

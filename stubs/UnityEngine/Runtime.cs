@@ -47,6 +47,11 @@ namespace UnityEngine
             Console.WriteLine("Error: " + message);
         }
 
+        public static void LogWarning(object message)
+        {
+            Console.WriteLine("Warning: " + message);
+        }
+
         public static void LogErrorFormat(string format, params object[] args)
         {
             LogError(string.Format(format, args));

@@ -1,4 +1,5 @@
 // Stand-in for Unity's Transform and RectTransform: the parent chain and world position/rotation/scale computed for real.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +26,19 @@ namespace UnityEngine
         public Transform root => this.parentValue == null ? this : this.parentValue.root;
 
         public int childCount => this.children.Count;
+
+        /// <summary>Turns the forward axis to the point, up kept as near world up as it can be.</summary>
+        public void LookAt(Vector3 worldPosition)
+        {
+            Vector3 d = worldPosition - this.position;
+            if (d.magnitude < 1e-5f)
+            {
+                return;
+            }
+            float yaw = MathF.Atan2(d.x, d.z) * Mathf.Rad2Deg;
+            float pitch = -MathF.Atan2(d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg;
+            this.rotation = Quaternion.Euler(pitch, yaw, 0f);
+        }
 
         public Transform GetChild(int index) => this.children[index];
 

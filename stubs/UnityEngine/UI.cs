@@ -4,6 +4,16 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
+    public static class RectTransformUtility
+    {
+        /// <summary>For a screen-space canvas: the screen point in the rectangle's own space.</summary>
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = rect.InverseTransformPoint(screenPoint);
+            return true;
+        }
+    }
+
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }

@@ -1,3 +1,4 @@
+using Main.Managers;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -20,6 +21,7 @@ namespace Main.CoreModule
         {
             PlayerPrefs.SetInt(MoneyKey, GetMoney() + amount);
             PlayerPrefs.Save();
+            MoneyManager.RaiseMoneyUpdated(GetMoney());
         }
     }
 }

@@ -17,6 +17,12 @@ namespace Main.CoreModule
             return PlayerPrefs.GetInt(CurrentLevelKey, 0);
         }
 
+        public static void SetCurrentLevelID(int levelID)
+        {
+            PlayerPrefs.SetInt(CurrentLevelKey, levelID);
+            PlayerPrefs.Save();
+        }
+
         /// <summary>
         /// The gold level, or the current level; past the last shipped level the levels come round again.
         /// </summary>

@@ -29,18 +29,36 @@ namespace Main.UIModule
 
         void Awake()
         {
+            Instance = this;
+            content.SetActive(false);
         }
 
         void OnEnable()
         {
+            GameController.StateUpdated += OnGameStateUpdated;
         }
 
         void OnDisable()
         {
+            GameController.StateUpdated -= OnGameStateUpdated;
         }
 
+        /// <summary>
+        /// A won level shows the banner: the level's name lands, then the stamp.
+        /// </summary>
         void OnGameStateUpdated(GameState gameState)
         {
+            if (gameState != GameState.GameWin)
+            {
+                content.SetActive(false);
+                return;
+            }
+            Show();
+            textMesh.text = "LEVEL " + LevelManager.Level;
+            canvasGroup.alpha = 1f;
+            StartCoroutine(AnimateRoutine(textMesh.transform, 0f));
+            StartCoroutine(AnimateRoutine(stamp, 0.3f));
+            StartCoroutine(AnimateStampRoutine());
         }
 
         IEnumerator AnimateRoutine(Transform target, float delay)
@@ -55,9 +73,9 @@ namespace Main.UIModule
                 yield return null;
             }
 
-            // Lerp only approaches 1 asymptotically, so the loop stops as soon as x reaches 1 or
-            // less and scale is then snapped to exactly one.
-            while (target.transform.localScale.x > 1f)
+            // Lerp only approaches 1 asymptotically, so the loop stops once x is within 0.01 of 1
+            // and scale is then snapped to exactly one.
+            while (target.transform.localScale.x > 1.01f)
             {
                 target.transform.localScale = Vector3.Lerp(target.transform.localScale, Vector3.one, Time.deltaTime * 10f);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Main.CoreModule;
 using Main.Extensions;
 using Main.Managers;
 using TMPro;
@@ -89,9 +90,40 @@ namespace Main.UIModule
             }
             
 
-            // The stack is destroyed, but it stays in the list, so GetRandomItem can later return
-            // a destroyed item.
+            // The stack leaves the list as it is destroyed, so GetRandomItem never returns a
+            // destroyed one.
+            this.stacks.Remove(stack);
             GameObject.Destroy(stack.gameObject);
+        }
+
+        /// <summary>
+        /// The money the stack carried reaches the balance.
+        /// </summary>
+        private IEnumerator TransferGameRoutine(int value)
+        {
+            return this.TransferRoutine(value);
+        }
+
+        private IEnumerator TransferClaimButtonFromAutomaticFlowRoutine(int value)
+        {
+            return this.TransferRoutine(value);
+        }
+
+        private IEnumerator TransferClaimButtonFromCommitRVFlowRoutine(int value)
+        {
+            return this.TransferRoutine(value);
+        }
+
+        private IEnumerator TransferClaimButtonFromSkipRVFlowRoutine(int value)
+        {
+            return this.TransferRoutine(value);
+        }
+
+        private IEnumerator TransferRoutine(int value)
+        {
+            ItemManager.Instance.AddMoney(value);
+            TransferComplete?.Invoke(value);
+            yield return null;
         }
     }
 }

@@ -14,6 +14,7 @@ namespace Main.UIModule
 	/// </summary>
 	public class Multiplier : MonoBehaviour
 	{
+		[SerializeField]
 		private TextMeshPro textMesh;
 	
 		private void Awake()
@@ -24,12 +25,12 @@ namespace Main.UIModule
 
 		private void OnEnable()
 		{
-			Popsicle.Event.OnMultiplied += this.OnPopsicleSold;
+			Player.PopsicleSold += this.OnPopsicleSold;
 		}
 
 		private void OnDisable()
 		{
-			Popsicle.Event.OnMultiplied -= this.OnPopsicleSold;
+			Player.PopsicleSold -= this.OnPopsicleSold;
 		}
 
 		private void OnPopsicleSold(Popsicle popsicle, int multiplier)
@@ -57,6 +58,8 @@ namespace Main.UIModule
 
 			this.textMesh.enabled = true;
 			this.textMesh.transform.localScale = Vector3.zero;
+			// The label grows in from nothing while it turns.
+			this.StartCoroutine(this.textMesh.transform.ScaleTo(Vector3.one, 0.2f));
 
 			// Each frame for 1.2 s the label turns toward its own position on this object's depth;
 			// the 180 degree turn makes the text face the viewer rather than away.

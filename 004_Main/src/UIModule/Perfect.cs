@@ -11,7 +11,9 @@ namespace Main.UIModule
 	/// </summary>
 	public class Perfect : MonoBehaviour
 	{
+		[SerializeField]
 		private CanvasGroup canvasGroup;
+		[SerializeField]
 		private TextMeshProUGUI textMesh;
 		
 		private void Awake()

@@ -16,7 +16,9 @@ namespace Main.UIModule
 	/// </summary>
 	public class PopsicleSold : MonoBehaviour
 	{
+		[SerializeField]
 		private RectTransform canvasRectTransform;
+		[SerializeField]
 		private List<TextMeshProUGUI> textMeshes;
 		
 		private void Awake()
@@ -27,12 +29,12 @@ namespace Main.UIModule
 
 		private void OnEnable()
 		{
-			Popsicle.Event.OrderDone += this.OnPopsicleSold;
+			Player.PopsicleSold += this.OnPopsicleSold;
 		}
 
 		private void OnDisable()
 		{
-			Popsicle.Event.OrderDone -= this.OnPopsicleSold;
+			Player.PopsicleSold -= this.OnPopsicleSold;
 		}
 
 		private void OnPopsicleSold(Popsicle popsicle, int multiplier)

@@ -21,14 +21,14 @@ namespace Main.UIModule
 
 		private void OnEnable()
 		{
-			Player.Event.StateUpdated += this.OnPlayerStateUpdated;
+			Player.StateUpdated += this.OnPlayerStateUpdated;
 			MoneyManager.OnMoneyUpdated += this.OnMoneyUpdated;
 			EndOfLevelManager.OnEolSequenceBegin += OnEOLSequenceBegin;
 		}
 
 		private void OnDisable()
 		{
-			Player.Event.StateUpdated -= this.OnPlayerStateUpdated;
+			Player.StateUpdated -= this.OnPlayerStateUpdated;
 			MoneyManager.OnMoneyUpdated -= this.OnMoneyUpdated;
 			EndOfLevelManager.OnEolSequenceBegin -= this.OnEOLSequenceBegin;
 		}

@@ -7,8 +7,12 @@ namespace Main.UIModule
 	/// </summary>
 	public class Swing : MonoBehaviour
 	{
+		/// <summary>
+		/// Rocks about its z axis, amplitude degrees either way.
+		/// </summary>
 		private void Update()
 		{
+			transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Sin(Time.time * speed) * amplitude);
 		}
 
 		[SerializeField]

@@ -6,24 +6,36 @@ using UnityEngine;
 namespace Main.UIModule
 {
 	/// <summary>
-	/// The canvas group, text and animator are not serialized, so they start null on every load.
+	/// Fades in its pulsing "tap to continue" a second after a level is won.
 	/// </summary>
 	public class TapToContinue : MonoBehaviour
 	{
 		private void Awake()
 		{
+			canvasGroup.alpha = 0f;
+			scaleAnimator.enabled = false;
 		}
 
 		private void OnEnable()
 		{
+			GameController.StateUpdated += OnGameStateUpdated;
 		}
 
 		private void OnDisable()
 		{
+			GameController.StateUpdated -= OnGameStateUpdated;
 		}
 
 		private void OnGameStateUpdated(GameState gameState)
 		{
+			StopAllCoroutines();
+			if (gameState == GameState.GameWin)
+			{
+				StartCoroutine(EnableRoutine());
+				return;
+			}
+			canvasGroup.alpha = 0f;
+			scaleAnimator.enabled = false;
 		}
 
 		/// <summary>
@@ -31,13 +43,23 @@ namespace Main.UIModule
 		/// </summary>
 		private IEnumerator EnableRoutine()
 		{
-		    return default(IEnumerator);
+			yield return new WaitForSeconds(1f);
+			scaleAnimator.enabled = true;
+			for (float t = 0f; t < 0.3f; t += Time.deltaTime)
+			{
+				canvasGroup.alpha = t / 0.3f;
+				yield return null;
+			}
+			canvasGroup.alpha = 1f;
 		}
 
+		[SerializeField]
 		private CanvasGroup canvasGroup;
 
+		[SerializeField]
 		private TextMeshProUGUI textMesh;
 
+		[SerializeField]
 		private SineWaveScaleAnimator scaleAnimator;
 	}
 }

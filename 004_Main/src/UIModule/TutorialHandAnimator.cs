@@ -10,6 +10,7 @@ namespace Main.UIModule
 	{
 		private void OnEnable()
 		{
+			StartCoroutine(AnimateHandRoutine());
 		}
 
 		/// <summary>
@@ -18,7 +19,14 @@ namespace Main.UIModule
 		/// </summary>
 		private IEnumerator AnimateHandRoutine()
 		{
-		    return default(IEnumerator);
+			while (true)
+			{
+				for (float t = 0f; t < 1f; t += Time.deltaTime)
+				{
+					rectTransform.anchoredPosition = from + (to - from) * t;
+					yield return null;
+				}
+			}
 		}
 
 		[SerializeField]
