@@ -35,8 +35,6 @@ namespace Main.CoreModule
 
         private void OnCoinCollected()
         {
-            moneyEarned += 1f;
-            MoneyEarnedUpdated?.Invoke(moneyEarned);
         }
 
         /// <summary>

@@ -364,7 +364,7 @@ namespace Main.CoreModule
                 PopsicleCrossedFinishLine?.Invoke();
             }
             int stepID = FinishLineStepsCleared;
-            if (stepID < finishLine.StepsCount && popsicles.Count > 0 && Z >= finishLine.ZPosition + stepID * FinishLine.DistanceBetweenSteps)
+            if (stepID < finishLine.StepsCount && popsicles.Count > 0 && Z >= finishLine.GetDeliveryTarget(stepID).position.z)
             {
                 FinishLineStepsCleared++;
                 bool lastStep = stepID == finishLine.StepsCount - 1;

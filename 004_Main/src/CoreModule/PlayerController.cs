@@ -20,13 +20,12 @@ namespace Main.CoreModule
         /// <summary>
         /// How far behind it hazards leave the runner alone.
         /// </summary>
-        public float SafeZone { get; private set; }
-
+        private float safeZone;
         private float invulnerableUntil;
 
         public void SetSafeZone(float distance)
         {
-            SafeZone = distance;
+            safeZone = distance;
         }
 
         public void SetInvulnerability(float duration)
