@@ -40,6 +40,7 @@ namespace Host
             PowerUpDispenser.PowerUpCollected += powerUp => Console.WriteLine("Collected: power-up " + powerUp);
             Player.PopsicleSold += (popsicle, multiplier) => Console.WriteLine($"Sold: a popsicle worth {popsicle.Setting.Money} at x{multiplier}");
             Player.FinishLineStepCleared += step => Console.WriteLine($"Finish line: step {step + 1} cleared, {MoneyTracker.Instance.MoneyEarned} earned");
+            Main.UIModule.MoneyTransfer.TransferComplete += value => Console.WriteLine($"Money: {value} transferred, balance {ItemManager.Instance.GetMoney()}");
             Popsicle.OnJuiceAdded += popsicle => PrintPopsicle(popsicle, $"juice (layers {popsicle.JuiceLevel.Count - 1})");
             Popsicle.OnFreezed += popsicle => PrintPopsicle(popsicle, "frozen");
             Popsicle.OnFruitAdded += popsicle => PrintPopsicle(popsicle, "fruit " + popsicle.Fruit);

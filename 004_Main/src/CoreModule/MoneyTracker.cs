@@ -1,3 +1,5 @@
+using Main.Managers;
+using Main.UIModule;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -26,11 +28,21 @@ namespace Main.CoreModule
         private void OnEnable()
         {
             Player.PopsicleSold += OnPopsicleSold;
+            EndOfLevelManager.OnEolSequenceBegin += OnEolSequenceBegin;
         }
 
         private void OnDisable()
         {
             Player.PopsicleSold -= OnPopsicleSold;
+            EndOfLevelManager.OnEolSequenceBegin -= OnEolSequenceBegin;
+        }
+
+        /// <summary>
+        /// The level's earnings fly to the counter and reach the balance.
+        /// </summary>
+        private void OnEolSequenceBegin()
+        {
+            MoneyTransfer.Instance.TransferMoney(MoneyEarned, MoneyTransferSource.Game);
         }
 
         private void OnCoinCollected()
