@@ -243,7 +243,7 @@ namespace Host
         }
 
         /// <summary>
-        /// The HUD's sale labels and running total, the cash stacks that fly to the counter, and the
+        /// The HUD's sale labels and running total, the cash counter and the stacks that fly to it, and the
         /// level-cleared banner with its "tap to continue".
         /// </summary>
         private static void EndOfLevelScreens()
@@ -258,6 +258,10 @@ namespace Host
             Main.UIModule.MoneyTransfer transfer = SceneObjects.Add("Canvas/MoneyTransfer", typeof(Main.UIModule.MoneyTransfer)).GetComponent<Main.UIModule.MoneyTransfer>();
             SceneObjects.Set(transfer, "localAnchor", SceneObjects.Add("Canvas/MoneyTransfer/Anchor", typeof(RectTransform)).GetComponent<RectTransform>());
             SceneObjects.Set(transfer, "stacks", Enumerable.Range(0, 3).Select(i => SceneObjects.Add($"Canvas/MoneyTransfer/Stack {i}", typeof(Image)).GetComponent<RectTransform>()).ToList());
+            Main.UIModule.Money money = SceneObjects.Add("Canvas/Money", typeof(Main.UIModule.Money)).GetComponent<Main.UIModule.Money>();
+            SceneObjects.Set(money, "content", SceneObjects.Add("Canvas/Money/Content"));
+            SceneObjects.Set(money, "iconTransform", SceneObjects.Add("Canvas/Money/Content/Icon", typeof(Image)).GetComponent<RectTransform>());
+            SceneObjects.Add("Canvas/Money/Content/Text", typeof(TextMeshProUGUI));
             SceneObjects.Add("Player/Multiplier", typeof(Main.UIModule.Multiplier));
             SceneObjects.Set(SceneObjects.Find("Player/Multiplier").GetComponent<Main.UIModule.Multiplier>(), "textMesh", SceneObjects.Add("Player/Multiplier/Label", typeof(TextMeshPro)).GetComponent<TextMeshPro>());
 

@@ -18,6 +18,7 @@ namespace Tests
             Action<Popsicle, int> onSold = (popsicle, multiplier) => multipliers.Add(multiplier);
             Player.PopsicleSold += onSold;
             PlayerPrefs.SetInt("CurrentLevelID", 3);
+            int balance = ItemManager.Instance.GetMoney();
             try
             {
                 Scenes.Register();
@@ -45,6 +46,20 @@ namespace Tests
             Assert.Equal(1f, SceneObjects.Find("Canvas/LevelCleared/Content/Title").transform.localScale.x);
             Program.Play(new[] { "frames 90" });
             Assert.Equal(1f, SceneObjects.Find("Canvas/TapToContinue").GetComponent<CanvasGroup>().alpha);
+            // The earnings fly to the counter: the balance grows by their sum, and the counter counts up to it.
+            Assert.Equal(balance + 100, ItemManager.Instance.GetMoney());
+            Assert.Equal((balance + 100).ToString(), SceneObjects.Find("Canvas/Money/Content/Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        }
+
+        [Fact]
+        public void TheBalanceIsKeptAcrossARestart()
+        {
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString());
+            System.IO.Directory.CreateDirectory(data);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(data, "PlayerPrefs.json"), "{\"CurrentLevelID\": 3, \"Money\": 40}");
+            Dictionary<string, string> environment = new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" };
+            Assert.Contains("Money: 100 transferred, balance 140", HostProcess.Run(environment, "Game", HostProcess.Input("finish.txt")));
+            Assert.Contains("Canvas/Money/Content/Text text=\"140\"", HostProcess.Run(environment, "Game"));
         }
     }
 }

@@ -57,6 +57,8 @@ namespace UnityEngine.UI
     {
         public virtual Color color { get; set; } = Color.white;
 
+        public virtual Material material { get; set; } = new Material();
+
         public RectTransform rectTransform => (RectTransform)this.transform;
     }
 
@@ -77,6 +79,8 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
+        public Sprite sprite { get; set; }
+
         private float fillAmountValue = 1f;
 
         /// <summary>Kept between 0 and 1, as Unity does.</summary>

@@ -30,6 +30,7 @@ namespace Main.CoreModule
             Popsicle.OnToppingAdded += OnPopsicleToppingAdded;
             Popsicle.OnDelivered += OnPopsicleDelivered;
             Popsicle.OnFruitAdded += OnPopsicleFruitAdded;
+            Main.UIModule.Money.CountDisplayedUpdated += OnMoneyCountDisplayedUpdated;
         }
 
         private void OnDisable()
@@ -49,6 +50,7 @@ namespace Main.CoreModule
             Popsicle.OnToppingAdded -= OnPopsicleToppingAdded;
             Popsicle.OnDelivered -= OnPopsicleDelivered;
             Popsicle.OnFruitAdded -= OnPopsicleFruitAdded;
+            Main.UIModule.Money.CountDisplayedUpdated -= OnMoneyCountDisplayedUpdated;
         }
 
         /// <summary>

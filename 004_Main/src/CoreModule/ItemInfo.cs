@@ -1,7 +1,7 @@
 namespace Main.CoreModule
 {
     [System.Serializable]
-    public struct ItemInfo
+    public partial class ItemInfo
     {
         public ItemType ItemType;
         public int Value;

@@ -12,6 +12,8 @@ namespace Main.CoreModule
 
         public static ItemManager Instance { get; } = new ItemManager();
 
+        public event System.Action ItemsModifiedEvent;
+
         public int GetMoney()
         {
             return PlayerPrefs.GetInt(MoneyKey, 0);
@@ -22,6 +24,22 @@ namespace Main.CoreModule
             PlayerPrefs.SetInt(MoneyKey, GetMoney() + amount);
             PlayerPrefs.Save();
             MoneyManager.RaiseMoneyUpdated(GetMoney());
+            ItemsModifiedEvent?.Invoke();
+        }
+
+        /// <summary>
+        /// The item the player uses of its type, kept across starts.
+        /// </summary>
+        public void SetActiveItem(ItemInfo item)
+        {
+            PlayerPrefs.SetInt("Active" + item.ItemType, item.Value);
+            PlayerPrefs.Save();
+            ItemsModifiedEvent?.Invoke();
+        }
+
+        public int GetActiveItem(ItemType itemType)
+        {
+            return PlayerPrefs.GetInt("Active" + itemType, 0);
         }
     }
 }

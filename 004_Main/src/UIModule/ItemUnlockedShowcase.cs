@@ -1,5 +1,6 @@
 using Main.ConfigModule;
 using Main.CoreModule;
+using LionStudios.Suite.Analytics;
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;
@@ -77,7 +78,7 @@ namespace Main.UIModule
             // disabled, but are not quite ready to remove the buttons.
             tryItButton.gameObject.SetActive(false);
             // Chained flows label the skip button "ok", and standalone flows label it "cancel".
-            skipTextMesh.text = chainWithNotificationsPrompt ? Localization.LocalizationManager.GetString("ok") : Localization.LocalizationManager.GetString("cancel");
+            skipTextMesh.text = chainWithNotificationsPrompt ? LionStudios.Localization.Strings.Get("ok") : LionStudios.Localization.Strings.Get("cancel");
 
             StartCoroutine(AnimateButtonsInRoutine());
         }

@@ -62,7 +62,7 @@ namespace Main.UIModule
             errorTextMesh.gameObject.SetActive(isLocked);
 
             if (shineAnimator != null)
-                shineAnimator.StopAnimate();
+                shineAnimator.StopShine();
         }
 
         public void Show()
@@ -121,7 +121,7 @@ namespace Main.UIModule
             yield return new WaitForSeconds(0.5f);
 
             if (shineAnimator != null)
-                shineAnimator.Animate();
+                shineAnimator.StartShine();
             else
                 Debug.LogWarning("[LockableButton.AnimateErrorRoutine] Shine Animator is invalid.");
         }

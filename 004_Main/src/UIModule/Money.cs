@@ -25,6 +25,7 @@ namespace Main.UIModule
 
         void Awake()
         {
+            Instance = this;
         }
 
         void Start()
@@ -35,10 +36,20 @@ namespace Main.UIModule
 
         void OnEnable()
         {
+            MoneyTransfer.TransferComplete += OnTransferComplete;
+            GameController.StateUpdated += OnGameStateUpdated;
+            Store.CoinsSpentViaStore += OnCoinsSpentViaStore;
+            Upgrades.UpgradePurchased += OnUpgradePurchased;
+            OfflineEarnings.OfflineEarningsCollected += OnOfflineEarningsCollected;
         }
 
         void OnDisable()
         {
+            MoneyTransfer.TransferComplete -= OnTransferComplete;
+            GameController.StateUpdated -= OnGameStateUpdated;
+            Store.CoinsSpentViaStore -= OnCoinsSpentViaStore;
+            Upgrades.UpgradePurchased -= OnUpgradePurchased;
+            OfflineEarnings.OfflineEarningsCollected -= OnOfflineEarningsCollected;
         }
 
         /// <summary>
@@ -55,8 +66,15 @@ namespace Main.UIModule
             StartCoroutine(AnimateCounterRoutine());
         }
 
+        /// <summary>
+        /// A level opens on the balance as it stands; only later changes count up.
+        /// </summary>
         void OnGameStateUpdated(GameState gameState)
         {
+            if (gameState == GameState.LevelIntro)
+            {
+                moneyCountDisplayed = PlayerInventory.GetCurrencyBalance(Attribute.CurrencyType.Cash);
+            }
         }
 
         void OnCoinsSpentViaStore(int value)
@@ -79,10 +97,12 @@ namespace Main.UIModule
 
         IEnumerator AnimateCounterRoutine()
         {
-            // Loops until the displayed value equals the cash balance, refreshing text and
-            // notifying listeners every 0.01 s.
+            // Steps the displayed value a tenth of the gap (at least one) toward the cash balance
+            // until they match, refreshing text and notifying listeners every 0.01 s.
             while (PlayerInventory.GetCurrencyBalance(Attribute.CurrencyType.Cash) != moneyCountDisplayed)
             {
+                int gap = PlayerInventory.GetCurrencyBalance(Attribute.CurrencyType.Cash) - moneyCountDisplayed;
+                moneyCountDisplayed += gap / 10 + System.Math.Sign(gap);
                 textMesh.text = GetFormattedMoneyString();
 
                 CountDisplayedUpdated?.Invoke();

@@ -106,15 +106,14 @@ namespace Main.UIModule
             IsOpen = true;
             // Ad callbacks are hooked only while the store is open and unhooked in HideStore;
             // calling ShowStore twice without hiding subscribes twice and fires handlers twice.
-            AdsController.Instance.AdReady += OnRewardedAdCompleted;
-            AdsController.Instance.AdClosed += OnRewardedAdHidden;
+            Trudy.startListeningToAds += OnRewardedAdCompleted;
+            Trudy.endListeningToAds += OnRewardedAdHidden;
 
             content.SetActive(true);
 
-            ShowcaseInfo showcaseInfo = itemUnlockedShowcase.ShowcaseInfo;
             // The blocker stays up while an unlock showcase is still visible, so taps cannot reach
             // the shop under it.
-            if (showcaseInfo == null || !showcaseInfo.isVisible)
+            if (!itemUnlockedShowcase.gameObject.activeInHierarchy)
                 raycastBlockerOverlay.SetActive(false);
             else
                 raycastBlockerOverlay.SetActive(true);
@@ -131,8 +130,8 @@ namespace Main.UIModule
         public void HideStore()
         {
             IsOpen = false;
-            AdsController.Instance.AdReady -= OnRewardedAdCompleted;
-            AdsController.Instance.AdClosed -= OnRewardedAdHidden;
+            Trudy.startListeningToAds -= OnRewardedAdCompleted;
+            Trudy.endListeningToAds -= OnRewardedAdHidden;
 
             // Only fire when the current item differs from the one at open, avoiding a redundant
             // reselect.
@@ -158,7 +157,7 @@ namespace Main.UIModule
             // Switching tabs closes any open unlock showcase so it never shows an item from the
             // other tab.
             if (itemUnlockedShowcase.gameObject.activeInHierarchy)
-                itemUnlockedShowcase.Hide();
+                itemUnlockedShowcase.MaybeLater();
         }
 
         public void ShowHandsMenu()
@@ -172,7 +171,7 @@ namespace Main.UIModule
             popsiclesTabOverlay.SetActive(true);
 
             if (itemUnlockedShowcase.gameObject.activeInHierarchy)
-                itemUnlockedShowcase.Hide();
+                itemUnlockedShowcase.MaybeLater();
         }
 
         public void OnElementSelected(ElementType type, int id)
@@ -200,7 +199,7 @@ namespace Main.UIModule
             // it as owned.
             itemInfo.isLocked = false;
             UpdateUnlockButtons();
-            itemUnlockedShowcase.Show(itemInfo);
+            itemUnlockedShowcase.ShowcaseItem(itemInfo);
         }
 
         private void UpdateUnlockButtons()

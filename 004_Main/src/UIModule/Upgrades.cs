@@ -16,8 +16,8 @@ namespace Main.UIModule
 		/// </summary>
 		public void PurchaseShieldUpgrade()
 		{
-			int upgradeLevel = StateManager.ShieldUpgradeLevel;
-			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.Shield, StateManager.ShieldUpgradeCost, upgradeLevel < 1);
+			int upgradeLevel = UpgradesInfo.Shield;
+			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.Shield, UpgradesUtils.GetUpgradeCost(UpgradesInfo.Shield), upgradeLevel < 1);
 			// The static event is copied to a local before the null check so a handler removed
 			// between check and call cannot cause a null invocation.
 			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
@@ -29,8 +29,8 @@ namespace Main.UIModule
 
 		public void PurchaseOfflineEarningsUpgrade()
 		{
-			int upgradeLevel = StateManager.OfflineEarningsUpgradeLevel;
-			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.OfflineEarnings, StateManager.OfflineEarningsUpgradeCost, upgradeLevel < 1);
+			int upgradeLevel = UpgradesInfo.OfflineEarnings;
+			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.OfflineEarnings, UpgradesUtils.GetUpgradeCost(UpgradesInfo.OfflineEarnings), upgradeLevel < 1);
 			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
 			if (upgradePurchased != null)
 			{
@@ -40,8 +40,8 @@ namespace Main.UIModule
 
 		public void PurchasePopsicleValueUpgrade()
 		{
-			int upgradeLevel = StateManager.PopsicleValueUpgradeLevel;
-			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.PopsicleValue, StateManager.PopsicleValueUpgradeCost, upgradeLevel < 1);
+			int upgradeLevel = UpgradesInfo.PopsicleValue;
+			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.PopsicleValue, UpgradesUtils.GetUpgradeCost(UpgradesInfo.PopsicleValue), upgradeLevel < 1);
 			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
 			if (upgradePurchased != null)
 			{
@@ -61,11 +61,11 @@ namespace Main.UIModule
 		{
 			// Every subscription here has a matching removal in OnDisable; add and remove handlers
 			// in pairs or a hidden shop keeps receiving events.
-			StateManager.GameStateUpdated += this.OnGameStateUpdated;
-			StateManager.OfflineEarningsCollected += this.OnOfflineEarningsCollected;
-			StateManager.CoinsSpentInStore += this.OnCoinsSpentInStore;
-			UiUtils.RewardedAdCompleted += this.OnRewardedAdCompleted;
-			UiUtils.RewardedAdHidden += this.OnRewardedAdHidden;
+			GameController.StateUpdated += this.OnGameStateUpdated;
+			OfflineEarnings.OfflineEarningsCollected += this.OnOfflineEarningsCollected;
+			Store.CoinsSpentViaStore += this.OnCoinsSpentInStore;
+			Trudy.startListeningToAds += this.OnRewardedAdCompleted;
+			Trudy.endListeningToAds += this.OnRewardedAdHidden;
 			// Refreshing on enable covers state changes that happened while the shop was hidden
 			// and unsubscribed.
 			this.UpdateGUI();
@@ -73,11 +73,11 @@ namespace Main.UIModule
 
 		private void OnDisable()
 		{
-			StateManager.GameStateUpdated -= this.OnGameStateUpdated;
-			StateManager.OfflineEarningsCollected -= this.OnOfflineEarningsCollected;
-			StateManager.CoinsSpentInStore -= this.OnCoinsSpentInStore;
-			UiUtils.RewardedAdCompleted -= this.OnRewardedAdCompleted;
-			UiUtils.RewardedAdHidden -= this.OnRewardedAdHidden;
+			GameController.StateUpdated -= this.OnGameStateUpdated;
+			OfflineEarnings.OfflineEarningsCollected -= this.OnOfflineEarningsCollected;
+			Store.CoinsSpentViaStore -= this.OnCoinsSpentInStore;
+			Trudy.startListeningToAds -= this.OnRewardedAdCompleted;
+			Trudy.endListeningToAds -= this.OnRewardedAdHidden;
 		}
 
 		private void OnGameStateUpdated(GameState gameState)
@@ -134,9 +134,9 @@ namespace Main.UIModule
 
 		private void UpdateGUI()
 		{
-			this.shieldUpgrade.SetState(this.GetUpgradeState(StateManager.ShieldUpgradeLevel));
-			this.offlineEarningsUpgrade.SetState(this.GetUpgradeState(StateManager.OfflineEarningsUpgradeLevel));
-			this.popsicleValueUpgrade.SetState(this.GetUpgradeState(StateManager.PopsicleValueUpgradeLevel));
+			this.shieldUpgrade.Setup(this.GetUpgradeState(UpgradesInfo.Shield), UpgradesInfo.Shield, UpgradesUtils.GetShieldDuration(UpgradesInfo.Shield).ToString());
+			this.offlineEarningsUpgrade.Setup(this.GetUpgradeState(UpgradesInfo.OfflineEarnings), UpgradesInfo.OfflineEarnings, UpgradesUtils.GetOfflineEarningsMultiplier(UpgradesInfo.OfflineEarnings).ToString());
+			this.popsicleValueUpgrade.Setup(this.GetUpgradeState(UpgradesInfo.PopsicleValue), UpgradesInfo.PopsicleValue, UpgradesUtils.GetPopsicleValue(UpgradesInfo.PopsicleValue).ToString());
 		}
 
 		/// <summary>

@@ -1,0 +1,8 @@
+namespace Main.CoreModule
+{
+    public enum ItemType
+    {
+        Popsicle,
+        Hand,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Main.CoreModule
+{
+    public enum UpgradeType
+    {
+        Shield,
+        OfflineEarnings,
+        PopsicleValue,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Main.UIModule
+{
+    public class Attribute
+    {
+        public enum CurrencyType
+        {
+            Cash,
+        }
+    }
+}

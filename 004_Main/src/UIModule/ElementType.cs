@@ -1,0 +1,8 @@
+namespace Main.UIModule
+{
+    public enum ElementType
+    {
+        Popsicle,
+        Hand,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Main.UIModule
+{
+    public enum ShowcaseBackground
+    {
+    }
+}

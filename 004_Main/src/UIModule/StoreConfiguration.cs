@@ -1,0 +1,7 @@
+namespace Main.UIModule
+{
+    public class StoreConfiguration
+    {
+        public int Id { get; }
+    }
+}

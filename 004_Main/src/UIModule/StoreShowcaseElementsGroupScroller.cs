@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Main.UIModule
+{
+    public class StoreShowcaseElementsGroupScroller : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Main.UIModule
+{
+    public enum UpgradeState
+    {
+        RewardedVideo,
+        Coins,
+        Maxed,
+    }
+}
