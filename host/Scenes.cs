@@ -243,7 +243,7 @@ namespace Host
         }
 
         /// <summary>
-        /// The HUD's sale labels and running total, the cash counter and the stacks that fly to it, and the
+        /// The HUD's sale and task labels and running total, the cash counter and the stacks that fly to it, and the
         /// level-cleared banner with its "tap to continue".
         /// </summary>
         private static void EndOfLevelScreens()
@@ -255,6 +255,10 @@ namespace Host
             Main.UIModule.PopsiclesSoldSum sum = SceneObjects.Add("Canvas/PopsiclesSoldSum", typeof(Main.UIModule.PopsiclesSoldSum)).GetComponent<Main.UIModule.PopsiclesSoldSum>();
             SceneObjects.Set(sum, "content", SceneObjects.Add("Canvas/PopsiclesSoldSum/Content"));
             SceneObjects.Set(sum, "textMesh", SceneObjects.Add("Canvas/PopsiclesSoldSum/Content/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            Main.UIModule.MoneyForTasks tasks = SceneObjects.Add("Canvas/MoneyForTasks", typeof(Main.UIModule.MoneyForTasks)).GetComponent<Main.UIModule.MoneyForTasks>();
+            SceneObjects.Set(tasks, "canvasRectTransform", SceneObjects.Find("Canvas").GetComponent<RectTransform>());
+            SceneObjects.Set(tasks, "textMeshes", Enumerable.Range(0, 3).Select(i => SceneObjects.Add($"Canvas/MoneyForTasks/Label {i}", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>()).ToList());
+            Enumerable.Range(0, 3).ToList().ForEach(i => SceneObjects.Find($"Canvas/MoneyForTasks/Label {i}").SetActive(false));
             Main.UIModule.MoneyTransfer transfer = SceneObjects.Add("Canvas/MoneyTransfer", typeof(Main.UIModule.MoneyTransfer)).GetComponent<Main.UIModule.MoneyTransfer>();
             SceneObjects.Set(transfer, "localAnchor", SceneObjects.Add("Canvas/MoneyTransfer/Anchor", typeof(RectTransform)).GetComponent<RectTransform>());
             SceneObjects.Set(transfer, "stacks", Enumerable.Range(0, 3).Select(i => SceneObjects.Add($"Canvas/MoneyTransfer/Stack {i}", typeof(Image)).GetComponent<RectTransform>()).ToList());

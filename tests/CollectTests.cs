@@ -17,6 +17,8 @@ namespace Tests
                 screens[0].Split('\n').Concat(screens[1].Split('\n')).Where(line => line.StartsWith("Collected")));
             Assert.Contains("Player/Content/Popsicle/IceCreamCone 1 pos=(0.00, 1.50, 19.40)\nPlayer/Content/Popsicle/IceCreamCone 1/Cream pos=(0.00, 1.50, 19.40)\n"
                 + "Player/Content/Popsicle/FrozenYogurt Strawberries pos=(0.00, 2.50, 19.40)\nPlayer/Content/Popsicle/FrozenYogurt Mangoes pos=(0.00, 3.50, 19.40)", screens[2]);
+            // The mold collected earns its task money, counted up over its label.
+            Assert.Contains("Canvas/MoneyForTasks/Label 0 text=\"+1\"", screens[2]);
             // Pulled by the magnet: the mold off the lane, then the molds of the track and the rotator.
             Assert.Contains("Player/MoldTarget/CollectableMold(Clone) pos=(-2.25, 1.06, 20.07)", screens[2]);
             Assert.Equal(6, screens[3].Split('\n').Count(line => line.StartsWith("Player/Content/Popsicle pos=")));

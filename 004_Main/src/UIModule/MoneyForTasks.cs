@@ -28,7 +28,9 @@ namespace Main.UIModule
 			TextureAdded,
 		}
 
+		[SerializeField]
 		private RectTransform canvasRectTransform;
+		[SerializeField]
 		private List<TextMeshProUGUI> textMeshes;
 		
 		private List<Task> tasks = new();
@@ -47,24 +49,24 @@ namespace Main.UIModule
 		{
 			// Handlers are added here and removed in OnDisable, so a disabled instance receives no
 			// events and is not kept alive by the static events.
-			Popsicle.Event.OnFilledWithJuice += OnPopsicleFilledWithJuice;
-			Popsicle.Event.OnFrozen += OnPopsicleFrozen;
-			Popsicle.Event.OnToppingAdded += OnToppingAdded;
-			Popsicle.Event.OnSauceAdded += OnSauceAdded;
-			Popsicle.Event.OnFruitsAdded += OnFruitAdded;
-			Popsicle.Event.OnBombTextureSet += OnBombTextureAdded;
-			CollectableMold.Event.OnCollected += OnMoldCollected;
+			Popsicle.OnJuiceAdded += OnPopsicleFilledWithJuice;
+			Popsicle.OnFreezed += OnPopsicleFrozen;
+			Popsicle.OnToppingAdded += OnToppingAdded;
+			Popsicle.OnSauceAdded += OnSauceAdded;
+			Popsicle.OnFruitAdded += OnFruitAdded;
+			Popsicle.OnBombTextureAdded += OnBombTextureAdded;
+			CollectableMold.Collected += OnMoldCollected;
 		}
 
 		private void OnDisable()
 		{
-			Popsicle.Event.OnFilledWithJuice -= OnPopsicleFilledWithJuice;
-			Popsicle.Event.OnFrozen -= OnPopsicleFrozen;
-			Popsicle.Event.OnToppingAdded -= OnToppingAdded;
-			Popsicle.Event.OnSauceAdded -= OnSauceAdded;
-			Popsicle.Event.OnFruitsAdded -= OnFruitAdded;
-			Popsicle.Event.OnBombTextureSet -= OnBombTextureAdded;
-			CollectableMold.Event.OnCollected -= OnMoldCollected;			
+			Popsicle.OnJuiceAdded -= OnPopsicleFilledWithJuice;
+			Popsicle.OnFreezed -= OnPopsicleFrozen;
+			Popsicle.OnToppingAdded -= OnToppingAdded;
+			Popsicle.OnSauceAdded -= OnSauceAdded;
+			Popsicle.OnFruitAdded -= OnFruitAdded;
+			Popsicle.OnBombTextureAdded -= OnBombTextureAdded;
+			CollectableMold.Collected -= OnMoldCollected;			
 		}
 
 		private void OnPopsicleFilledWithJuice(Popsicle popsicle)
@@ -130,12 +132,11 @@ namespace Main.UIModule
 		}
 
 		/// <summary>
-		/// Only the first task in the list is ever refreshed, and tasks are never removed here, so
-		/// later labels keep the text set when they were spawned.
+		/// Every task's label is refreshed; tasks are never removed here.
 		/// </summary>
 		private void Update()
 		{
-			if (this.tasks.TryGetFirst(out var task))
+			foreach (Task task in this.tasks)
 			{
 				float money;
 				float deltaTime = Time.time - task.TimeStamp;
