@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Main.CoreModule
 {
     /// <summary>
-    /// Price label; LateUpdate currently does nothing.
+    /// Price label: the worth of the player's stack.
     /// </summary>
     public class PriceTag : MonoBehaviour
     {
