@@ -36,6 +36,7 @@ namespace Host
                 Console.Error.WriteLine("host: " + e.Message);
                 return 1;
             }
+            Engine.Quit();
             Console.Write(Dump());
             return 0;
         }

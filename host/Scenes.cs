@@ -157,6 +157,7 @@ namespace Host
                 SceneObjects.Add("Canvas/Level/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             SceneObjects.Add("Canvas/SlideToPlay", typeof(Image), typeof(Main.UIModule.SlideToPlay));
             EndOfLevelScreens();
+            OfflineEarningsScreen();
             SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
             SceneObjects.Set(gameUI.GetComponent<GameUI>(), "biteMeText", SceneObjects.Add("Canvas/GameUI/BiteMe", typeof(Text)));
@@ -282,6 +283,17 @@ namespace Host
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "speed", 200f);
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "minScale", Vector3.one * 0.9f);
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "maxScale", Vector3.one * 1.1f);
+        }
+
+        /// <summary>The prompt with the coins earned while away, and its claim button.</summary>
+        private static void OfflineEarningsScreen()
+        {
+            OfflineEarnings offline = SceneObjects.Add("Canvas/OfflineEarnings", typeof(OfflineEarnings)).GetComponent<OfflineEarnings>();
+            SceneObjects.Set(offline, "content", SceneObjects.Add("Canvas/OfflineEarnings/Content"));
+            SceneObjects.Set(offline, "earningsOutlineTextMesh", SceneObjects.Add("Canvas/OfflineEarnings/Content/Outline", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(offline, "earningsTextMesh", SceneObjects.Add("Canvas/OfflineEarnings/Content/Earnings", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(offline, "coinTransform", SceneObjects.Add("Canvas/OfflineEarnings/Content/Coin", typeof(Image)).GetComponent<RectTransform>());
+            SceneObjects.Add("Canvas/OfflineEarnings/Content/Claim", typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(offline.ClaimEarnings);
         }
 
         /// <summary>A popsicle's change, with the popsicle's place in the stack (1 nearest the hand).</summary>

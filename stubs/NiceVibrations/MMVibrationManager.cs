@@ -6,6 +6,7 @@ namespace MoreMountains.NiceVibrations
     public enum HapticTypes
     {
         MediumImpact,
+        Success,
     }
 
     public static class MMVibrationManager

@@ -25,6 +25,12 @@ namespace UnityEngine
         /// <summary>Every live GameObject, in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects => gameObjects;
 
+        /// <summary>The player quitting: each behaviour hears OnApplicationQuit.</summary>
+        public static void Quit()
+        {
+            Behaviours().ToList().ForEach(b => Call(b, "OnApplicationQuit"));
+        }
+
         /// <summary>One frame of dt unscaled seconds: Start, Update, coroutines, LateUpdate, end of frame, destroys.</summary>
         public static void Frame(float dt = 1f / 60f)
         {

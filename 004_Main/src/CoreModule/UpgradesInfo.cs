@@ -10,11 +10,15 @@ namespace Main.CoreModule {
         /// can produce a fresh object.
         /// </summary>
         private static class BinarySerializer {
+            private static readonly System.Text.Json.JsonSerializerOptions Options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
+
             public static void Write<T>(string filePath, T objectToWrite) {
+                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(filePath));
+                File.WriteAllText(filePath, System.Text.Json.JsonSerializer.Serialize(objectToWrite, Options));
             }
             
             public static T Read<T>(string filePath) where T : new() {
-                return default;
+                return File.Exists(filePath) ? System.Text.Json.JsonSerializer.Deserialize<T>(File.ReadAllText(filePath), Options) : new T();
             }
         }
         
@@ -35,7 +39,7 @@ namespace Main.CoreModule {
             public bool OfflineEarningsEnabled;
         }
     
-        private static string Path => null;
+        private static string Path => System.IO.Path.Combine(Application.persistentDataPath, "upgrades.json");
 
         /// <summary>
         /// Each static property is a read or write of the saved record rather than a field held in
@@ -43,46 +47,61 @@ namespace Main.CoreModule {
         /// </summary>
         public static int Shield {
             get {
-                var upgradeData = default(int);
-                return upgradeData;
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                return upgradeData.Shield;
             }
             set {
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                upgradeData.Shield = value;
+                BinarySerializer.Write(Path, upgradeData);
             }
         }
 
         public static int OfflineEarnings {
             get {
-                var upgradeData = default(int);
-                return upgradeData;
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                return upgradeData.OfflineEarnings;
             }
             set {
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                upgradeData.OfflineEarnings = value;
+                BinarySerializer.Write(Path, upgradeData);
             }
         }
 
         public static int PopsicleValue {
             get {
-                var upgradeData = default(int);
-                return upgradeData;
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                return upgradeData.PopsicleValue;
             }
             set {
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                upgradeData.PopsicleValue = value;
+                BinarySerializer.Write(Path, upgradeData);
             }
         }
 
         public static DateTime OfflineEarningsTimeStamp {
             get {
-                var upgradeData = default(DateTime);
-                return upgradeData;
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                return upgradeData.OfflineEarningsTimeStamp;
             }
             set {
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                upgradeData.OfflineEarningsTimeStamp = value;
+                BinarySerializer.Write(Path, upgradeData);
             }
         }
 
         public static bool OfflineEarningsEnabled {
             get {
-                var upgradeData = default(bool);
-                return upgradeData;
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                return upgradeData.OfflineEarningsEnabled;
             }
             set {
+                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                upgradeData.OfflineEarningsEnabled = value;
+                BinarySerializer.Write(Path, upgradeData);
             }
         }
     }

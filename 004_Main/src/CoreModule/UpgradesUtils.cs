@@ -3,20 +3,26 @@ namespace Main.CoreModule {
     /// Maps an upgrade level to its effect and its cost.
     /// </summary>
     public static class UpgradesUtils {
+        /// <summary>
+        /// Seconds of shield at the start of a run: none before the first upgrade.
+        /// </summary>
         public static float GetShieldDuration(int level) {
-            return default;
+            return 2f * level;
         }
 
+        /// <summary>
+        /// Coins earned for each whole minute away.
+        /// </summary>
         public static int GetOfflineEarningsMultiplier(int level) {
-            return default;
+            return level + 1;
         }
 
         public static float GetPopsicleValue(int level) {
-            return default;
+            return 1f + 0.5f * level;
         }
 
         public static int GetUpgradeCost(int level) {
-            return default;
+            return 100 * (level + 1);
         }
     }
 }
