@@ -40,6 +40,9 @@ namespace Host
             PowerUpDispenser.PowerUpCollected += powerUp => Console.WriteLine("Collected: power-up " + powerUp);
             Player.PopsicleSold += (popsicle, multiplier) => Console.WriteLine($"Sold: a popsicle worth {popsicle.Setting.Money} at x{multiplier}");
             Player.FinishLineStepCleared += step => Console.WriteLine($"Finish line: step {step + 1} cleared, {MoneyTracker.Instance.MoneyEarned} earned");
+            Main.UIModule.Fail.ReviveClaimed += () => Console.WriteLine("Fail: revive claimed");
+            Main.UIModule.Fail.ReviveSkipped += () => Console.WriteLine("Fail: revive skipped");
+            Main.UIModule.Fail.Retry += () => Console.WriteLine("Fail: retry");
             Main.UIModule.MoneyTransfer.TransferComplete += value => Console.WriteLine($"Money: {value} transferred, balance {ItemManager.Instance.GetMoney()}");
             Popsicle.OnJuiceAdded += popsicle => PrintPopsicle(popsicle, $"juice (layers {popsicle.JuiceLevel.Count - 1})");
             Popsicle.OnFreezed += popsicle => PrintPopsicle(popsicle, "frozen");
@@ -158,6 +161,7 @@ namespace Host
             SceneObjects.Add("Canvas/SlideToPlay", typeof(Image), typeof(Main.UIModule.SlideToPlay));
             EndOfLevelScreens();
             OfflineEarningsScreen();
+            FailScreen();
             SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
             SceneObjects.Set(gameUI.GetComponent<GameUI>(), "biteMeText", SceneObjects.Add("Canvas/GameUI/BiteMe", typeof(Text)));
@@ -283,6 +287,29 @@ namespace Host
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "speed", 200f);
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "minScale", Vector3.one * 0.9f);
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "maxScale", Vector3.one * 1.1f);
+        }
+
+        /// <summary>The main screen, and the fail screen (hidden until a loss) with its revive and pass buttons.</summary>
+        private static void FailScreen()
+        {
+            SceneObjects.Add("Canvas/MainUI", typeof(Main.UIModule.MainUI));
+            Main.UIModule.Fail fail = SceneObjects.Add("Canvas/Fail", typeof(Main.UIModule.Fail)).GetComponent<Main.UIModule.Fail>();
+            SceneObjects.Set(fail, "content", SceneObjects.Add("Canvas/Fail/Content"));
+            SceneObjects.Set(fail, "backgroundCanvasGroup", SceneObjects.Add("Canvas/Fail/Content/Background", typeof(Image), typeof(CanvasGroup)).GetComponent<CanvasGroup>());
+            SceneObjects.Set(fail, "reviveContent", SceneObjects.Add("Canvas/Fail/Content/Revive", typeof(CanvasGroup)));
+            SceneObjects.Set(fail, "reviveContentCanvasGroup", SceneObjects.Find("Canvas/Fail/Content/Revive").GetComponent<CanvasGroup>());
+            SceneObjects.Set(fail, "heartTransform", SceneObjects.Add("Canvas/Fail/Content/Revive/Heart", typeof(Image)).transform);
+            SceneObjects.Set(fail, "fillImage", SceneObjects.Add("Canvas/Fail/Content/Revive/Heart/Fill", typeof(Image)).GetComponent<Image>());
+            SceneObjects.Set(fail, "reviveTextMeshOutline", SceneObjects.Add("Canvas/Fail/Content/Revive/Outline", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(fail, "reviveTextMesh", SceneObjects.Add("Canvas/Fail/Content/Revive/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(fail, "getAllYourPopsicles", SceneObjects.Add("Canvas/Fail/Content/Revive/GetAllYourPopsicles", typeof(TextMeshProUGUI)));
+            SceneObjects.Set(fail, "reviveButton", SceneObjects.Add("Canvas/Fail/Content/Revive/ReviveButton", typeof(Image), typeof(CanvasGroup), typeof(Button)));
+            SceneObjects.Set(fail, "reviveButtonCanvasGroup", SceneObjects.Find("Canvas/Fail/Content/Revive/ReviveButton").GetComponent<CanvasGroup>());
+            SceneObjects.Find("Canvas/Fail/Content/Revive/ReviveButton").GetComponent<Button>().onClick.AddListener(fail.Revive);
+            SceneObjects.Set(fail, "passButton", SceneObjects.Add("Canvas/Fail/Content/PassButton", typeof(Image), typeof(CanvasGroup), typeof(Button)));
+            SceneObjects.Set(fail, "passButtonCanvasGroup", SceneObjects.Find("Canvas/Fail/Content/PassButton").GetComponent<CanvasGroup>());
+            SceneObjects.Find("Canvas/Fail/Content/PassButton").GetComponent<Button>().onClick.AddListener(fail.Pass);
+            fail.gameObject.SetActive(false);
         }
 
         /// <summary>The prompt with the coins earned while away, and its claim button.</summary>

@@ -37,7 +37,9 @@ namespace Tests
             Program.Play(new[] { "touch 540 900", "frames 1", "release", "frames 1" });
             Assert.Equal(GameState.Gameplay, GameController.Instance.State);
             Player.StateUpdated(PlayerState.Dead);
-            Assert.Equal(GameState.Lose, GameController.Instance.State);
+            // Lost, the level can be retried.
+            Assert.Equal(GameState.Retryable, GameController.Instance.State);
+            Assert.True(SceneObjects.Find("Canvas/Fail").activeSelf);
         }
 
         [Fact]

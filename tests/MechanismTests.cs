@@ -80,7 +80,7 @@ namespace Tests
             Program.Play(new[] { "frames 1" });
             Assert.Equal(0, Player.Instance.Length);
             Assert.Equal(PlayerState.Dead, Player.Instance.State);
-            Assert.Equal(GameState.Lose, GameController.Instance.State);
+            Assert.Equal(GameState.Retryable, GameController.Instance.State);
             Program.Play(new[] { "frames 30" });
             Assert.True(Player.Instance.IsFalling && Player.Instance.transform.position.y < -1f);
 
@@ -92,7 +92,7 @@ namespace Tests
             Program.Play(new[] { "frames 20" });
             Popsicle.OnSquashed -= onSquashed;
             Assert.Equal(1, squashed);
-            Assert.Equal(GameState.Lose, GameController.Instance.State);
+            Assert.Equal(GameState.Retryable, GameController.Instance.State);
 
             Run();
             int errors = RateManager.Instance.PlayerErrors;

@@ -1,6 +1,11 @@
-// Stand-in for the LionStudios suite's analytics (LionStudios.Suite.Analytics): each event is logged.
+// Stand-in for the LionStudios suite's analytics (LionStudios.Suite.Analytics, LionStudios.SDK.Analytics): each event is logged; consent is read from the suite's privacy record.
 namespace LionStudios.Suite.Analytics
 {
+    public enum AdAnalyticSenderCause
+    {
+        EndOfLevelDefeat,
+    }
+
     public static class LionAnalytics
     {
         public static void NewStarGameEvent(string name, string value)
@@ -30,6 +35,28 @@ namespace LionStudios.Suite.Analytics
             {
                 return key;
             }
+        }
+    }
+}
+
+namespace LionStudios.SDK
+{
+    public static class Analytics
+    {
+        /// <summary>
+        /// Where consent rules do not apply ($GAME_GDPR_APPLIES false), consent is not needed; otherwise it is the
+        /// analytics consent the player gave, as the suite keeps it (its privacy record under GAME_DATA_DIR).
+        /// </summary>
+        public static bool HasConsent()
+        {
+            if (System.Environment.GetEnvironmentVariable("GAME_GDPR_APPLIES") == "false")
+            {
+                return true;
+            }
+            string record = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "GDPRPersistentData.json");
+            return System.IO.File.Exists(record)
+                && System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(record)).RootElement.TryGetProperty("analytics", out System.Text.Json.JsonElement analytics)
+                && analytics.GetBoolean();
         }
     }
 }

@@ -182,6 +182,11 @@ namespace UnityEngine
             return Engine.gameObjects.Where(go => !go.destroyed && go.activeInHierarchy).SelectMany(go => go.LiveComponents.OfType<T>()).ToArray();
         }
 
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object
+        {
+            return includeInactive ? Engine.gameObjects.Where(go => !go.destroyed).Select(go => go.GetComponent<T>()).FirstOrDefault(found => found != null) : FindObjectOfType<T>();
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in Engine.gameObjects.ToArray())

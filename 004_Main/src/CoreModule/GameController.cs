@@ -70,7 +70,10 @@ namespace Main.CoreModule
             }
             if (playerState == PlayerState.Dead)
             {
+                // The loss shows the fail screen, and the level can then be retried.
                 SetState(GameState.Lose);
+                UIStackManager.PushUI<Fail>();
+                SetState(GameState.Retryable);
             }
             else if (playerState == PlayerState.Waiting)
             {

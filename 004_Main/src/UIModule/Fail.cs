@@ -77,7 +77,7 @@ namespace Main.UIModule
 
             if (Trudy.IsStorageDeserialized)
             {
-                Trudy.RequestAndShowAds(LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat);
+                MAXHandler.Instance.ShowAd(LionAdType.Rewarded, LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat.ToString());
             }
             else
             {
@@ -87,9 +87,16 @@ namespace Main.UIModule
             reviveExpired = false;
         }
 
+        /// <summary>
+        /// Passing settles the revive offer, so no rewarded ad is awaited and the interstitial's
+        /// close retries the level.
+        /// </summary>
         public void Pass()
         {
-            Trudy.ForceInterstitialAd(LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat);
+            rewardedAdCompleted = true;
+            rewardedAdHidden = true;
+            ReviveSkipped?.Invoke();
+            MAXHandler.Instance.ShowAd(LionAdType.Interstitial, LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat.ToString());
         }
 
         #endregion
@@ -112,7 +119,7 @@ namespace Main.UIModule
 
             // Without a loaded rewarded ad or more-time support the revive button is hidden and
             // the panel is shrunk vertically to 0.75.
-            if (!Trudy.HasRewardedAd() || !OfflineManager.MoreTimeCapable)
+            if (!MAXHandler.Instance.IsAdReady(LionAdType.Rewarded) || !OfflineManager.MoreTimeCapable)
             {
                 reviveButton.SetActive(false);
                 reviveContent.transform.localScale = new Vector3(1f, 0.75f, 1f);
@@ -130,12 +137,12 @@ namespace Main.UIModule
             // screen keeps reacting to ad callbacks.
             Trudy.startListeningToAds += OnRewardedAdCompleted;
             Trudy.endListeningToAds += OnRewardedAdHidden;
-            Trudy.StartListeningToInterstitialAds += OnInterstitialAdCompleted;
             Trudy.StopListeningToInterstitialAds += OnInterstitialAdHidden;
+            GameController.StateUpdated += OnGameStateUpdated;
 
-            // Outside the Lose state all ad flags start satisfied and retry is armed; in Lose the
-            // flags reset and hasBeenTriggered blocks RetryLevel until something clears it.
-            if (GameStateManager.CurrentState != GameState.Lose)
+            // Outside the Lose state all ad flags start satisfied; in Lose the flags reset. Retry is
+            // armed on every showing.
+            if (GameController.Instance.State != GameState.Lose)
             {
                 rewardedAdHidden = true;
                 interstitialAdHidden = true;
@@ -147,7 +154,7 @@ namespace Main.UIModule
                 rewardedAdHidden = false;
                 interstitialAdHidden = false;
                 rewardedAdCompleted = false;
-                hasBeenTriggered = true;
+                hasBeenTriggered = false;
             }
         }
 
@@ -155,8 +162,8 @@ namespace Main.UIModule
         {
             Trudy.startListeningToAds -= OnRewardedAdCompleted;
             Trudy.endListeningToAds -= OnRewardedAdHidden;
-            Trudy.StartListeningToInterstitialAds -= OnInterstitialAdCompleted;
             Trudy.StopListeningToInterstitialAds -= OnInterstitialAdHidden;
+            GameController.StateUpdated -= OnGameStateUpdated;
         }
 
         void OnRewardedAdCompleted()
@@ -181,12 +188,11 @@ namespace Main.UIModule
         {
             processingRewardedAdsCallbacks = true;
 
-            // If an interstitial is still marked open, closing the rewarded ad is routed through
-            // the interstitial close path instead of setting rewardedAdHidden.
-            if (!interstitialAdHidden)
-                OnInterstitialAdHidden();
-            else
-                rewardedAdHidden = true;
+            // Closing the rewarded ad marks it closed; with the reward already granted, the revive
+            // completes now.
+            rewardedAdHidden = true;
+            if (rewardedAdCompleted)
+                OnRewardedAdCompleted();
 
             processingRewardedAdsCallbacks = false;
         }
@@ -234,19 +240,18 @@ namespace Main.UIModule
                 Retry?.Invoke();
 
                 // The state change and restart wait until the game reports Retryable.
-                Utilities.WaitForUnityActionThenPerformAction(() => GameState.Retryable == GameStateManager.CurrentState, () =>
+                Utilities.WaitForUnityActionThenPerformAction(() => GameState.Retryable == GameController.Instance.State, () =>
                 {
-                    GameStateManager.UpdateCurrentState(GameState.Gameplay);
+                    GameController.Instance.SetState(GameState.Gameplay);
 
-                    // With no progress made a lighter internal retry is used; otherwise the level
-                    // restarts keeping statistics.
+                    // With or without progress made, the level loads again.
                     if (Main.CoreModule.Progress.ProgressPercent <= 0)
                     {
-                        Main.CoreModule.Progress.RetryInternal();
+                        AppController.LoadLevel();
                     }
                     else 
                     {
-                        Main.CoreModule.Progress.Restart(clearStatistics: false, invokeEvents: true);
+                        AppController.LoadLevel();
                     }
 
                     // Pops this screen before pushing the main UI, then starts play straight away.
@@ -266,7 +271,7 @@ namespace Main.UIModule
 
             OfflineManager.InitializeMoreTimeTimer();
 
-            Trudy.RequestAndShowAds(LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat);
+            MAXHandler.Instance.ShowAd(LionAdType.Rewarded, LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat.ToString());
         }
 
         IEnumerator AnimateBackgroundInRoutine()
