@@ -312,7 +312,7 @@ namespace Host
             fail.gameObject.SetActive(false);
         }
 
-        /// <summary>The prompt with the coins earned while away, and its claim button.</summary>
+        /// <summary>The prompt with the coins earned while away, and its claim button; the timed free reward.</summary>
         private static void OfflineEarningsScreen()
         {
             OfflineEarnings offline = SceneObjects.Add("Canvas/OfflineEarnings", typeof(OfflineEarnings)).GetComponent<OfflineEarnings>();
@@ -321,6 +321,9 @@ namespace Host
             SceneObjects.Set(offline, "earningsTextMesh", SceneObjects.Add("Canvas/OfflineEarnings/Content/Earnings", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             SceneObjects.Set(offline, "coinTransform", SceneObjects.Add("Canvas/OfflineEarnings/Content/Coin", typeof(Image)).GetComponent<RectTransform>());
             SceneObjects.Add("Canvas/OfflineEarnings/Content/Claim", typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(offline.ClaimEarnings);
+
+            // The store's free reward comes every ten minutes.
+            SceneObjects.Set(SceneObjects.Add("TimedReward", typeof(TimedReward)).GetComponent<TimedReward>(), "rewardTimerInSeconds", 600);
         }
 
         /// <summary>A popsicle's change, with the popsicle's place in the stack (1 nearest the hand).</summary>

@@ -39,5 +39,45 @@ namespace Tests
                 File.Delete(upgrades);
             }
         }
+    
+        [Fact]
+        public void TheFreeRewardIsReadyAfterItsTimeAndAClaimRestartsItsTimerFromNow()
+        {
+            RewardsInfo.TimedRewardTimeStamp = DateTime.UtcNow.AddSeconds(-590);
+            int ready = 0;
+            int claimed = 0;
+            Action onReady = () => ready++;
+            Action onClaimed = () => claimed++;
+            TimedReward.RewardReady += onReady;
+            TimedReward.RewardClaimed += onClaimed;
+            try
+            {
+                Scenes.Register();
+                SceneManager.LoadScene("Game");
+                Program.Play(new[] { "frames 2" });
+                Assert.False(TimedReward.Instance.IsRewardReady());
+                Assert.InRange(TimedReward.Instance.SecondsUntilReward, 9, 10);
+                // Not ready, an unlock by ad is no claim.
+                Main.UIModule.Store.RandomItemUnlockedWithRV(new ItemInfo(ItemType.Popsicle, 1));
+                Assert.Equal(0, claimed);
+
+                RewardsInfo.TimedRewardTimeStamp = DateTime.UtcNow.AddSeconds(-600);
+                SceneManager.LoadScene("Game");
+                Program.Play(new[] { "frames 2" });
+                Assert.True(TimedReward.Instance.IsRewardReady());
+                Assert.Equal(1, ready);
+                Main.UIModule.Store.RandomItemUnlockedWithRV(new ItemInfo(ItemType.Popsicle, 1));
+                Program.Play(new[] { "frames 2" });
+                Assert.Equal(1, claimed);
+                Assert.False(TimedReward.Instance.IsRewardReady());
+                Assert.InRange(TimedReward.Instance.SecondsUntilReward, 599, 600);
+                Assert.InRange((DateTime.UtcNow - RewardsInfo.TimedRewardTimeStamp).TotalSeconds, 0, 1);
+            }
+            finally
+            {
+                TimedReward.RewardReady -= onReady;
+                TimedReward.RewardClaimed -= onClaimed;
+            }
+        }
     }
 }

@@ -28,6 +28,21 @@ namespace UnityEngine
             Values[key] = value;
         }
 
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return Values.TryGetValue(key, out JToken value) ? value.Value<string>() : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            Values[key] = value;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Values.ContainsKey(key);
+        }
+
         /// <summary>Writes the values to the file.</summary>
         public static void Save()
         {

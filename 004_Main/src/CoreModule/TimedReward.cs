@@ -1,4 +1,5 @@
 using System;
+using Main.UIModule;
 using UnityEngine;
 using static TimeUtils;
 
@@ -16,29 +17,47 @@ namespace Main.CoreModule {
 
         private DateTime rewardTimeStamp;
         private bool rewardReady;
+        [SerializeField]
         private int rewardTimerInSeconds;
 
         public int SecondsUntilReward { get; private set; }
 
         public bool IsRewardReady() {
-            return default;
+            return rewardReady;
         }
         
         private void Awake() {
             if (Instance == null) Instance = this;
+            rewardTimeStamp = RewardsInfo.TimedRewardTimeStamp;
         }
 
         private void OnEnable() {
+            TimerTriggered += OnTimerTriggered;
+            Store.RandomItemUnlockedWithRV += OnTimedRewardClaimed;
         }
 
         private void OnDisable() {
+            TimerTriggered -= OnTimerTriggered;
+            Store.RandomItemUnlockedWithRV -= OnTimedRewardClaimed;
         }
 
         /// <summary>
-        /// Claiming restarts the timer from the stored timestamp, not from the claim time.
+        /// The free reward is taken as the store's rewarded unlock while it is ready; claiming
+        /// restarts the timer from the claim time.
         /// </summary>
         private void OnTimedRewardClaimed(ItemInfo itemInfo) {
-            StartTimer(rewardTimeStamp);
+            if (!rewardReady) return;
+            StartTimer(DateTime.UtcNow);
+            RewardClaimed?.Invoke();
+        }
+
+        /// <summary>
+        /// The countdown starts again from the time the timer was started, kept across restarts.
+        /// </summary>
+        private void OnTimerTriggered(DateTime timeStamp) {
+            rewardTimeStamp = timeStamp;
+            RewardsInfo.TimedRewardTimeStamp = timeStamp;
+            rewardReady = false;
         }
 
         private void Update() {
@@ -47,6 +66,11 @@ namespace Main.CoreModule {
         }
 
         private void UpdateSecondsUntilReward() {
+            SecondsUntilReward = Math.Max(0, rewardTimerInSeconds - (int)(DateTime.UtcNow - rewardTimeStamp).TotalSeconds);
+            if (SecondsUntilReward == 0) {
+                rewardReady = true;
+                RewardReady?.Invoke();
+            }
         }
     }
 }
