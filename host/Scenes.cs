@@ -40,6 +40,8 @@ namespace Host
             PowerUpDispenser.PowerUpCollected += powerUp => Console.WriteLine("Collected: power-up " + powerUp);
             Player.PopsicleSold += (popsicle, multiplier) => Console.WriteLine($"Sold: a popsicle worth {popsicle.Setting.Money} at x{multiplier}");
             Player.FinishLineStepCleared += step => Console.WriteLine($"Finish line: step {step + 1} cleared, {MoneyTracker.Instance.MoneyEarned} earned");
+            GoldLevelTV.Clicked += () => Console.WriteLine("Gold level TV: clicked");
+            LevelMapper.LevelUnpacked += () => Console.WriteLine($"Level unpacked: {AppController.LoadedLevelType}");
             Main.UIModule.Fail.ReviveClaimed += () => Console.WriteLine("Fail: revive claimed");
             Main.UIModule.Fail.ReviveSkipped += () => Console.WriteLine("Fail: revive skipped");
             Main.UIModule.Fail.Retry += () => Console.WriteLine("Fail: retry");
@@ -162,6 +164,7 @@ namespace Host
             EndOfLevelScreens();
             OfflineEarningsScreen();
             FailScreen();
+            GoldLevelTVOffer();
             SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
             SceneObjects.Set(gameUI.GetComponent<GameUI>(), "biteMeText", SceneObjects.Add("Canvas/GameUI/BiteMe", typeof(Text)));
@@ -287,6 +290,21 @@ namespace Host
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "speed", 200f);
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "minScale", Vector3.one * 0.9f);
             SceneObjects.Set(tap.GetComponent<Main.UIModule.SineWaveScaleAnimator>(), "maxScale", Vector3.one * 1.1f);
+        }
+
+        /// <summary>The TV beside the runway that offers the gold level for a rewarded ad: blank art, its video unplayed.</summary>
+        private static void GoldLevelTVOffer()
+        {
+            GoldLevelTV tv = SceneObjects.Add("GoldLevelTV", typeof(GoldLevelTV)).GetComponent<GoldLevelTV>();
+            tv.transform.position = new Vector3(2.5f, 1.5f, 12f);
+            GameObject content = SceneObjects.Add("GoldLevelTV/Content", typeof(BoxCollider), typeof(UnityEngine.Video.VideoPlayer));
+            content.GetComponent<BoxCollider>().size = new Vector3(2f, 1.5f, 0.5f);
+            SceneObjects.Set(tv, "content", content);
+            SceneObjects.Set(tv, "contentTransform", content.transform);
+            SceneObjects.Set(tv, "collider", content.GetComponent<BoxCollider>());
+            SceneObjects.Set(tv, "videoPlayer", content.GetComponent<UnityEngine.Video.VideoPlayer>());
+            SceneObjects.Set(tv, "amplitude", 0.2f);
+            SceneObjects.Set(tv, "rotationAmplitude", 5f);
         }
 
         /// <summary>The main screen, and the fail screen (hidden until a loss) with its revive and pass buttons.</summary>

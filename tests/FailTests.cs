@@ -41,7 +41,8 @@ namespace Tests
         {
             string output = Lose("lose-pass.txt")[0];
             Assert.Contains("Fail: revive skipped\nLog: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_INTERSTITIAL_AD_UNIT_ID", output);
-            Assert.Contains("interstitial ad closed (placement 'EndOfLevelDefeat', level )\nFail: retry", output);
+            Assert.Contains("Log: MAXHandler: interstitial ad displayed\nFail: retry", output);
+            Assert.Contains("interstitial ad closed (placement 'EndOfLevelDefeat', level )", output);
             Assert.Contains("Game state: LevelIntro", output.Split("Fail: retry")[1]);
         }
 
@@ -51,7 +52,7 @@ namespace Tests
             // Consent rules apply here and the player gave none.
             string record = Path.Combine(Application.persistentDataPath, "GDPRPersistentData.json");
             string kept = File.Exists(record) ? File.ReadAllText(record) : null;
-            File.Delete(record);
+            if (kept != null) File.Delete(record);
             string applies = System.Environment.GetEnvironmentVariable("GAME_GDPR_APPLIES");
             System.Environment.SetEnvironmentVariable("GAME_GDPR_APPLIES", "true");
             try

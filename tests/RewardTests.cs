@@ -79,5 +79,29 @@ namespace Tests
                 TimedReward.RewardClaimed -= onClaimed;
             }
         }
+    
+        [Fact]
+        public void TheTVComesInWithAnAdReadyAndATapOnItWatchesTheAdAndLoadsTheGoldLevel()
+        {
+            string[] screens = HostProcess.PlayGame("gold-tv.txt");
+            Assert.Contains("GoldLevelTV/Content", screens[1]);
+            Assert.Contains("Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID\nLog: MAXHandler: rewarded ad displayed\nGold level TV: clicked", screens[1]);
+            Assert.Contains("Level unpacked: Gold", screens[1].Split("Gold level TV: clicked")[1]);
+        }
+
+        [Fact]
+        public void TheTVOfferEndsWithTheRun()
+        {
+            Scenes.Register();
+            SceneManager.LoadScene("Game");
+            Program.Play(new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 70" });
+            Assert.Equal(GoldLevelTV.TVState.AwaitingClick, GoldLevelTV.Instance.State);
+            GameController.Instance.SetState(GameState.GameWin);
+            Assert.Equal(GoldLevelTV.TVState.Cancelled, GoldLevelTV.Instance.State);
+            Assert.False(SceneObjects.Find("GoldLevelTV/Content").activeSelf);
+            // A tap where it stood does nothing.
+            Program.Play(new[] { "touch 743 1141", "frames 1", "release", "frames 5" });
+            Assert.Equal(GoldLevelTV.TVState.Cancelled, GoldLevelTV.Instance.State);
+        }
     }
 }

@@ -55,6 +55,8 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public float this[int index] => index == 0 ? this.x : index == 1 ? this.y : this.z;
+
         public Vector3(float x, float y) : this(x, y, 0f)
         {
         }

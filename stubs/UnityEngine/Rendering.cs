@@ -177,6 +177,15 @@ namespace UnityEngine
             return new Vector3((p.x / (half * aspect) + 1f) * Screen.width / 2f, (p.y / half + 1f) * Screen.height / 2f, p.z);
         }
 
+        /// <summary>The ray from the camera through a point of the host's screen (the inverse of WorldToScreenPoint).</summary>
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            float tan = MathF.Tan(this.fieldOfView * Mathf.Deg2Rad / 2f);
+            float aspect = (float)Screen.width / Screen.height;
+            Vector3 direction = new Vector3((position.x * 2f / Screen.width - 1f) * tan * aspect, (position.y * 2f / Screen.height - 1f) * tan, 1f);
+            return new Ray(this.transform.position, this.transform.rotation * direction);
+        }
+
         public static Camera main
         {
             get { return Engine.gameObjects.Where(go => !go.destroyed && go.activeInHierarchy && go.tag == "MainCamera").Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null); }

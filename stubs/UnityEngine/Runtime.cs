@@ -185,6 +185,30 @@ namespace UnityEngine
             return Math.Abs(a.x - b.x) < aHalf.x + bHalf.x && Math.Abs(a.y - b.y) < aHalf.y + bHalf.y && Math.Abs(a.z - b.z) < aHalf.z + bHalf.z;
         }
 
+        /// <summary>Where the ray enters the collider's box (slab test), if it does.</summary>
+        internal bool IntersectRay(Ray ray, out float distance)
+        {
+            (Vector3 center, Vector3 half) = this.WorldBox();
+            float near = 0f;
+            float far = float.MaxValue;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                float origin = ray.origin[axis] - center[axis];
+                float direction = ray.direction[axis];
+                if (Math.Abs(direction) < 1e-6f)
+                {
+                    if (Math.Abs(origin) > half[axis]) { distance = 0f; return false; }
+                    continue;
+                }
+                float t1 = (-half[axis] - origin) / direction;
+                float t2 = (half[axis] - origin) / direction;
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+            }
+            distance = near;
+            return near <= far;
+        }
+
         private (Vector3 center, Vector3 half) WorldBox()
         {
             Vector3 size = Vector3.Scale(this.transform.lossyScale, this.LocalBox.size);
@@ -204,6 +228,44 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+        /// <summary>The nearest enabled collider the ray meets.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            hitInfo = default;
+            float nearest = float.MaxValue;
+            foreach (Collider collider in Object.FindObjectsOfType<Collider>())
+            {
+                if (collider.enabled && collider.IntersectRay(ray, out float distance) && distance < nearest)
+                {
+                    nearest = distance;
+                    hitInfo = new RaycastHit { collider = collider, distance = distance, point = ray.origin + ray.direction * distance };
+                }
+            }
+            return hitInfo.collider != null;
+        }
+    }
+
+    public struct Ray
+    {
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            this.direction = direction.normalized;
+        }
+
+        public Vector3 origin { get; }
+
+        public Vector3 direction { get; }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; set; }
+
+        public Vector3 point { get; set; }
+
+        public float distance { get; set; }
     }
 
     public sealed class CreateAssetMenuAttribute : Attribute
@@ -224,6 +286,14 @@ namespace UnityEngine
     public sealed class ColorUsageAttribute : Attribute
     {
         public ColorUsageAttribute(bool showAlpha, bool hdr)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public RangeAttribute(float min, float max)
         {
         }
     }

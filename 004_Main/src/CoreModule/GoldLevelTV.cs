@@ -3,14 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using LionStudios.Suite.Analytics;
 using LionStudios.Suite.Ads;
-using LionStudios.Suite.Debugging;
 using Main.CoreModule;
-using Main.BalanceModule;
+using Main.InputModule;
 using Main.AdsModule;
 using Main.UIModule;
 using UnityEngine;
 using UnityEngine.Video;
-using static LionStudios.Suite.Analytics.Events;
 
 namespace Main.CoreModule
 {
@@ -62,53 +60,116 @@ namespace Main.CoreModule
 
         private void Awake()
         {
+            Instance = this;
+            startPosition = contentTransform.localPosition;
+            content.SetActive(false);
+            collider.enabled = false;
         }
 
         private void Start()
         {
+            State = TVState.AwaitingSpawn;
         }
 
+        /// <summary>
+        /// Once the run is on, the TV comes in as soon as a rewarded ad is ready (checked once a
+        /// second); shown, it bobs and sways.
+        /// </summary>
         private void Update()
         {
+            if (State == TVState.AwaitingSpawn && GameController.Instance.State == GameState.Gameplay && Time.time - pollAdReadyTimeStamp > 1f)
+            {
+                pollAdReadyTimeStamp = Time.time;
+                if (MAXHandler.Instance.IsAdReady(LionAdType.Rewarded))
+                {
+                    State = TVState.AwaitingClick;
+                    StartCoroutine(AnimateInRoutine());
+                }
+            }
+            float phase = Time.time + cycleOffset;
+            contentTransform.localPosition = startPosition + Vector3.up * (amplitude * Mathf.Sin(phase));
+            contentTransform.localRotation = Quaternion.Euler(0f, 0f, rotationAmplitude * Mathf.Sin(phase));
         }
 
         private void OnEnable()
         {
-          
+            InputProcessor.GoldLevelTVTouched += OnGoldLevelTVTouched;
+            GameController.StateUpdated += OnGameStateUpdated;
+            Trudy.startListeningToAds += OnRewardedAdCompleted;
+            Trudy.endListeningToAds += OnRewardedAdHidden;
         }
 
         private void OnDisable()
         {
-          
+            InputProcessor.GoldLevelTVTouched -= OnGoldLevelTVTouched;
+            GameController.StateUpdated -= OnGameStateUpdated;
+            Trudy.startListeningToAds -= OnRewardedAdCompleted;
+            Trudy.endListeningToAds -= OnRewardedAdHidden;
         }
 
         private void OnGoldLevelTVTouched()
         {
+            if (State != TVState.AwaitingClick)
+                return;
+            State = TVState.ProcessingRV;
+            rewardedAdCompleted = false;
+            MAXHandler.Instance.ShowAd(LionAdType.Rewarded, "gold_level_tv");
         }
 
+        /// <summary>
+        /// The offer goes once the run is over.
+        /// </summary>
         private void OnGameStateUpdated(GameState gameState)
         {
-           
+            if (gameState != GameState.Gameplay && (State == TVState.AwaitingSpawn || State == TVState.AwaitingClick))
+                CancelTV();
         }
 
         private void OnRewardedAdCompleted()
         {
+            if (State == TVState.ProcessingRV)
+                rewardedAdCompleted = true;
         }
 
+        /// <summary>
+        /// Rewarded, the gold level loads; an ad closed without its reward cancels the offer.
+        /// </summary>
         private void OnRewardedAdHidden()
         {
+            if (State != TVState.ProcessingRV)
+                return;
+            if (!rewardedAdCompleted)
+            {
+                CancelTV();
+                return;
+            }
+            State = TVState.Confirmed;
+            Clicked?.Invoke();
+            AppController.LoadGoldLevel();
         }
 
         private void CancelTV()
         {
+            State = TVState.Cancelled;
+            collider.enabled = false;
+            videoPlayer.Stop();
+            content.SetActive(false);
         }
 
         /// <summary>
-        /// Ends straight away, so starting it produces no animation.
+        /// The TV grows in over a third of a second with its video playing, then can be touched.
         /// </summary>
         private IEnumerator AnimateInRoutine()
         {
-            yield break;
+            content.SetActive(true);
+            videoPlayer.Play();
+            for (float t = 0f; t < 0.3f; t += Time.deltaTime)
+            {
+                contentTransform.localScale = Vector3.one * (t / 0.3f);
+                yield return null;
+            }
+            contentTransform.localScale = Vector3.one;
+            collider.enabled = true;
         }
     }
 }

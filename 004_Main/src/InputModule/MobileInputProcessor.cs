@@ -24,6 +24,7 @@ namespace Main.InputModule
                     touchStartPosition = touch.position;
                     touchValid = !IsPointerOverUIObject(touch.position);
                     if (touchValid) ScreenTouch?.Invoke(touch.position);
+                    if (touchValid && Physics.Raycast(Camera.main.ScreenPointToRay(touch.position), out RaycastHit hit) && hit.collider.GetComponentInParent<CoreModule.GoldLevelTV>() != null) GoldLevelTVTouched?.Invoke();
                 }
                 if (touchValid) RegisterInput(touch.deltaPosition, touch.position - touchStartPosition);
                 if (touch.phase == TouchPhase.Ended) touchValid = false;

@@ -25,6 +25,7 @@ namespace Main.InputModule
                 startPosition = lastMousePosition = mousePosition;
                 touchValid = !IsPointerOverUIObject(mousePosition);
                 if (touchValid) ScreenTouch?.Invoke(mousePosition);
+                if (touchValid && Physics.Raycast(Camera.main.ScreenPointToRay(mousePosition), out RaycastHit hit) && hit.collider.GetComponentInParent<CoreModule.GoldLevelTV>() != null) GoldLevelTVTouched?.Invoke();
             }
             if (Input.GetMouseButton(0) && touchValid)
             {

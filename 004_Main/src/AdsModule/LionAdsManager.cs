@@ -1,0 +1,36 @@
+using System;
+using LionStudios.Suite.Ads;
+using Main.CoreModule;
+
+namespace Main.AdsModule
+{
+    /// <summary>
+    /// Shows a rewarded ad and tells the caller, once the ad closes, whether it rewarded.
+    /// </summary>
+    public class LionAdsManager
+    {
+        public static LionAdsManager Instance { get; } = new LionAdsManager();
+
+        /// <summary>
+        /// Raised as each rewarded ad closes.
+        /// </summary>
+        public event Action AdCallbackReceived;
+
+        public void ShowRewardedAd(Action<bool> success)
+        {
+            bool rewarded = false;
+            Action onRewarded = () => rewarded = true;
+            Action onClosed = null;
+            onClosed = () =>
+            {
+                Trudy.startListeningToAds -= onRewarded;
+                Trudy.endListeningToAds -= onClosed;
+                success(rewarded);
+                AdCallbackReceived?.Invoke();
+            };
+            Trudy.startListeningToAds += onRewarded;
+            Trudy.endListeningToAds += onClosed;
+            MAXHandler.Instance.ShowAd(LionAdType.Rewarded);
+        }
+    }
+}
