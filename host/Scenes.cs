@@ -31,6 +31,7 @@ namespace Host
             }
             registered = true;
             SceneManager.Register("Game", () => SceneObjects.Build(Game));
+            SceneManager.Register("LevelEditor", () => SceneObjects.Build(EditorScene.Build));
             // What the game's state machines go through and what the player collects, printed as it happens.
             GameController.StateUpdated += state => Console.WriteLine("Game state: " + state);
             Player.StateUpdated += state => Console.WriteLine($"Player state: {state} at {Player.Instance.transform.position}");
@@ -39,6 +40,10 @@ namespace Host
             CollectableFrozenYogurt.Collected += frozenYogurt => Console.WriteLine("Collected: frozen yogurt " + frozenYogurt);
             PowerUpDispenser.PowerUpCollected += powerUp => Console.WriteLine("Collected: power-up " + powerUp);
             Player.PopsicleSold += (popsicle, multiplier) => Console.WriteLine($"Sold: a popsicle worth {popsicle.Setting.Money} at x{multiplier}");
+            Main.LevelEditor.LevelEditor.ToolSelected += tool => Console.WriteLine("Editor: tool " + tool.Name);
+            Main.LevelEditor.InputModule.InputProcessor.Undo += () => Console.WriteLine("Editor: undo");
+            Main.LevelEditor.InputModule.InputProcessor.Redo += () => Console.WriteLine("Editor: redo");
+            Main.LevelEditor.EditorAction.ActionPerformed += action => Console.WriteLine("Editor: " + action.GetType().Name + Editor());
             Player.FinishLineStepCleared += step => Console.WriteLine($"Finish line: step {step + 1} cleared, {MoneyTracker.Instance.MoneyEarned} earned");
             GoldLevelTV.Clicked += () => Console.WriteLine("Gold level TV: clicked");
             LevelMapper.LevelUnpacked += () => Console.WriteLine($"Level unpacked: {AppController.LoadedLevelType}");
@@ -84,6 +89,12 @@ namespace Host
 
         private static void Game()
         {
+            Game(true);
+        }
+
+        /// <summary>The game's scene; without touch input, it is the level editor's ground.</summary>
+        internal static void Game(bool touchInput)
+        {
             // The app's objects keep themselves across loads (DontDestroyOnLoad), as if from a start scene: made on the first load only.
             if (UnityEngine.Object.FindObjectOfType<AppController>() == null)
             {
@@ -112,7 +123,10 @@ namespace Host
                 new MoldMeshProvider.MoldMesh { mesh = new Mesh { name = "Mold B" }, rotation = 90f },
             });
             SceneObjects.Add("EventSystem", typeof(EventSystem));
-            SceneObjects.Add("Input", typeof(InputProcessorInitializer));
+            if (touchInput)
+            {
+                SceneObjects.Add("Input", typeof(InputProcessorInitializer));
+            }
             SceneObjects.Add("Level", typeof(Level), typeof(LevelMapper), typeof(LevelManager), typeof(PopsiclesDistributor), typeof(MagnetPullHandler), typeof(MoneyTracker));
             SceneObjects.Add("GhostRunway", typeof(RevivalGhostRunway));
             SceneObjects.Add("Path", typeof(RunwayManager)).transform.localPosition = new Vector3(0f, 0f, 2f);
@@ -342,6 +356,12 @@ namespace Host
 
             // The store's free reward comes every ten minutes.
             SceneObjects.Set(SceneObjects.Add("TimedReward", typeof(TimedReward)).GetComponent<TimedReward>(), "rewardTimerInSeconds", 600);
+        }
+
+        /// <summary>The editor's entities after an edit: kind, cell and settings.</summary>
+        private static string Editor()
+        {
+            return string.Concat(Main.LevelEditor.EntitiesHandler.Instance.SurfaceLayerEntities.Select(entity => $" | {(EntityID)entity.Value.EntitySO.ID} at ({entity.Key.x}, {entity.Key.y}) [{string.Join(",", entity.Value.PackFlexData() ?? new List<int>())}]"));
         }
 
         /// <summary>A popsicle's change, with the popsicle's place in the stack (1 nearest the hand).</summary>

@@ -92,6 +92,8 @@ namespace Tests
         [Fact]
         public void TheTVOfferEndsWithTheRun()
         {
+            // A rewarded ad is ready, whatever the tests before did with theirs.
+            MaxSdk.LoadRewardedAd("HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID");
             Scenes.Register();
             SceneManager.LoadScene("Game");
             Program.Play(new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 70" });

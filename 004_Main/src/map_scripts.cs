@@ -26,7 +26,7 @@ public struct MapEntry
 /// extra integer data.
 /// </summary>
 [System.Serializable]
-public struct EntityRepresentation
+public partial struct EntityRepresentation
 {
     [SerializeField] private int iD;
     [SerializeField] private Vector2Int gridPosition;

@@ -55,6 +55,11 @@ namespace UnityEngine
     {
         private static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new UnityFields() };
 
+        public static string ToJson(object obj)
+        {
+            return JsonConvert.SerializeObject(obj, settings);
+        }
+
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             JsonConvert.PopulateObject(json, objectToOverwrite, settings);

@@ -116,5 +116,12 @@ namespace UnityEngine
         LeftControl,
         PageDown,
         PageUp,
+        Delete,
+        Escape,
+        Z,
+        Y,
+        C,
+        S,
+        T,
     }
 }

@@ -21,6 +21,8 @@ namespace UnityEngine
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 
+        public static float Distance(Vector2 a, Vector2 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
@@ -66,6 +68,8 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1f, 1f, 1f);
 
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
+
+        public static Vector3 right => new Vector3(1f, 0f, 0f);
 
         public static Vector3 up => new Vector3(0f, 1f, 0f);
 
@@ -120,6 +124,12 @@ namespace UnityEngine
         }
 
         public static bool operator ==(Vector2Int a, Vector2Int b) => a.x == b.x && a.y == b.y;
+
+        public static Vector2Int operator +(Vector2Int a, Vector2Int b) => new Vector2Int(a.x + b.x, a.y + b.y);
+
+        public static Vector2Int operator -(Vector2Int a, Vector2Int b) => new Vector2Int(a.x - b.x, a.y - b.y);
+
+        public static Vector2Int one => new Vector2Int(1, 1);
 
         public static bool operator !=(Vector2Int a, Vector2Int b) => !(a == b);
 
@@ -334,6 +344,8 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 
         public static int RoundToInt(float f) => (int)MathF.Round(f);
+
+        public static int FloorToInt(float f) => (int)MathF.Floor(f);
 
         public static float MoveTowards(float current, float target, float maxDelta) => MathF.Abs(target - current) <= maxDelta ? target : current + MathF.Sign(target - current) * maxDelta;
 

@@ -168,6 +168,8 @@ namespace UnityEngine
 
         public float farClipPlane { get; set; } = 1000f;
 
+        public float orthographicSize { get; set; } = 5f;
+
         /// <summary>A perspective projection onto the host's screen; z is the depth in front of the camera.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
         {

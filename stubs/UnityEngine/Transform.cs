@@ -54,6 +54,17 @@ namespace UnityEngine
             set { this.localRotation = this.parentValue == null ? value : Quaternion.Inverse(this.parentValue.rotation) * value; }
         }
 
+        public Vector3 right => this.rotation * Vector3.right;
+
+        public Vector3 up => this.rotation * Vector3.up;
+
+        public Vector3 forward => this.rotation * Vector3.forward;
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            this.position += relativeTo == Space.World ? translation : this.rotation * translation;
+        }
+
         public Vector3 eulerAngles
         {
             get { return this.rotation.eulerAngles; }
@@ -161,5 +172,11 @@ namespace UnityEngine
             go.components[0] = rect;
             return rect;
         }
+    }
+
+    public enum Space
+    {
+        World,
+        Self,
     }
 }

@@ -24,6 +24,11 @@ namespace Main.CoreModule
 
         public Vector2Int GridPosition { get; set; }
 
+        /// <summary>
+        /// The kind of entity it is, set where the editor places it.
+        /// </summary>
+        public EntitySO EntitySO { get; set; }
+
         public virtual Vector2Int GridSize => gridSize;
 
         public MapLayer MapLayer => mapLayer;

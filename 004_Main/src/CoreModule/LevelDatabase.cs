@@ -1,3 +1,5 @@
+using System.IO;
+using Main.LevelEditor;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -17,6 +19,14 @@ namespace Main.CoreModule
             return PlayerPrefs.GetInt(CurrentLevelKey, 0);
         }
 
+        /// <summary>
+        /// Where the level editor saves the current level.
+        /// </summary>
+        public static string GetEditedLevelPath()
+        {
+            return System.IO.Path.Combine(EditorFileSystem.LevelsDirectory, $"Level{GetCurrentLevelID() + 1:00}.json");
+        }
+
         public static void SetCurrentLevelID(int levelID)
         {
             PlayerPrefs.SetInt(CurrentLevelKey, levelID);
@@ -24,13 +34,18 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// The gold level, or the current level; past the last shipped level the levels come round again.
+        /// The gold level, or the current level (as the level editor saved it, if it did); past the last shipped
+        /// level the levels come round again.
         /// </summary>
         public static TextAsset GetLevelData(LevelType levelType)
         {
             if (levelType == LevelType.Gold)
             {
                 return Resources.Load<TextAsset>("Levels/Gold");
+            }
+            if (File.Exists(GetEditedLevelPath()))
+            {
+                return new TextAsset(File.ReadAllText(GetEditedLevelPath()));
             }
             TextAsset[] levels = Resources.LoadAll<TextAsset>("Levels/Normal");
             return levels[GetCurrentLevelID() % levels.Length];

@@ -1,5 +1,6 @@
 using Main.LevelEditor;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace Main.CoreModule
@@ -18,7 +19,7 @@ namespace Main.CoreModule
         public static System.Action LevelUnpacked;
 
         /// <summary>
-        /// Flag for map packing still to be done, likely consumed in LateUpdate.
+        /// Flag for map packing still to be done, consumed in LateUpdate.
         /// </summary>
         private bool mapPackingPending;
         private Level level;
@@ -41,14 +42,20 @@ namespace Main.CoreModule
 
         private void OnEnable()
         {
+            EditorAction.ActionPerformed += OnActionPerformed;
         }
 
         private void OnDisable()
         {
+            EditorAction.ActionPerformed -= OnActionPerformed;
         }
 
+        /// <summary>
+        /// An edit in the editor marks the maps for packing at the end of the frame.
+        /// </summary>
         private void OnActionPerformed(EditorAction action)
         {
+            mapPackingPending = true;
         }
 
         private void UnpackMaps()
@@ -58,8 +65,14 @@ namespace Main.CoreModule
             LevelUnpacked?.Invoke();
         }
 
+        /// <summary>
+        /// The editor's entities become the level's maps, and the level is saved where the game loads it from.
+        /// </summary>
         private void PackMaps()
         {
+            PackMap(level.RunwayMap, EntitiesHandler.Instance.RunwayLayerEntities);
+            PackMap(level.SurfaceMap, EntitiesHandler.Instance.SurfaceLayerEntities);
+            File.WriteAllText(LevelDatabase.GetEditedLevelPath(), JsonUtility.ToJson(level));
         }
 
         /// <summary>
@@ -70,6 +83,12 @@ namespace Main.CoreModule
             foreach (MapEntry entry in map)
             {
                 EntityRepresentation representation = entry.EntityRepresentation;
+                // In the editor, its entities handler places the entity and keeps it.
+                if (EntitiesHandler.Instance != null)
+                {
+                    EntitiesHandler.Instance.AddEntity(representation);
+                    continue;
+                }
                 EntitySO entitySO = EntitySO.ByID(representation.ID);
                 Vector3 position = representation.MapLayer.ToWorldPosition(entry.GridPosition, entitySO.offset);
                 Entity entity = Instantiate(entitySO.Prefab, position, Quaternion.identity, transform).GetComponent<Entity>();
@@ -82,10 +101,20 @@ namespace Main.CoreModule
 
         private void PackMap(List<MapEntry> map, Dictionary<Vector2Int, Entity> entities)
         {
+            map.Clear();
+            foreach (KeyValuePair<Vector2Int, Entity> entity in entities)
+            {
+                map.Add(new MapEntry(entity.Key, LevelEditorUtils.GetEntityRepresentation(entity.Value)));
+            }
         }
 
         private void LateUpdate()
         {
+            if (mapPackingPending)
+            {
+                mapPackingPending = false;
+                PackMaps();
+            }
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Main.LevelEditor
 		/// </summary>
 		protected sealed override void UndoAction()
 		{
-			EntitiesHandler.Instance.RemoveEntity(this.entityRepresentation.MapLayer, this.entityRepresentation.Position);
+			EntitiesHandler.Instance.RemoveEntity(this.entityRepresentation.MapLayer, this.entityRepresentation.GridPosition);
 		}
 
 		private readonly EntityRepresentation entityRepresentation;

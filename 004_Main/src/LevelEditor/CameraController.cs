@@ -1,4 +1,5 @@
 using Main.InputModule;
+using Main.LevelEditor.InputModule;
 using UnityEngine;
 
 namespace Main.LevelEditor
@@ -19,15 +20,14 @@ namespace Main.LevelEditor
 
 		private void Move()
 		{
-			InputState inputState = InputHandler.Instance.InputState;
-			if (inputState.MiddleMouseButtonPressed)
+			InputData inputState = Main.LevelEditor.InputModule.InputProcessor.InputData;
+			if (inputState.MMBActive)
 			{
-				Debug.Log("Snaking");
 				// Pan speed scales with screen width and camera depth.
 				float d = base.transform.localPosition.z * (0.2f * (float)Screen.width / 1000f);
-				Vector3 translation = -inputState.MouseDelta.x * d * base.transform.right;
+				Vector3 translation = -inputState.MMBDelta.x * d * base.transform.right;
 				float d2 = 0.9f * (0.5f * ((float)Screen.height / 100f) / base.transform.GetComponent<Camera>().orthographicSize);
-				Vector3 translation2 = -inputState.MouseDelta.y * d2 * base.transform.up;
+				Vector3 translation2 = -inputState.MMBDelta.y * d2 * base.transform.up;
 				base.transform.Translate(translation, Space.World);
 				base.transform.Translate(translation2, Space.World);
 			}
@@ -36,10 +36,10 @@ namespace Main.LevelEditor
 		private void Dolly()
 		{
 			Camera component = base.transform.GetComponent<Camera>();
-			InputState inputState = InputHandler.Instance.InputState;
-			if (inputState.ScrollWheelValue != 0f)
+			InputData inputState = Main.LevelEditor.InputModule.InputProcessor.InputData;
+			if (inputState.MMBZWorldDelta != 0f)
 			{
-				Vector3 translation = (inputState.ScrollWheelValue > 0f) ? (0.05f * base.transform.forward + 0.1f * base.transform.up) : (0.05f * -(base.transform.forward + base.transform.up));
+				Vector3 translation = (inputState.MMBZWorldDelta > 0f) ? (0.05f * base.transform.forward + 0.1f * base.transform.up) : (0.05f * -(base.transform.forward + base.transform.up));
 				base.transform.Translate(translation, Space.World);
 			}
 			// Orthographic size follows depth, e.g. z of -2 on a 1000-pixel screen gives 1 + 5 =
@@ -49,12 +49,12 @@ namespace Main.LevelEditor
 
 		private void Pivot()
 		{
-			InputState inputState = InputHandler.Instance.InputState;
-			if (inputState.MiddleMouseButtonPressed)
+			InputData inputState = Main.LevelEditor.InputModule.InputProcessor.InputData;
+			if (inputState.MMBActive)
 			{
 				Vector3 eulerAngles = base.transform.eulerAngles;
-				eulerAngles.y += 0.2f * inputState.MouseDelta.x;
-				eulerAngles.x -= 0.2f * inputState.MouseDelta.y;
+				eulerAngles.y += 0.2f * inputState.MMBDelta.x;
+				eulerAngles.x -= 0.2f * inputState.MMBDelta.y;
 				base.transform.rotation = Quaternion.Euler(eulerAngles);
 			}
 		}

@@ -16,7 +16,7 @@ namespace Main.LevelEditor
 		/// </summary>
 		protected sealed override void RedoAction()
 		{
-			EntitiesHandler.Instance.RemoveEntity(this.entityRepresentation.MapLayer, this.entityRepresentation.Position);
+			EntitiesHandler.Instance.RemoveEntity(this.entityRepresentation.MapLayer, this.entityRepresentation.GridPosition);
 		}
 
 		/// <summary>

@@ -39,7 +39,7 @@ namespace Main.LevelEditor
 					Vector2Int key = keyValuePair.Key;
 					keyValuePair = enumerator.Current;
 					Entity value = keyValuePair.Value;
-					Vector2Int vector2Int = new Vector2Int(key.x + value.Size.x - 1, key.y + value.Size.y - 1);
+					Vector2Int vector2Int = new Vector2Int(key.x + value.GridSize.x - 1, key.y + value.GridSize.y - 1);
 					if (targetCell.x >= key.x && targetCell.x <= vector2Int.x && targetCell.y >= key.y && targetCell.y <= vector2Int.y)
 					{
 						return value;
@@ -64,7 +64,7 @@ namespace Main.LevelEditor
 					Vector2Int key = keyValuePair.Key;
 					keyValuePair = enumerator.Current;
 					Entity value = keyValuePair.Value;
-					Vector2Int vector2Int = new Vector2Int(key.x + value.Size.x - 1, key.y + value.Size.y - 1);
+					Vector2Int vector2Int = new Vector2Int(key.x + value.GridSize.x - 1, key.y + value.GridSize.y - 1);
 					foreach (Vector2Int vector2Int2 in targetCells)
 					{
 						if (vector2Int2.x >= key.x && vector2Int2.x <= vector2Int.x && vector2Int2.y >= key.y && vector2Int2.y <= vector2Int.y)
@@ -83,12 +83,12 @@ namespace Main.LevelEditor
 		public void AddEntity(EntityRepresentation entityRepresentation)
 		{
 			Dictionary<Vector2Int, Entity> dictionary = (entityRepresentation.MapLayer == MapLayer.Runway) ? this.runwayLayerEntities : this.surfaceLayerEntities;
-			if (!LevelEditorUtils.IsPositionAvailable(dictionary, entityRepresentation.Position, entityRepresentation.EntitySO.footprint))
+			if (!LevelEditorUtils.IsPositionAvailable(dictionary, entityRepresentation.GridPosition, entityRepresentation.GridSize))
 			{
 				return;
 			}
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(entityRepresentation.EntitySO.Prefab);
-			Vector3Int vector3Int = entityRepresentation.MapLayer.ToMapCoords(entityRepresentation.Position);
+			Vector3Int vector3Int = entityRepresentation.MapLayer.ToMapCoords(entityRepresentation.GridPosition);
 			Vector3Int vector3Int2 = entityRepresentation.EntitySO.offset;
 			if (entityRepresentation.MapLayer == MapLayer.Runway)
 			{
@@ -99,14 +99,20 @@ namespace Main.LevelEditor
 			// The half-unit shift puts the object's position on the cell's corner rather than its
 			// centre.
 			gameObject.transform.position = vector3Int + vector3Int2 - Vector3.one * 0.5f;
-			// Only the origin cell is stored as a key, so availability checks and removal see just
-			// that cell.
-			dictionary.Add(entityRepresentation.Position, new Entity(gameObject, entityRepresentation.EntitySO, entityRepresentation.MapLayer, entityRepresentation.Position));
+			// Only the origin cell is stored as a key; availability checks and look-ups cover the
+			// whole footprint.
+			Entity entity = gameObject.GetComponent<Entity>();
+			entity.GridPosition = entityRepresentation.GridPosition;
+			entity.EntitySO = entityRepresentation.EntitySO;
+			entity.OverrideGridSize(entityRepresentation.GridSize);
+			entity.OverrideIsFlipped(entityRepresentation.IsFlipped);
+			entity.UnpackFlexData(entityRepresentation.FlexData);
+			dictionary.Add(entityRepresentation.GridPosition, entity);
 		}
 
 		/// <summary>
 		/// Nothing happens when no entity is keyed at this cell; a cell inside a footprint but not
-		/// its origin does not count.
+		/// its origin does not count. The entity's object leaves the scene.
 		/// </summary>
 		public void RemoveEntity(MapLayer mapLayer, Vector2Int gridPosition)
 		{
@@ -115,7 +121,8 @@ namespace Main.LevelEditor
 			{
 				return;
 			}
-			Vector2Int size = dictionary[gridPosition].Size;
+			Vector2Int size = dictionary[gridPosition].GridSize;
+			UnityEngine.Object.Destroy(dictionary[gridPosition].gameObject);
 			for (int i = 0; i < size.x; i++)
 			{
 				for (int j = 0; j < size.y; j++)
@@ -132,8 +139,8 @@ namespace Main.LevelEditor
 
 		public static EntitiesHandler Instance;
 
-		private readonly Dictionary<Vector2Int, Entity> surfaceLayerEntities;
+		private readonly Dictionary<Vector2Int, Entity> surfaceLayerEntities = new Dictionary<Vector2Int, Entity>();
 
-		private readonly Dictionary<Vector2Int, Entity> runwayLayerEntities;
+		private readonly Dictionary<Vector2Int, Entity> runwayLayerEntities = new Dictionary<Vector2Int, Entity>();
 	}
 }

@@ -27,8 +27,20 @@ namespace Main.LevelEditor
 			}
 		}
 
+		/// <summary>
+		/// The tool selected again is toggled; another tool takes over from the one before.
+		/// </summary>
 		public void SelectTool(Tool tool)
 		{
+			if (tool == this.activeTool)
+			{
+				tool.OnToolToggled();
+			}
+			else
+			{
+				this.activeTool?.OnToolDeselected();
+				tool.OnToolSelected();
+			}
 			this.activeTool = tool;
 			Action<Tool> toolSelected = LevelEditor.ToolSelected;
 			if (toolSelected != null)
@@ -51,38 +63,43 @@ namespace Main.LevelEditor
 		private void Start()
 		{
 			this.activeViewsStack.Add(this.view);
+			this.SelectTool(new CameraTool());
 		}
 
 		private void OnEnable()
 		{
 			EditorFileSystem.Init();
 			EditorAction.ActionInitialized += this.OnActionInitialized;
-			InputHandler.KeyPressed += this.OnKeyPressed;
-			InputHandler.ContextualMenuInvoked += this.OnContextualMenuInvoked;
-			InputHandler.Cancel += this.OnCancel;
-			InputHandler.Delete += this.OnDelete;
-			InputHandler.Undo += this.OnUndo;
-			InputHandler.Redo += this.OnRedo;
-			InputHandler.GridClick += this.OnGridClick;
-			InputHandler.GridDragBegin += this.OnGridDragBegin;
-			InputHandler.GridDrag += this.OnGridDrag;
-			InputHandler.GridDragEnd += this.OnGridDragEnd;
+			EditorView.ViewEnabled += this.OnViewEnabled;
+			EditorView.ViewDisabled += this.OnViewDisabled;
+			InputModule.InputProcessor.KeyPressed += this.OnKeyPressed;
+			InputModule.InputProcessor.ContextualMenuInvoked += this.OnContextualMenuInvoked;
+			InputModule.InputProcessor.Cancel += this.OnCancel;
+			InputModule.InputProcessor.Delete += this.OnDelete;
+			InputModule.InputProcessor.Undo += this.OnUndo;
+			InputModule.InputProcessor.Redo += this.OnRedo;
+			InputModule.InputProcessor.GridClick += this.OnGridClick;
+			InputModule.InputProcessor.GridDragBegin += this.OnGridDragBegin;
+			InputModule.InputProcessor.GridDrag += this.OnGridDrag;
+			InputModule.InputProcessor.GridDragEnd += this.OnGridDragEnd;
 			Utils.LoadResources();
 		}
 
 		private void OnDisable()
 		{
 			EditorAction.ActionInitialized -= this.OnActionInitialized;
-			InputHandler.KeyPressed -= this.OnKeyPressed;
-			InputHandler.ContextualMenuInvoked -= this.OnContextualMenuInvoked;
-			InputHandler.Cancel -= this.OnCancel;
-			InputHandler.Delete -= this.OnDelete;
-			InputHandler.Undo -= this.OnUndo;
-			InputHandler.Redo -= this.OnRedo;
-			InputHandler.GridClick -= this.OnGridClick;
-			InputHandler.GridDragBegin -= this.OnGridDragBegin;
-			InputHandler.GridDrag -= this.OnGridDrag;
-			InputHandler.GridDragEnd -= this.OnGridDragEnd;
+			EditorView.ViewEnabled -= this.OnViewEnabled;
+			EditorView.ViewDisabled -= this.OnViewDisabled;
+			InputModule.InputProcessor.KeyPressed -= this.OnKeyPressed;
+			InputModule.InputProcessor.ContextualMenuInvoked -= this.OnContextualMenuInvoked;
+			InputModule.InputProcessor.Cancel -= this.OnCancel;
+			InputModule.InputProcessor.Delete -= this.OnDelete;
+			InputModule.InputProcessor.Undo -= this.OnUndo;
+			InputModule.InputProcessor.Redo -= this.OnRedo;
+			InputModule.InputProcessor.GridClick -= this.OnGridClick;
+			InputModule.InputProcessor.GridDragBegin -= this.OnGridDragBegin;
+			InputModule.InputProcessor.GridDrag -= this.OnGridDrag;
+			InputModule.InputProcessor.GridDragEnd -= this.OnGridDragEnd;
 		}
 
 		/// <summary>
@@ -95,7 +112,7 @@ namespace Main.LevelEditor
 				return;
 			}
 			this.activeViewsStack.Add(view);
-			this.view.SetActive(false);
+			this.view.gameObject.SetActive(false);
 			Action<EditorView> viewDisplayedUpdated = LevelEditor.ViewDisplayedUpdated;
 			if (viewDisplayedUpdated == null)
 			{
@@ -115,7 +132,7 @@ namespace Main.LevelEditor
 				return;
 			}
 			this.activeViewsStack.Remove(view);
-			this.view.SetActive(this.ActiveView == this.view);
+			this.view.gameObject.SetActive(this.ActiveView == this.view);
 			if (this.ActiveView == this.view)
 			{
 				this.SelectTool(new CameraTool());
@@ -134,18 +151,22 @@ namespace Main.LevelEditor
 			{
 				this.OnDelete();
 			}
+			this.ActiveView.OnKeyPressed(keyCode);
 		}
 
 		private void OnCancel()
 		{
+			this.ActiveView.OnCancel();
 		}
 
 		private void OnDelete()
 		{
+			this.activeTool.OnDelete();
 		}
 
 		private void OnContextualMenuInvoked(Vector2 inputPosition)
 		{
+			this.activeTool.OnContextualMenuInvoked(inputPosition);
 		}
 
 		/// <summary>
@@ -158,7 +179,7 @@ namespace Main.LevelEditor
 			{
 				entityAtCell = EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Runway, position);
 			}
-			this.activeTool.OnCellTouched(position, entityAtCell);
+			this.activeTool.OnGridClick(position);
 		}
 
 		private void OnGridDragBegin(Vector2Int position)
@@ -168,17 +189,17 @@ namespace Main.LevelEditor
 			{
 				entityAtCell = EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Runway, position);
 			}
-			this.activeTool.OnCellDragBegin(position, entityAtCell);
+			this.activeTool.OnGridDragBegin(position);
 		}
 
 		private void OnGridDrag(Vector2Int from, Vector2Int to)
 		{
-			this.activeTool.OnCellDrag(from, to);
+			this.activeTool.OnGridDrag(from, to);
 		}
 
 		private void OnGridDragEnd(Vector2Int from, Vector2Int to)
 		{
-			this.activeTool.OnCellDragEnd(from, to);
+			this.activeTool.OnGridDragEnd(from, to);
 		}
 
 		/// <summary>
@@ -193,9 +214,7 @@ namespace Main.LevelEditor
 			EditorAction editorAction = this.actionsQueue[this.actionsQueueIndex];
 			this.actionsQueueIndex--;
 			editorAction.Undo();
-			// ActionPerformed is invoked without a null check, so a listener must be subscribed
-			// before undo or redo runs.
-			EditorAction.ActionPerformed(editorAction);
+			EditorAction.ActionPerformed?.Invoke(editorAction);
 		}
 
 		private void OnRedo()
@@ -207,7 +226,7 @@ namespace Main.LevelEditor
 			this.actionsQueueIndex++;
 			EditorAction editorAction = this.actionsQueue[this.actionsQueueIndex];
 			editorAction.Redo();
-			EditorAction.ActionPerformed(editorAction);
+			EditorAction.ActionPerformed?.Invoke(editorAction);
 		}
 
 		/// <summary>
@@ -236,12 +255,12 @@ namespace Main.LevelEditor
 
 		public static Action<Tool> ToolToggled;
 
-		private List<EditorView> activeViewsStack;
+		private List<EditorView> activeViewsStack = new List<EditorView>();
 
 		private Tool activeTool;
 
-		private int actionsQueueIndex;
+		private int actionsQueueIndex = -1;
 
-		private List<EditorAction> actionsQueue;
+		private List<EditorAction> actionsQueue = new List<EditorAction>();
 	}
 }

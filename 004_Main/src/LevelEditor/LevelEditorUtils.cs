@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Main.CoreModule;
 using UnityEngine;
 
@@ -9,7 +10,7 @@ namespace Main.LevelEditor
 	{
 		/// <summary>
 		/// Searches surface then runway; returns the default value when the entity is in neither
-		/// layer.
+		/// layer. The entity's flip and settings go with it.
 		/// </summary>
 		public static EntityRepresentation GetEntityRepresentation(Entity entity)
 		{
@@ -17,22 +18,22 @@ namespace Main.LevelEditor
 			{
 				if (keyValuePair.Value == entity)
 				{
-					return new EntityRepresentation(entity.EntitySO, MapLayer.Surface, keyValuePair.Key, entity.Size);
+					return new EntityRepresentation(keyValuePair.Key, entity.GridSize, entity.EntitySO.ID, MapLayer.Surface, entity.IsFlipped, entity.PackFlexData() ?? new List<int>());
 				}
 			}
 			foreach (KeyValuePair<Vector2Int, Entity> keyValuePair2 in EntitiesHandler.Instance.RunwayLayerEntities)
 			{
 				if (keyValuePair2.Value == entity)
 				{
-					return new EntityRepresentation(entity.EntitySO, MapLayer.Runway, keyValuePair2.Key, entity.Size);
+					return new EntityRepresentation(keyValuePair2.Key, entity.GridSize, entity.EntitySO.ID, MapLayer.Runway, entity.IsFlipped, entity.PackFlexData() ?? new List<int>());
 				}
 			}
 			return default(EntityRepresentation);
 		}
 
 		/// <summary>
-		/// Checks every cell of the footprint against stored keys, e.g. origin (2,3) with size
-		/// (2,1) checks (2,3) and (3,3).
+		/// Checks every cell of the footprint against the stored entities' footprints, e.g. origin
+		/// (2,3) with size (2,1) checks (2,3) and (3,3).
 		/// </summary>
 		public static bool IsPositionAvailable(Dictionary<Vector2Int, Entity> entities, Vector2Int gridPosition, Vector2Int entitySize)
 		{
@@ -40,7 +41,7 @@ namespace Main.LevelEditor
 			{
 				for (int j = gridPosition.y; j < gridPosition.y + entitySize.y; j++)
 				{
-					if (entities.ContainsKey(new Vector2Int(i, j)))
+					if (entities.Any(entity => i >= entity.Key.x && i < entity.Key.x + entity.Value.GridSize.x && j >= entity.Key.y && j < entity.Key.y + entity.Value.GridSize.y))
 					{
 						return false;
 					}

@@ -13,18 +13,18 @@ namespace Main.LevelEditor
 		}
 
 		/// <summary>
-		/// Removing first clears the cell, since AddEntity refuses an occupied position. Undo
-		/// removes at from's cell, so from and to are expected to share a cell.
+		/// Removing the entity as it stands first clears its cells, since AddEntity refuses an
+		/// occupied position.
 		/// </summary>
 		protected override void RedoAction()
 		{
-			EntitiesHandler.Instance.RemoveEntity(this.to.MapLayer, this.to.Position);
+			EntitiesHandler.Instance.RemoveEntity(this.from.MapLayer, this.from.GridPosition);
 			EntitiesHandler.Instance.AddEntity(this.to);
 		}
 
 		protected override void UndoAction()
 		{
-			EntitiesHandler.Instance.RemoveEntity(this.from.MapLayer, this.from.Position);
+			EntitiesHandler.Instance.RemoveEntity(this.to.MapLayer, this.to.GridPosition);
 			EntitiesHandler.Instance.AddEntity(this.from);
 		}
 

@@ -38,7 +38,7 @@ namespace Main.LevelEditor {
 		public override string Name {
 			[Il2CppDummyDll.TokenAttribute(Token = "0x60008FC")]
 			[Il2CppDummyDll.AddressAttribute(RVA = "0x67FB44", Offset = "0x67FB44", VA = "0x67FB44", Slot = "4")]
-			get { return null; }
+			get { return "Trigger Button"; }
 		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x17000145")]
@@ -46,7 +46,7 @@ namespace Main.LevelEditor {
 			[Il2CppDummyDll.TokenAttribute(Token = "0x60008FD")]
 			[Il2CppDummyDll.AddressAttribute(RVA = "0x67FBAC", Offset = "0x67FBAC", VA = "0x67FBAC")]
 			get {
-				int id = default;
+				int id = (int)EntityID.TriggerButton;
 				return id;
 			}
 		}
@@ -66,22 +66,45 @@ namespace Main.LevelEditor {
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000900")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x67FC48", Offset = "0x67FC48", VA = "0x67FC48")]
-		private void Awake() { }
+		private void Awake() {
+			DefaultGridSize = Vector2Int.one;
+			mapLayer = MapLayer.Surface;
+			channel = 1;
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000901")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x67FDB4", Offset = "0x67FDB4", VA = "0x67FDB4", Slot = "5")]
-		public override void OnToolSelected() { }
+		public override void OnToolSelected() {
+			selectedEntity = null;
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000902")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x67FDC0", Offset = "0x67FDC0", VA = "0x67FDC0", Slot = "6")]
-		public override void OnToolToggled() { }
+		/// <summary>
+		/// Selecting the tool again moves on to the next channel (1 to 9).
+		/// </summary>
+		public override void OnToolToggled() {
+			channel = channel % 9 + 1;
+		}
 
 		/// <summary>
 		/// Called for a single grid click, with the clicked cell.
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000903")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x67FDEC", Offset = "0x67FDEC", VA = "0x67FDEC", Slot = "8")]
-		public override void OnGridClick(Vector2Int position) { }
+		public override void OnGridClick(Vector2Int position) {
+			Entity entity = EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position);
+			if (entity == null) {
+				Perform(new AddEntityAction(new EntityRepresentation(position, DefaultGridSize, ID, mapLayer, false, new System.Collections.Generic.List<int> { channel })));
+				Select(EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position));
+				return;
+			}
+			if (entity.EntitySO.ID != ID) return;
+			// A click on a trigger button puts it on the tool's channel.
+			EntityRepresentation from = LevelEditorUtils.GetEntityRepresentation(entity);
+			Perform(new ModifyEntityAction(from, new EntityRepresentation(from.GridPosition, from.GridSize, ID, mapLayer, false, new System.Collections.Generic.List<int> { channel })));
+			Select(EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position));
+		}
 
 		/// <summary>
 		/// OnGridDragBegin, OnGridDrag and OnGridDragEnd arrive in that order for one drag. Each
@@ -89,25 +112,64 @@ namespace Main.LevelEditor {
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000904")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x6800F4", Offset = "0x6800F4", VA = "0x6800F4", Slot = "9")]
-		public override void OnGridDragBegin(Vector2Int position) { }
+		public override void OnGridDragBegin(Vector2Int position) {
+			Entity entity = EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position);
+			Select(entity != null && entity.EntitySO.ID == ID ? entity : null);
+			grabPosition = position;
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000905")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x68064C", Offset = "0x68064C", VA = "0x68064C", Slot = "10")]
-		public override void OnGridDrag(Vector2Int from, Vector2Int to) { }
+		public override void OnGridDrag(Vector2Int from, Vector2Int to) {
+			if (selectedEntity == null) return;
+			selectedEntity.transform.position = mapLayer.ToWorldPosition(selectedEntity.GridPosition + (to - grabPosition), selectedEntity.EntitySO.offset);
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000906")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x680B18", Offset = "0x680B18", VA = "0x680B18", Slot = "11")]
-		public override void OnGridDragEnd(Vector2Int from, Vector2Int to) { }
+		/// <summary>
+		/// The grabbed button moves by the drag, where its cells are free; otherwise it goes back.
+		/// </summary>
+		public override void OnGridDragEnd(Vector2Int from, Vector2Int to) {
+			if (selectedEntity == null) return;
+			EntityRepresentation origin = LevelEditorUtils.GetEntityRepresentation(selectedEntity);
+			Vector2Int target = origin.GridPosition + (to - grabPosition);
+			selectedEntity.transform.position = mapLayer.ToWorldPosition(origin.GridPosition, selectedEntity.EntitySO.offset);
+			if (target == origin.GridPosition || EntitiesHandler.Instance.GetEntityAtCell(mapLayer, target) != null) return;
+			Perform(new ModifyEntityAction(origin, new EntityRepresentation(target, origin.GridSize, ID, mapLayer, false, origin.FlexData)));
+			Select(EntitiesHandler.Instance.GetEntityAtCell(mapLayer, target));
+		}
 
 		/// <summary>
 		/// Called when the editor's delete input fires while this tool is active.
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000907")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x680BD4", Offset = "0x680BD4", VA = "0x680BD4", Slot = "12")]
-		public override void OnDelete() { }
+		public override void OnDelete() {
+			if (selectedEntity == null) return;
+			Perform(new DeleteEntityAction(LevelEditorUtils.GetEntityRepresentation(selectedEntity)));
+			selectedEntity = null;
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000908")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x680CF4", Offset = "0x680CF4", VA = "0x680CF4")]
-		public TriggerButtonTool() { }
+		public TriggerButtonTool() {
+			Awake();
+		}
+
+		/// <summary>
+		/// The edit is made, goes in the editor's history and repacks the maps.
+		/// </summary>
+		private static void Perform(EditorAction action) {
+			action.Redo();
+			EditorAction.ActionInitialized?.Invoke(action);
+			EditorAction.ActionPerformed?.Invoke(action);
+		}
+
+		private void Select(Entity entity) {
+			if (selectedEntity != null) selectedEntity.Deselect();
+			selectedEntity = entity;
+			if (selectedEntity != null) selectedEntity.Select();
+		}
 	}
 }

@@ -129,30 +129,93 @@ namespace Main.LevelEditor.InputModule {
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000920")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E5E78", Offset = "0x5E5E78", VA = "0x5E5E78")]
-		private void Start() { }
+		private void Start() {
+			eventSystem = EventSystem.current;
+			isMBActive = new List<bool> { false, false, false };
+			deltas = new List<Vector2> { Vector2.zero, Vector2.zero, Vector2.zero };
+			lastPositions = new List<Vector2> { Vector2.zero, Vector2.zero, Vector2.zero };
+		}
 
 		/// <summary>
 		/// Update is the per-frame entry point for all input processing.
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000921")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E5EFC", Offset = "0x5E5EFC", VA = "0x5E5EFC")]
-		private void Update() { }
+		private void Update() {
+			ProcessMouseInput();
+			ProcessMouseToWorldInput();
+			ProcessKeyboardInput();
+			MapInput();
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000922")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E5F28", Offset = "0x5E5F28", VA = "0x5E5F28")]
-		private void ProcessMouseInput() { }
+		private void ProcessMouseInput() {
+			Vector2 mousePosition = Input.mousePosition;
+			for (int button = 0; button < isMBActive.Count; button++) {
+				if (Input.GetMouseButtonDown(button)) {
+					lastPositions[button] = mousePosition;
+					MouseClick?.Invoke(button, mousePosition);
+					if (button == 1) ContextualMenuInvoked?.Invoke(mousePosition);
+				}
+				isMBActive[button] = Input.GetMouseButton(button);
+				deltas[button] = isMBActive[button] ? mousePosition - lastPositions[button] : Vector2.zero;
+				lastPositions[button] = mousePosition;
+			}
+			mmbZWorldDelta = Input.mouseScrollDelta.y;
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000923")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E6574", Offset = "0x5E6574", VA = "0x5E6574")]
-		private void ProcessMouseToWorldInput() { }
+		private void ProcessMouseToWorldInput() {
+			Vector2 mousePosition = Input.mousePosition;
+			if (Input.GetMouseButtonDown(0) && !IsPointerOverUIObject(mousePosition) && ScreenToGridPosition(mousePosition, out gridStartPosition)) {
+				lmbGridActive = true;
+				lmbIsDrag = false;
+				lmbStartPosition = mousePosition;
+				gridEndPosition = gridStartPosition;
+				EntityHighlighted?.Invoke(GetEntityAtCell(gridStartPosition));
+			}
+			if (!lmbGridActive) return;
+			// A press that moves more than a few pixels is a drag; it reports each new cell.
+			if (!lmbIsDrag && Vector2.Distance(mousePosition, lmbStartPosition) > 5f) {
+				lmbIsDrag = true;
+				GridDragBegin?.Invoke(gridStartPosition);
+			}
+			if (lmbIsDrag && ScreenToGridPosition(mousePosition, out Vector2Int cell) && cell != gridEndPosition) {
+				gridEndPosition = cell;
+				GridDrag?.Invoke(gridStartPosition, gridEndPosition);
+			}
+			if (!Input.GetMouseButton(0)) {
+				lmbGridActive = false;
+				if (lmbIsDrag) {
+					GridDragEnd?.Invoke(gridStartPosition, gridEndPosition);
+				} else {
+					GridClick?.Invoke(gridStartPosition);
+					Entity entity = GetEntityAtCell(gridStartPosition);
+					if (entity != null) EntityClicked?.Invoke(entity);
+				}
+			}
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000924")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E6944", Offset = "0x5E6944", VA = "0x5E6944")]
-		private void ProcessKeyboardInput() { }
+		private void ProcessKeyboardInput() {
+			foreach (KeyCode keyCode in supportedKeyCodes) {
+				if (Input.GetKeyDown(keyCode)) KeyPressed?.Invoke(keyCode);
+			}
+			bool control = Input.GetKey(KeyCode.LeftControl);
+			if (Input.GetKeyDown(KeyCode.Delete)) Delete?.Invoke();
+			if (Input.GetKeyDown(KeyCode.Escape)) Cancel?.Invoke();
+			if (control && Input.GetKeyDown(KeyCode.Z)) Undo?.Invoke();
+			if (control && Input.GetKeyDown(KeyCode.Y)) Redo?.Invoke();
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000925")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E6BA0", Offset = "0x5E6BA0", VA = "0x5E6BA0")]
-		private void MapInput() { }
+		private void MapInput() {
+			InputData = new InputData(isMBActive, deltas, mmbZWorldDelta);
+		}
 
 		/// <summary>
 		/// Returns whether the conversion succeeded. Callers must check the result before using
@@ -162,8 +225,13 @@ namespace Main.LevelEditor.InputModule {
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E6F58", Offset = "0x5E6F58", VA = "0x5E6F58")]
 		private bool ScreenToWorldPosition(Vector2 screenPosition, out Vector3 worldPosition) {
 			worldPosition = default;
-			bool result = default;
-			return result;
+			// Where the ray through the point meets the ground (y = 0).
+			Ray ray = Camera.main.ScreenPointToRay(screenPosition);
+			if (Mathf.Abs(ray.direction.y) < 1e-5f) return false;
+			float distance = -ray.origin.y / ray.direction.y;
+			if (distance < 0f) return false;
+			worldPosition = ray.origin + ray.direction * distance;
+			return true;
 		}
 
 		/// <summary>
@@ -173,8 +241,10 @@ namespace Main.LevelEditor.InputModule {
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E71D8", Offset = "0x5E71D8", VA = "0x5E71D8")]
 		private bool ScreenToGridPosition(Vector2 screenPosition, out Vector2Int gridPosition) {
 			gridPosition = default;
-			bool result = default;
-			return result;
+			if (!ScreenToWorldPosition(screenPosition, out Vector3 worldPosition)) return false;
+			// The grid's five columns lie across the runway's centre line; a row is a unit of z.
+			gridPosition = new Vector2Int(Mathf.FloorToInt(worldPosition.x + 2.5f), Mathf.FloorToInt(worldPosition.z + 0.5f));
+			return true;
 		}
 
 		/// <summary>
@@ -184,8 +254,11 @@ namespace Main.LevelEditor.InputModule {
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000928")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x5E6E30", Offset = "0x5E6E30", VA = "0x5E6E30")]
 		private bool IsPointerOverUIObject(Vector2 pointerPosition) {
-			bool result = default;
-			return result;
+			return eventSystem != null && eventSystem.IsPointerOverGameObject();
+		}
+
+		private static Entity GetEntityAtCell(Vector2Int cell) {
+			return EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, cell) ?? EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Runway, cell);
 		}
 	}
 }

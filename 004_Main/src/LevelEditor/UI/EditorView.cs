@@ -31,5 +31,16 @@ namespace Main.LevelEditor.UI {
 		[Il2CppDummyDll.TokenAttribute(Token = "0x600090F")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x80F18C", Offset = "0x80F18C", VA = "0x80F18C", Slot = "6")]
 		public virtual void OnKeyPressed(UnityEngine.KeyCode keyCode) { }
+
+		/// <summary>
+		/// A view shown or hidden tells the editor, which keeps the stack of views.
+		/// </summary>
+		protected virtual void OnEnable() {
+			ViewEnabled?.Invoke(this);
+		}
+
+		protected virtual void OnDisable() {
+			ViewDisabled?.Invoke(this);
+		}
 	}
 }

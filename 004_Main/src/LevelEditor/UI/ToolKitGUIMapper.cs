@@ -176,6 +176,8 @@ namespace Main.LevelEditor.UI {
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000913")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x674494", Offset = "0x674494", VA = "0x674494")]
-		private void Awake() { }
+		private void Awake() {
+			triggerButtonButton.SetTool(ToolKit<TriggerButtonTool>.Instance);
+		}
 	}
 }

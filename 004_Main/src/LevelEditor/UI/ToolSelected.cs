@@ -17,7 +17,9 @@ namespace Main.LevelEditor.UI {
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000915")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x674F34", Offset = "0x674F34", VA = "0x674F34")]
-		private void Awake() { }
+		private void Awake() {
+			textMesh = GetComponent<TextMeshProUGUI>();
+		}
 
 		/// <summary>
 		/// OnEnable and OnDisable come as a pair. Handlers hooked up in one should be removed in
@@ -25,11 +27,17 @@ namespace Main.LevelEditor.UI {
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000916")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x674F9C", Offset = "0x674F9C", VA = "0x674F9C")]
-		private void OnEnable() { }
+		private void OnEnable() {
+			LevelEditor.ToolSelected += OnToolSelected;
+			LevelEditor.ToolToggled += OnToolToggled;
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000917")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x675150", Offset = "0x675150", VA = "0x675150")]
-		private void OnDisable() { }
+		private void OnDisable() {
+			LevelEditor.ToolSelected -= OnToolSelected;
+			LevelEditor.ToolToggled -= OnToolToggled;
+		}
 
 		/// <summary>
 		/// OnToolSelected and OnToolToggled both take the tool that changed, so the label can show
@@ -37,10 +45,14 @@ namespace Main.LevelEditor.UI {
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000918")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x675304", Offset = "0x675304", VA = "0x675304")]
-		private void OnToolSelected(Tool tool) { }
+		private void OnToolSelected(Tool tool) {
+			textMesh.text = tool.Name;
+		}
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000919")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x67542C", Offset = "0x67542C", VA = "0x67542C")]
-		private void OnToolToggled(Tool tool) { }
+		private void OnToolToggled(Tool tool) {
+			textMesh.text = tool.Name;
+		}
 	}
 }

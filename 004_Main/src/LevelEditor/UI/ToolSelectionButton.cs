@@ -15,13 +15,17 @@ namespace Main.LevelEditor.UI {
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x600091B")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x67555C", Offset = "0x67555C", VA = "0x67555C")]
-		public void OnClick() { }
+		public void OnClick() {
+			LevelEditor.Instance.SelectTool(tool);
+		}
 
 		/// <summary>
 		/// Lets code replace the tool after creation. A later OnClick then acts on the newest tool.
 		/// </summary>
 		[Il2CppDummyDll.TokenAttribute(Token = "0x600091C")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x6755D4", Offset = "0x6755D4", VA = "0x6755D4")]
-		public void SetTool(Tool tool) { }
+		public void SetTool(Tool tool) {
+			this.tool = tool;
+		}
 	}
 }

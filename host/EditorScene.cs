@@ -1,0 +1,39 @@
+using Main.CoreModule;
+using Main.LevelEditor;
+using Main.LevelEditor.UI;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// The level editor's scene: the game's scene at its intro, without touch input, with the editor over its
+    /// level, the editor's camera looking down on the grid, and the editor's toolbar.
+    /// </summary>
+    internal static class EditorScene
+    {
+        public static void Build()
+        {
+            Scenes.Game(false);
+            SceneObjects.Find("Cameras/Main Camera").tag = "Untagged";
+            GameObject editor = SceneObjects.Add("Editor", typeof(EntitiesHandler), typeof(LevelEditor), typeof(Main.LevelEditor.InputModule.InputProcessor));
+            SceneObjects.Set(editor.GetComponent<Main.LevelEditor.InputModule.InputProcessor>(), "supportedKeyCodes", new System.Collections.Generic.List<KeyCode> { KeyCode.End, KeyCode.C, KeyCode.S, KeyCode.T });
+            // Straight down on the grid's middle, ten rows in.
+            GameObject camera = SceneObjects.Add("Editor/Camera", typeof(Camera), typeof(Main.LevelEditor.CameraController));
+            camera.tag = "MainCamera";
+            camera.transform.position = new Vector3(0f, 20f, 10f);
+            camera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+
+            SceneObjects.Set(editor.GetComponent<LevelEditor>(), "view", SceneObjects.Add("Canvas/Editor/BaseView", typeof(BaseView)).GetComponent<BaseView>());
+            GameObject button = SceneObjects.Add("Canvas/Editor/Toolbar/TriggerButton", typeof(Image), typeof(Button), typeof(ToolSelectionButton));
+            button.GetComponent<RectTransform>().position = new Vector3(100f, 1800f, 0f);
+            button.GetComponent<RectTransform>().sizeDelta = new Vector2(150f, 80f);
+            button.GetComponent<Button>().onClick.AddListener(button.GetComponent<ToolSelectionButton>().OnClick);
+            SceneObjects.Set(SceneObjects.Find("Canvas/Editor/Toolbar").AddComponent<ToolKitGUIMapper>(), "triggerButtonButton", button.GetComponent<ToolSelectionButton>());
+            SceneObjects.Add("Canvas/Editor/ToolSelected", typeof(TextMeshProUGUI), typeof(ToolSelected));
+            SceneObjects.Add("Canvas/Editor/LevelLoaded", typeof(TextMeshProUGUI), typeof(LevelLoaded));
+            SceneObjects.Add("Canvas/Editor/Ruler", typeof(Ruler));
+        }
+    }
+}

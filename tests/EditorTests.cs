@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using Main.CoreModule;
+using Main.LevelEditor;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Path = System.IO.Path;
+
+namespace Tests
+{
+    public class EditorTests
+    {
+        [Fact]
+        public void TheEditorPlacesChangesMovesAndDeletesUndoesAndRedoesAndTheGameLoadsTheSavedLevel()
+        {
+            string data = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
+            Directory.CreateDirectory(data);
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"CurrentLevelID\": 3}");
+            Dictionary<string, string> environment = new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" };
+            string output = HostProcess.Run(environment, "LevelEditor", HostProcess.Input("editor.txt"));
+            Assert.DoesNotContain("Error", output);
+            string[] edits = output.Split('\n').Where(line => line.StartsWith("Editor: ")).Select(line => line.Split(" | Collectable")[0] + (line.Contains("TriggerButton") ? " " + line.Substring(line.IndexOf("TriggerButton")) : "")).ToArray();
+            Assert.Equal(new[]
+            {
+                "Editor: tool Camera",
+                "Editor: tool Trigger Button",
+                "Editor: AddEntityAction TriggerButton at (2, 8) [1]",
+                "Editor: tool Trigger Button",
+                "Editor: ModifyEntityAction TriggerButton at (2, 8) [2]",
+                "Editor: ModifyEntityAction TriggerButton at (3, 8) [2]",
+                "Editor: DeleteEntityAction",
+                "Editor: undo",
+                "Editor: DeleteEntityAction TriggerButton at (3, 8) [2]",
+                "Editor: undo",
+                "Editor: ModifyEntityAction TriggerButton at (2, 8) [2]",
+                "Editor: redo",
+                "Editor: ModifyEntityAction TriggerButton at (3, 8) [2]",
+            }, edits);
+            Assert.Contains("Canvas/Editor/ToolSelected text=\"Trigger Button\"", output);
+            Assert.Contains("Canvas/Editor/LevelLoaded text=\"Level 4\"", output);
+            // The game starts on the level as saved.
+            Assert.Contains("Level/TriggerButton(Clone)/Label pos=(0.50, 0.50, 7.50) text=\"2\"", HostProcess.Run(environment, "Game"));
+        }
+
+        [Fact]
+        public void AnEntityCannotGoOnAnotherOnesFootprint()
+        {
+            PlayerPrefs.SetInt("CurrentLevelID", 3);
+            try
+            {
+                Scenes.Register();
+                SceneManager.LoadScene("LevelEditor");
+                Program.Play(new[] { "frames 2" });
+                // The finish line's origin is (0, 10) and it is five cells wide.
+                EntitiesHandler.Instance.AddEntity(new EntityRepresentation(new Vector2Int(3, 10), Vector2Int.one, (int)EntityID.TriggerButton, MapLayer.Surface, false, new List<int> { 1 }));
+                Assert.False(EntitiesHandler.Instance.SurfaceLayerEntities.ContainsKey(new Vector2Int(3, 10)));
+                Assert.Equal(EntityID.Finish, (EntityID)EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, new Vector2Int(3, 10)).EntitySO.ID);
+                EntitiesHandler.Instance.AddEntity(new EntityRepresentation(new Vector2Int(3, 9), Vector2Int.one, (int)EntityID.TriggerButton, MapLayer.Surface, false, new List<int> { 1 }));
+                Assert.True(EntitiesHandler.Instance.SurfaceLayerEntities.ContainsKey(new Vector2Int(3, 9)));
+                // Removed, its object leaves the scene.
+                Entity button = EntitiesHandler.Instance.SurfaceLayerEntities[new Vector2Int(3, 9)];
+                EntitiesHandler.Instance.RemoveEntity(MapLayer.Surface, new Vector2Int(3, 9));
+                Program.Play(new[] { "frames 1" });
+                Assert.True(button == null);
+            }
+            finally
+            {
+                PlayerPrefs.SetInt("CurrentLevelID", 0);
+            }
+        }
+    }
+}
