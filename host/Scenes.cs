@@ -45,6 +45,7 @@ namespace Host
             Main.LevelEditor.InputModule.InputProcessor.Redo += () => Console.WriteLine("Editor: redo");
             Main.LevelEditor.EditorAction.ActionPerformed += action => Console.WriteLine("Editor: " + action.GetType().Name + Editor());
             Player.FinishLineStepCleared += step => Console.WriteLine($"Finish line: step {step + 1} cleared, {MoneyTracker.Instance.MoneyEarned} earned");
+            Main.UIModule.Upgrades.UpgradePurchased += transaction => Console.WriteLine($"Upgrade: {transaction.UpgradeType} bought " + (transaction.RVWatched ? "with an ad" : $"for {transaction.CoinsCost} coins") + $", balance {ItemManager.Instance.GetMoney()}");
             GoldLevelTV.Clicked += () => Console.WriteLine("Gold level TV: clicked");
             LevelMapper.LevelUnpacked += () => Console.WriteLine($"Level unpacked: {AppController.LoadedLevelType}");
             Main.UIModule.Fail.ReviveClaimed += () => Console.WriteLine("Fail: revive claimed");
@@ -178,6 +179,7 @@ namespace Host
             EndOfLevelScreens();
             OfflineEarningsScreen();
             FailScreen();
+            UpgradesScreen();
             GoldLevelTVOffer();
             SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
@@ -319,6 +321,42 @@ namespace Host
             SceneObjects.Set(tv, "videoPlayer", content.GetComponent<UnityEngine.Video.VideoPlayer>());
             SceneObjects.Set(tv, "amplitude", 0.2f);
             SceneObjects.Set(tv, "rotationAmplitude", 5f);
+        }
+
+        /// <summary>The upgrades panel at the bottom of the screen: a row for each upgrade, with its button, texts and blank sprites.</summary>
+        private static void UpgradesScreen()
+        {
+            Main.UIModule.Upgrades upgrades = SceneObjects.Add("Canvas/Upgrades", typeof(Main.UIModule.Upgrades)).GetComponent<Main.UIModule.Upgrades>();
+            SceneObjects.Set(upgrades, "content", SceneObjects.Add("Canvas/Upgrades/Content"));
+            SceneObjects.Set(upgrades, "adLoadRaycastBlocker", SceneObjects.Add("Canvas/Upgrades/AdLoadBlocker", typeof(Image)));
+            SceneObjects.Find("Canvas/Upgrades/AdLoadBlocker").SetActive(false);
+            string[] rows = { "Shield", "OfflineEarnings", "PopsicleValue" };
+            UnityEngine.Events.UnityAction[] purchases = { upgrades.PurchaseShieldUpgrade, upgrades.PurchaseOfflineEarningsUpgrade, upgrades.PurchasePopsicleValueUpgrade };
+            for (int i = 0; i < rows.Length; i++)
+            {
+                string row = "Canvas/Upgrades/Content/" + rows[i];
+                Main.UIModule.Upgrade upgrade = SceneObjects.Add(row, typeof(Main.UIModule.Upgrade)).GetComponent<Main.UIModule.Upgrade>();
+                SceneObjects.Set(upgrades, new[] { "shieldUpgrade", "offlineEarningsUpgrade", "popsicleValueUpgrade" }[i], upgrade);
+                GameObject button = SceneObjects.Add(row + "/Button", typeof(Image), typeof(Button), typeof(Main.UIModule.ImageShineAnimator));
+                button.GetComponent<RectTransform>().position = new Vector3(180f + 360f * i, 150f, 0f);
+                button.GetComponent<RectTransform>().sizeDelta = new Vector2(300f, 200f);
+                button.GetComponent<Button>().onClick.AddListener(purchases[i]);
+                SceneObjects.Set(button.GetComponent<Main.UIModule.ImageShineAnimator>(), "image", button.GetComponent<Image>());
+                SceneObjects.Set(upgrade, "buttonImage", button.GetComponent<Image>());
+                SceneObjects.Set(upgrade, "button", button.GetComponent<Button>());
+                SceneObjects.Set(upgrade, "shineAnimator", button.GetComponent<Main.UIModule.ImageShineAnimator>());
+                foreach (string sprite in new[] { "coinsSprite", "rvSprite", "maxSprite", "greySprite" })
+                {
+                    SceneObjects.Set(upgrade, sprite, new Sprite { name = sprite });
+                }
+                SceneObjects.Set(upgrade, "levelTextMesh", SceneObjects.Add(row + "/Level", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+                SceneObjects.Set(upgrade, "valueTextMesh", SceneObjects.Add(row + "/Value", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+                SceneObjects.Set(upgrade, "coinsSpecificContent", SceneObjects.Add(row + "/Button/Coins"));
+                SceneObjects.Set(upgrade, "upgradeCostTextMesh", SceneObjects.Add(row + "/Button/Coins/Cost", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+                SceneObjects.Set(upgrade, "coinRectTransform", SceneObjects.Add(row + "/Button/Coins/Coin", typeof(RectTransform)).GetComponent<RectTransform>());
+                SceneObjects.Set(upgrade, "rvSpecificContent", SceneObjects.Add(row + "/Button/RV"));
+                SceneObjects.Set(upgrade, "maxedSpecificContent", SceneObjects.Add(row + "/Button/Maxed"));
+            }
         }
 
         /// <summary>The main screen, and the fail screen (hidden until a loss) with its revive and pass buttons.</summary>

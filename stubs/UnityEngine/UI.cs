@@ -107,9 +107,15 @@ namespace UnityEngine.UI
     {
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 
+        /// <summary>A button that is not interactable ignores clicks.</summary>
+        public bool interactable { get; set; } = true;
+
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            this.onClick.Invoke();
+            if (this.interactable)
+            {
+                this.onClick.Invoke();
+            }
         }
 
         public class ButtonClickedEvent : UnityEvent

@@ -32,11 +32,12 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// The level opens on its intro; the first touch starts the run.
+        /// The level opens on its intro, with the upgrades on offer; the first touch starts the run.
         /// </summary>
         private void Start()
         {
             SetState(GameState.LevelIntro);
+            UIStackManager.PushUI<Upgrades>();
         }
 
         private void OnEnable()

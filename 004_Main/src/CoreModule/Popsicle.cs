@@ -229,9 +229,12 @@ namespace Main.CoreModule
             public Vector4 MeshPosition = new Vector4(0f, 0.1f, 0f, 0f);
         }
 
+        /// <summary>
+        /// A popsicle's worth grows with the popsicle value upgrade.
+        /// </summary>
         public class SettingData
         {
-            public float Money = 10f;
+            public float Money = 10f * UpgradesUtils.GetPopsicleValue(UpgradesInfo.PopsicleValue);
         }
     }
 }

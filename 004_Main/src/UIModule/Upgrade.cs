@@ -13,6 +13,17 @@ namespace Main.UIModule
 	{
 		public void Setup(UpgradeState state, int level, string value)
 		{
+			this.levelTextMesh.text = "LVL " + (level + 1);
+			this.valueTextMesh.text = value;
+			this.coinsSpecificContent.SetActive(state == UpgradeState.Coins);
+			this.rvSpecificContent.SetActive(state == UpgradeState.RewardedVideo);
+			this.maxedSpecificContent.SetActive(state == UpgradeState.Maxed);
+			this.upgradeCostTextMesh.text = this.GetFormattedCost(UpgradesUtils.GetUpgradeCost(level));
+			// Short of coins, the coin button greys out; a maxed upgrade cannot be bought.
+			bool affordable = state != UpgradeState.Coins || ItemManager.Instance.GetMoney() >= UpgradesUtils.GetUpgradeCost(level);
+			this.buttonImage.sprite = state == UpgradeState.Maxed ? this.maxSprite : !affordable ? this.greySprite : state == UpgradeState.RewardedVideo ? this.rvSprite : this.coinsSprite;
+			this.button.interactable = state != UpgradeState.Maxed;
+			this.shineAnimator.enabled = affordable && state != UpgradeState.Maxed;
 		}
 
 		/// <summary>
@@ -20,7 +31,7 @@ namespace Main.UIModule
 		/// </summary>
 		private string GetFormattedCost(int cost)
 		{
-		    return default(string);
+		    return CoinUnitDefinitions.GetLargeCoinDisplayString(cost);
 		}
 
 		[SerializeField]

@@ -11,13 +11,17 @@ namespace Main.UIModule
 	public class Upgrades : MonoBehaviour
 	{
 		/// <summary>
-		/// A level below 1 marks the upgrade as bought by rewarded ad, so the transaction carries
-		/// RVWatched true in that case and the coin cost otherwise.
+		/// A level below 1 is bought by rewarded ad: the ad shows, and the purchase is raised when it
+		/// rewards. Otherwise the coin cost is paid, if the balance allows it, and the level goes up.
 		/// </summary>
 		public void PurchaseShieldUpgrade()
 		{
 			int upgradeLevel = UpgradesInfo.Shield;
 			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.Shield, UpgradesUtils.GetUpgradeCost(UpgradesInfo.Shield), upgradeLevel < 1);
+			if (!this.Pay(obj))
+			{
+				return;
+			}
 			// The static event is copied to a local before the null check so a handler removed
 			// between check and call cannot cause a null invocation.
 			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
@@ -31,6 +35,10 @@ namespace Main.UIModule
 		{
 			int upgradeLevel = UpgradesInfo.OfflineEarnings;
 			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.OfflineEarnings, UpgradesUtils.GetUpgradeCost(UpgradesInfo.OfflineEarnings), upgradeLevel < 1);
+			if (!this.Pay(obj))
+			{
+				return;
+			}
 			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
 			if (upgradePurchased != null)
 			{
@@ -42,6 +50,10 @@ namespace Main.UIModule
 		{
 			int upgradeLevel = UpgradesInfo.PopsicleValue;
 			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.PopsicleValue, UpgradesUtils.GetUpgradeCost(UpgradesInfo.PopsicleValue), upgradeLevel < 1);
+			if (!this.Pay(obj))
+			{
+				return;
+			}
 			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
 			if (upgradePurchased != null)
 			{
@@ -80,9 +92,16 @@ namespace Main.UIModule
 			Trudy.endListeningToAds -= this.OnRewardedAdHidden;
 		}
 
+		/// <summary>
+		/// The upgrades are on offer at the level's intro; the panel goes once it is over.
+		/// </summary>
 		private void OnGameStateUpdated(GameState gameState)
 		{
 			this.UpdateGUI();
+			if (gameState != GameState.LevelIntro)
+			{
+				base.gameObject.SetActive(false);
+			}
 		}
 
 		private void OnOfflineEarningsCollected()
@@ -108,6 +127,7 @@ namespace Main.UIModule
 				// once.
 				this.rewardedAdCompleted = true;
 				this.adLoadRaycastBlocker.SetActive(false);
+				this.RaiseLevel(this.rvUpgrade);
 				Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
 				if (upgradePurchased != null)
 				{
@@ -130,6 +150,46 @@ namespace Main.UIModule
 				this.awaitingAdCallback = false;
 				this.adLoadRaycastBlocker.SetActive(false);
 			}
+		}
+
+		/// <summary>
+		/// An ad-bought level waits for its ad; a coin-bought one is paid now and its level raised.
+		/// Short of coins, nothing is bought.
+		/// </summary>
+		private bool Pay(UpgradePurchaseTransaction transaction)
+		{
+			if (transaction.RVWatched)
+			{
+				this.rvUpgrade = transaction.UpgradeType;
+				this.awaitingAdCallback = true;
+				this.adLoadRaycastBlocker.SetActive(true);
+				MAXHandler.Instance.ShowAd(LionStudios.Suite.Ads.LionAdType.Rewarded, "upgrade");
+				return false;
+			}
+			if (ItemManager.Instance.GetMoney() < transaction.CoinsCost)
+			{
+				return false;
+			}
+			ItemManager.Instance.AddMoney(-transaction.CoinsCost);
+			this.RaiseLevel(transaction.UpgradeType);
+			return true;
+		}
+
+		private void RaiseLevel(UpgradeType type)
+		{
+			switch (type)
+			{
+				case UpgradeType.Shield:
+					UpgradesInfo.Shield++;
+					break;
+				case UpgradeType.OfflineEarnings:
+					UpgradesInfo.OfflineEarnings++;
+					break;
+				case UpgradeType.PopsicleValue:
+					UpgradesInfo.PopsicleValue++;
+					break;
+			}
+			this.UpdateGUI();
 		}
 
 		private void UpdateGUI()
