@@ -16,10 +16,7 @@ namespace Tests
         [Fact]
         public void TheEditorPlacesChangesMovesAndDeletesUndoesAndRedoesAndTheGameLoadsTheSavedLevel()
         {
-            string data = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
-            Directory.CreateDirectory(data);
-            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"CurrentLevelID\": 3}");
-            Dictionary<string, string> environment = new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" };
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3}"));
             string output = HostProcess.Run(environment, "LevelEditor", HostProcess.Input("editor.txt"));
             Assert.DoesNotContain("Error", output);
             string[] edits = output.Split('\n').Where(line => line.StartsWith("Editor: ")).Select(line => line.Split(" | Collectable")[0] + (line.Contains("TriggerButton") ? " " + line.Substring(line.IndexOf("TriggerButton")) : "")).ToArray();

@@ -15,10 +15,7 @@ namespace Tests
         /// <summary>The third level, whose spikes take the stack, played on an input file: the output, cut at each screen.</summary>
         private static string[] Lose(string input)
         {
-            string data = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
-            Directory.CreateDirectory(data);
-            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"CurrentLevelID\": 2}");
-            string output = HostProcess.Run(new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" }, "Game", HostProcess.Input(input));
+            string output = HostProcess.Run(HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 2}")), "Game", HostProcess.Input(input));
             Assert.DoesNotContain("Error", output);
             return output.Split("--- screen ---");
         }

@@ -54,10 +54,7 @@ namespace Tests
         [Fact]
         public void TheBalanceIsKeptAcrossARestart()
         {
-            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString());
-            System.IO.Directory.CreateDirectory(data);
-            System.IO.File.WriteAllText(System.IO.Path.Combine(data, "PlayerPrefs.json"), "{\"CurrentLevelID\": 3, \"Money\": 40}");
-            Dictionary<string, string> environment = new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" };
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"Money\": 40}"));
             Assert.Contains("Money: 100 transferred, balance 140", HostProcess.Run(environment, "Game", HostProcess.Input("finish.txt")));
             Assert.Contains("Canvas/Money/Content/Text text=\"140\"", HostProcess.Run(environment, "Game"));
         }

@@ -50,6 +50,18 @@ namespace Tests
             return output.Split("--- screen ---");
         }
 
+        /// <summary>Fresh save data holding the given files, with no consent dialog: the environment for Run.</summary>
+        public static Dictionary<string, string> SaveData(params (string File, string Text)[] files)
+        {
+            string data = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(data);
+            foreach ((string file, string text) in files)
+            {
+                File.WriteAllText(Path.Combine(data, file), text);
+            }
+            return new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" };
+        }
+
         /// <summary>An input file kept with the host (host/inputs/).</summary>
         public static string Input(string name, [CallerFilePath] string here = "")
         {

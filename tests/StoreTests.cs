@@ -14,18 +14,15 @@ namespace Tests
         [Fact]
         public void UpgradesAreBoughtWithCoinsOrTheFirstLevelWithAnAdAndKept()
         {
-            string data = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
-            Directory.CreateDirectory(data);
-            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"Money\": 250}");
-            File.WriteAllText(Path.Combine(data, "upgrades.json"), "{\"Shield\": 1, \"PopsicleValue\": 3}");
-            string[] screens = HostProcess.Run(new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" }, "Game", HostProcess.Input("upgrades.txt")).Split("--- screen ---");
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"Money\": 250}"), ("upgrades.json", "{\"Shield\": 1, \"PopsicleValue\": 3}"));
+            string[] screens = HostProcess.Run(environment, "Game", HostProcess.Input("upgrades.txt")).Split("--- screen ---");
             Assert.Contains("Canvas/Upgrades/Content/Shield/Button/Coins/Cost text=\"200\"", screens[1]);
             Assert.Contains("Canvas/Upgrades/Content/OfflineEarnings/Button/RV", screens[1]);
             Assert.Contains("Canvas/Upgrades/Content/PopsicleValue/Button/Maxed", screens[1]);
             Assert.Contains("Upgrade: Shield bought for 200 coins, balance 50\nLog: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID", screens[1]);
             Assert.Contains("Upgrade: OfflineEarnings bought with an ad, balance 50", screens[1]);
             Assert.Contains("Canvas/Upgrades/Content/Shield/Level text=\"LVL 3\"", screens[2]);
-            Assert.Contains("\"Shield\":2,\"OfflineEarnings\":1,\"PopsicleValue\":3", File.ReadAllText(Path.Combine(data, "upgrades.json")));
+            Assert.Contains("\"Shield\":2,\"OfflineEarnings\":1,\"PopsicleValue\":3", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "upgrades.json")));
         }
 
         [Fact]
