@@ -46,6 +46,12 @@ namespace Host
             Main.LevelEditor.EditorAction.ActionPerformed += action => Console.WriteLine("Editor: " + action.GetType().Name + Editor());
             Player.FinishLineStepCleared += step => Console.WriteLine($"Finish line: step {step + 1} cleared, {MoneyTracker.Instance.MoneyEarned} earned");
             Main.UIModule.Upgrades.UpgradePurchased += transaction => Console.WriteLine($"Upgrade: {transaction.UpgradeType} bought " + (transaction.RVWatched ? "with an ad" : $"for {transaction.CoinsCost} coins") + $", balance {ItemManager.Instance.GetMoney()}");
+            Main.UIModule.Store.Open += () => Console.WriteLine("Store: open");
+            Main.UIModule.Store.Close += () => Console.WriteLine($"Store: closed, using popsicle {ItemManager.Instance.GetActiveItem(ItemType.Popsicle)} and hand {ItemManager.Instance.GetActiveItem(ItemType.Hand)}");
+            Main.UIModule.Store.PopsicleSelected += id => Console.WriteLine("Store: popsicle " + id + " selected");
+            Main.UIModule.Store.HandSelected += id => Console.WriteLine("Store: hand " + id + " selected");
+            Main.UIModule.Store.RandomItemUnlockedWithCoins += item => Console.WriteLine($"Store: {item.ItemType} {item.Value} unlocked with coins, balance {ItemManager.Instance.GetMoney()}");
+            Main.UIModule.Store.RandomItemUnlockedWithRV += item => Console.WriteLine($"Store: {item.ItemType} {item.Value} unlocked with the ad button");
             GoldLevelTV.Clicked += () => Console.WriteLine("Gold level TV: clicked");
             LevelMapper.LevelUnpacked += () => Console.WriteLine($"Level unpacked: {AppController.LoadedLevelType}");
             Main.UIModule.Fail.ReviveClaimed += () => Console.WriteLine("Fail: revive claimed");
@@ -113,6 +119,8 @@ namespace Host
                 SceneObjects.Set(strings, "capslockBlackList", new List<SystemLanguage> { SystemLanguage.French });
             }
             SceneObjects.Add("Game", typeof(GameController));
+            // The store's free reward comes every ten minutes.
+            SceneObjects.Set(SceneObjects.Add("TimedReward", typeof(TimedReward)).GetComponent<TimedReward>(), "rewardTimerInSeconds", 600);
             SceneObjects.Add("GDPRHelper", typeof(GDPRHelper));
             SceneObjects.Add("Audio", typeof(AudioPlayer));
             SceneObjects.Add("PlayerPool", typeof(PlayerPool));
@@ -180,6 +188,7 @@ namespace Host
             OfflineEarningsScreen();
             FailScreen();
             UpgradesScreen();
+            StoreScreens.Build();
             GoldLevelTVOffer();
             SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));
@@ -382,7 +391,7 @@ namespace Host
             fail.gameObject.SetActive(false);
         }
 
-        /// <summary>The prompt with the coins earned while away, and its claim button; the timed free reward.</summary>
+        /// <summary>The prompt with the coins earned while away, and its claim button.</summary>
         private static void OfflineEarningsScreen()
         {
             OfflineEarnings offline = SceneObjects.Add("Canvas/OfflineEarnings", typeof(OfflineEarnings)).GetComponent<OfflineEarnings>();
@@ -392,8 +401,6 @@ namespace Host
             SceneObjects.Set(offline, "coinTransform", SceneObjects.Add("Canvas/OfflineEarnings/Content/Coin", typeof(Image)).GetComponent<RectTransform>());
             SceneObjects.Add("Canvas/OfflineEarnings/Content/Claim", typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(offline.ClaimEarnings);
 
-            // The store's free reward comes every ten minutes.
-            SceneObjects.Set(SceneObjects.Add("TimedReward", typeof(TimedReward)).GetComponent<TimedReward>(), "rewardTimerInSeconds", 600);
         }
 
         /// <summary>The editor's entities after an edit: kind, cell and settings.</summary>

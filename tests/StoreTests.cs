@@ -26,6 +26,26 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStoreUnlocksWithCoinsTheFreeRewardOrAnAdRefusesShortCoinsAndKeepsTheUnlocks()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"Money\": 600}"));
+            string[] screens = HostProcess.Run(environment, "Game", HostProcess.Input("store.txt")).Split("--- screen ---");
+            // The first unlock is paid; the free reward takes no ad, the next one does.
+            Assert.Matches("Store: open\n(.*\n)*Store: Popsicle \\d unlocked with coins, balance 100\n(.*\n)*Store: Popsicle \\d unlocked with the ad button\n(.*\n)*Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID\n(.*\n)*Store: Popsicle \\d unlocked with the ad button", screens[0]);
+            Assert.DoesNotContain("Log: MaxSdk: show", screens[0].Split("with coins")[1].Split("unlocked with the ad button")[0]);
+            // With 100 coins left the coins button is locked: a click shows why and unlocks nothing.
+            Assert.Contains("Canvas/Store/Content/UnlockCoins/Error text=\"Not now\"", screens[1]);
+            Assert.Contains("Canvas/Store/Content/UnlockRV/Content/Text text=\"00:10:00\"", screens[1]);
+            Assert.Equal(3, screens[0].Split("unlocked with").Length - 1);
+            // Closed, the popsicle in use at the opening is back; the unlocks are kept.
+            Assert.Contains("Store: closed, using popsicle 0 and hand 0", screens[1]);
+            string saved = File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json"));
+            Assert.Contains("\"UnlockedPopsicle1\": 1", saved);
+            Assert.Contains("\"UnlockedPopsicle2\": 1", saved);
+            Assert.Contains("\"UnlockedPopsicle3\": 1", saved);
+        }
+
+        [Fact]
         public void AnUpgradeIsNotBoughtWithTooFewCoins()
         {
             string upgrades = Path.Combine(Application.persistentDataPath, "upgrades.json");

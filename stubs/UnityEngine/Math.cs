@@ -363,4 +363,19 @@ namespace UnityEngine
         /// <summary>min and max inclusive.</summary>
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
+
+    public struct Bounds
+    {
+        public Bounds(Vector3 center, Vector3 size)
+        {
+            this.center = center;
+            this.size = size;
+        }
+
+        public Vector3 center { get; }
+
+        public Vector3 size { get; }
+
+        public Vector3 extents => this.size * 0.5f;
+    }
 }

@@ -156,7 +156,18 @@ namespace UnityEngine
     /// <summary>Anchors are taken at the parent's centre: anchoredPosition is the local x and y.</summary>
     public sealed class RectTransform : Transform
     {
+        public enum Axis
+        {
+            Horizontal,
+            Vertical,
+        }
+
         public Vector2 sizeDelta { get; set; }
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            this.sizeDelta = axis == Axis.Horizontal ? new Vector2(size, this.sizeDelta.y) : new Vector2(this.sizeDelta.x, size);
+        }
 
         public Vector2 anchoredPosition
         {

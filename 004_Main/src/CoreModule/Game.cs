@@ -1,31 +1,54 @@
 using System.Collections.Generic;
-using Data.CoreModule;
 using LionStudios.Suite.Analytics;
-using LionStudios.Suite.Debugging;
 using Main.AdsModule;
-using Main.LocalizationModule;
 using UnityEngine;
-using static LionStudios.Suite.Analytics.Events;
 
 namespace Main.CoreModule
 {
     /// <summary>
-    /// Static game-wide values; every figure here is currently zero and the item list is null.
+    /// Static game-wide values and the catalogue of items to unlock, as shipped (Resources/Game).
     /// </summary>
     public static class Game
     {
-        public static float RevivalAnimationDuration => 0f;
+        public static float RevivalAnimationDuration => Data.revivalAnimationDuration;
 
-        public static int ItemUnlockCost => 0;
+        public static int ItemUnlockCost => Data.itemUnlockCost;
 
-        public static int TotalUnlockableItemsCount => 0;
+        public static int TotalUnlockableItemsCount => Data.items.Count;
 
         /// <summary>
-        /// Returns null rather than an empty list, so callers that iterate it must check first.
+        /// Each item of the catalogue, locked until the player unlocks it.
         /// </summary>
         public static List<ItemInfo> GetAllUnlockableItems()
         {
-            return null;
+            List<ItemInfo> items = new List<ItemInfo>();
+            foreach (ItemInfo item in Data.items)
+            {
+                items.Add(new ItemInfo(item.ItemType, item.Value) { isLocked = !ItemManager.Instance.IsUnlocked(item) });
+            }
+            return items;
+        }
+
+        private static GameData data;
+
+        private static GameData Data
+        {
+            get
+            {
+                if (data == null)
+                {
+                    data = new GameData();
+                    JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Game").text, data);
+                }
+                return data;
+            }
+        }
+
+        private class GameData
+        {
+            public float revivalAnimationDuration;
+            public int itemUnlockCost;
+            public List<ItemInfo> items = new List<ItemInfo>();
         }
     }
 }

@@ -37,6 +37,21 @@ namespace Main.CoreModule
             ItemsModifiedEvent?.Invoke();
         }
 
+        /// <summary>
+        /// An item unlocked stays so across starts.
+        /// </summary>
+        public void UnlockItem(ItemInfo item)
+        {
+            PlayerPrefs.SetInt("Unlocked" + item.ItemType + item.Value, 1);
+            PlayerPrefs.Save();
+            ItemsModifiedEvent?.Invoke();
+        }
+
+        public bool IsUnlocked(ItemInfo item)
+        {
+            return PlayerPrefs.GetInt("Unlocked" + item.ItemType + item.Value, 0) == 1;
+        }
+
         public int GetActiveItem(ItemType itemType)
         {
             return PlayerPrefs.GetInt("Active" + itemType, 0);

@@ -25,11 +25,10 @@ namespace Main.UIModule
         {
             base.Lock(isLocked);
 
-            // Overwrites the serialized outlineColor on every lock change, so its Inspector value
-            // only matters until the first call.
-            outlineColor = isLocked ? outlineColorDisabled : Color.white;
-            coinOutlineImage.color = outlineColor;
-            costTextMeshOutline.color = outlineColor;
+            // The serialized outline colours stay as set; a lock change picks one of them.
+            Color color = isLocked ? outlineColorDisabled : outlineColor;
+            coinOutlineImage.color = color;
+            costTextMeshOutline.color = color;
 
             if (notificationIconObject != null)
                 notificationIconObject.SetActive(!isLocked);
@@ -88,12 +87,9 @@ namespace Main.UIModule
 
         private string GetFormattedMoneyString(int money)
         {
-            // Since we are using a decimal and not a float, we need to cut off the decimal spot in the string
-            // i.e. "$0,099.99" gets turned into "$0,099"
-            string s = (((decimal)(money) / 100)).ToString("C", CultureInfo.GetCultureInfo(LocaleSettings.Instance.Locale));
-            // Drops the last three characters, for example "$99.99" becomes "$99". This assumes
-            // the currency symbol is not placed after the amount.
-            s = s.Substring(0, s.Length - 3);
+            // The whole units only, written the locale's way, e.g. 9999 gives "$99" (and "99 €"
+            // where the symbol follows the amount).
+            string s = decimal.Floor((decimal)(money) / 100).ToString("C0", CultureInfo.GetCultureInfo(LocaleSettings.Instance.Locale));
 
             return s;
         }

@@ -110,12 +110,12 @@ namespace Main.UIModule
             yield return new WaitForEndOfFrame();
 
             if (errorTextMesh != null)
+            {
                 errorTextMesh.text = lockedErrorMessage;
+                HudManager.Instance.AnimateTextOut(errorTextMesh, HudManager.TextAnimation.Load, true);
+            }
             else
                 Debug.LogWarning("[LockableButton.AnimateErrorRoutine] Error Message text is invalid.");
-
-            // Runs even when errorTextMesh is null, after the warning above is logged.
-            HudManager.Instance.AnimateTextOut(errorTextMesh, HudManager.TextAnimation.Load, true);
 
             // The shine starts half a second after the error text begins animating.
             yield return new WaitForSeconds(0.5f);

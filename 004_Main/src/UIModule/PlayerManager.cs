@@ -9,6 +9,15 @@ namespace Main.UIModule
     {
         public static PlayerManager Instance { get; } = new PlayerManager();
 
+        /// <summary>
+        /// A popsicle or hand picked in the store is the one the player uses.
+        /// </summary>
+        private PlayerManager()
+        {
+            Store.PopsicleSelected += id => ItemManager.Instance.SetActiveItem(new ItemInfo(ItemType.Popsicle, id));
+            Store.HandSelected += id => ItemManager.Instance.SetActiveItem(new ItemInfo(ItemType.Hand, id));
+        }
+
         public PlayerInfo GetPlayerInfo()
         {
             return new PlayerInfo

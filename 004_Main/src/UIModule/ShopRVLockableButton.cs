@@ -43,26 +43,51 @@ namespace Main.UIModule
         protected override void OnEnable()
         {
             base.OnEnable();
+            ItemManager.Instance.ItemsModifiedEvent += OnPlayerItemsModified;
+            TimedReward.RewardClaimed += OnTimedRewardClaimed;
+            TimedReward.RewardReady += OnTimedRewardReady;
+            isRewardReady = TimedReward.Instance.IsRewardReady();
+            OnPlayerItemsModified();
         }
 
         private void OnDisable()
         {
+            ItemManager.Instance.ItemsModifiedEvent -= OnPlayerItemsModified;
+            TimedReward.RewardClaimed -= OnTimedRewardClaimed;
+            TimedReward.RewardReady -= OnTimedRewardReady;
         }
 
+        /// <summary>
+        /// The free reward ready, the button needs no ad: the ad icon gives way to the notification.
+        /// </summary>
         private void OnPlayerItemsModified()
         {
+            randomItemsPurchasedWithRVCount = RewardsInfo.RandomItemsPurchasedWithRVCount;
+            rvIcon.SetActive(!isRewardReady);
+            notificationIconObject.SetActive(isRewardReady);
+            timerTextMesh.color = isLocked ? outlineColorDisabled : outlineColor;
         }
 
         private void OnTimedRewardClaimed()
         {
+            isRewardReady = false;
+            OnPlayerItemsModified();
         }
 
         private void OnTimedRewardReady()
         {
+            isRewardReady = true;
+            OnPlayerItemsModified();
         }
 
+        /// <summary>
+        /// Until the free reward is ready, the timer counts down to it.
+        /// </summary>
         private void LateUpdate()
         {
+            timerTextMesh.gameObject.SetActive(!isRewardReady);
+            timerTextMesh.text = GetFormattedSeconds(TimedReward.Instance.SecondsUntilReward);
+            timerTextMeshOutline.text = timerTextMesh.text;
         }
 
         private string GetFormattedSeconds(int seconds)

@@ -104,12 +104,15 @@ namespace Main.UIModule
         public void ShowStore()
         {
             IsOpen = true;
-            // Ad callbacks are hooked only while the store is open and unhooked in HideStore;
-            // calling ShowStore twice without hiding subscribes twice and fires handlers twice.
+            // Ad callbacks are hooked only while the store is open and unhooked in HideStore; any
+            // hook left by an earlier open is dropped first, so the handlers never fire twice.
+            Trudy.startListeningToAds -= OnRewardedAdCompleted;
+            Trudy.endListeningToAds -= OnRewardedAdHidden;
             Trudy.startListeningToAds += OnRewardedAdCompleted;
             Trudy.endListeningToAds += OnRewardedAdHidden;
 
             content.SetActive(true);
+            UpdateUnlockButtons();
 
             // The blocker stays up while an unlock showcase is still visible, so taps cannot reach
             // the shop under it.
@@ -141,6 +144,7 @@ namespace Main.UIModule
             if (PlayerManager.Instance.GetPlayerInfo().handId != selectedHandOnShow)
                 HandSelected?.Invoke(selectedHandOnShow);
 
+            content.SetActive(false);
             Close?.Invoke();
         }
 
@@ -187,9 +191,9 @@ namespace Main.UIModule
         {
             if (chainWithNotificationsPrompt)
             {
-                // The handler is added to the ItemInfo itself, so awarding the same item again
-                // with the prompt adds a second handler and prompts twice.
-                itemInfo.OnAwardedItem += () =>
+                // The handler is set on the ItemInfo itself, replacing any earlier one, so the
+                // prompt shows once.
+                itemInfo.OnAwardedItem = () =>
                 {
                     NotificationsController.Instance.DisplayNotificationsRoutineIfReady();
                 };
@@ -198,12 +202,20 @@ namespace Main.UIModule
             // The item is unlocked before the buttons refresh and the showcase opens, so both see
             // it as owned.
             itemInfo.isLocked = false;
+            ItemManager.Instance.UnlockItem(itemInfo);
             UpdateUnlockButtons();
             itemUnlockedShowcase.ShowcaseItem(itemInfo);
         }
 
+        /// <summary>
+        /// With items left to unlock, the coins button needs the cost in coins and the ad button a
+        /// rewarded ad or the free timed reward.
+        /// </summary>
         private void UpdateUnlockButtons()
         {
+            bool itemsLeft = GetRandomReward() != null;
+            unlockCoinsButton.Lock(!itemsLeft || ItemManager.Instance.GetMoney() < Game.ItemUnlockCost);
+            unlockRVButton.Lock(!itemsLeft || !(TimedReward.Instance.IsRewardReady() || MAXHandler.Instance.IsAdReady(LionStudios.Suite.Ads.LionAdType.Rewarded)));
         }
         
         private void Awake()
@@ -216,39 +228,96 @@ namespace Main.UIModule
 
             // Every enable resets to the popsicles tab, regardless of the tab last viewed.
             ShowPopsiclesMenu();
+            unlockRVButton.Clicked += OnRVUnlockButtonClicked;
+            unlockCoinsButton.Clicked += OnCoinsUnlockButtonClicked;
+            TimedReward.RewardReady += OnTimedRewardReady;
         }
 
         private void OnDisable()
         {
+            unlockRVButton.Clicked -= OnRVUnlockButtonClicked;
+            unlockCoinsButton.Clicked -= OnCoinsUnlockButtonClicked;
+            TimedReward.RewardReady -= OnTimedRewardReady;
         }
 
+        /// <summary>
+        /// Whether an ad is ready is checked once a second, for the ad button.
+        /// </summary>
         private void Update()
         {
+            if (Time.time - pollAdReadyTimeStamp > 1f)
+            {
+                pollAdReadyTimeStamp = Time.time;
+                UpdateUnlockButtons();
+            }
         }
 
         private void OnRewardedAdCompleted()
         {
+            if (awaitingAdCallback)
+                rewardedAdCompleted = true;
         }
 
+        /// <summary>
+        /// The ad closed having rewarded: a random locked item is unlocked.
+        /// </summary>
         private void OnRewardedAdHidden()
         {
+            if (!awaitingAdCallback)
+                return;
+            awaitingAdCallback = false;
+            raycastBlockerOverlay.SetActive(false);
+            if (!rewardedAdCompleted)
+                return;
+            rewardedAdCompleted = false;
+            rvUnlockedItem = GetRandomReward();
+            RewardsInfo.RandomItemsPurchasedWithRVCount++;
+            RandomItemUnlockedWithRV?.Invoke(rvUnlockedItem);
+            AwardItem(rvUnlockedItem);
         }
 
         private void OnTimedRewardReady()
         {
+            UpdateUnlockButtons();
         }
 
+        /// <summary>
+        /// The free timed reward unlocks at once; otherwise a rewarded ad is watched for it.
+        /// </summary>
         private void OnRVUnlockButtonClicked()
         {
+            if (TimedReward.Instance.IsRewardReady())
+            {
+                ItemInfo item = GetRandomReward();
+                RandomItemUnlockedWithRV?.Invoke(item);
+                AwardItem(item);
+                return;
+            }
+            rewardedAdSource = RewardedAdSource.Random;
+            awaitingAdCallback = true;
+            raycastBlockerOverlay.SetActive(true);
+            MAXHandler.Instance.ShowAd(LionStudios.Suite.Ads.LionAdType.Rewarded, "store");
         }
 
         private void OnCoinsUnlockButtonClicked()
         {
+            ItemInfo item = GetRandomReward();
+            ItemManager.Instance.AddMoney(-Game.ItemUnlockCost);
+            RewardsInfo.RandomItemsPurchasedWithCoinsCount++;
+            CoinsSpentViaStore?.Invoke(Game.ItemUnlockCost);
+            RandomItemUnlockedWithCoins?.Invoke(item);
+            AwardItem(item);
         }
 
+        /// <summary>
+        /// A locked item of the open tab, picked at random; null when the tab has none left.
+        /// </summary>
         private ItemInfo GetRandomReward()
         {
             ItemInfo item = null;
+            List<ItemInfo> locked = Game.GetAllUnlockableItems().FindAll(i => i.isLocked && i.ItemType == (Tab == StoreTab.Popsicles ? ItemType.Popsicle : ItemType.Hand));
+            if (locked.Count > 0)
+                item = locked[UnityEngine.Random.Range(0, locked.Count)];
             return item;
         }
 

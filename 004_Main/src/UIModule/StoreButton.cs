@@ -11,6 +11,7 @@ namespace Main.UIModule
 	{
 		private void Start()
 		{
+			UpdateNotificationsBadge();
 		}
 
 		/// <summary>
@@ -19,26 +20,42 @@ namespace Main.UIModule
 		/// </summary>
 		private void OnEnable()
 		{
+			GameController.StateUpdated += OnGameStateUpdated;
+			ItemManager.Instance.ItemsModifiedEvent += OnItemsModified;
+			TimedReward.RewardReady += OnTimedRewardReady;
 		}
 
 		private void OnDisable()
 		{
+			GameController.StateUpdated -= OnGameStateUpdated;
+			ItemManager.Instance.ItemsModifiedEvent -= OnItemsModified;
+			TimedReward.RewardReady -= OnTimedRewardReady;
 		}
 
 		private void OnGameStateUpdated(GameState gameState)
 		{
+			UpdateNotificationsBadge();
 		}
 
 		private void OnItemsModified()
 		{
+			UpdateNotificationsBadge();
 		}
 
 		private void OnTimedRewardReady()
 		{
+			UpdateNotificationsBadge();
 		}
 
+		/// <summary>
+		/// The badge counts the unlocks on offer: the free timed reward, and one for the coins when
+		/// they pay for an item.
+		/// </summary>
 		private void UpdateNotificationsBadge()
 		{
+			int notifications = (TimedReward.Instance.IsRewardReady() ? 1 : 0) + (ItemManager.Instance.GetMoney() >= Game.ItemUnlockCost ? 1 : 0);
+			notificationObject.SetActive(notifications > 0);
+			notificationsBadgeTextMesh.text = notifications.ToString();
 		}
 
 		[SerializeField]

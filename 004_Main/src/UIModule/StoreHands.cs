@@ -14,28 +14,48 @@ namespace Main.UIModule
 	/// </summary>
 	public class StoreHands : MonoBehaviour
 	{
+		/// <summary>
+		/// The main showcase turns to the item, facing front.
+		/// </summary>
 		public void CenterShowcase(int handID)
 		{
+			ShowcaseHand(handID);
 		}
 
 		public void ResetAndShow()
 		{
+			content.SetActive(true);
+			ResetShowcaseElementsBackgrounds();
+			ResetMainShowcase();
 		}
 
 		public void Hide()
 		{
+			content.SetActive(false);
 		}
 
+		/// <summary>
+		/// The main showcase shows the item in use.
+		/// </summary>
 		public void ResetMainShowcase()
 		{
+			ShowcaseHand(PlayerManager.Instance.GetPlayerInfo().handId);
 		}
 
 		private void ShowcaseHand(int handID)
 		{
+			mainShowcaseRotator.localRotation = Quaternion.identity;
 		}
 
+		/// <summary>
+		/// Cell i shows item i of the catalogue's hands.
+		/// </summary>
 		public void ResetShowcaseElementsBackgrounds()
 		{
+			for (int i = 0; i < showcaseElements.Count; i++)
+			{
+				showcaseElements[i].Setup(ElementType.Hand, i);
+			}
 		}
 
 		/// <summary>
@@ -43,6 +63,7 @@ namespace Main.UIModule
 		/// </summary>
 		private void Update()
 		{
+			mainShowcaseRotator.Rotate(new Vector3(0f, 30f * Time.deltaTime, 0f));
 		}
 
 		[SerializeField]

@@ -10,28 +10,48 @@ namespace Main.UIModule
 	/// </summary>
 	public class StorePopsicles : MonoBehaviour
 	{
+		/// <summary>
+		/// The main showcase turns to the item, facing front.
+		/// </summary>
 		public void CenterShowcase(int popsicleID)
 		{
+			ShowcasePopsicle(popsicleID);
 		}
 
 		public void ResetAndShow()
 		{
+			content.SetActive(true);
+			ResetShowcaseElementsBackgrounds();
+			ResetMainShowcase();
 		}
 
 		public void Hide()
 		{
+			content.SetActive(false);
 		}
 
+		/// <summary>
+		/// The main showcase shows the item in use.
+		/// </summary>
 		public void ResetMainShowcase()
 		{
+			ShowcasePopsicle(PlayerManager.Instance.GetPlayerInfo().popsicleId);
 		}
 
 		private void ShowcasePopsicle(int popsicleID)
 		{
+			mainShowcaseRotator.localRotation = Quaternion.identity;
 		}
 
+		/// <summary>
+		/// Cell i shows item i of the catalogue's popsicles.
+		/// </summary>
 		public void ResetShowcaseElementsBackgrounds()
 		{
+			for (int i = 0; i < showcaseElements.Count; i++)
+			{
+				showcaseElements[i].Setup(ElementType.Popsicle, i);
+			}
 		}
 
 		/// <summary>
@@ -40,10 +60,15 @@ namespace Main.UIModule
 		/// </summary>
 		private void Awake()
 		{
+			ResetShowcaseElementsBackgrounds();
 		}
 
+		/// <summary>
+		/// The main showcase turns slowly.
+		/// </summary>
 		private void Update()
 		{
+			mainShowcaseRotator.Rotate(new Vector3(0f, 30f * Time.deltaTime, 0f));
 		}
 
 		private void UpdateJuiceMap(List<Color> juiceColors, List<float> juiceLevels)
