@@ -54,7 +54,38 @@ namespace Host
             SceneObjects.Add("Canvas/Store/Showcase/Content/Buttons/MaybeLater", typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(showcase.MaybeLater);
             SceneObjects.Set(showcase, "skipTextMesh", SceneObjects.Add("Canvas/Store/Showcase/Content/Buttons/MaybeLater/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             SceneObjects.Find("Canvas/Store/Showcase/Content").SetActive(false);
+            TutorialCoinsUnlock tutorial = SceneObjects.Add("Canvas/Store/Content/Tutorial", typeof(TutorialCoinsUnlock)).GetComponent<TutorialCoinsUnlock>();
+            SceneObjects.Set(tutorial, "darkOverlays", new List<GameObject> { SceneObjects.Add("Canvas/Store/Content/Tutorial/Overlay", typeof(Image)) });
+            SceneObjects.Set(tutorial, "handObjects", new List<GameObject> { SceneObjects.Add("Canvas/Store/Content/Tutorial/Hand", typeof(Image)) });
             content.SetActive(false);
+            PopsiclesMenu();
+        }
+
+        /// <summary>The main menu's popsicle picker: a cell for each popsicle, the unlock button, its cost and the unlocked count.</summary>
+        private static void PopsiclesMenu()
+        {
+            PopsiclesMenu menu = SceneObjects.Add("Canvas/PopsiclesMenu", typeof(PopsiclesMenu)).GetComponent<PopsiclesMenu>();
+            SceneObjects.Set(menu, "content", SceneObjects.Add("Canvas/PopsiclesMenu/Content"));
+            GameObject unlock = SceneObjects.Add("Canvas/PopsiclesMenu/Content/Unlock", typeof(Image), typeof(Button));
+            unlock.GetComponent<Button>().onClick.AddListener(menu.UnlockPopsicle);
+            SceneObjects.Set(menu, "unlockbuttonObject", unlock);
+            SceneObjects.Set(menu, "unlockButtonImage", unlock.GetComponent<Image>());
+            SceneObjects.Set(menu, "unlockCostTextMesh", SceneObjects.Add("Canvas/PopsiclesMenu/Content/Unlock/Cost", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(menu, "unlockedCountTextMesh", SceneObjects.Add("Canvas/PopsiclesMenu/Content/Count", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(menu, "unlockButtonEnabledColor", new Color(0.3f, 0.8f, 0.3f));
+            SceneObjects.Set(menu, "unlockButtonDisabledColor", new Color(0.5f, 0.5f, 0.5f));
+            SceneObjects.Set(menu, "showcasePopsicleRotator", SceneObjects.Add("Canvas/PopsiclesMenu/Content/Showcase").transform);
+            for (int i = 0; i < 4; i++)
+            {
+                string cell = "Canvas/PopsiclesMenu/Content/Popsicle " + i;
+                UnlockablePopsicle popsicle = SceneObjects.Add(cell, typeof(Image), typeof(Button), typeof(UnlockablePopsicle)).GetComponent<UnlockablePopsicle>();
+                popsicle.GetComponent<Button>().onClick.AddListener(popsicle.Select);
+                SceneObjects.Set(popsicle, "iD", i);
+                SceneObjects.Set(popsicle, "button", popsicle.GetComponent<Button>());
+                SceneObjects.Set(popsicle, "popsicleMaterial", new Material { name = "Popsicle " + i });
+                SceneObjects.Set(popsicle, "stickMaterial", new Material { name = "Stick " + i });
+                SceneObjects.Set(popsicle, "selectionObject", SceneObjects.Add(cell + "/Selected"));
+            }
         }
 
         /// <summary>A tab: its cells (item i in cell i) and its turning main showcase.</summary>

@@ -46,6 +46,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ThePopsiclesMenuUnlocksAPopsicleForCoinsAndPicksIt()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"Money\": 600}"));
+            string[] screens = HostProcess.Run(environment, "Game", HostProcess.Input("popsicles.txt")).Split("--- screen ---");
+            Assert.Contains("Canvas/PopsiclesMenu/Content/Count text=\"1/4\"", screens[1]);
+            Assert.Contains("Canvas/PopsiclesMenu/Content/Unlock image(fill=1.00, color=RGBA(0.30, 0.80, 0.30, 1.00))", screens[1]);
+            Assert.Contains("Canvas/PopsiclesMenu/Content/Popsicle 0/Selected", screens[1]);
+            // Unlocked and picked; the 100 coins left do not pay for another.
+            Assert.Contains("Canvas/PopsiclesMenu/Content/Count text=\"2/4\"", screens[2]);
+            Assert.Contains("Canvas/PopsiclesMenu/Content/Unlock image(fill=1.00, color=RGBA(0.50, 0.50, 0.50, 1.00))", screens[2]);
+            Assert.DoesNotContain("Canvas/PopsiclesMenu/Content/Popsicle 0/Selected", screens[2]);
+            Assert.Contains("Canvas/Money/Content/Text text=\"100\"", screens[2]);
+            Assert.Contains("Canvas/PopsiclesMenu/Content/Popsicle 0/Selected", screens[3]);
+            Assert.Contains("\"ActivePopsicle\": 0", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
+        }
+
+        [Fact]
         public void AnUpgradeIsNotBoughtWithTooFewCoins()
         {
             string upgrades = Path.Combine(Application.persistentDataPath, "upgrades.json");

@@ -19,6 +19,11 @@ namespace Main
         public static bool IsPlaying => GameController.Instance.State == GameState.Gameplay;
 
         /// <summary>
+        /// Raised as a level opens on its intro, the game's main menu.
+        /// </summary>
+        public static event System.Action ReturnedToMainMenu;
+
+        /// <summary>
         /// The world z where the runway ends.
         /// </summary>
         public float zMax;
@@ -31,11 +36,34 @@ namespace Main
         private void OnEnable()
         {
             LevelMapper.LevelUnpacked += OnLevelUnpacked;
+            GameController.StateUpdated += OnGameStateUpdated;
         }
 
         private void OnDisable()
         {
             LevelMapper.LevelUnpacked -= OnLevelUnpacked;
+            GameController.StateUpdated -= OnGameStateUpdated;
+        }
+
+        public bool IsInMainMenu()
+        {
+            return GameController.Instance.State == GameState.LevelIntro;
+        }
+
+        /// <summary>
+        /// The level starts again from its intro.
+        /// </summary>
+        public void ReturnToMainMenu()
+        {
+            AppController.LoadLevel();
+        }
+
+        private void OnGameStateUpdated(GameState gameState)
+        {
+            if (gameState == GameState.LevelIntro)
+            {
+                ReturnedToMainMenu?.Invoke();
+            }
         }
 
         private void OnLevelUnpacked()

@@ -109,7 +109,11 @@ namespace UnityEngine
             }
         }
 
-        public Material material => this.materials[0];
+        public Material material
+        {
+            get { return this.materials[0]; }
+            set { this.sharedMaterial = value; }
+        }
 
         public void GetPropertyBlock(MaterialPropertyBlock block)
         {

@@ -6,6 +6,7 @@ namespace Main.CoreModule
     public static class SFXType
     {
         public const string Attach_Ornament_Hammer = "Attach_Ornament_Hammer";
+        public const string Money = "Money";
 
         public static class Popsicle
         {

@@ -1,4 +1,5 @@
 using Main.CoreModule;
+using UnityEngine;
 
 namespace Main.UIModule
 {
@@ -10,10 +11,13 @@ namespace Main.UIModule
         public static PlayerManager Instance { get; } = new PlayerManager();
 
         /// <summary>
-        /// A popsicle or hand picked in the store is the one the player uses.
+        /// A popsicle or hand picked in the store, or a popsicle in the popsicles menu, is the one
+        /// the player uses.
         /// </summary>
-        private PlayerManager()
+        [RuntimeInitializeOnLoadMethod]
+        private static void FollowSelections()
         {
+            PopsiclesMenu.PopsicleSelected += id => ItemManager.Instance.SetActiveItem(new ItemInfo(ItemType.Popsicle, id));
             Store.PopsicleSelected += id => ItemManager.Instance.SetActiveItem(new ItemInfo(ItemType.Popsicle, id));
             Store.HandSelected += id => ItemManager.Instance.SetActiveItem(new ItemInfo(ItemType.Hand, id));
         }

@@ -73,8 +73,21 @@ namespace Main.UIModule
             content.SetActive(false);
         }
  
+        /// <summary>
+        /// A random locked popsicle is bought for the unlock cost, then shown and picked.
+        /// </summary>
         public void UnlockPopsicle()
         {
+            List<ItemInfo> locked = Game.GetAllUnlockableItems().FindAll(item => item.isLocked && item.ItemType == ItemType.Popsicle);
+            if (locked.Count == 0 || ItemManager.Instance.GetMoney() < unlockCost)
+                return;
+            ItemInfo popsicle = locked[Random.Range(0, locked.Count)];
+            ItemManager.Instance.AddMoney(-unlockCost);
+            Store.CoinsSpentViaStore?.Invoke(unlockCost);
+            ItemManager.Instance.UnlockItem(popsicle);
+            PopsicleUnlocked?.Invoke(popsicle.Value);
+            ShowcasePopsicle(popsicle.Value);
+            SelectPopsicle(popsicle.Value);
         }
 
         public void SelectPopsicle(int iD)
@@ -90,9 +103,8 @@ namespace Main.UIModule
         private void Awake()
         {
             Instance = this;
+            unlockCost = Game.ItemUnlockCost;
  
-            // unlockCost is never assigned here, so this shows its default of 0 unless set
-            // elsewhere before Awake.
             if (unlockCostTextMesh != null)
             {
                 unlockCostTextMesh.text = unlockCost.ToString();
@@ -101,9 +113,13 @@ namespace Main.UIModule
  
         private void Start()
         {
-            // Subscribed in Start and never removed, so the static event keeps a reference to this
-            // menu after it is destroyed.
+            // Subscribed in Start and removed in OnDestroy, so a destroyed menu is not kept.
             LevelManager.ReturnedToMainMenu += EnableMenu;
+        }
+
+        private void OnDestroy()
+        {
+            LevelManager.ReturnedToMainMenu -= EnableMenu;
         }
  
         private void Update()
@@ -120,12 +136,22 @@ namespace Main.UIModule
             }
         }
  
+        /// <summary>
+        /// Unlocked popsicles out of all, the one the player starts with counted.
+        /// </summary>
         private void UpdateUnlockedCountTextMesh()
         {
+            List<ItemInfo> popsicles = Game.GetAllUnlockableItems().FindAll(item => item.ItemType == ItemType.Popsicle);
+            unlockedCountTextMesh.text = $"{popsicles.FindAll(item => !item.isLocked).Count + 1}/{popsicles.Count + 1}";
         }
  
+        /// <summary>
+        /// The unlock button shows whether the coins pay for a popsicle still locked.
+        /// </summary>
         private void UpdateUnlockButtonColor()
         {
+            bool canUnlock = ItemManager.Instance.GetMoney() >= unlockCost && Game.GetAllUnlockableItems().Exists(item => item.isLocked && item.ItemType == ItemType.Popsicle);
+            unlockButtonImage.color = canUnlock ? unlockButtonEnabledColor : unlockButtonDisabledColor;
         }
  
         private void ShowcasePopsicle(int id)
@@ -135,7 +161,7 @@ namespace Main.UIModule
             hasChangedPopsicle = true;
             StartCoroutine(AnimateShowcaseRoutine(0.25f));
  
-            AudioAgent.Instance.PlayMoneyEffect();
+            AudioModule.AudioPlayer.Instance.PlayClip(AudioModule.AudioManager.Instance.GetSFX(SFXType.Money));
         }
  
         private IEnumerator AnimateShowcaseRoutine(float scale)

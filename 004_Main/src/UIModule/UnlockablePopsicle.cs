@@ -12,10 +12,19 @@ namespace Main.UIModule
 	{
 		public void Select()
 		{
+			PopsiclesMenu.Instance.SelectPopsicle(iD);
 		}
 
+		/// <summary>
+		/// The popsicle the player starts with (id 0) and those unlocked can be picked; the one in
+		/// use is marked.
+		/// </summary>
 		private void Start()
 		{
+			button.interactable = false;
+			if (iD == 0 || ItemManager.Instance.IsUnlocked(new ItemInfo(ItemType.Popsicle, iD)))
+				Unlock();
+			OnPopsicleSelected(ItemManager.Instance.GetActiveItem(ItemType.Popsicle));
 		}
 
 		/// <summary>
@@ -24,22 +33,35 @@ namespace Main.UIModule
 		/// </summary>
 		private void OnEnable()
 		{
+			PopsiclesMenu.PopsicleSelected += OnPopsicleSelected;
+			PopsiclesMenu.PopsicleUnlocked += OnPopsicleUnlocked;
 		}
 
 		private void OnDisable()
 		{
+			PopsiclesMenu.PopsicleSelected -= OnPopsicleSelected;
+			PopsiclesMenu.PopsicleUnlocked -= OnPopsicleUnlocked;
 		}
 
 		private void OnPopsicleSelected(int popsicleID)
 		{
+			selectionObject.SetActive(popsicleID == iD);
 		}
 
 		private void OnPopsicleUnlocked(int popsicleID)
 		{
+			if (popsicleID == iD)
+				Unlock();
 		}
 
+		/// <summary>
+		/// Unlocked, the cell shows the popsicle's own look and can be picked.
+		/// </summary>
 		private void Unlock()
 		{
+			popsicleMR.material = popsicleMaterial;
+			stickMR.material = stickMaterial;
+			button.interactable = true;
 		}
 
 		 /// <summary>
