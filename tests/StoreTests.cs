@@ -43,6 +43,7 @@ namespace Tests
             Assert.Contains("\"UnlockedPopsicle1\": 1", saved);
             Assert.Contains("\"UnlockedPopsicle2\": 1", saved);
             Assert.Contains("\"UnlockedPopsicle3\": 1", saved);
+            Assert.Contains("Canvas/PopsiclesMenu/Content/Count text=\"4/4\"", HostProcess.Run(environment, "Game"));
         }
 
         [Fact]
