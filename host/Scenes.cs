@@ -189,6 +189,13 @@ namespace Host
             FailScreen();
             UpgradesScreen();
             StoreScreens.Build();
+            // The developer cheats (LeftControl with a key), kept across loads like the app's objects.
+            if (UnityEngine.Object.FindObjectOfType<Main.DebugModule.Debugger>() == null)
+            {
+                Main.DebugModule.Debugger debugger = SceneObjects.Add("Debugger", typeof(Main.DebugModule.Debugger)).GetComponent<Main.DebugModule.Debugger>();
+                SceneObjects.Add("Debugger/Info", typeof(TextMeshProUGUI)).SetActive(false);
+                SceneObjects.Set(debugger, "lvltxtmsh", SceneObjects.Add("Debugger/Level", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            }
             GoldLevelTVOffer();
             SceneObjects.Set(SceneObjects.Add("Canvas/LevelSlider", typeof(LevelSlider)).GetComponent<LevelSlider>(), "fill", SceneObjects.Add("Canvas/LevelSlider/Fill", typeof(Image)).GetComponent<Image>());
             GameObject gameUI = SceneObjects.Add("Canvas/GameUI", typeof(GameUI));

@@ -1,9 +1,12 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Host;
 using Main.CoreModule;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using Path = System.IO.Path;
 
 namespace Tests
 {
@@ -24,6 +27,16 @@ namespace Tests
             Assert.Contains("Cameras/Main Camera pos=(0.00, 0.00, 19.53)", screens[3]);
             Assert.DoesNotContain("Canvas/Level/Text", screens[3]);
             Assert.DoesNotContain("Canvas/SlideToPlay", screens[3]);
+        }
+
+        [Fact]
+        public void CheatChordsMoveToTheNextLevelAndAddCoins()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData();
+            string output = HostProcess.Run(environment, "Game", HostProcess.Input("cheats.txt"));
+            Assert.Contains("Canvas/Level/Text text=\"LEVEL 2\"", output);
+            Assert.Contains("Debugger/Level text=\"Level: 1\"", output);
+            Assert.Contains("\"Money\": 10000", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
         }
 
         [Fact]

@@ -43,6 +43,11 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
+        public static void DeleteAll()
+        {
+            Values.RemoveAll();
+        }
+
         /// <summary>Writes the values to the file.</summary>
         public static void Save()
         {

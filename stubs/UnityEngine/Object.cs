@@ -335,6 +335,12 @@ namespace UnityEngine
             return this.gameObject.GetComponentInChildren<T>();
         }
 
+        /// <summary>With includeInactive, inactive children count too.</summary>
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return includeInactive ? this.transform.SelfAndDescendants().SelectMany(t => t.gameObject.GetComponents<T>()).FirstOrDefault() : this.GetComponentInChildren<T>();
+        }
+
         public T[] GetComponentsInChildren<T>()
         {
             return this.gameObject.GetComponentsInChildren<T>();

@@ -167,7 +167,7 @@ namespace Main.DebugModule
 
 		private void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)
 		{
-			this.lvltxtmsh.text = "Level: " + StateManager.Level.ToString();
+			this.lvltxtmsh.text = "Level: " + StateManager.CurrentLevel.ToString();
 		}
 
 		/// <summary>
@@ -196,18 +196,14 @@ namespace Main.DebugModule
 			StateManager.EnableCostume(4, 8);
 			StateManager.EnableCostume(5, 9);
 			StateManager.SelectedTheme = 1;
-			TargetLevel[] targetLevels = LevelProvider.Instance.TargetLevels;
 			for (int k = 33; k <= 786; k++)
 			{
 				StateManager.SetGoldLevel(k, 10);
 			}
 			StateManager.AddCoins(900000, false);
-			StateManager.UpdateShieldUpgradeCost(num);
-			StateManager.OfflineEarningsUpgradeCost = num;
-			StateManager.PopsicleValueUpgradeCost = num;
-			StateManager.ShieldUpgradeLevel = 1;
-			StateManager.OfflineEarningsUpgradeLevel = 1;
-			StateManager.PopsicleValueUpgradeLevel = 1;
+			UpgradesInfo.Shield = 1;
+			UpgradesInfo.OfflineEarnings = 1;
+			UpgradesInfo.PopsicleValue = 1;
 			StateManager.CurrentLevel = 786;
 			StateManager.TargetGoldLevel = 10;
 			StateManager.Save();
