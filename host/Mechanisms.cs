@@ -137,7 +137,7 @@ namespace Host
         /// <summary>The sounds and effects the mechanisms and hazards play.</summary>
         internal static void Assets()
         {
-            foreach (string key in new[] { "lever", "flamethrower", "burning", "Money" })
+            foreach (string key in new[] { "lever", "flamethrower", "burning", "Money", "SwipeOpen", "SwipeClose", "ToggleClick" })
             {
                 Resources.Register("SFX/" + key, new AudioClip { name = key });
             }

@@ -189,6 +189,7 @@ namespace Host
             FailScreen();
             UpgradesScreen();
             StoreScreens.Build();
+            SettingsScreens.Build();
             // The developer cheats (LeftControl with a key), kept across loads like the app's objects.
             if (UnityEngine.Object.FindObjectOfType<Main.DebugModule.Debugger>() == null)
             {

@@ -17,8 +17,12 @@ public class GDPRHelper : MonoBehaviour
             TorroRio.Facebook.Managers.FaceManager.Instance.InitializeFacebook();
     }
     
+    /// <summary>
+    /// The player asking from the settings to see the privacy choices opens the consent dialog.
+    /// </summary>
     private void Awake()
     {
         Instance = this;
+        Main.UIModule.Settings.GDPRViewRequestedByUser = LionStudios.Suite.GDPR.BribeNor.Show;
     }
 }

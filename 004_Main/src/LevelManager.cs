@@ -24,6 +24,11 @@ namespace Main
         public static event System.Action ReturnedToMainMenu;
 
         /// <summary>
+        /// Raised as a level starts loading.
+        /// </summary>
+        public System.Action LoadSceneStarted;
+
+        /// <summary>
         /// The world z where the runway ends.
         /// </summary>
         public float zMax;

@@ -306,6 +306,9 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
     public void ShowAd(LionAdType adType, string placement = "", int? level = null, 
         Dictionary<string, object> additionalData = null)
     {
+        // With the ads removed, only the rewarded ads the player asks for still show.
+        if (adType != LionAdType.Rewarded && Main.PurchaseModule.PurchaseModule.Instance.AdsRemoved)
+            return;
         if (IsAdReady(adType))
         {
             switch (adType)

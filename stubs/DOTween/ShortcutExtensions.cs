@@ -100,6 +100,16 @@ namespace DG.Tweening
         public static int DOKill(this Transform target) => DOTween.Kill(target);
 
         /// <summary>Tweens from get's value to endValue (added to it when relative); set may take only some axes.</summary>
+        /// <summary>The text's alpha goes to endValue.</summary>
+        public static Tweener DOFade(this TMPro.TMP_Text target, float endValue, float duration)
+        {
+            return new Tweener(target, duration, t =>
+            {
+                Color from = target.color;
+                return e => target.color = new Color(from.r, from.g, from.b, from.a + (endValue - from.a) * e);
+            });
+        }
+
         private static Tweener Move(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 endValue, float duration)
         {
             return new Tweener(target, duration, t =>

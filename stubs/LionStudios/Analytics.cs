@@ -13,6 +13,17 @@ namespace LionStudios.Suite.Analytics
             UnityEngine.Debug.Log($"LionAnalytics: {name} {value}");
         }
 
+        /// <summary>
+        /// Whether consent rules apply to the player: as the suite starts with them ($GAME_GDPR_APPLIES, true unless false).
+        /// </summary>
+        public static class GDPR
+        {
+            public static bool IsGDPRMandatory()
+            {
+                return System.Environment.GetEnvironmentVariable("GAME_GDPR_APPLIES") != "false";
+            }
+        }
+
         public enum GAProgressionStatus
         {
             Complete,

@@ -100,6 +100,11 @@ public class MaxSdk : MaxSdkBase
         Debug.Log($"MaxSdk: banner {adUnitId} shown");
     }
 
+    public static void ShowMediationDebugger()
+    {
+        Debug.Log("MaxSdk: mediation debugger shown");
+    }
+
     public static void HideBanner(string adUnitId)
     {
         Debug.Log($"MaxSdk: banner {adUnitId} hidden");

@@ -7,6 +7,8 @@ namespace MoreMountains.NiceVibrations
     {
         MediumImpact,
         Success,
+        SoftImpact,
+        LightImpact,
     }
 
     public static class MMVibrationManager

@@ -401,6 +401,12 @@ namespace UnityEngine
         }
 
         /// <summary>The routine is the method of that name taking the value.</summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo method = this.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return this.StartCoroutine((IEnumerator)method.Invoke(this, null));
+        }
+
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo method = this.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -27,6 +27,7 @@ namespace Main.CoreModule
         public static void LoadLevelByType(LevelType levelType)
         {
             LoadedLevelType = levelType;
+            LevelManager.Instance?.LoadSceneStarted?.Invoke();
             TransitionsHandler.Instance.Transition(levelType);
         }
         

@@ -7,6 +7,11 @@ namespace Main.CoreModule
     {
         public static GameManager Instance { get; } = new GameManager();
 
+        /// <summary>
+        /// Raised with haptics turned on or off.
+        /// </summary>
+        public static event System.Action<bool> HapticsStateUpdatedEvent;
+
         public bool IsGameFinished => GameController.Instance.State == GameState.GameWin || GameController.Instance.State == GameState.Lose;
 
         public bool IsPlayersDead => Player.Instance.State == PlayerState.Dead;

@@ -7,6 +7,9 @@ namespace Main.CoreModule
     {
         public const string Attach_Ornament_Hammer = "Attach_Ornament_Hammer";
         public const string Money = "Money";
+        public const string SwipeOpen = "SwipeOpen";
+        public const string SwipeClose = "SwipeClose";
+        public const string ToggleClick = "ToggleClick";
 
         public static class Popsicle
         {

@@ -28,33 +28,32 @@ namespace Main.UIModule
 
         private void OnEnable()
         {
-            IAPManager.Instance.GameStateUpdated += OnGameStateUpdated;
+            GameController.StateUpdated += OnGameStateUpdated;
             FenbeMexLogManager.Instance.NoAdsBought += OnAdsRemoved;
             LevelManager.Instance.LoadSceneStarted += Hide;
         }
 
         private void OnDisable()
         {
-            IAPManager.Instance.GameStateUpdated -= OnGameStateUpdated;
+            GameController.StateUpdated -= OnGameStateUpdated;
             FenbeMexLogManager.Instance.NoAdsBought -= OnAdsRemoved;
             LevelManager.Instance.LoadSceneStarted -= Hide;
         }
 
         /// <summary>
         /// The button is hidden while IAP initializes. In every other state it shows only in the
-        /// main menu.
+        /// main menu, and never once the ads are removed.
         /// </summary>
         private void OnGameStateUpdated(GameState gameState)
         {
-            if (gameState == GameState.Initializing ||
-                gameState == GameState.Initialized)
+            if (gameState == GameState.Initializing)
                 content.SetActive(false);
             else
-                content.SetActive(LevelManager.Instance.IsMainMenu());
+                content.SetActive(LevelManager.Instance.IsInMainMenu() && !PurchaseModule.PurchaseModule.Instance.AdsRemoved);
         }
 
         /// <summary>
-        /// After a no-ads purchase the button stays hidden until the next game state update.
+        /// After a no-ads purchase the button stays hidden.
         /// </summary>
         private void OnAdsRemoved()
         {

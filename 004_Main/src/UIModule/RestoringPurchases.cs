@@ -33,7 +33,7 @@ namespace Main.UIModule
         private IEnumerator AnimateRoutine()
         {
             textMesh.transform.DOScale(0.333f, 3f).SetEase(Ease.OutSine);
-            gameObject.SetActive(true);
+            textMesh.gameObject.SetActive(true);
             
             yield return new WaitForSecondsRealtime(5f);
            
@@ -43,7 +43,7 @@ namespace Main.UIModule
         private IEnumerator AnimateScaleRoutine()
         {
             textMesh.transform.DOScale(0.333f, 3f).SetEase(Ease.OutSine);
-            gameObject.SetActive(true);
+            textMesh.gameObject.SetActive(true);
             
             yield return new WaitForSecondsRealtime(5f);
             
@@ -53,8 +53,9 @@ namespace Main.UIModule
         
         
         /// <summary>
-        /// Fades the text and its outline, deactivates the object, then restores full color,
-        /// outline alpha and a scale tween from zero so the next run starts from the same look.
+        /// Fades the text and its outline, hides the text (this object stays, listening for the
+        /// next restore), then restores full color, outline alpha and a scale tween from zero so
+        /// the next run starts from the same look.
         /// </summary>
         private IEnumerator FadeOutRoutine()
         {
@@ -64,7 +65,7 @@ namespace Main.UIModule
             textMesh.outlineColor = new Color(0.364f, 0.364f, 0.364f, 0f);
             yield return new WaitForSecondsRealtime(0.25f);
             
-            gameObject.SetActive(false);
+            textMesh.gameObject.SetActive(false);
             
             textMesh.color = Color.white;
             textMesh.outlineColor = new Color(0.364f, 0.364f, 0.364f, 1f);

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using Main.PurchaseModule;
 using MoreMountains.NiceVibrations;
 using Main.AdsModule;
+using LionStudios.Suite.Analytics;
 
 namespace Main.UIModule
 {
@@ -100,8 +101,8 @@ namespace Main.UIModule
             // As part of the Rebel Engine, settings are being moved to a lightbox.
             // In order to make our transition as cohesive as possible, we play the same
             // open sounds that we had previously.
-            AudioVibrationManager.Instance?.PlaySound(AudioType.SwipeOpen, isMajor: true);
-            AudioVibrationManager.Instance?.PlayHaptic(HapticTypes.SoftImpact);
+            AudioModule.AudioPlayer.Instance.PlayClip(AudioModule.AudioManager.Instance.GetSFX(SFXType.SwipeOpen));
+            MMVibrationManager.Haptic(HapticTypes.SoftImpact);
 
             if (content != null)
             {
@@ -123,8 +124,8 @@ namespace Main.UIModule
             // As part of the Rebel Engine, settings are being moved to a lightbox.
             // In order to make our transition as cohesive as possible, we play the same
             // close sounds that we had previously.
-            AudioVibrationManager.Instance?.PlaySound(AudioType.SwipeClose, isMajor: true);
-            AudioVibrationManager.Instance?.PlayHaptic(HapticTypes.SoftImpact);
+            AudioModule.AudioPlayer.Instance.PlayClip(AudioModule.AudioManager.Instance.GetSFX(SFXType.SwipeClose));
+            MMVibrationManager.Haptic(HapticTypes.SoftImpact);
 
             if (content != null)
                 content.SetActive(false);
@@ -228,9 +229,9 @@ namespace Main.UIModule
             }
 
             // Applies the current state at once, because the event only reports later changes.
-            OnGameStateUpdated(GameManager.GameState);
+            OnGameStateUpdated(GameController.Instance.State);
 
-            GameManager.GameStateUpdatedEvent += OnGameStateUpdated;
+            GameController.StateUpdated += OnGameStateUpdated;
             GameManager.HapticsStateUpdatedEvent += OnHapticsStateUpdated;
 
             // Subscribes to SDK initialization only when GDPR applies; OnDisable repeats the same
@@ -249,7 +250,7 @@ namespace Main.UIModule
                 return;
             }
 
-            PurchaseModule.PurchaseModule.IAPCompletedEvent += OnIAPCompleted;
+            PurchaseModule.PurchaseModule.IAPCompletedEvent += UpdateRestorePurchasesButton;
             UpdateRestorePurchasesButton();
 
             // The GDPR button is only updated here when IAP is enabled; otherwise it keeps
@@ -265,7 +266,7 @@ namespace Main.UIModule
 
         private void OnDisable()
         {
-            GameManager.GameStateUpdatedEvent -= OnGameStateUpdated;
+            GameController.StateUpdated -= OnGameStateUpdated;
             GameManager.HapticsStateUpdatedEvent -= OnHapticsStateUpdated;
 
             // This check must give the same result as in OnEnable, or the handler stays attached
@@ -279,7 +280,7 @@ namespace Main.UIModule
             // subscribed.
             if (PurchaseModule.PurchaseModule.Instance.IAPEnabled)
             {
-                PurchaseModule.PurchaseModule.IAPCompletedEvent -= OnIAPCompleted;
+                PurchaseModule.PurchaseModule.IAPCompletedEvent -= UpdateRestorePurchasesButton;
             }
         }
 
@@ -341,8 +342,8 @@ namespace Main.UIModule
         {
             // As part of the Rebel Engine, settings are being moved to a lightbox.
             // To make the transition as painless as possible, we play audio as a transition.
-            AudioVibrationManager.Instance?.PlaySound(AudioType.ToggleClick);
-            AudioVibrationManager.Instance?.PlayHaptic(HapticTypes.LightImpact);
+            AudioModule.AudioPlayer.Instance.PlayClip(AudioModule.AudioManager.Instance.GetSFX(SFXType.ToggleClick));
+            MMVibrationManager.Haptic(HapticTypes.LightImpact);
 
             if (hapticsImage != null)
             {

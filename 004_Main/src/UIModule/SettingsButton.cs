@@ -3,24 +3,29 @@ using UnityEngine;
 namespace Main.UIModule
 {
     /// <summary>
-    /// Subscribes to game state changes, but the handler is empty, so state changes have no effect
-    /// on this object.
+    /// The settings button is there at the level's intro, the game's menu, and while the settings
+    /// are open.
     /// </summary>
     public class SettingsButton : MonoBehaviour
     {
         private void OnEnable()
         {
-            Main.CoreModule.GameManager.GameStateUpdatedEvent += OnGameStateUpdated;
-            OnGameStateUpdated(Main.CoreModule.GameManager.GameState);
+            Main.CoreModule.GameController.StateUpdated += OnGameStateUpdated;
+            OnGameStateUpdated(Main.CoreModule.GameController.Instance.State);
         }
 
         private void OnDisable()
         {
-            Main.CoreModule.GameManager.GameStateUpdatedEvent -= OnGameStateUpdated;
+            Main.CoreModule.GameController.StateUpdated -= OnGameStateUpdated;
         }
 
         private void OnGameStateUpdated(Main.CoreModule.GameState gameState)
         {
+            bool shown = gameState == Main.CoreModule.GameState.LevelIntro || gameState == Main.CoreModule.GameState.Settings;
+            foreach (Transform child in transform)
+            {
+                child.gameObject.SetActive(shown);
+            }
         }
     }
 }

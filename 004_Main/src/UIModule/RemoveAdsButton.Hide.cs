@@ -1,0 +1,7 @@
+namespace Main.UIModule
+{
+    public partial class RemoveAdsButton
+    {
+        private void Hide() => content.SetActive(false);
+    }
+}
