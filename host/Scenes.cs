@@ -179,7 +179,7 @@ namespace Host
             SceneObjects.Set(environment.GetComponent<PhysicsTimeStep>(), "gravity", -20f);
             SceneObjects.Set(environment.GetComponent<LevelInfo>(), "levelColors", new List<Color> { new Color(1f, 0.4f, 0.6f), new Color(0.4f, 0.8f, 1f) });
 
-            SceneObjects.Add("Canvas", typeof(Canvas));
+            SceneObjects.Add("Canvas", typeof(Canvas), typeof(CanvasScaler), typeof(Main.UIModule.CanvasScalerMatchModeEnforcer), typeof(Main.UIModule.MapCameraToCanvas));
             Label("Canvas/Label", "Misc_Missing_Localization");
             SceneObjects.Set(SceneObjects.Add("Canvas/Level", typeof(Main.UIModule.Level)).GetComponent<Main.UIModule.Level>(), "textMesh",
                 SceneObjects.Add("Canvas/Level/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
@@ -190,6 +190,16 @@ namespace Host
             UpgradesScreen();
             StoreScreens.Build();
             SettingsScreens.Build();
+            // The store-review prompt, kept across loads like the app's objects.
+            if (UnityEngine.Object.FindObjectOfType<AppReview>() == null)
+            {
+                SceneObjects.Add("AppReview", typeof(AppReview));
+            }
+            // The bonus game's board with its exit button, not open.
+            Main.UIModule.BonusGame.ExitBonusGame exit = SceneObjects.Add("Canvas/BonusGame", typeof(Main.UIModule.BonusGame.BonusWheelBoard), typeof(Main.UIModule.BonusGame.ExitBonusGame)).GetComponent<Main.UIModule.BonusGame.ExitBonusGame>();
+            SceneObjects.Set(exit, "bonusBoard", exit.GetComponent<Main.UIModule.BonusGame.BonusWheelBoard>());
+            SceneObjects.Add("Canvas/BonusGame/Exit", typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(exit.Exit);
+            exit.gameObject.SetActive(false);
             // The developer cheats (LeftControl with a key), kept across loads like the app's objects.
             if (UnityEngine.Object.FindObjectOfType<Main.DebugModule.Debugger>() == null)
             {

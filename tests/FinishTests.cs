@@ -55,7 +55,10 @@ namespace Tests
         public void TheBalanceIsKeptAcrossARestart()
         {
             Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"Money\": 40}"));
-            Assert.Contains("Money: 100 transferred, balance 140", HostProcess.Run(environment, "Game", HostProcess.Input("finish.txt")));
+            string won = HostProcess.Run(environment, "Game", HostProcess.Input("finish.txt"));
+            Assert.Contains("Money: 100 transferred, balance 140", won);
+            // A level won asks the store for a review.
+            Assert.Contains("Log: Review: requested\nLog: Review: launched", won);
             Assert.Contains("Canvas/Money/Content/Text text=\"140\"", HostProcess.Run(environment, "Game"));
         }
     }

@@ -30,6 +30,35 @@ namespace Tests
         }
 
         [Fact]
+        public void SoundTurnedOffIsMutedAndKeptAndTheBonusGameExitsToTheLevel()
+        {
+            StringWriter log = new StringWriter();
+            TextWriter output = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                Scenes.Register();
+                SceneManager.LoadScene("Game");
+                Program.Play(new[] { "frames 5" });
+                Main.AudioModule.AudioController.ToggleAudio();
+                Main.AudioModule.AudioPlayer.Instance.PlayClip(Main.AudioModule.AudioManager.Instance.GetSFX(SFXType.Money));
+                Assert.Contains("Audio: Money (muted)", log.ToString());
+                Assert.Equal(0, PlayerPrefs.GetInt("AudioEnabled", 1));
+                Main.AudioModule.AudioController.ToggleAudio();
+                Assert.Equal(1f, AudioListener.volume);
+
+                SceneObjects.Find("Canvas/BonusGame").SetActive(true);
+                Program.Play(new[] { "click Canvas/BonusGame/Exit", "frames 40" });
+                Assert.False(SceneObjects.Find("Canvas/BonusGame").activeSelf);
+                Assert.Equal(GameState.LevelIntro, GameController.Instance.State);
+            }
+            finally
+            {
+                Console.SetOut(output);
+            }
+        }
+
+        [Fact]
         public void NoAdsPaidStopsInterstitialsAndTheBannerAndTheButtonStaysHidden()
         {
             StringWriter log = new StringWriter();

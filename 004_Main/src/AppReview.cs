@@ -26,20 +26,37 @@ public class AppReview : MonoBehaviour
     {
         // Paired with OnDisable so a destroyed duplicate leaves no subscription on the static
         // event.
-        Main.CoreModule.GameStateMachine.OnGameStateUpdated += OnGameStateUpdated;
+        Main.CoreModule.GameController.StateUpdated += OnGameStateUpdated;
     }
     private void OnDisable()
     {
-        Main.CoreModule.GameStateMachine.OnGameStateUpdated -= OnGameStateUpdated;
+        Main.CoreModule.GameController.StateUpdated -= OnGameStateUpdated;
     }
 
+    /// <summary>
+    /// A level won is the moment to ask for a review; the store decides whether to show it.
+    /// </summary>
     private void OnGameStateUpdated(Main.CoreModule.GameState gameState)
     {
-        
+        if (gameState == Main.CoreModule.GameState.GameWin)
+        {
+            StartCoroutine(AndroidReviewPopUpRoutine());
+        }
     }
 
+    /// <summary>
+    /// Asks the store for a review flow, then launches it; an error ends the try.
+    /// </summary>
     private System.Collections.IEnumerator AndroidReviewPopUpRoutine()
     {
-        yield break;
+        ReviewManager reviewManager = new ReviewManager();
+        PlayAsyncOperation<PlayReviewInfo, ReviewErrorCode> requestFlowOperation = reviewManager.RequestReviewFlow();
+        yield return requestFlowOperation;
+        if (requestFlowOperation.Error != ReviewErrorCode.NoError)
+        {
+            yield break;
+        }
+        PlayAsyncOperation<VoidResult, ReviewErrorCode> launchFlowOperation = reviewManager.LaunchReviewFlow(requestFlowOperation.GetResult());
+        yield return launchFlowOperation;
     }
 }

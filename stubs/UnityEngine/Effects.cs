@@ -122,8 +122,14 @@ namespace UnityEngine
         public void Play()
         {
             this.playingUntil = Time.time + (this.clip != null ? this.clip.length : 0f);
-            Debug.Log("Audio: " + (this.clip != null ? this.clip.name : "no clip"));
+            Debug.Log("Audio: " + (this.clip != null ? this.clip.name : "no clip") + (AudioListener.volume == 0f ? " (muted)" : ""));
         }
+    }
+
+    /// <summary>What hears the sounds: its volume scales them all.</summary>
+    public static class AudioListener
+    {
+        public static float volume { get; set; } = 1f;
     }
 
     [System.Serializable]

@@ -18,6 +18,8 @@ namespace UnityEngine
     {
         public RenderMode renderMode { get; set; }
 
+        public Camera worldCamera { get; set; }
+
         public int sortingOrder { get; set; }
     }
 
@@ -53,6 +55,12 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+    /// <summary>Scales the canvas to the screen; nothing is laid out.</summary>
+    public sealed class CanvasScaler : Behaviour
+    {
+        public float matchWidthOrHeight { get; set; }
+    }
+
     public class Graphic : MonoBehaviour
     {
         public virtual Color color { get; set; } = Color.white;

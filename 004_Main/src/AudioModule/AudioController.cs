@@ -10,10 +10,21 @@ namespace Main.AudioModule
         /// </summary>
         public static Action<bool> AudioStateUpdated;
 
-        public static bool AudioEnabled { get; set; }
+        /// <summary>
+        /// Kept across starts; on unless turned off.
+        /// </summary>
+        public static bool AudioEnabled { get; set; } = PlayerPrefs.GetInt("AudioEnabled", 1) == 1;
 
+        /// <summary>
+        /// Sound goes off or on, is kept so, and is heard so at once.
+        /// </summary>
         public static void ToggleAudio()
         {
+            AudioEnabled = !AudioEnabled;
+            PlayerPrefs.SetInt("AudioEnabled", AudioEnabled ? 1 : 0);
+            PlayerPrefs.Save();
+            AudioListener.volume = AudioEnabled ? 1f : 0f;
+            AudioStateUpdated?.Invoke(AudioEnabled);
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Main.AudioModule
         {
             Instance = this;
             audioSources = new List<AudioSource>();
+            AudioListener.volume = AudioController.AudioEnabled ? 1f : 0f;
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Main.UIModule
     {
         void Start()
         {
-            GetComponent<Canvas>().worldCamera = Cameras.UICamera;
+            GetComponent<Canvas>().worldCamera = CameraController.Instance.UICamera;
         }
     }
 }
