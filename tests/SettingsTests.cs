@@ -29,17 +29,24 @@ namespace Tests
             Assert.Contains("Canvas/RemoveAds/Content image", screens[3]);
         }
 
+        /// <summary>The Game scene, its log written to log; the output it replaced comes back.</summary>
+        private static TextWriter StartLogged(StringWriter log)
+        {
+            TextWriter output = Console.Out;
+            Console.SetOut(log);
+            Scenes.Register();
+            SceneManager.LoadScene("Game");
+            Program.Play(new[] { "frames 5" });
+            return output;
+        }
+
         [Fact]
         public void SoundTurnedOffIsMutedAndKeptAndTheBonusGameExitsToTheLevel()
         {
             StringWriter log = new StringWriter();
-            TextWriter output = Console.Out;
-            Console.SetOut(log);
+            TextWriter output = StartLogged(log);
             try
             {
-                Scenes.Register();
-                SceneManager.LoadScene("Game");
-                Program.Play(new[] { "frames 5" });
                 Main.AudioModule.AudioController.ToggleAudio();
                 Main.AudioModule.AudioPlayer.Instance.PlayClip(Main.AudioModule.AudioManager.Instance.GetSFX(SFXType.Money));
                 Assert.Contains("Audio: Money (muted)", log.ToString());
@@ -62,13 +69,9 @@ namespace Tests
         public void NoAdsPaidStopsInterstitialsAndTheBannerAndTheButtonStaysHidden()
         {
             StringWriter log = new StringWriter();
-            TextWriter output = Console.Out;
-            Console.SetOut(log);
+            TextWriter output = StartLogged(log);
             try
             {
-                Scenes.Register();
-                SceneManager.LoadScene("Game");
-                Program.Play(new[] { "frames 5" });
                 UnityPurchasing.SetPaid("no_ads");
                 Program.Play(new[] { "click Canvas/RemoveAds/Content", "frames 1" });
                 Assert.False(SceneObjects.Find("Canvas/RemoveAds/Content").activeSelf);
