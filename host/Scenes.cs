@@ -105,7 +105,7 @@ namespace Host
             // The app's objects keep themselves across loads (DontDestroyOnLoad), as if from a start scene: made on the first load only.
             if (UnityEngine.Object.FindObjectOfType<AppController>() == null)
             {
-                SceneObjects.Add("App", typeof(AppController), typeof(TransitionsHandler), typeof(Splash));
+                SceneObjects.Add("App", typeof(AppController), typeof(TransitionsHandler), typeof(Splash), typeof(LionAnalyticsHandler));
                 SceneObjects.Add("App/Canvas", typeof(Canvas));
                 Image overlay = SceneObjects.Add("App/Canvas/Overlay", typeof(Image)).GetComponent<Image>();
                 overlay.color = new Color(0f, 0f, 0f, 0f);

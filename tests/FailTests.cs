@@ -28,8 +28,8 @@ namespace Tests
             Assert.Contains("Canvas/Fail/Content/Revive/ReviveButton", screens[1]);
             Assert.Contains("Canvas/Fail/Content/PassButton", screens[1]);
             // The reward and the ad's close both come before the claim.
-            Assert.Contains("Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID\nLog: MAXHandler: rewarded ad displayed\nFail: revive claimed\nFail: retry", screens[1]);
-            Assert.EndsWith("Game state: LevelIntro", screens[1].TrimEnd());
+            Assert.Contains("Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID\nLog: MAXHandler: rewarded ad displayed\nFail: revive claimed\nLog: Adjust: event retry_claimed\nFail: retry", screens[1]);
+            Assert.EndsWith("Game state: LevelIntro\nLog: MaxSdk: event level_intro", screens[1].TrimEnd());
             Assert.DoesNotContain("Canvas/Fail", screens[2]);
         }
 
@@ -37,10 +37,13 @@ namespace Tests
         public void PassShowsAnInterstitialAndTheLevelIsRetried()
         {
             string output = Lose("lose-pass.txt")[0];
-            Assert.Contains("Fail: revive skipped\nLog: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_INTERSTITIAL_AD_UNIT_ID", output);
+            Assert.Contains("Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_INTERSTITIAL_AD_UNIT_ID", output.Split("Fail: revive skipped")[1]);
             Assert.Contains("Log: MAXHandler: interstitial ad displayed\nFail: retry", output);
             Assert.Contains("interstitial ad closed (placement 'EndOfLevelDefeat', level )", output);
             Assert.Contains("Game state: LevelIntro", output.Split("Fail: retry")[1]);
+            Assert.Contains("Log: Adjust: event retry_skipped", output);
+            Assert.Contains("Log: Adjust: event retry\n", output);
+            Assert.Contains("Log: MaxSdk: event level_intro", output.Split("Fail: retry")[1]);
         }
 
         [Fact]

@@ -19,8 +19,10 @@ namespace Tests
             Assert.Contains("Canvas/Upgrades/Content/Shield/Button/Coins/Cost text=\"200\"", screens[1]);
             Assert.Contains("Canvas/Upgrades/Content/OfflineEarnings/Button/RV", screens[1]);
             Assert.Contains("Canvas/Upgrades/Content/PopsicleValue/Button/Maxed", screens[1]);
-            Assert.Contains("Upgrade: Shield bought for 200 coins, balance 50\nLog: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID", screens[1]);
+            Assert.Contains("Upgrade: Shield bought for 200 coins, balance 50", screens[1]);
+            Assert.Contains("Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID", screens[1].Split("Upgrade: Shield bought")[1]);
             Assert.Contains("Upgrade: OfflineEarnings bought with an ad, balance 50", screens[1]);
+            Assert.Contains("Log: Adjust: event upgrade_purchased upgrade=Shield level=2 coins=200", screens[1]);
             Assert.Contains("Canvas/Upgrades/Content/Shield/Level text=\"LVL 3\"", screens[2]);
             Assert.Contains("\"Shield\":2,\"OfflineEarnings\":1,\"PopsicleValue\":3", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "upgrades.json")));
         }
@@ -33,6 +35,10 @@ namespace Tests
             // The first unlock is paid; the free reward takes no ad, the next one does.
             Assert.Matches("Store: open\n(.*\n)*Store: Popsicle \\d unlocked with coins, balance 100\n(.*\n)*Store: Popsicle \\d unlocked with the ad button\n(.*\n)*Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID\n(.*\n)*Store: Popsicle \\d unlocked with the ad button", screens[0]);
             Assert.DoesNotContain("Log: MaxSdk: show", screens[0].Split("with coins")[1].Split("unlocked with the ad button")[0]);
+            // Each reaches the analytics' bus and attribution.
+            Assert.Contains("Log: Adjust: event customization_menu_open", screens[0]);
+            Assert.Matches("Log: Adjust: event store_random_item_unlocked_with_coins item=Popsicle \\d", screens[0]);
+            Assert.Contains("Log: Adjust: event rv_show ad=store", screens[0]);
             // With 100 coins left the coins button is locked: a click shows why and unlocks nothing.
             Assert.Contains("Canvas/Store/Content/UnlockCoins/Error text=\"Not now\"", screens[1]);
             Assert.Contains("Canvas/Store/Content/UnlockRV/Content/Text text=\"00:10:00\"", screens[1]);

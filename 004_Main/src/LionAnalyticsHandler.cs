@@ -164,7 +164,7 @@ public class LionAnalyticsHandler : MonoBehaviour
 	/// </summary>
 	private void OnUpgradePurchased(UpgradePurchaseTransaction transaction)
 	{
-		AdjustEventHandler.OnUpgradePurchased(transaction.UpgradeType, transaction.UpgradeLevel, transaction.Coins);
+		AdjustEventHandler.OnUpgradePurchased(transaction.UpgradeType, (transaction.UpgradeType == UpgradeType.Shield ? UpgradesInfo.Shield : transaction.UpgradeType == UpgradeType.OfflineEarnings ? UpgradesInfo.OfflineEarnings : UpgradesInfo.PopsicleValue), transaction.CoinsCost);
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using LionStudios.Suite.Communication;
 using System;
 using System.Collections.Generic;
 using LionStudios.Suite.Ads;
@@ -326,6 +327,7 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
                     break;
                 
                 case LionAdType.Rewarded:
+                    LionEventBus<string>.Publish(LionInternalDataKeys.RV_LABELED_SHOW, placement);
                     MaxSdk.ShowRewardedAd(RewardedAdUnit);
                     lastRewardedTimeStamp = Time.realtimeSinceStartup;
                     break;

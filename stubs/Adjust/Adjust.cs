@@ -30,6 +30,13 @@ namespace com.adjust.sdk
         }
 
         internal string EventToken { get; }
+
+        internal string Parameters { get; private set; } = "";
+
+        public void addCallbackParameter(string key, string value)
+        {
+            this.Parameters += $" {key}={value}";
+        }
     }
 
     public static class Adjust
@@ -41,7 +48,7 @@ namespace com.adjust.sdk
 
         public static void trackEvent(AdjustEvent adjustEvent)
         {
-            Debug.Log("Adjust: event " + adjustEvent.EventToken);
+            Debug.Log("Adjust: event " + adjustEvent.EventToken + adjustEvent.Parameters);
         }
     }
 }

@@ -100,6 +100,11 @@ public class MaxSdk : MaxSdkBase
         Debug.Log($"MaxSdk: banner {adUnitId} shown");
     }
 
+    public static void TrackEvent(string name)
+    {
+        Debug.Log("MaxSdk: event " + name);
+    }
+
     public static void ShowMediationDebugger()
     {
         Debug.Log("MaxSdk: mediation debugger shown");

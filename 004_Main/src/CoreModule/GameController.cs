@@ -1,3 +1,4 @@
+using LionStudios.Suite.Communication;
 using System;
 using Main.InputModule;
 using Main.UIModule;
@@ -86,6 +87,7 @@ namespace Main.CoreModule
         {
             State = state;
             StateUpdated?.Invoke(state);
+            LionEventBus<GameState>.Publish(state);
         }
 
         private void OnWin()

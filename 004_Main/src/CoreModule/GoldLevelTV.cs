@@ -1,3 +1,4 @@
+using LionStudios.Suite.Communication;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -145,6 +146,7 @@ namespace Main.CoreModule
             }
             State = TVState.Confirmed;
             Clicked?.Invoke();
+            LionEventBus<LionVoidActionData>.Publish(LionInternalDataKeys.GOLD_LEVEL_TV_CLICKED, default);
             AppController.LoadGoldLevel();
         }
 

@@ -1,3 +1,4 @@
+using LionStudios.Suite.Communication;
 using System;
 using Main.AdsModule;
 using Main.UIModule;
@@ -47,6 +48,7 @@ namespace Main.PurchaseModule
                 PlayerPrefs.Save();
                 MAXHandler.Instance.HideAd(LionStudios.Suite.Ads.LionAdType.Banner);
                 FenbeMexLogManager.Instance.NoAdsBought?.Invoke();
+                LionEventBus<PurchaseEventArgs>.Publish(LionInternalDataKeys.IAP_ADSREMOVED_NEW_PURCHASE, args);
             }
             IAPCompletedEvent?.Invoke();
         }

@@ -1,3 +1,4 @@
+using LionStudios.Suite.Communication;
 using System;
 using System.Collections;
 using LionStudios.Suite.Ads;
@@ -96,6 +97,7 @@ namespace Main.UIModule
             rewardedAdCompleted = true;
             rewardedAdHidden = true;
             ReviveSkipped?.Invoke();
+            LionEventBus<LionVoidActionData>.Publish(LionInternalDataKeys.REVIVE_SKIPPED, default);
             MAXHandler.Instance.ShowAd(LionAdType.Interstitial, LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat.ToString());
         }
 
@@ -177,6 +179,7 @@ namespace Main.UIModule
             if (rewardedAdCompleted && rewardedAdHidden)
             {
                 ReviveClaimed?.Invoke();
+                LionEventBus<LionVoidActionData>.Publish(LionInternalDataKeys.REVIVE_CLAIMED, default);
 
                 if (!reviveExpired)
                     RetryLevel();
@@ -226,6 +229,7 @@ namespace Main.UIModule
                 if (rewardedAdCompleted && rewardedAdHidden)
                 {
                     ReviveClaimed?.Invoke();
+                    LionEventBus<LionVoidActionData>.Publish(LionInternalDataKeys.REVIVE_CLAIMED, default);
                     RetryLevel();
                 }
             }));
@@ -238,6 +242,7 @@ namespace Main.UIModule
             {
                 hasBeenTriggered = true;
                 Retry?.Invoke();
+                LionEventBus<LionVoidActionData>.Publish(LionInternalDataKeys.RETRY, default);
 
                 // The state change and restart wait until the game reports Retryable.
                 Utilities.WaitForUnityActionThenPerformAction(() => GameState.Retryable == GameController.Instance.State, () =>

@@ -1,3 +1,4 @@
+using LionStudios.Suite.Communication;
 using System;
 using System.Collections.Generic;
 using Main.CoreModule;
@@ -127,6 +128,7 @@ namespace Main.UIModule
             selectedHandOnShow = PlayerManager.Instance.GetPlayerInfo().handId;
 
             Open?.Invoke();
+            LionEventBus<LionVoidActionData>.Publish(LionInternalDataKeys.SHOP_OPEN_EVENT, default);
             
         }
 
@@ -185,6 +187,7 @@ namespace Main.UIModule
                 
             if (type == ElementType.Hand)
                 HandSelected?.Invoke(id);
+            LionEventBus<int>.Publish(type == ElementType.Popsicle ? LionInternalDataKeys.CUSTOMIZATION_MENU_POPSICLE_SELECTED : LionInternalDataKeys.CUSTOMIZATION_MENU_HAND_SELECTED, id);
         }
 
         private void AwardItem(ItemInfo itemInfo, bool chainWithNotificationsPrompt = false)
@@ -273,6 +276,7 @@ namespace Main.UIModule
             rvUnlockedItem = GetRandomReward();
             RewardsInfo.RandomItemsPurchasedWithRVCount++;
             RandomItemUnlockedWithRV?.Invoke(rvUnlockedItem);
+            LionEventBus<ItemInfo>.Publish(LionInternalDataKeys.STORE_RANDOM_ITEM_UNLOCKED_WITH_RV, rvUnlockedItem);
             AwardItem(rvUnlockedItem);
         }
 
@@ -290,6 +294,7 @@ namespace Main.UIModule
             {
                 ItemInfo item = GetRandomReward();
                 RandomItemUnlockedWithRV?.Invoke(item);
+                LionEventBus<ItemInfo>.Publish(LionInternalDataKeys.STORE_RANDOM_ITEM_UNLOCKED_WITH_RV, item);
                 AwardItem(item);
                 return;
             }
@@ -306,6 +311,7 @@ namespace Main.UIModule
             RewardsInfo.RandomItemsPurchasedWithCoinsCount++;
             CoinsSpentViaStore?.Invoke(Game.ItemUnlockCost);
             RandomItemUnlockedWithCoins?.Invoke(item);
+            LionEventBus<ItemInfo>.Publish(LionInternalDataKeys.STORE_RANDOM_ITEM_UNLOCKED_WITH_COINS, item);
             AwardItem(item);
         }
 

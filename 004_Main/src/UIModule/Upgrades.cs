@@ -1,3 +1,4 @@
+using LionStudios.Suite.Communication;
 using System;
 using Main.CoreModule;
 using Main.InputModule;
@@ -128,6 +129,7 @@ namespace Main.UIModule
 				this.rewardedAdCompleted = true;
 				this.adLoadRaycastBlocker.SetActive(false);
 				this.RaiseLevel(this.rvUpgrade);
+				LionEventBus<UpgradePurchaseTransaction>.Publish(LionInternalDataKeys.NEW_UPGRADE_PURCHASED, new UpgradePurchaseTransaction(this.rvUpgrade, 0, true));
 				Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
 				if (upgradePurchased != null)
 				{
@@ -172,6 +174,7 @@ namespace Main.UIModule
 			}
 			ItemManager.Instance.AddMoney(-transaction.CoinsCost);
 			this.RaiseLevel(transaction.UpgradeType);
+			LionEventBus<UpgradePurchaseTransaction>.Publish(LionInternalDataKeys.NEW_UPGRADE_PURCHASED, transaction);
 			return true;
 		}
 

@@ -1,0 +1,7 @@
+/// <summary>
+/// What a rewarded ad was watched for.
+/// </summary>
+public enum RVType
+{
+    Magnet,
+}
