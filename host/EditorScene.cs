@@ -26,11 +26,16 @@ namespace Host
             camera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
 
             SceneObjects.Set(editor.GetComponent<LevelEditor>(), "view", SceneObjects.Add("Canvas/Editor/BaseView", typeof(BaseView)).GetComponent<BaseView>());
-            GameObject button = SceneObjects.Add("Canvas/Editor/Toolbar/TriggerButton", typeof(Image), typeof(Button), typeof(ToolSelectionButton));
-            button.GetComponent<RectTransform>().position = new Vector3(100f, 1800f, 0f);
-            button.GetComponent<RectTransform>().sizeDelta = new Vector2(150f, 80f);
-            button.GetComponent<Button>().onClick.AddListener(button.GetComponent<ToolSelectionButton>().OnClick);
-            SceneObjects.Set(SceneObjects.Find("Canvas/Editor/Toolbar").AddComponent<ToolKitGUIMapper>(), "triggerButtonButton", button.GetComponent<ToolSelectionButton>());
+            ToolKitGUIMapper mapper = SceneObjects.Add("Canvas/Editor/Toolbar", typeof(ToolKitGUIMapper)).GetComponent<ToolKitGUIMapper>();
+            string[] tools = { "TriggerButton", "FinishLine", "Flamethrower", "DippingPoolHalf" };
+            for (int i = 0; i < tools.Length; i++)
+            {
+                GameObject button = SceneObjects.Add("Canvas/Editor/Toolbar/" + tools[i], typeof(Image), typeof(Button), typeof(ToolSelectionButton));
+                button.GetComponent<RectTransform>().position = new Vector3(100f + 160f * i, 1880f, 0f);
+                button.GetComponent<RectTransform>().sizeDelta = new Vector2(150f, 60f);
+                button.GetComponent<Button>().onClick.AddListener(button.GetComponent<ToolSelectionButton>().OnClick);
+                SceneObjects.Set(mapper, char.ToLower(tools[i][0]) + tools[i].Substring(1) + "Button", button.GetComponent<ToolSelectionButton>());
+            }
             SceneObjects.Add("Canvas/Editor/ToolSelected", typeof(TextMeshProUGUI), typeof(ToolSelected));
             SceneObjects.Add("Canvas/Editor/LevelLoaded", typeof(TextMeshProUGUI), typeof(LevelLoaded));
             SceneObjects.Add("Canvas/Editor/Ruler", typeof(Ruler));

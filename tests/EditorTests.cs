@@ -43,6 +43,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TheAcrossTheRunToolsPlaceMoveDeleteAndSetTheirEntitiesWhichTheGameLoads()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3}"));
+            string output = HostProcess.Run(environment, "LevelEditor", HostProcess.Input("editor-tools.txt"));
+            Assert.DoesNotContain("Error", output);
+            Assert.Contains("Editor: ModifyEntityAction | CollectableMold at (2, 3) [0] | CollectableMold at (2, 5) [0] | CollectableMold at (2, 7) [0] | Finish at (0, 10) [] | Finish at (0, 18) []\n", output);
+            Assert.Contains("Flamethrower at (0, 14) []\nEditor: DeleteEntityAction", output);
+            Assert.Contains("DippingPoolHalf at (0, 12) [1]\n", output);
+            Assert.Contains("DippingPoolHalf at (0, 12) [2]\n", output);
+            string game = HostProcess.Run(environment, "Game");
+            Assert.Contains("Level/Finish(Clone) pos=(-2.50, 0.50, 17.50)", game);
+            Assert.DoesNotContain("Level/Flamethrower(Clone)", game);
+            Assert.Contains("Level/DippingPoolHalf(Clone)/Label pos=(-2.50, 0.50, 11.50) text=\"CARAMEL\"", game);
+        }
+
+        [Fact]
         public void AnEntityCannotGoOnAnotherOnesFootprint()
         {
             PlayerPrefs.SetInt("CurrentLevelID", 3);

@@ -131,6 +131,8 @@ namespace UnityEngine
 
         public static Vector2Int one => new Vector2Int(1, 1);
 
+        public static Vector2Int zero => new Vector2Int(0, 0);
+
         public static bool operator !=(Vector2Int a, Vector2Int b) => !(a == b);
 
         public override bool Equals(object other) => other is Vector2Int v && this == v;

@@ -1,18 +1,13 @@
 using UnityEngine;
-using Main.StartModule;
-using UI.Popups;
-using Main.Helper;
 using Main.CoreModule;
 using Main.UIModule;
 using MoreMountains.NiceVibrations;
 using UnityEngine.UI;
-using Main.CoreModule.Placements;
-using Main.CoreModule.Placements.Flamethrower;
 
 namespace Main.LevelEditor
 {
 	/// <summary>
-	/// Tool for a single flamethrower; its handlers do nothing with clicks, drags or deletes.
+	/// Tool for a single flamethrower: across the run, moved along it, deleted.
 	/// </summary>
 	public class FlamethrowerTool : Tool
 	{
@@ -41,24 +36,38 @@ namespace Main.LevelEditor
 
 		}
 
+		/// <summary>
+		/// A click on a row without a flamethrower puts one across it; on a flamethrower it picks it.
+		/// </summary>
 		public override void OnGridClick(Vector2Int position)
 		{
+			selectedEntity = Find(ID, position) ?? Place(ID, new Vector2Int(0, position.y), new System.Collections.Generic.List<int>());
 		}
 
 		public override void OnGridDragBegin(Vector2Int position)
 		{
+			selectedEntity = Find(ID, position);
+			grabPosition = position.y;
 		}
 
 		public override void OnGridDrag(Vector2Int from, Vector2Int to)
 		{
 		}
 
+		/// <summary>
+		/// The grabbed entity moves along the run by the rows dragged, where its cells are free.
+		/// </summary>
 		public override void OnGridDragEnd(Vector2Int from, Vector2Int to)
 		{
+			if (selectedEntity != null)
+				selectedEntity = Modify(selectedEntity, new Vector2Int(0, to.y - grabPosition), null);
 		}
 
 		public override void OnDelete()
 		{
+			if (selectedEntity != null)
+				Delete(selectedEntity);
+			selectedEntity = null;
 		}
 
 		#endregion

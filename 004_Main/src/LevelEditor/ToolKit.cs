@@ -7,8 +7,8 @@ namespace Main.LevelEditor
 	public static class ToolKit<T> where T : Tool
 	{
 		/// <summary>
-		/// Creates one instance per tool type on first use through its parameterless constructor
-		/// and reuses it afterward.
+		/// Creates one instance per tool type on first use, a component on its own object so that
+		/// it wakes, and reuses it afterward.
 		/// </summary>
 		public static T Instance
 		{
@@ -16,7 +16,7 @@ namespace Main.LevelEditor
 			{
 				if (ToolKit<T>.instance == null)
 				{
-					ToolKit<T>.instance = (Activator.CreateInstance(typeof(T)) as T);
+					ToolKit<T>.instance = new GameObject(typeof(T).Name).AddComponent<T>();
 				}
 				return ToolKit<T>.instance;
 			}

@@ -153,18 +153,7 @@ namespace Main.LevelEditor {
 
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000908")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x680CF4", Offset = "0x680CF4", VA = "0x680CF4")]
-		public TriggerButtonTool() {
-			Awake();
-		}
-
-		/// <summary>
-		/// The edit is made, goes in the editor's history and repacks the maps.
-		/// </summary>
-		private static void Perform(EditorAction action) {
-			action.Redo();
-			EditorAction.ActionInitialized?.Invoke(action);
-			EditorAction.ActionPerformed?.Invoke(action);
-		}
+		public TriggerButtonTool() { }
 
 		private void Select(Entity entity) {
 			if (selectedEntity != null) selectedEntity.Deselect();

@@ -1,4 +1,5 @@
 using Main.CoreModule;
+using Main.LevelEditor;
 using UnityEngine;
 
 namespace Main.UIModule
@@ -8,6 +9,11 @@ namespace Main.UIModule
     /// </summary>
     public class MainUI : MonoBehaviour
     {
+        /// <summary>
+        /// What a drag does to an entity in the level editor.
+        /// </summary>
+        public static EntityModificationMode SelectedEntityModification { get; set; }
+
         /// <summary>
         /// Starts the run, as the first touch does.
         /// </summary>

@@ -178,6 +178,9 @@ namespace Main.LevelEditor.UI {
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x674494", Offset = "0x674494", VA = "0x674494")]
 		private void Awake() {
 			triggerButtonButton.SetTool(ToolKit<TriggerButtonTool>.Instance);
+			finishLineButton.SetTool(ToolKit<FinishLineTool>.Instance);
+			flamethrowerButton.SetTool(ToolKit<FlamethrowerTool>.Instance);
+			dippingPoolHalfButton.SetTool(ToolKit<DippingPoolHalfTool>.Instance);
 		}
 	}
 }
