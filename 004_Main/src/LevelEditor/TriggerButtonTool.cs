@@ -93,17 +93,13 @@ namespace Main.LevelEditor {
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000903")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x67FDEC", Offset = "0x67FDEC", VA = "0x67FDEC", Slot = "8")]
 		public override void OnGridClick(Vector2Int position) {
-			Entity entity = EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position);
-			if (entity == null) {
-				Perform(new AddEntityAction(new EntityRepresentation(position, DefaultGridSize, ID, mapLayer, false, new System.Collections.Generic.List<int> { channel })));
-				Select(EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position));
+			if (EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position) == null) {
+				Select(Place(ID, position, new System.Collections.Generic.List<int> { channel }));
 				return;
 			}
-			if (entity.EntitySO.ID != ID) return;
 			// A click on a trigger button puts it on the tool's channel.
-			EntityRepresentation from = LevelEditorUtils.GetEntityRepresentation(entity);
-			Perform(new ModifyEntityAction(from, new EntityRepresentation(from.GridPosition, from.GridSize, ID, mapLayer, false, new System.Collections.Generic.List<int> { channel })));
-			Select(EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position));
+			Entity entity = Find(ID, position);
+			if (entity != null) Select(Modify(entity, Vector2Int.zero, new System.Collections.Generic.List<int> { channel }));
 		}
 
 		/// <summary>
@@ -113,8 +109,7 @@ namespace Main.LevelEditor {
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000904")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x6800F4", Offset = "0x6800F4", VA = "0x6800F4", Slot = "9")]
 		public override void OnGridDragBegin(Vector2Int position) {
-			Entity entity = EntitiesHandler.Instance.GetEntityAtCell(mapLayer, position);
-			Select(entity != null && entity.EntitySO.ID == ID ? entity : null);
+			Select(Find(ID, position));
 			grabPosition = position;
 		}
 
@@ -132,12 +127,8 @@ namespace Main.LevelEditor {
 		/// </summary>
 		public override void OnGridDragEnd(Vector2Int from, Vector2Int to) {
 			if (selectedEntity == null) return;
-			EntityRepresentation origin = LevelEditorUtils.GetEntityRepresentation(selectedEntity);
-			Vector2Int target = origin.GridPosition + (to - grabPosition);
-			selectedEntity.transform.position = mapLayer.ToWorldPosition(origin.GridPosition, selectedEntity.EntitySO.offset);
-			if (target == origin.GridPosition || EntitiesHandler.Instance.GetEntityAtCell(mapLayer, target) != null) return;
-			Perform(new ModifyEntityAction(origin, new EntityRepresentation(target, origin.GridSize, ID, mapLayer, false, origin.FlexData)));
-			Select(EntitiesHandler.Instance.GetEntityAtCell(mapLayer, target));
+			selectedEntity.transform.position = mapLayer.ToWorldPosition(selectedEntity.GridPosition, selectedEntity.EntitySO.offset);
+			if (to != grabPosition) Select(Modify(selectedEntity, to - grabPosition, null));
 		}
 
 		/// <summary>
@@ -147,7 +138,7 @@ namespace Main.LevelEditor {
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x680BD4", Offset = "0x680BD4", VA = "0x680BD4", Slot = "12")]
 		public override void OnDelete() {
 			if (selectedEntity == null) return;
-			Perform(new DeleteEntityAction(LevelEditorUtils.GetEntityRepresentation(selectedEntity)));
+			Delete(selectedEntity);
 			selectedEntity = null;
 		}
 
