@@ -52,10 +52,15 @@ namespace Tests
             Assert.Contains("Flamethrower at (0, 14) []\nEditor: DeleteEntityAction", output);
             Assert.Contains("DippingPoolHalf at (0, 12) [1]\n", output);
             Assert.Contains("DippingPoolHalf at (0, 12) [2]\n", output);
+            // The gate cycles from its own pattern, and a drag leaves it where it was dropped.
+            Assert.Contains("SpikesGate at (0, 16) [0]\nEditor: ModifyEntityAction", output);
+            Assert.Contains("SpikesGate at (0, 16) [1]\n", output);
+            Assert.Contains("SpikesGate at (0, 15) [2]\n", output);
             string game = HostProcess.Run(environment, "Game");
             Assert.Contains("Level/Finish(Clone) pos=(-2.50, 0.50, 17.50)", game);
             Assert.DoesNotContain("Level/Flamethrower(Clone)", game);
             Assert.Contains("Level/DippingPoolHalf(Clone)/Label pos=(-2.50, 0.50, 11.50) text=\"CARAMEL\"", game);
+            Assert.Contains("Level/SpikesGate(Clone) pos=(-2.50, 0.50, 14.50)", game);
         }
 
         [Fact]

@@ -4,8 +4,8 @@ using Main.CoreModule;
 namespace Main.LevelEditor
 {
     /// <summary>
-    /// Editor tool for spike gates: a click on an empty cell places a gate and a click on an
-    /// existing gate cycles its pattern; a drag moves a flipped gate along one axis only.
+    /// Editor tool for spike gates: a click on an empty row places a gate across it and a click on
+    /// an existing gate cycles its pattern; a drag moves a gate along the run.
     /// </summary>
     public class SpikesGateTool : Tool
     {
@@ -15,7 +15,7 @@ namespace Main.LevelEditor
         int pattern;
 
         public override string Name { get => "Spikes (Gate)"; }
-        int ID { get => AssetsTable.SpikesGate; }
+        int ID { get => (int)EntityID.SpikesGate; }
         Vector2Int DefaultGridSize
         {
             get;
@@ -30,102 +30,51 @@ namespace Main.LevelEditor
         {
 
         }
-        void Awake()
-        {
-            // The preview sprite follows the cursor; a RefreshRate of 0 is handed to the iso
-            // component rather than left at its default.
-            var isoComponent = gameObject.AddComponent<IsoComponent>();
-            var spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
-            spriteRenderer.material = Core.Directory.DefaultSpriteMaterial;
-            spriteRenderer.sprite = AssetsTable.GetSprite(AssetsTable.SpikesPreview);
-            isoComponent.SortingLayer = GridMap.kSortingLayer;
-            isoComponent.SortingOrderOffset = GridMap.kSortingOrder;
-            isoComponent.RefreshRate = 0;
-
-            // A sibling object named "Real" is created under the tool's parent, so it does not
-            // inherit the preview's transform, and it starts with the same active state as the
-            // preview.
-            var root = new GameObject().transform;
-            root.name = "Real";
-            root.SetParent(transform.parent, false);
-            root.gameObject.SetActive(gameObject.activeSelf);
-
-            var realSpriteRenderer = root.gameObject.AddComponent<SpriteRenderer>();
-            realSpriteRenderer.material = Core.Directory.DefaultSpriteMaterial;
-            // This reads the preview renderer added above, so it must stay after that AddComponent
-            // call.
-            realSpriteRenderer.sortingLayerID = gameObject.GetComponent<SpriteRenderer>().sortingLayerID;
-            realSpriteRenderer.sortingOrder = gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-        }
         public override void OnGridClick(Vector2Int position)
         {
-            var entity = WorldModel.Instance.GetGridEntityAt(position);
-            if (entity != null && entity.ID == ID)
+            var entity = Find(ID, position);
+            if (entity != null)
             {
-                // The pattern wraps with modulo, so clicking an existing gate walks it through 0
-                // to SpikesGatePatterns-1 and back to 0, always starting from the tool's stored
-                // pattern rather than the entity's current one.
-                entity.Pattern = (pattern + 1) % AssetsTable.SpikesGatePatterns;
+                // The pattern wraps with modulo, so clicking an existing gate walks it from its
+                // own pattern through the patterns and back to the first.
+                Modify(entity, Vector2Int.zero, new System.Collections.Generic.List<int> { (entity.PackFlexData()[0] + 1) % System.Enum.GetValues(typeof(SpikesGatePattern)).Length });
             }
-            else
+            else if (EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, new Vector2Int(0, position.y)) == null)
             {
-                // With auto-fill on, each newly placed gate takes the next pattern; for example,
-                // with 4 patterns and a stored pattern of 3, the next gate gets pattern 0.
-                var next = Core.PlayerData.Settings.PatternAutoFill ? (pattern + 1) % AssetsTable.SpikesGatePatterns : pattern;
-
-                var gridEntity = new Entity
-                {
-                    ID = ID,
-                    Position = position,
-                    Pattern = next,
-                    Variation = AssetsTable.Random(),
-                    GridSize = DefaultGridSize
-                };
-
-                WorldModel.Instance.SetEntityAtGrid(position, gridEntity);
-
-                // The stored pattern only advances after placement succeeds, so the next click
-                // continues the sequence.
-                if (Core.PlayerData.Settings.PatternAutoFill) pattern = next;
+                // Each newly placed gate takes the tool's pattern.
+                Place(ID, new Vector2Int(0, position.y), new System.Collections.Generic.List<int> { pattern });
             }
+            selectedEntity = Find(ID, position);
         }
         public override void OnGridDragBegin(Vector2Int position)
         {
-            selectedEntity = WorldModel.Instance.GetGridEntityAt(position);
-            if (selectedEntity != null && selectedEntity.ID == ID)
-            {
-                type = selectedEntity.Type;
-                // Only one axis is recorded: y for NS-flipped gates and x for WE-flipped gates. A
-                // gate flipped in neither way keeps the previous grabPosition.
-                if (selectedEntity.FlippedNS) grabPosition = selectedEntity.Position.y;
-                else if (selectedEntity.FlippedWE) grabPosition = selectedEntity.Position.x;
-            }
-            else selectedEntity = null;
+            selectedEntity = Find(ID, position);
+            // The row grabbed: a gate spans the run, so it moves along it only.
+            if (selectedEntity != null) grabPosition = position.y;
         }
         public override void OnGridDrag(Vector2Int from, Vector2Int to)
         {
             if (selectedEntity != null && to != from)
             {
-                // This writes through Position.y, which only changes the entity if Position is a
-                // field that can be assigned this way.
-                if (selectedEntity.FlippedNS) selectedEntity.Position.y = to.y;
-                else if (selectedEntity.FlippedWE) selectedEntity.Position.x = to.x;
+                // The gate follows the drag while it lasts.
+                selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition + new Vector2Int(0, to.y - grabPosition), selectedEntity.EntitySO.offset);
             }
         }
         public override void OnGridDragEnd(Vector2Int from, Vector2Int to)
         {
             if (selectedEntity != null)
             {
-                // On release the moved axis goes back to the coordinate recorded at drag start, so
-                // a drag never leaves the gate displaced.
-                if (selectedEntity.FlippedNS) selectedEntity.Position.y = grabPosition;
-                else if (selectedEntity.FlippedWE) selectedEntity.Position.x = grabPosition;
+                // On release the gate is moved by the rows dragged, where they are free; otherwise
+                // it goes back.
+                selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition, selectedEntity.EntitySO.offset);
+                Modify(selectedEntity, new Vector2Int(0, to.y - grabPosition), null);
                 selectedEntity = null;
             }
         }
         public override void OnDelete()
         {
-
+            if (selectedEntity != null) Delete(selectedEntity);
+            selectedEntity = null;
         }
     }
 }

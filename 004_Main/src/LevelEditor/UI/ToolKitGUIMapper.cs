@@ -181,6 +181,7 @@ namespace Main.LevelEditor.UI {
 			finishLineButton.SetTool(ToolKit<FinishLineTool>.Instance);
 			flamethrowerButton.SetTool(ToolKit<FlamethrowerTool>.Instance);
 			dippingPoolHalfButton.SetTool(ToolKit<DippingPoolHalfTool>.Instance);
+			spikesGateButton.SetTool(ToolKit<SpikesGateTool>.Instance);
 		}
 	}
 }
