@@ -56,11 +56,15 @@ namespace Tests
             Assert.Contains("SpikesGate at (0, 16) [0]\nEditor: ModifyEntityAction", output);
             Assert.Contains("SpikesGate at (0, 16) [1]\n", output);
             Assert.Contains("SpikesGate at (0, 15) [2]\n", output);
+            Assert.Contains("ToppingDispenser at (0, 19) [1]", output);
+            Assert.Contains("TextureBombSpawner at (0, 17) [1]", output);
             string game = HostProcess.Run(environment, "Game");
             Assert.Contains("Level/Finish(Clone) pos=(-2.50, 0.50, 17.50)", game);
             Assert.DoesNotContain("Level/Flamethrower(Clone)", game);
             Assert.Contains("Level/DippingPoolHalf(Clone)/Label pos=(-2.50, 0.50, 11.50) text=\"CARAMEL\"", game);
             Assert.Contains("Level/SpikesGate(Clone) pos=(-2.50, 0.50, 14.50)", game);
+            Assert.Contains("Level/ToppingDispenser(Clone)/Label pos=(-2.50, 0.50, 18.50) text=\"CHOCO CHIPS\"", game);
+            Assert.Contains("Level/TextureBombSpawner(Clone) pos=(-2.50, 0.50, 16.50)", game);
         }
 
         [Fact]

@@ -182,6 +182,8 @@ namespace Main.LevelEditor.UI {
 			flamethrowerButton.SetTool(ToolKit<FlamethrowerTool>.Instance);
 			dippingPoolHalfButton.SetTool(ToolKit<DippingPoolHalfTool>.Instance);
 			spikesGateButton.SetTool(ToolKit<SpikesGateTool>.Instance);
+			toppingDispenserButton.SetTool(ToolKit<ToppingDispenserTool>.Instance);
+			textureBombSpawnerButton.SetTool(ToolKit<TextureBombSpawnerTool>.Instance);
 		}
 	}
 }
