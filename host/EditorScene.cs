@@ -27,7 +27,7 @@ namespace Host
 
             SceneObjects.Set(editor.GetComponent<LevelEditor>(), "view", SceneObjects.Add("Canvas/Editor/BaseView", typeof(BaseView)).GetComponent<BaseView>());
             ToolKitGUIMapper mapper = SceneObjects.Add("Canvas/Editor/Toolbar", typeof(ToolKitGUIMapper)).GetComponent<ToolKitGUIMapper>();
-            string[] tools = { "TriggerButton", "FinishLine", "Flamethrower", "DippingPoolHalf", "SpikesGate", "ToppingDispenser", "TextureBombSpawner" };
+            string[] tools = { "TriggerButton", "FinishLine", "Flamethrower", "DippingPoolHalf", "SpikesGate", "ToppingDispenser", "TextureBombSpawner", "Spike" };
             for (int i = 0; i < tools.Length; i++)
             {
                 GameObject button = SceneObjects.Add("Canvas/Editor/Toolbar/" + tools[i], typeof(Image), typeof(Button), typeof(ToolSelectionButton));

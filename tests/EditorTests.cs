@@ -58,6 +58,9 @@ namespace Tests
             Assert.Contains("SpikesGate at (0, 15) [2]\n", output);
             Assert.Contains("ToppingDispenser at (0, 19) [1]", output);
             Assert.Contains("TextureBombSpawner at (0, 17) [1]", output);
+            // A spike dragged follows the pointer; a second one clicked again goes.
+            Assert.Contains("ObstacleSpike at (3, 9) []\n", output);
+            Assert.Contains("ObstacleSpike at (4, 8) []\nEditor: DeleteEntityAction", output);
             string game = HostProcess.Run(environment, "Game");
             Assert.Contains("Level/Finish(Clone) pos=(-2.50, 0.50, 17.50)", game);
             Assert.DoesNotContain("Level/Flamethrower(Clone)", game);
@@ -65,6 +68,7 @@ namespace Tests
             Assert.Contains("Level/SpikesGate(Clone) pos=(-2.50, 0.50, 14.50)", game);
             Assert.Contains("Level/ToppingDispenser(Clone)/Label pos=(-2.50, 0.50, 18.50) text=\"CHOCO CHIPS\"", game);
             Assert.Contains("Level/TextureBombSpawner(Clone) pos=(-2.50, 0.50, 16.50)", game);
+            Assert.Contains("Level/ObstacleSpike(Clone) pos=(0.50, 0.50, 8.50)", game);
         }
 
         [Fact]

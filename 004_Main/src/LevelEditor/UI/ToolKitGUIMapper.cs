@@ -184,6 +184,7 @@ namespace Main.LevelEditor.UI {
 			spikesGateButton.SetTool(ToolKit<SpikesGateTool>.Instance);
 			toppingDispenserButton.SetTool(ToolKit<ToppingDispenserTool>.Instance);
 			textureBombSpawnerButton.SetTool(ToolKit<TextureBombSpawnerTool>.Instance);
+			spikeButton.SetTool(ToolKit<SpikeTool>.Instance);
 		}
 	}
 }
