@@ -61,6 +61,11 @@ namespace Tests
             // A spike dragged follows the pointer; a second one clicked again goes.
             Assert.Contains("ObstacleSpike at (3, 9) []\n", output);
             Assert.Contains("ObstacleSpike at (4, 8) []\nEditor: DeleteEntityAction", output);
+            // A rotator takes the drag's spikes, then a click turns it the other way.
+            Assert.Contains("SpikesRotator at (4, 4) [3,1]\n", output);
+            Assert.Contains("SpikesRotator at (4, 4) [3,-1]\n", output);
+            Assert.Contains("SpikesSlider at (0, 14) []\n", output);
+            Assert.Contains("SpikesSlider at (0, 16) [] | SpikesSlider at (0, 6) []\nEditor: DeleteEntityAction", output);
             string game = HostProcess.Run(environment, "Game");
             Assert.Contains("Level/Finish(Clone) pos=(-2.50, 0.50, 17.50)", game);
             Assert.DoesNotContain("Level/Flamethrower(Clone)", game);
@@ -69,6 +74,9 @@ namespace Tests
             Assert.Contains("Level/ToppingDispenser(Clone)/Label pos=(-2.50, 0.50, 18.50) text=\"CHOCO CHIPS\"", game);
             Assert.Contains("Level/TextureBombSpawner(Clone) pos=(-2.50, 0.50, 16.50)", game);
             Assert.Contains("Level/ObstacleSpike(Clone) pos=(0.50, 0.50, 8.50)", game);
+            Assert.Contains("Level/SpikesRotator(Clone)/Content/Spike 2 ", game);
+            Assert.DoesNotContain("Level/SpikesRotator(Clone)/Content/Spike 3 ", game);
+            Assert.Contains("Level/SpikesSlider(Clone) pos=(-2.50, 0.50, 15.50)", game);
         }
 
         [Fact]

@@ -132,6 +132,7 @@ namespace UnityEngine
         public static Vector2Int one => new Vector2Int(1, 1);
 
         public static Vector2Int zero => new Vector2Int(0, 0);
+        public static Vector2Int up => new Vector2Int(0, 1);
 
         public static bool operator !=(Vector2Int a, Vector2Int b) => !(a == b);
 
@@ -330,6 +331,7 @@ namespace UnityEngine
         public static float Sqrt(float f) => MathF.Sqrt(f);
 
         public static float Abs(float f) => MathF.Abs(f);
+        public static int Abs(int value) => Math.Abs(value);
 
         public static float Pow(float f, float p) => MathF.Pow(f, p);
 

@@ -5,7 +5,7 @@ namespace Main.LevelEditor
 {
     /// <summary>
     /// Editor tool for rotating spikes: a click places a rotator or flips its direction, and a drag
-    /// reshapes it along an isometric diagonal.
+    /// from it sets its spikes and direction.
     /// </summary>
     public class SpikesRotatorTool : Tool
     {
@@ -16,34 +16,13 @@ namespace Main.LevelEditor
         int grabPosition;
 
         public override string Name { get => "Spikes (Rotator)"; }
-        int ID { get => AssetsTable.SpikesRotator; }
+        int ID { get => (int)EntityID.SpikesRotator; }
         Vector2Int DefaultGridSize
         {
             get;
             set;
         }
 
-        void Awake()
-        {
-            var isoComponent = gameObject.AddComponent<IsoComponent>();
-            var spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
-            spriteRenderer.material = Core.Directory.DefaultSpriteMaterial;
-            spriteRenderer.sprite = AssetsTable.GetSprite(AssetsTable.SpikesPreview);
-            isoComponent.SortingLayer = GridMap.kSortingLayer;
-            isoComponent.SortingOrderOffset = GridMap.kSortingOrder;
-            isoComponent.RefreshRate = 0;
-
-            var root = new GameObject().transform;
-            root.name = "Real";
-            root.SetParent(transform.parent, false);
-            root.gameObject.SetActive(gameObject.activeSelf);
-
-            var realSpriteRenderer = root.gameObject.AddComponent<SpriteRenderer>();
-            realSpriteRenderer.material = Core.Directory.DefaultSpriteMaterial;
-            realSpriteRenderer.sortingLayerID = gameObject.GetComponent<SpriteRenderer>().sortingLayerID;
-            realSpriteRenderer.sortingOrder = gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-
-        }
         public override void OnToolSelected()
         {
         }
@@ -52,57 +31,42 @@ namespace Main.LevelEditor
         }
         public override void OnGridClick(Vector2Int position)
         {
-            var entity = WorldModel.Instance.GetGridEntityAt(position);
-            if (entity != null && entity.ID == ID)
+            var entity = Find(ID, position);
+            if (entity != null)
             {
-                // This toggle only alternates between two direction values, 0 and 1.
-                entity.Direction = 1 - entity.Direction;
+                // This toggle only alternates between the two turns, 1 and -1.
+                var flexData = entity.PackFlexData();
+                selectedEntity = Modify(entity, Vector2Int.zero, new System.Collections.Generic.List<int> { flexData[0], -flexData[1] });
             }
             else
             {
-                var gridEntity = new Entity
-                {
-                    ID = ID,
-                    Position = position,
-                    Direction = direction,
-                    SpikesCount = spikesCount,
-                    GridSize = DefaultGridSize
-                };
-                WorldModel.Instance.SetEntityAtGrid(position, gridEntity);
+                // Direction 0 (North) turns one way, 1 (East) the other.
+                selectedEntity = Place(ID, position, new System.Collections.Generic.List<int> { spikesCount, 1 - 2 * direction });
             }
         }
         public override void OnGridDragBegin(Vector2Int position)
         {
-            selectedEntity = WorldModel.Instance.GetGridEntityAt(position);
-            if (selectedEntity != null && selectedEntity.ID == ID)
+            selectedEntity = Find(ID, position);
+            if (selectedEntity != null)
             {
-                type = selectedEntity.Type;
                 // The anchor is a diagonal coordinate: x+y for North and x-y otherwise. For
                 // example, a rotator at (3,1) facing North gives an anchor of 4.
-                if (selectedEntity.Direction == Direction.North)
-                    grabPosition = selectedEntity.Position.x + selectedEntity.Position.y;
+                if (selectedEntity.PackFlexData()[1] == 1)
+                    grabPosition = selectedEntity.GridPosition.x + selectedEntity.GridPosition.y;
                 else
-                    grabPosition = selectedEntity.Position.x - selectedEntity.Position.y;
+                    grabPosition = selectedEntity.GridPosition.x - selectedEntity.GridPosition.y;
             }
-            else selectedEntity = null;
         }
         public override void OnGridDrag(Vector2Int from, Vector2Int to)
         {
             if (selectedEntity != null && to != from)
             {
-                // The diagonal coordinates are halved with integer division and then offset by
-                // one; for example, to=(5,2) facing North gives (1,1)+(7,3)/2 = (4,2).
-                if (selectedEntity.Direction == Direction.North)
-                    selectedEntity.Position = Vector2Int.one + new Vector2Int(to.x + to.y, to.x - to.y) / 2;
-                else
-                    selectedEntity.Position = Vector2Int.one + new Vector2Int(to.x + to.y, to.y - to.x) / 2;
-
                 // The count is the distance along x+y from the anchor, so it is never negative;
                 // with an anchor of 4 and to=(5,2), the count is 3.
-                selectedEntity.SpikesCount = Mathf.Abs(to.x + to.y - grabPosition);
+                spikesCount = Mathf.Abs(to.x + to.y - grabPosition);
                 // The comparison uses x-y against an anchor that was computed from x+y when facing
                 // North, so the direction can change partway through a drag.
-                selectedEntity.Direction = to.x - to.y < grabPosition ? Direction.North : Direction.East;
+                direction = to.x - to.y < grabPosition ? 0 : 1;
             }
 
         }
@@ -111,19 +75,16 @@ namespace Main.LevelEditor
             if (selectedEntity != null)
             {
 
-                // The final position is computed with the same formula as during the drag, so
-                // releasing the drag keeps the last reshaped position.
-                if (selectedEntity.Direction == Direction.North)
-                    selectedEntity.Position = Vector2Int.one + new Vector2Int(to.x + to.y, to.x - to.y) / 2;
-                else
-                    selectedEntity.Position = Vector2Int.one + new Vector2Int(to.x + to.y, to.y - to.x) / 2;
-
-                selectedEntity = null;
+                // The rotator stays on its cell and takes the shape of the drag, which the next
+                // rotators placed take too.
+                selectedEntity = Modify(selectedEntity, Vector2Int.zero, new System.Collections.Generic.List<int> { spikesCount, 1 - 2 * direction });
             }
 
         }
         public override void OnDelete()
         {
+            if (selectedEntity != null) Delete(selectedEntity);
+            selectedEntity = null;
         }
     }
 }

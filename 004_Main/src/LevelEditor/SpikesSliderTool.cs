@@ -4,8 +4,8 @@ using Main.CoreModule;
 namespace Main.LevelEditor
 {
     /// <summary>
-    /// Editor tool for sliding spikes: placement always faces North, a click steps the spikes one
-    /// cell along their direction, and a drag along the flipped axis is undone on release.
+    /// Editor tool for sliding spikes: a slider goes across the clicked row, a click steps it one
+    /// row along the run, and a drag moves it along the run.
     /// </summary>
     public class SpikesSliderTool : Tool
     {
@@ -14,105 +14,55 @@ namespace Main.LevelEditor
         int grabPosition;
 
         public override string Name { get => "Spikes (Slider)"; }
-        int ID { get => AssetsTable.SpikesSlider; }
+        int ID { get => (int)EntityID.SpikesSlider; }
         Vector2Int DefaultGridSize
         {
             get;
             set;
         }
 
-        void Awake()
-        {
-            var isoComponent = gameObject.AddComponent<IsoComponent>();
-            var spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
-            spriteRenderer.material = Core.Directory.DefaultSpriteMaterial;
-            spriteRenderer.sprite = AssetsTable.GetSprite(AssetsTable.SpikesPreview);
-            isoComponent.SortingLayer = GridMap.kSortingLayer;
-            isoComponent.SortingOrderOffset = GridMap.kSortingOrder;
-            isoComponent.RefreshRate = 0;
-
-            var root = new GameObject().transform;
-            root.name = "Real";
-            root.SetParent(transform.parent, false);
-            root.gameObject.SetActive(gameObject.activeSelf);
-
-            var realSpriteRenderer = root.gameObject.AddComponent<SpriteRenderer>();
-            realSpriteRenderer.material = Core.Directory.DefaultSpriteMaterial;
-            realSpriteRenderer.sortingLayerID = gameObject.GetComponent<SpriteRenderer>().sortingLayerID;
-            realSpriteRenderer.sortingOrder = gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-        }
         public override void OnGridClick(Vector2Int position)
         {
-            var entity = WorldModel.Instance.GetGridEntityAt(position);
-            if (entity != null && entity.ID == ID)
+            var entity = Find(ID, position);
+            if (entity != null)
             {
-                // Each click moves the spikes one cell, with North mapped to left and East mapped
-                // to up. A direction outside these four cases leaves the position unchanged.
-                switch (entity.Direction)
-                {
-                    case Direction.North:
-                        entity.Position += Vector2Int.left;
-                        break;
-                    case Direction.South:
-                        entity.Position += Vector2Int.right;
-                        break;
-                    case Direction.East:
-                        entity.Position += Vector2Int.up;
-                        break;
-                    case Direction.West:
-                        entity.Position += Vector2Int.down;
-                        break;
-                }
+                // Each click moves the spikes one row along the run, which they all face.
+                selectedEntity = Modify(entity, Vector2Int.up, null);
             }
-            else
+            else if (EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, new Vector2Int(0, position.y)) == null)
             {
-                // New sliders always start facing North, whatever was placed before.
-                var gridEntity = new Entity
-                {
-                    ID = ID,
-                    Position = position,
-                    Direction = Direction.North,
-                    GridSize = DefaultGridSize
-                };
-
-                WorldModel.Instance.SetEntityAtGrid(position, gridEntity);
+                // New sliders span the row they are put on.
+                selectedEntity = Place(ID, new Vector2Int(0, position.y), new System.Collections.Generic.List<int>());
             }
         }
         public override void OnGridDragBegin(Vector2Int position)
         {
-            selectedEntity = WorldModel.Instance.GetGridEntityAt(position);
-            if (selectedEntity != null && selectedEntity.ID == ID)
-            {
-                type = selectedEntity.Type;
-                // The recorded axis is y when flipped NS and x when flipped WE. If neither flag is
-                // set, the previous grab value stays.
-                if (selectedEntity.FlippedNS) grabPosition = selectedEntity.Position.y;
-                else if (selectedEntity.FlippedWE) grabPosition = selectedEntity.Position.x;
-            }
-            else selectedEntity = null;
+            selectedEntity = Find(ID, position);
+            // The row grabbed: a slider spans the run, so it moves along it only.
+            if (selectedEntity != null) grabPosition = position.y;
         }
         public override void OnGridDrag(Vector2Int from, Vector2Int to)
         {
             if (selectedEntity != null && to != from)
             {
-                if (selectedEntity.FlippedNS) selectedEntity.Position.y = to.y;
-                else if (selectedEntity.FlippedWE) selectedEntity.Position.x = to.x;
+                selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition + new Vector2Int(0, to.y - grabPosition), selectedEntity.EntitySO.offset);
             }
         }
         public override void OnGridDragEnd(Vector2Int from, Vector2Int to)
         {
             if (selectedEntity != null)
             {
-                // On release the coordinate recorded at drag start is restored, so the drag only
-                // previews the move.
-                if (selectedEntity.FlippedNS) selectedEntity.Position.y = grabPosition;
-                else if (selectedEntity.FlippedWE) selectedEntity.Position.x = grabPosition;
+                // On release the slider is moved by the rows dragged, where they are free;
+                // otherwise it goes back.
+                selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition, selectedEntity.EntitySO.offset);
+                Modify(selectedEntity, new Vector2Int(0, to.y - grabPosition), null);
                 selectedEntity = null;
             }
         }
         public override void OnDelete()
         {
-
+            if (selectedEntity != null) Delete(selectedEntity);
+            selectedEntity = null;
         }
     }
 }

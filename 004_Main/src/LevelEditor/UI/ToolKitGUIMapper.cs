@@ -181,6 +181,8 @@ namespace Main.LevelEditor.UI {
 			finishLineButton.SetTool(ToolKit<FinishLineTool>.Instance);
 			flamethrowerButton.SetTool(ToolKit<FlamethrowerTool>.Instance);
 			dippingPoolHalfButton.SetTool(ToolKit<DippingPoolHalfTool>.Instance);
+			spikesRotatorButton.SetTool(ToolKit<SpikesRotatorTool>.Instance);
+			spikesSliderButton.SetTool(ToolKit<SpikesSliderTool>.Instance);
 			spikesGateButton.SetTool(ToolKit<SpikesGateTool>.Instance);
 			toppingDispenserButton.SetTool(ToolKit<ToppingDispenserTool>.Instance);
 			textureBombSpawnerButton.SetTool(ToolKit<TextureBombSpawnerTool>.Instance);
