@@ -187,6 +187,7 @@ namespace Host
             EndOfLevelScreens();
             OfflineEarningsScreen();
             FailScreen();
+            RVMeterScreen();
             UpgradesScreen();
             StoreScreens.Build();
             SettingsScreens.Build();
@@ -407,6 +408,42 @@ namespace Host
             SceneObjects.Set(fail, "passButtonCanvasGroup", SceneObjects.Find("Canvas/Fail/Content/PassButton").GetComponent<CanvasGroup>());
             SceneObjects.Find("Canvas/Fail/Content/PassButton").GetComponent<Button>().onClick.AddListener(fail.Pass);
             fail.gameObject.SetActive(false);
+        }
+
+        /// <summary>The end-of-level meter (hidden until a win): its arrow over the multipliers, the values, the pass offer and the two buttons.</summary>
+        private static void RVMeterScreen()
+        {
+            Main.UIModule.RVMeter meter = SceneObjects.Add("Canvas/RVMeter", typeof(Main.UIModule.RVMeter)).GetComponent<Main.UIModule.RVMeter>();
+            GameObject content = SceneObjects.Add("Canvas/RVMeter/Content", typeof(Image));
+            content.GetComponent<RectTransform>().position = new Vector3(540f, 960f, 0f);
+            content.GetComponent<RectTransform>().sizeDelta = new Vector2(1000f, 900f);
+            SceneObjects.Set(meter, "content", content);
+            SceneObjects.Set(meter, "arrowRotator", SceneObjects.Add("Canvas/RVMeter/Content/Arrow", typeof(Image)).transform);
+            foreach (string value in new[] { "baseValue", "multipliedValue" })
+            {
+                string name = char.ToUpper(value[0]) + value.Substring(1);
+                SceneObjects.Set(meter, value + "TextMeshOutline", SceneObjects.Add($"Canvas/RVMeter/Content/{name}/Outline", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+                SceneObjects.Set(meter, value + "TextMesh", SceneObjects.Add($"Canvas/RVMeter/Content/{name}/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+                SceneObjects.Set(meter, value + "CoinImage", SceneObjects.Add($"Canvas/RVMeter/Content/{name}/Coin", typeof(Image)).GetComponent<Image>());
+            }
+            SceneObjects.Set(meter, "passObject", SceneObjects.Add("Canvas/RVMeter/Content/Pass"));
+            SceneObjects.Set(meter, "passTextMesh", SceneObjects.Add("Canvas/RVMeter/Content/Pass/Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            SceneObjects.Set(meter, "passCoinImage", SceneObjects.Add("Canvas/RVMeter/Content/Pass/Coin", typeof(Image)).GetComponent<Image>());
+            int[] multipliers = { 2, 3, 5, 3, 2 };
+            SceneObjects.Set(meter, "multipliers", multipliers.ToList());
+            SceneObjects.Set(meter, "multiplierImages", Enumerable.Range(0, multipliers.Length).Select(i => SceneObjects.Add($"Canvas/RVMeter/Content/x{multipliers[i]} {i}", typeof(Image)).GetComponent<Image>()).ToList());
+            SceneObjects.Set(meter, "speed", 1f);
+            UnityEngine.Events.UnityAction[] choices = { meter.SelectMultiplier, meter.Pass };
+            string[] buttons = { "MultiplierButton", "PassButton" };
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                GameObject button = SceneObjects.Add("Canvas/RVMeter/Content/" + buttons[i], typeof(Image), typeof(CanvasGroup), typeof(Button));
+                button.GetComponent<CanvasGroup>().alpha = 0f;
+                button.GetComponent<Button>().onClick.AddListener(choices[i]);
+                SceneObjects.Set(meter, char.ToLower(buttons[i][0]) + buttons[i].Substring(1) + "CanvasGroup", button.GetComponent<CanvasGroup>());
+            }
+            SceneObjects.Set(SceneObjects.Find("Canvas/MoneyTransfer").GetComponent<Main.UIModule.MoneyTransfer>(), "commitRVFlowAnchor", SceneObjects.Find("Canvas/RVMeter/Content/MultiplierButton").transform);
+            content.SetActive(false);
         }
 
         /// <summary>The prompt with the coins earned while away, and its claim button.</summary>

@@ -61,5 +61,43 @@ namespace Tests
             Assert.Contains("Log: Review: requested\nLog: Review: launched", won);
             Assert.Contains("Canvas/Money/Content/Text text=\"140\"", HostProcess.Run(environment, "Game"));
         }
+
+        [Fact]
+        public void TheMeterStoppedByATapGrantsTheEarningsAtThePickedMultiplierForARewardedAd()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"Money\": 40}"));
+            string output = HostProcess.Run(environment, "Game", HostProcess.Input("meter.txt"));
+            Assert.DoesNotContain("Error", output);
+            string[] screens = output.Split("--- screen ---");
+            // The arrow stopped on the second multiplier, x3; the buttons came in with the ad ready.
+            Assert.Contains("Canvas/RVMeter/Content/MultipliedValue/Text text=\"300\"", screens[1]);
+            Assert.Contains("Canvas/RVMeter/Content/MultiplierButton image(fill=1.00, color=RGBA(1.00, 1.00, 1.00, 1.00)) alpha=1.00", screens[1]);
+            Assert.Contains("Log: Adjust: event rv_clicked ad=rv_multiplier", output);
+            Assert.Contains("Log: Adjust: event rv_ended ad=rv_multiplier\nMoney: 300 transferred, balance 440", output);
+            Assert.DoesNotContain("Canvas/RVMeter/Content", screens[2]);
+        }
+
+        [Fact]
+        public void AStoredPassIsSpentOnlyOnceTheArrowIsStopped()
+        {
+            PlayerPrefs.SetInt("CurrentLevelID", 3);
+            PlayerPrefs.SetInt("BallTheraPass", 1);
+            try
+            {
+                Scenes.Register();
+                SceneManager.LoadScene("Game");
+                Program.Play(new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 1330", "click Canvas/RVMeter/Content/PassButton" });
+                Assert.Equal(1, PlayerPrefs.GetInt("BallTheraPass"));
+                int balance = ItemManager.Instance.GetMoney();
+                Program.Play(new[] { "touch 540 960", "frames 1", "release", "frames 90", "click Canvas/RVMeter/Content/PassButton", "frames 60" });
+                Assert.Equal(0, PlayerPrefs.GetInt("BallTheraPass"));
+                Assert.Equal(balance + 150, ItemManager.Instance.GetMoney());
+            }
+            finally
+            {
+                PlayerPrefs.SetInt("CurrentLevelID", 0);
+                PlayerPrefs.SetInt("BallTheraPass", 0);
+            }
+        }
     }
 }

@@ -29,6 +29,11 @@ namespace Main
         public System.Action LoadSceneStarted;
 
         /// <summary>
+        /// Raised as a level is won, before the next one starts.
+        /// </summary>
+        public System.Action PreStartLevel;
+
+        /// <summary>
         /// The world z where the runway ends.
         /// </summary>
         public float zMax;
@@ -68,6 +73,10 @@ namespace Main
             if (gameState == GameState.LevelIntro)
             {
                 ReturnedToMainMenu?.Invoke();
+            }
+            else if (gameState == GameState.GameWin)
+            {
+                PreStartLevel?.Invoke();
             }
         }
 

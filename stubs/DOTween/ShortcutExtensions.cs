@@ -96,8 +96,28 @@ namespace DG.Tweening
             }).SetEase(Ease.Linear);
         }
 
-        /// <summary>Kills the transform's tweens (OnKill runs, OnComplete does not); returns how many.</summary>
-        public static int DOKill(this Transform target) => DOTween.Kill(target);
+        /// <summary>Kills the component's tweens (OnKill runs, OnComplete does not); returns how many.</summary>
+        public static int DOKill(this Component target) => DOTween.Kill(target);
+
+        /// <summary>The group's alpha goes to endValue.</summary>
+        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
+        {
+            return new Tweener(target, duration, t =>
+            {
+                float from = target.alpha;
+                return e => target.alpha = from + (endValue - from) * e;
+            });
+        }
+
+        /// <summary>The image's colour goes to endValue.</summary>
+        public static Tweener DOColor(this UnityEngine.UI.Image target, Color endValue, float duration)
+        {
+            return new Tweener(target, duration, t =>
+            {
+                Color from = target.color;
+                return e => target.color = new Color(from.r + (endValue.r - from.r) * e, from.g + (endValue.g - from.g) * e, from.b + (endValue.b - from.b) * e, from.a + (endValue.a - from.a) * e);
+            });
+        }
 
         /// <summary>Tweens from get's value to endValue (added to it when relative); set may take only some axes.</summary>
         /// <summary>The text's alpha goes to endValue.</summary>

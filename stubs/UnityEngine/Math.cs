@@ -342,6 +342,7 @@ namespace UnityEngine
         public static float Max(float a, float b) => MathF.Max(a, b);
 
         public static int Min(int a, int b) => Math.Min(a, b);
+        public static float Min(float a, float b) => MathF.Min(a, b);
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 

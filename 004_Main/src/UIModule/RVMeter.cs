@@ -2,6 +2,7 @@ using Main.AdsModule;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using Main.CoreModule;
 using MoreMountains.NiceVibrations;
 using TMPro;
 using UnityEngine;
@@ -67,13 +68,12 @@ namespace Main.UIModule
                 return;
             }
 
-            if (LionAdsManager.Instance.IsRewardedAdReady() == false)
+            if (MAXHandler.Instance.IsAdReady(LionStudios.Suite.Ads.LionAdType.Rewarded) == false)
             {
                 Debug.LogError("[RVMeter] Rewarded ad type is not ready!");
                 passObject.SetActive(true);
                 State = RVMeterState.SelectingPass;
                 awaitingIsReady = false;
-                FenbeMexLogManager.Instance.LogRewarededAdStarted(source: "rv_multiplier");
                 // OnKill forces the fill to 1 so a killed tween still leaves the pass coin full.
                 DOTween.To(() => passCoinImage.fillAmount, set => passCoinImage.fillAmount = set, 1f, 2f)
                     .OnKill(() => passCoinImage.fillAmount = 1f)
@@ -83,20 +83,22 @@ namespace Main.UIModule
                 return;
             }
 
-            // On success this only switches to the pass offer. The coins are granted in Pass once
-            // the second ad finishes.
+            // On success the level balance is granted at the picked multiplier, and the ad's
+            // callback closes the meter.
             LionAdsManager.Instance.ShowRewardedAd(success: success =>
             {
                 if (success)
                 {
-                    FenbeMexLogManager.Instance.LogRewardedAdSkipped(source: "rv_multiplier");
-                    passObject.SetActive(true);
-                    State = RVMeterState.SelectingPass;
+                    FenbeMexLogManager.Instance.LogRewardedAdFinished(source: "rv_multiplier");
+                    State = RVMeterState.Multiplied;
                     awaitingIsReady = false;
+                    Gameplay.Instance.GrantLevelBalance(level1Multiplier: MultiplierValue, level2Multiplier: MultiplierValue);
                 }
                 else
                     Debug.Log("Rewarded Ad Skipped");
             });
+
+            FenbeMexLogManager.Instance.LogRewarededAdStarted(source: "rv_multiplier");
         }
 
         /// <summary>
@@ -181,9 +183,9 @@ namespace Main.UIModule
 
         public void Hide()
         {
-            // The index comes from the current p, so only the tween on that multiplier image is
-            // killed.
-            multiplierImages[GetMultiplierIndex()].transform.DOKill();
+            // The index comes from the current p, so only the colour tweens on that multiplier
+            // image are killed.
+            multiplierImages[GetMultiplierIndex()].DOKill();
             
             // OnKill snaps the scale to zero, so an interrupted hide still leaves the content
             // invisible.
@@ -254,7 +256,7 @@ namespace Main.UIModule
                 // timestamp is refreshed whether or not the ad is ready.
                 if (awaitingIsReady && Time.time - checkIsReadyTimeStamp > 1f)
                 {
-                    if (LionAdsManager.Instance.IsRewardedAdReady())
+                    if (MAXHandler.Instance.IsAdReady(LionStudios.Suite.Ads.LionAdType.Rewarded))
                     {
                         awaitingIsReady = false;
                         multiplierButtonCanvasGroup.gameObject.SetActive(true);
