@@ -27,12 +27,12 @@ namespace Host
 
             SceneObjects.Set(editor.GetComponent<LevelEditor>(), "view", SceneObjects.Add("Canvas/Editor/BaseView", typeof(BaseView)).GetComponent<BaseView>());
             ToolKitGUIMapper mapper = SceneObjects.Add("Canvas/Editor/Toolbar", typeof(ToolKitGUIMapper)).GetComponent<ToolKitGUIMapper>();
-            string[] tools = { "TriggerButton", "FinishLine", "Flamethrower", "DippingPoolHalf", "SpikesGate", "ToppingDispenser", "TextureBombSpawner", "Spike", "SpikesRotator", "SpikesSlider" };
+            string[] tools = { "TriggerButton", "FinishLine", "Flamethrower", "DippingPoolHalf", "SpikesGate", "ToppingDispenser", "TextureBombSpawner", "Spike", "SpikesRotator", "SpikesSlider", "SauceDispenser" };
             for (int i = 0; i < tools.Length; i++)
             {
                 GameObject button = SceneObjects.Add("Canvas/Editor/Toolbar/" + tools[i], typeof(Image), typeof(Button), typeof(ToolSelectionButton));
-                button.GetComponent<RectTransform>().position = new Vector3(60f + 106f * i, 1880f, 0f);
-                button.GetComponent<RectTransform>().sizeDelta = new Vector2(100f, 60f);
+                button.GetComponent<RectTransform>().position = new Vector3(50f + 98f * i, 1880f, 0f);
+                button.GetComponent<RectTransform>().sizeDelta = new Vector2(92f, 60f);
                 button.GetComponent<Button>().onClick.AddListener(button.GetComponent<ToolSelectionButton>().OnClick);
                 SceneObjects.Set(mapper, char.ToLower(tools[i][0]) + tools[i].Substring(1) + "Button", button.GetComponent<ToolSelectionButton>());
             }

@@ -66,6 +66,8 @@ namespace Tests
             Assert.Contains("SpikesRotator at (4, 4) [3,-1]\n", output);
             Assert.Contains("SpikesSlider at (0, 14) []\n", output);
             Assert.Contains("SpikesSlider at (0, 16) [] | SpikesSlider at (0, 6) []\nEditor: DeleteEntityAction", output);
+            Assert.Contains("SauceDispenser at (0, 11) [2]\nEditor: ModifyEntityAction", output);
+            Assert.Contains("SauceDispenser at (0, 13) [3]\n", output);
             string game = HostProcess.Run(environment, "Game");
             Assert.Contains("Level/Finish(Clone) pos=(-2.50, 0.50, 17.50)", game);
             Assert.DoesNotContain("Level/Flamethrower(Clone)", game);
@@ -77,6 +79,7 @@ namespace Tests
             Assert.Contains("Level/SpikesRotator(Clone)/Content/Spike 2 ", game);
             Assert.DoesNotContain("Level/SpikesRotator(Clone)/Content/Spike 3 ", game);
             Assert.Contains("Level/SpikesSlider(Clone) pos=(-2.50, 0.50, 15.50)", game);
+            Assert.Contains("Level/SauceDispenser(Clone)/Label pos=(-2.50, 0.50, 12.50) text=\"SUGAR LIME\"", game);
         }
 
         [Fact]

@@ -184,6 +184,7 @@ namespace Main.LevelEditor.UI {
 			spikesRotatorButton.SetTool(ToolKit<SpikesRotatorTool>.Instance);
 			spikesSliderButton.SetTool(ToolKit<SpikesSliderTool>.Instance);
 			spikesGateButton.SetTool(ToolKit<SpikesGateTool>.Instance);
+			sauceDispenserButton.SetTool(ToolKit<SauceDispenserTool>.Instance);
 			toppingDispenserButton.SetTool(ToolKit<ToppingDispenserTool>.Instance);
 			textureBombSpawnerButton.SetTool(ToolKit<TextureBombSpawnerTool>.Instance);
 			spikeButton.SetTool(ToolKit<SpikeTool>.Instance);
