@@ -80,24 +80,16 @@ namespace Tests
         [Fact]
         public void AStoredPassIsSpentOnlyOnceTheArrowIsStopped()
         {
-            PlayerPrefs.SetInt("CurrentLevelID", 3);
-            PlayerPrefs.SetInt("BallTheraPass", 1);
-            try
-            {
-                Scenes.Register();
-                SceneManager.LoadScene("Game");
-                Program.Play(new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 1330", "click Canvas/RVMeter/Content/PassButton" });
-                Assert.Equal(1, PlayerPrefs.GetInt("BallTheraPass"));
-                int balance = ItemManager.Instance.GetMoney();
-                Program.Play(new[] { "touch 540 960", "frames 1", "release", "frames 90", "click Canvas/RVMeter/Content/PassButton", "frames 60" });
-                Assert.Equal(0, PlayerPrefs.GetInt("BallTheraPass"));
-                Assert.Equal(balance + 150, ItemManager.Instance.GetMoney());
-            }
-            finally
-            {
-                PlayerPrefs.SetInt("CurrentLevelID", 0);
-                PlayerPrefs.SetInt("BallTheraPass", 0);
-            }
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"BallTheraPass\": 1}"));
+            string input = System.IO.Path.Combine(environment["GAME_DATA_DIR"], "pass.txt");
+            System.IO.File.WriteAllLines(input, new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 1330", "click Canvas/RVMeter/Content/PassButton", "frames 1",
+                "touch 540 960", "frames 1", "release", "frames 90", "click Canvas/RVMeter/Content/PassButton", "frames 60" });
+            string output = HostProcess.Run(environment, "Game", input);
+            // Before the tap the pass is refused; after it, the pass goes for one and a half times the earnings.
+            Assert.Contains("[RVMeter] Trying to pass when not ready!", output);
+            Assert.Contains("Money: 100 transferred, balance 100", output);
+            Assert.Contains("Money: 150 transferred, balance 250", output);
+            Assert.Contains("\"BallTheraPass\": 0", System.IO.File.ReadAllText(System.IO.Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
         }
     }
 }
