@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using Path = System.IO.Path;
 using System.Linq;
 using Host;
 using Main.CoreModule;
@@ -59,6 +61,9 @@ namespace Tests
             Assert.Contains("Money: 100 transferred, balance 140", won);
             // A level won asks the store for a review.
             Assert.Contains("Log: Review: requested\nLog: Review: launched", won);
+            // A tap goes on to the next level, which the save data keeps.
+            Assert.Contains("Level unpacked: Normal\nGame state: LevelIntro", won.Substring(won.IndexOf("Game state: GameWin")));
+            Assert.Contains("\"CurrentLevelID\": 4", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
             Assert.Contains("Canvas/Money/Content/Text text=\"140\"", HostProcess.Run(environment, "Game"));
         }
 
@@ -81,15 +86,15 @@ namespace Tests
         public void AStoredPassIsSpentOnlyOnceTheArrowIsStopped()
         {
             Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"BallTheraPass\": 1}"));
-            string input = System.IO.Path.Combine(environment["GAME_DATA_DIR"], "pass.txt");
-            System.IO.File.WriteAllLines(input, new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 1330", "click Canvas/RVMeter/Content/PassButton", "frames 1",
+            string input = Path.Combine(environment["GAME_DATA_DIR"], "pass.txt");
+            File.WriteAllLines(input, new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 1330", "click Canvas/RVMeter/Content/PassButton", "frames 1",
                 "touch 540 960", "frames 1", "release", "frames 90", "click Canvas/RVMeter/Content/PassButton", "frames 60" });
             string output = HostProcess.Run(environment, "Game", input);
             // Before the tap the pass is refused; after it, the pass goes for one and a half times the earnings.
             Assert.Contains("[RVMeter] Trying to pass when not ready!", output);
             Assert.Contains("Money: 100 transferred, balance 100", output);
             Assert.Contains("Money: 150 transferred, balance 250", output);
-            Assert.Contains("\"BallTheraPass\": 0", System.IO.File.ReadAllText(System.IO.Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
+            Assert.Contains("\"BallTheraPass\": 0", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
         }
     }
 }

@@ -59,6 +59,11 @@ namespace Main.CoreModule
             {
                 SetState(GameState.Gameplay);
             }
+            else if (State == GameState.GameWin)
+            {
+                // "Tap to continue": on to the next level.
+                Main.Managers.GameProgressionManager.Instance.ProgressFromPopsicleTutorial();
+            }
         }
 
         /// <summary>
