@@ -119,7 +119,6 @@ namespace DG.Tweening
             });
         }
 
-        /// <summary>Tweens from get's value to endValue (added to it when relative); set may take only some axes.</summary>
         /// <summary>The text's alpha goes to endValue.</summary>
         public static Tweener DOFade(this TMPro.TMP_Text target, float endValue, float duration)
         {
@@ -130,6 +129,7 @@ namespace DG.Tweening
             });
         }
 
+        /// <summary>Tweens from get's value to endValue (added to it when relative); set may take only some axes.</summary>
         private static Tweener Move(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 endValue, float duration)
         {
             return new Tweener(target, duration, t =>

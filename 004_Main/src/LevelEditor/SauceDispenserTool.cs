@@ -68,7 +68,7 @@ public class SauceDispenserTool : Tool
         // Restacking only happens in state 3; the dispenser follows the pointer along the run.
         if (state != 3 || selectedEntity == null)
             return;
-        selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition + new Vector2Int(0, to.y - grabPosition), selectedEntity.EntitySO.offset);
+        Preview(selectedEntity, new Vector2Int(0, to.y - grabPosition));
     }
     
     /// <summary>
@@ -79,7 +79,7 @@ public class SauceDispenserTool : Tool
     {
         if (state == 3 && selectedEntity != null)
         {
-            selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition, selectedEntity.EntitySO.offset);
+            Preview(selectedEntity, Vector2Int.zero);
             selectedEntity = Modify(selectedEntity, new Vector2Int(0, to.y - grabPosition), null);
         }
         state = 0;

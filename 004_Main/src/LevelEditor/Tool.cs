@@ -63,6 +63,14 @@ namespace Main.LevelEditor
             return EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, from.GridPosition + offset);
         }
 
+        /// <summary>
+        /// While a drag lasts the entity shows offset from its cell; Vector2Int.zero puts it back.
+        /// </summary>
+        protected static void Preview(Entity entity, Vector2Int offset)
+        {
+            entity.transform.position = MapLayer.Surface.ToWorldPosition(entity.GridPosition + offset, entity.EntitySO.offset);
+        }
+
         protected static void Delete(Entity entity)
         {
             Perform(new DeleteEntityAction(LevelEditorUtils.GetEntityRepresentation(entity)));

@@ -55,7 +55,7 @@ namespace Main.LevelEditor
             if (selectedEntity != null && to != from)
             {
                 // The dispenser follows the drag while it lasts.
-                selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition + new Vector2Int(0, to.y - grabPosition), selectedEntity.EntitySO.offset);
+                Preview(selectedEntity, new Vector2Int(0, to.y - grabPosition));
             }
         }
         public override void OnGridDragEnd(Vector2Int from, Vector2Int to)
@@ -64,7 +64,7 @@ namespace Main.LevelEditor
             {
                 // On release the dispenser is moved by the rows dragged, where they are free;
                 // otherwise it goes back.
-                selectedEntity.transform.position = MapLayer.Surface.ToWorldPosition(selectedEntity.GridPosition, selectedEntity.EntitySO.offset);
+                Preview(selectedEntity, Vector2Int.zero);
                 Modify(selectedEntity, new Vector2Int(0, to.y - grabPosition), null);
                 selectedEntity = null;
             }
