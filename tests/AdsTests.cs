@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Host;
 using LionStudios.Suite.Ads;
@@ -83,6 +84,42 @@ namespace Tests
             }
             Assert.Contains("Log: MaxSdk: load HERE_GOES_YOUR_IOS_MAX_INTERSTITIAL_AD_UNIT_ID", this.log.ToString());
             Assert.Equal("https://privacy.example/privacy-policy", MAXHandler.Instance.GetPrivacyLinks()[0]);
+        }
+
+        [Fact]
+        public void AFailedShowEndsAsAnAdClosedWithoutItsRewardSoEachScreenGoesOnAndOnlyTheAdShownForAnUpgradeGrantsIt()
+        {
+            Dictionary<string, string> intro = HostProcess.SaveData(("PlayerPrefs.json", "{\"Money\": 250}"));
+            string[] upgrades = HostProcess.Run(intro, "Game", HostProcess.Input("ad-fail-upgrade.txt")).Split("--- screen ---");
+            Assert.Contains("Log: MAXHandler: rewarded ad failed to display = the ad could not be shown\nLog: Adjust: event rv_show_failed ad=upgrade", upgrades[0]);
+            // Not blocked after the failure, nor by a press with no ad ready; the ad then shown buys the level once.
+            Assert.DoesNotContain("AdLoadBlocker", upgrades[1]);
+            Assert.DoesNotContain("AdLoadBlocker", upgrades[2]);
+            Assert.DoesNotContain("Upgrade:", upgrades[0] + upgrades[1]);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(upgrades[2], "Upgrade: OfflineEarnings bought with an ad"));
+
+            Dictionary<string, string> finish = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"Money\": 40}"));
+            string meter = HostProcess.Run(finish, "Game", HostProcess.Input("ad-fail-meter.txt"));
+            Assert.Contains("Log: Rewarded Ad Skipped", meter);
+            Assert.DoesNotContain("Money: 300", meter);
+            Assert.Contains("\"CurrentLevelID\": 4", File.ReadAllText(Path.Combine(finish["GAME_DATA_DIR"], "PlayerPrefs.json")));
+
+            string tv = HostProcess.Run(HostProcess.SaveData(), "Game", HostProcess.Input("ad-fail-tv.txt"));
+            Assert.DoesNotContain("GoldLevelTV/Content", tv.Split("rv_show_failed")[1]);
+
+            string pass = HostProcess.Run(HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 2}")), "Game", HostProcess.Input("ad-fail-pass.txt"));
+            Assert.Contains("Log: MAXHandler: interstitial ad failed to display = the ad could not be shown\nLog: LionEvents: interstitial ad closed (placement 'EndOfLevelDefeat', level )\nFail: retry", pass);
+        }
+
+        [Fact]
+        public void WithAdsRemovedNoBannerShowsAndPassStillRetriesTheLevel()
+        {
+            string output = HostProcess.Run(HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 2, \"NoAds\": 1}")), "Game", HostProcess.Input("lose-pass.txt"));
+            Assert.DoesNotContain("banner HERE_GOES_YOUR_ANDROID_BANNER_AD_UNIT_ID shown", output);
+            Assert.DoesNotContain("MaxSdk: show", output);
+            Assert.Contains("Fail: revive skipped\nLog: Adjust: event retry_skipped\nFail: retry", output);
+            // The first intro reaches the analytics handler as the later ones do.
+            Assert.Contains("Game state: LevelIntro\nLog: MaxSdk: event level_intro", output.Split("Fail: retry")[0]);
         }
 
         [Fact]

@@ -8,8 +8,9 @@ using UnityEngine.Purchasing;
 
 /// <summary>
 /// Forwards in-game events from the Lion event bus to the Adjust and AppLovin event handlers, one
-/// handler per event key.
+/// handler per event key. Starts before the game controller, so the first level's intro is heard.
 /// </summary>
+[DefaultExecutionOrder(-200)]
 public class LionAnalyticsHandler : MonoBehaviour
 {
 	private void Start()

@@ -67,6 +67,7 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
     private float lastInterstitialTimeStamp = float.NegativeInfinity;
     private float lastRewardedTimeStamp = float.NegativeInfinity;
     private LionAdMetaData shownInterstitial;
+    private string shownRewardedPlacement;
     
     public void ApplySettings(ILionSettingsInfo newSettings)
     {
@@ -230,8 +231,25 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
         }
     }
     
+    /// <summary>
+    /// A show that fails ends as a close with no reward, so nothing waits for it.
+    /// </summary>
     private void OnAdDisplayFailed(string adUnit, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo adInfo)
     {
+        switch (adUnit)
+        {
+            case var _ when adUnit == InterstitialAdUnit:
+                Debug.Log($"{nameof(MAXHandler)}: interstitial ad failed to display = {errorInfo.Message}");
+                OnInterstitialHidden(adUnit, adInfo);
+                Trudy.StopListeningToInterstitialAds?.Invoke();
+                break;
+            
+            case var _ when adUnit == RewardedAdUnit:
+                Debug.Log($"{nameof(MAXHandler)}: rewarded ad failed to display = {errorInfo.Message}");
+                LionEventBus<string>.Publish(LionInternalDataKeys.RV_LABELED_SHOW_FAILED, shownRewardedPlacement);
+                Trudy.endListeningToAds?.Invoke();
+                break;
+        }
     }
 
     private void OnInterstitialHidden(string adUnit, MaxSdkBase.AdInfo adInfo)
@@ -276,13 +294,15 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
     private void LoadBannerAd()
     {
         var adUnit = BannerAdUnit;
-        // The banner is created at bottom centre and shown as soon as it is created.
+        // The banner is created at bottom centre and shown as soon as it is created, unless the
+        // ads are removed.
         MaxSdk.CreateBanner(adUnit, MaxSdkBase.BannerPosition.BottomCenter);
 
         MaxSdk.SetBannerBackgroundColor(adUnit, _settings.bannerBackgroundColor);
 
         // Show banner at start
-        MaxSdk.ShowBanner(adUnit);
+        if (!Main.PurchaseModule.PurchaseModule.Instance.AdsRemoved)
+            MaxSdk.ShowBanner(adUnit);
     }
 
     private void LoadInterstitialAd()
@@ -327,6 +347,7 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
                     break;
                 
                 case LionAdType.Rewarded:
+                    shownRewardedPlacement = placement;
                     LionEventBus<string>.Publish(LionInternalDataKeys.RV_LABELED_SHOW, placement);
                     MaxSdk.ShowRewardedAd(RewardedAdUnit);
                     lastRewardedTimeStamp = Time.realtimeSinceStartup;

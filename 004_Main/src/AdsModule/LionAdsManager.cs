@@ -16,8 +16,19 @@ namespace Main.AdsModule
         /// </summary>
         public event Action AdCallbackReceived;
 
+        /// <summary>
+        /// With no ad ready, ShowAd only loads one: the caller hears at once that nothing rewarded,
+        /// and no later ad answers for this one.
+        /// </summary>
         public void ShowRewardedAd(Action<bool> success)
         {
+            if (!MAXHandler.Instance.IsAdReady(LionAdType.Rewarded))
+            {
+                MAXHandler.Instance.ShowAd(LionAdType.Rewarded);
+                success(false);
+                AdCallbackReceived?.Invoke();
+                return;
+            }
             bool rewarded = false;
             Action onRewarded = () => rewarded = true;
             Action onClosed = null;

@@ -1,4 +1,6 @@
 using System;
+using LionStudios.Suite.Ads;
+using LionStudios.Suite.Analytics;
 
 namespace Main.CoreModule
 {
@@ -15,6 +17,30 @@ namespace Main.CoreModule
         /// The save data is read at start, before any screen asks.
         /// </summary>
         public static bool IsStorageDeserialized => true;
+
+        public static bool HasRewardedAd()
+        {
+            return MAXHandler.Instance.IsAdReady(LionAdType.Rewarded);
+        }
+
+        public static void RequestAndShowAds(AdAnalyticSenderCause cause)
+        {
+            MAXHandler.Instance.ShowAd(LionAdType.Rewarded, cause.ToString());
+        }
+
+        /// <summary>
+        /// Shows an interstitial; when none will show (ads removed, none ready), the listeners hear
+        /// it closed at once, so a screen waiting for it goes on.
+        /// </summary>
+        public static void ForceInterstitialAd(AdAnalyticSenderCause cause)
+        {
+            bool willShow = !Main.PurchaseModule.PurchaseModule.Instance.AdsRemoved && MAXHandler.Instance.IsAdReady(LionAdType.Interstitial);
+            MAXHandler.Instance.ShowAd(LionAdType.Interstitial, cause.ToString());
+            if (!willShow)
+            {
+                StopListeningToInterstitialAds?.Invoke();
+            }
+        }
 
         static Trudy()
         {

@@ -78,7 +78,7 @@ namespace Main.UIModule
 
             if (Trudy.IsStorageDeserialized)
             {
-                MAXHandler.Instance.ShowAd(LionAdType.Rewarded, LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat.ToString());
+                Trudy.RequestAndShowAds(LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat);
             }
             else
             {
@@ -90,7 +90,7 @@ namespace Main.UIModule
 
         /// <summary>
         /// Passing settles the revive offer, so no rewarded ad is awaited and the interstitial's
-        /// close retries the level.
+        /// close (at once when none shows) retries the level.
         /// </summary>
         public void Pass()
         {
@@ -98,7 +98,7 @@ namespace Main.UIModule
             rewardedAdHidden = true;
             ReviveSkipped?.Invoke();
             LionEventBus<LionVoidActionData>.Publish(LionInternalDataKeys.REVIVE_SKIPPED, default);
-            MAXHandler.Instance.ShowAd(LionAdType.Interstitial, LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat.ToString());
+            Trudy.ForceInterstitialAd(LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat);
         }
 
         #endregion
@@ -121,7 +121,7 @@ namespace Main.UIModule
 
             // Without a loaded rewarded ad or more-time support the revive button is hidden and
             // the panel is shrunk vertically to 0.75.
-            if (!MAXHandler.Instance.IsAdReady(LionAdType.Rewarded) || !OfflineManager.MoreTimeCapable)
+            if (!Trudy.HasRewardedAd() || !OfflineManager.MoreTimeCapable)
             {
                 reviveButton.SetActive(false);
                 reviveContent.transform.localScale = new Vector3(1f, 0.75f, 1f);
@@ -276,7 +276,7 @@ namespace Main.UIModule
 
             OfflineManager.InitializeMoreTimeTimer();
 
-            MAXHandler.Instance.ShowAd(LionAdType.Rewarded, LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat.ToString());
+            Trudy.RequestAndShowAds(LionStudios.Suite.Analytics.AdAnalyticSenderCause.EndOfLevelDefeat);
         }
 
         IEnumerator AnimateBackgroundInRoutine()

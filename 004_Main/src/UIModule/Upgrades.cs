@@ -155,16 +155,18 @@ namespace Main.UIModule
 		}
 
 		/// <summary>
-		/// An ad-bought level waits for its ad; a coin-bought one is paid now and its level raised.
+		/// An ad-bought level waits for the ad shown for it; a coin-bought one is paid now and its level raised.
 		/// Short of coins, nothing is bought.
 		/// </summary>
 		private bool Pay(UpgradePurchaseTransaction transaction)
 		{
 			if (transaction.RVWatched)
 			{
+				// With no ad ready, ShowAd only loads one, so nothing waits for it.
+				bool adReady = MAXHandler.Instance.IsAdReady(LionStudios.Suite.Ads.LionAdType.Rewarded);
 				this.rvUpgrade = transaction.UpgradeType;
-				this.awaitingAdCallback = true;
-				this.adLoadRaycastBlocker.SetActive(true);
+				this.awaitingAdCallback = adReady;
+				this.adLoadRaycastBlocker.SetActive(adReady);
 				MAXHandler.Instance.ShowAd(LionStudios.Suite.Ads.LionAdType.Rewarded, "upgrade");
 				return false;
 			}
