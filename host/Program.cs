@@ -145,7 +145,7 @@ namespace Host
                 {
                     Text text => $" text=\"{text.text}\"",
                     TMP_Text text => $" text=\"{text.text}\"",
-                    Image image => $" image(fill={image.fillAmount:0.00}, color={image.color})",
+                    Image image => $" image(fill={image.fillAmount:0.00}, color={image.color}{(string.IsNullOrEmpty(image.sprite?.name) ? "" : ", sprite=" + image.sprite.name)})",
                     CanvasGroup group => $" alpha={group.alpha:0.00}",
                     _ => "",
                 });

@@ -70,6 +70,29 @@ namespace Tests
         }
 
         [Fact]
+        public void EachHandCellPicksItsOwnHandTheCellsFollowUnlocksAndPicksAndTheBlockerIsUpOnlyWithAnUnlockShown()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"Money\": 1100, \"UnlockedHand1\": 1}"));
+            string[] screens = HostProcess.Run(environment, "Game", HostProcess.Input("store-tabs.txt")).Split("--- screen ---");
+            // Opening shows no blocker and sends no "maybe later".
+            Assert.DoesNotContain("Canvas/Store/Content/Blocker", screens[1]);
+            Assert.DoesNotContain("trialItem", string.Concat(screens));
+            // Cell 1 picks hand 1; locked cell 2 is refused.
+            Assert.Contains("Store: hand 1 selected\nLog: Adjust: event customization_menu_hand_selected hand=1\nStore: Hand 2 unlocked", screens[1]);
+            Assert.Contains("Canvas/Store/Content/Blocker", screens[2]);
+            Assert.Contains("Hands/Content/Cells/Cell 1 image(fill=1.00, color=RGBA(1.00, 1.00, 1.00, 1.00), sprite=backgroundSelectedSprite)", screens[2]);
+            Assert.Contains("Hands/Content/Cells/Cell 2 image(fill=1.00, color=RGBA(1.00, 1.00, 1.00, 1.00), sprite=backgroundUnlockedSprite)", screens[2]);
+            // The tab switch closed the unlock; the cells follow the pick of hand 2.
+            Assert.DoesNotContain("Canvas/Store/Content/Blocker", screens[3]);
+            Assert.DoesNotContain("Canvas/Store/Showcase/Content", screens[3]);
+            Assert.Contains("Hands/Content/Cells/Cell 1 image(fill=1.00, color=RGBA(1.00, 1.00, 1.00, 1.00), sprite=backgroundUnlockedSprite)", screens[3]);
+            Assert.Contains("Hands/Content/Cells/Cell 2 image(fill=1.00, color=RGBA(1.00, 1.00, 1.00, 1.00), sprite=backgroundSelectedSprite)", screens[3]);
+            // The popsicles menu goes as the run starts.
+            Assert.Contains("Canvas/PopsiclesMenu/Content", screens[3]);
+            Assert.DoesNotContain("Canvas/PopsiclesMenu/Content", screens[4]);
+        }
+
+        [Fact]
         public void AnUpgradeIsNotBoughtWithTooFewCoins()
         {
             string upgrades = Path.Combine(Application.persistentDataPath, "upgrades.json");

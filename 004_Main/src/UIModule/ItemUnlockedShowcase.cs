@@ -33,11 +33,13 @@ namespace Main.UIModule
 
         #endregion
 
+        public ShowcaseInfo ShowcaseInfo { get; } = new ShowcaseInfo();
+
         #region Public methods
 
         public void UseIt()
         {
-            content.SetActive(false);
+            Hide();
             ItemManager.Instance.SetActiveItem(item);
 
             // The analytics event is logged only when not chaining; value 1 means the item was
@@ -48,9 +50,18 @@ namespace Main.UIModule
                 LionAnalytics.GameAnalytics.NewProgressionEvent(LionAnalytics.GAProgressionStatus.Complete, "unlockItem", "", "trialItem", "", 1);
         }
 
-        public void MaybeLater()
+        /// <summary>
+        /// Closes the showcase with no analytics event.
+        /// </summary>
+        public void Hide()
         {
             content.SetActive(false);
+            ShowcaseInfo.isVisible = false;
+        }
+
+        public void MaybeLater()
+        {
+            Hide();
             if (chainWithNotificationsPrompt)
                 NotificationManager.Instance?.Show();
             else
@@ -64,6 +75,7 @@ namespace Main.UIModule
         {
             this.item = item;
             content.SetActive(true);
+            ShowcaseInfo.isVisible = true;
 
             // The coroutine starts before the flag below is set, but its first step does not read
             // that flag.

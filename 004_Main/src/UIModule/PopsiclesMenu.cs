@@ -115,11 +115,22 @@ namespace Main.UIModule
         {
             // Subscribed in Start and removed in OnDestroy, so a destroyed menu is not kept.
             LevelManager.ReturnedToMainMenu += EnableMenu;
+            GameController.StateUpdated += OnGameStateUpdated;
         }
 
         private void OnDestroy()
         {
             LevelManager.ReturnedToMainMenu -= EnableMenu;
+            GameController.StateUpdated -= OnGameStateUpdated;
+        }
+
+        /// <summary>
+        /// The menu goes as the run starts.
+        /// </summary>
+        private void OnGameStateUpdated(GameState gameState)
+        {
+            if (gameState == GameState.Gameplay)
+                DisableMenu();
         }
  
         private void Update()

@@ -115,9 +115,10 @@ namespace Main.UIModule
             content.SetActive(true);
             UpdateUnlockButtons();
 
+            ShowcaseInfo showcaseInfo = itemUnlockedShowcase.ShowcaseInfo;
             // The blocker stays up while an unlock showcase is still visible, so taps cannot reach
             // the shop under it.
-            if (!itemUnlockedShowcase.gameObject.activeInHierarchy)
+            if (showcaseInfo == null || !showcaseInfo.isVisible)
                 raycastBlockerOverlay.SetActive(false);
             else
                 raycastBlockerOverlay.SetActive(true);
@@ -163,7 +164,7 @@ namespace Main.UIModule
             // Switching tabs closes any open unlock showcase so it never shows an item from the
             // other tab.
             if (itemUnlockedShowcase.gameObject.activeInHierarchy)
-                itemUnlockedShowcase.MaybeLater();
+                itemUnlockedShowcase.Hide();
         }
 
         public void ShowHandsMenu()
@@ -177,7 +178,7 @@ namespace Main.UIModule
             popsiclesTabOverlay.SetActive(true);
 
             if (itemUnlockedShowcase.gameObject.activeInHierarchy)
-                itemUnlockedShowcase.MaybeLater();
+                itemUnlockedShowcase.Hide();
         }
 
         public void OnElementSelected(ElementType type, int id)
@@ -234,6 +235,7 @@ namespace Main.UIModule
             unlockRVButton.Clicked += OnRVUnlockButtonClicked;
             unlockCoinsButton.Clicked += OnCoinsUnlockButtonClicked;
             TimedReward.RewardReady += OnTimedRewardReady;
+            ItemManager.Instance.ItemsModifiedEvent += OnItemsModified;
         }
 
         private void OnDisable()
@@ -241,13 +243,16 @@ namespace Main.UIModule
             unlockRVButton.Clicked -= OnRVUnlockButtonClicked;
             unlockCoinsButton.Clicked -= OnCoinsUnlockButtonClicked;
             TimedReward.RewardReady -= OnTimedRewardReady;
+            ItemManager.Instance.ItemsModifiedEvent -= OnItemsModified;
         }
 
         /// <summary>
-        /// Whether an ad is ready is checked once a second, for the ad button.
+        /// Whether an ad is ready is checked once a second, for the ad button. The blocker is up
+        /// while an ad is awaited or an unlock is shown.
         /// </summary>
         private void Update()
         {
+            raycastBlockerOverlay.SetActive(awaitingAdCallback || itemUnlockedShowcase.ShowcaseInfo.isVisible);
             if (Time.time - pollAdReadyTimeStamp > 1f)
             {
                 pollAdReadyTimeStamp = Time.time;
@@ -283,6 +288,15 @@ namespace Main.UIModule
         private void OnTimedRewardReady()
         {
             UpdateUnlockButtons();
+        }
+
+        /// <summary>
+        /// The cells of both tabs follow each unlock and pick.
+        /// </summary>
+        private void OnItemsModified()
+        {
+            storePopsicles.ResetShowcaseElementsBackgrounds();
+            storeHands.ResetShowcaseElementsBackgrounds();
         }
 
         /// <summary>

@@ -59,6 +59,14 @@ namespace Main.UIModule
 		}
 
 		/// <summary>
+		/// As the popsicles tab, the cells are set up before the tab first shows.
+		/// </summary>
+		private void Awake()
+		{
+			ResetShowcaseElementsBackgrounds();
+		}
+
+		/// <summary>
 		/// Unity calls this once per frame while the component is enabled.
 		/// </summary>
 		private void Update()
