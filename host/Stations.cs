@@ -54,6 +54,9 @@ namespace Host
             SceneObjects.Set(spawner, "bombTransform", SceneObjects.Add("Prefabs/TextureBombSpawner/Bomb").transform);
             DippingPoolHalf pool = Label(Station("DippingPoolHalf", typeof(DippingPoolHalf)), "textMesh").GetComponent<DippingPoolHalf>();
             SceneObjects.Set(pool, "isExpandable", true);
+            // The pool runs two rows, its last the way out, as the levels hold it.
+            SceneObjects.Set(pool, "gridSize", new Vector2Int(5, 2));
+            SceneObjects.Set(pool, "transitionOutTransform", SceneObjects.Add("Prefabs/DippingPoolHalf/TransitionOut").transform);
             SceneObjects.Set(pool, "boxCollider", pool.GetComponent<BoxCollider>());
         }
 

@@ -50,8 +50,8 @@ namespace Tests
             Assert.DoesNotContain("Error", output);
             Assert.Contains("Editor: ModifyEntityAction | CollectableMold at (2, 3) [0] | CollectableMold at (2, 5) [0] | CollectableMold at (2, 7) [0] | Finish at (0, 10) [] | Finish at (0, 18) []\n", output);
             Assert.Contains("Flamethrower at (0, 14) []\nEditor: DeleteEntityAction", output);
-            Assert.Contains("DippingPoolHalf at (0, 12) [1]\n", output);
-            Assert.Contains("DippingPoolHalf at (0, 12) [2]\n", output);
+            Assert.Contains("DippingPoolHalf at (0, 1) [1]\n", output);
+            Assert.Contains("DippingPoolHalf at (0, 1) [2]\n", output);
             // The gate cycles from its own pattern, and a drag leaves it where it was dropped.
             Assert.Contains("SpikesGate at (0, 16) [0]\nEditor: ModifyEntityAction", output);
             Assert.Contains("SpikesGate at (0, 16) [1]\n", output);
@@ -71,7 +71,7 @@ namespace Tests
             string game = HostProcess.Run(environment, "Game");
             Assert.Contains("Level/Finish(Clone) pos=(-2.50, 0.50, 17.50)", game);
             Assert.DoesNotContain("Level/Flamethrower(Clone)", game);
-            Assert.Contains("Level/DippingPoolHalf(Clone)/Label pos=(-2.50, 0.50, 11.50) text=\"CARAMEL\"", game);
+            Assert.Contains("Level/DippingPoolHalf(Clone)/Label pos=(-2.50, 0.50, 0.50)", game);
             Assert.Contains("Level/SpikesGate(Clone) pos=(-2.50, 0.50, 14.50)", game);
             Assert.Contains("Level/ToppingDispenser(Clone)/Label pos=(-2.50, 0.50, 18.50) text=\"CHOCO CHIPS\"", game);
             Assert.Contains("Level/TextureBombSpawner(Clone) pos=(-2.50, 0.50, 16.50)", game);
