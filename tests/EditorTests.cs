@@ -83,6 +83,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AToolOnTakenCellsChangesNothingAndAPlacedPoolRunsTwoRows()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData();
+            string output = HostProcess.Run(environment, "LevelEditor", HostProcess.Input("editor-refused.txt"));
+            Assert.DoesNotContain("Error", output);
+            // No edit but the pool's, after which the cone and the mold that were clicked are still there.
+            string[] edits = output.Split('\n').Where(line => line.StartsWith("Editor: ") && !line.StartsWith("Editor: tool") && line != "Editor: undo").ToArray();
+            Assert.Single(edits);
+            Assert.Contains("CollectableIceCreamCone at (2, 7) [1] | CollectableFrozenYogurt at (2, 10) [0] | CollectableFrozenYogurt at (2, 12) [2] | PowerUpDispenser at (2, 15) [0] | CollectableMold at (0, 19) [0]", edits[0]);
+            Assert.EndsWith("DippingPoolHalf at (0, 13) [0]", edits[0]);
+            // The game's pool runs rows 13 and 14, its way out on the second.
+            Assert.Contains("Level/DippingPoolHalf(Clone)/TransitionOut pos=(-2.50, 0.50, 13.50)", HostProcess.Run(environment, "Game"));
+        }
+
+        [Fact]
         public void AnEntityCannotGoOnAnotherOnesFootprint()
         {
             PlayerPrefs.SetInt("CurrentLevelID", 3);

@@ -45,7 +45,7 @@ public class SauceDispenserTool : Tool
         {
             selectedEntity = Modify(entity2, Vector2Int.zero, new System.Collections.Generic.List<int> { sauce });
         }
-        else if (EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, new Vector2Int(0, position.y)) == null)
+        else
         {
             selectedEntity = Place(ID, new Vector2Int(0, position.y), new System.Collections.Generic.List<int> { sauce });
         }

@@ -29,7 +29,7 @@ namespace Main.LevelEditor
                 // Each click moves the spikes one row along the run, which they all face.
                 selectedEntity = Modify(entity, Vector2Int.up, null);
             }
-            else if (EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, new Vector2Int(0, position.y)) == null)
+            else
             {
                 // New sliders span the row they are put on.
                 selectedEntity = Place(ID, new Vector2Int(0, position.y), new System.Collections.Generic.List<int>());

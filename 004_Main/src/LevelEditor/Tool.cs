@@ -37,10 +37,14 @@ namespace Main.LevelEditor
 
         /// <summary>
         /// An entity of the kind goes on the surface at the cell, with its settings, where its cells
-        /// are free; the one placed, or null.
+        /// are free; the one placed, or null (nothing recorded) where one is taken.
         /// </summary>
         protected static Entity Place(int id, Vector2Int position, List<int> flexData)
         {
+            if (!LevelEditorUtils.IsPositionAvailable(EntitiesHandler.Instance.SurfaceLayerEntities, position, EntitySO.ByID(id).footprint))
+            {
+                return null;
+            }
             Perform(new AddEntityAction(new EntityRepresentation(position, EntitySO.ByID(id).footprint, id, MapLayer.Surface, false, flexData)));
             return EntitiesHandler.Instance.GetEntityAtCell(MapLayer.Surface, position);
         }
