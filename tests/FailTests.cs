@@ -29,7 +29,9 @@ namespace Tests
             Assert.Contains("Canvas/Fail/Content/PassButton", screens[1]);
             // The reward and the ad's close both come before the claim.
             Assert.Contains("Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_REWARDED_AD_UNIT_ID\nLog: MAXHandler: rewarded ad displayed\nFail: revive claimed\nLog: Adjust: event retry_claimed\nFail: retry", screens[1]);
-            Assert.EndsWith("Game state: LevelIntro\nLog: MaxSdk: event level_intro", screens[1].TrimEnd());
+            // The level loads again and its run starts at once; nothing reaches the dying scene.
+            Assert.EndsWith("Level unpacked: Normal\nGame state: LevelIntro\nLog: MaxSdk: event level_intro\nGame state: Gameplay\nPlayer state: Moving at (0.00, 0.00, 0.00)", screens[1].TrimEnd());
+            Assert.DoesNotContain("state", screens[1].Split("Fail: retry")[1].Split("Level unpacked")[0]);
             Assert.DoesNotContain("Canvas/Fail", screens[2]);
         }
 
@@ -40,10 +42,9 @@ namespace Tests
             Assert.Contains("Log: MaxSdk: show HERE_GOES_YOUR_ANDROID_MAX_INTERSTITIAL_AD_UNIT_ID", output.Split("Fail: revive skipped")[1]);
             Assert.Contains("Log: MAXHandler: interstitial ad displayed\nFail: retry", output);
             Assert.Contains("interstitial ad closed (placement 'EndOfLevelDefeat', level )", output);
-            Assert.Contains("Game state: LevelIntro", output.Split("Fail: retry")[1]);
+            Assert.Contains("Game state: LevelIntro\nLog: MaxSdk: event level_intro\nGame state: Gameplay", output.Split("Fail: retry")[1]);
             Assert.Contains("Log: Adjust: event retry_skipped", output);
             Assert.Contains("Log: Adjust: event retry\n", output);
-            Assert.Contains("Log: MaxSdk: event level_intro", output.Split("Fail: retry")[1]);
         }
 
         [Fact]

@@ -23,6 +23,10 @@ namespace Main.CoreModule
         /// </summary>
         public static Action<GameState> StateUpdated;
         /// <summary>
+        /// Set by the main UI's tap to play: the level that opens next starts its run at once.
+        /// </summary>
+        public static bool PlayOnStart;
+        /// <summary>
         /// Only this class sets the state; others change it through SetState.
         /// </summary>
         public GameState State { get; private set; }
@@ -33,12 +37,18 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// The level opens on its intro, with the upgrades on offer; the first touch starts the run.
+        /// The level opens on its intro, with the upgrades on offer; the first touch starts the run,
+        /// or, tapped to play as it loaded, the run starts at once.
         /// </summary>
         private void Start()
         {
             SetState(GameState.LevelIntro);
             UIStackManager.PushUI<Upgrades>();
+            if (PlayOnStart)
+            {
+                PlayOnStart = false;
+                SetState(GameState.Gameplay);
+            }
         }
 
         private void OnEnable()

@@ -15,6 +15,23 @@ namespace Main.CoreModule
         /// </summary>
         public static ProgressState State { get; } = new ProgressState();
 
+        /// <summary>
+        /// A retry with no progress made: the level loads again.
+        /// </summary>
+        public static void RetryInternal()
+        {
+            AppController.LoadLevel();
+        }
+
+        /// <summary>
+        /// The level loads again. Its statistics (earnings, tasks) are the scene's and start over with it,
+        /// and the load raises its events, so neither flag changes anything here.
+        /// </summary>
+        public static void Restart(bool clearStatistics, bool invokeEvents)
+        {
+            AppController.LoadLevel();
+        }
+
         public class ProgressState
         {
             public MapProgress MapState { get; } = new MapProgress();

@@ -247,16 +247,14 @@ namespace Main.UIModule
                 // The state change and restart wait until the game reports Retryable.
                 Utilities.WaitForUnityActionThenPerformAction(() => GameState.Retryable == GameController.Instance.State, () =>
                 {
-                    GameController.Instance.SetState(GameState.Gameplay);
-
                     // With or without progress made, the level loads again.
                     if (Main.CoreModule.Progress.ProgressPercent <= 0)
                     {
-                        AppController.LoadLevel();
+                        Main.CoreModule.Progress.RetryInternal();
                     }
                     else 
                     {
-                        AppController.LoadLevel();
+                        Main.CoreModule.Progress.Restart(clearStatistics: false, invokeEvents: true);
                     }
 
                     // Pops this screen before pushing the main UI, then starts play straight away.

@@ -15,11 +15,12 @@ namespace Main.UIModule
         public static EntityModificationMode SelectedEntityModification { get; set; }
 
         /// <summary>
-        /// Starts the run, as the first touch does.
+        /// Starts the run, as the first touch does, of the level that opens next: a retry presses it as the
+        /// level loads again, so the run starts at once instead of waiting at the intro.
         /// </summary>
         public void TapToPlay()
         {
-            GameController.Instance.SetState(GameState.Gameplay);
+            GameController.PlayOnStart = true;
         }
     }
 }
