@@ -54,16 +54,18 @@ namespace Tests
         }
 
         [Fact]
-        public void TheBalanceIsKeptAcrossARestart()
+        public void AnEarlyTapKeepsTheEarningsAndTheBalanceIsKeptAcrossARestart()
         {
             Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"Money\": 40}"));
-            string won = HostProcess.Run(environment, "Game", HostProcess.Input("finish.txt"));
-            Assert.Contains("Money: 100 transferred, balance 140", won);
+            string won = HostProcess.Run(environment, "Game", HostProcess.Input("early-tap.txt"));
             // A level won asks the store for a review.
             Assert.Contains("Log: Review: requested\nLog: Review: launched", won);
-            // A tap goes on to the next level, which the save data keeps.
+            // A tap goes on to the next level, which the save data keeps, before the earnings' stack reached the counter; the balance has them.
             Assert.Contains("Level unpacked: Normal\nGame state: LevelIntro", won.Substring(won.IndexOf("Game state: GameWin")));
-            Assert.Contains("\"CurrentLevelID\": 4", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
+            Assert.DoesNotContain("Money:", won);
+            string saved = File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json"));
+            Assert.Contains("\"CurrentLevelID\": 4", saved);
+            Assert.Contains("\"Money\": 140", saved);
             Assert.Contains("Canvas/Money/Content/Text text=\"140\"", HostProcess.Run(environment, "Game"));
         }
 

@@ -67,6 +67,8 @@ namespace Main.UIModule
                 MoneyTransferSource.Game => this.localAnchor.position,
             };
 
+            // The money reaches the balance as the stack sets off, so a level left while it flies keeps it.
+            ItemManager.Instance.AddMoney(value);
             yield return stack.MoveTo(anchorPosition, 0.5f);
 
             // Starts a coroutine by name, e.g. "TransferGameRoutine", so each animated source
@@ -97,7 +99,7 @@ namespace Main.UIModule
         }
 
         /// <summary>
-        /// The money the stack carried reaches the balance.
+        /// The stack has reached the counter, which counts up to the balance.
         /// </summary>
         private IEnumerator TransferGameRoutine(int value)
         {
@@ -121,7 +123,6 @@ namespace Main.UIModule
 
         private IEnumerator TransferRoutine(int value)
         {
-            ItemManager.Instance.AddMoney(value);
             TransferComplete?.Invoke(value);
             yield return null;
         }
