@@ -24,6 +24,19 @@ namespace Tests
             Assert.Equal(6, screens[3].Split('\n').Count(line => line.StartsWith("Player/Content/Popsicle pos=")));
         }
 
+        [Fact]
+        public void TheMagnetPullsOnlyWhatTheStackTakes()
+        {
+            string output = HostProcess.Run(HostProcess.SaveData(("Levels/Level01.json", System.IO.File.ReadAllText(HostProcess.Input("magnet-level.json")))), "Game", HostProcess.Input("magnet.txt"));
+            Assert.DoesNotContain("Error", output);
+            string[] screen = output.Split("--- screen ---")[1].Split('\n');
+            // One cone of the two side by side and three of the four scoops; the cone further on stays too.
+            Assert.Equal(new[] { "IceCreamCone 1", "FrozenYogurt Berries", "FrozenYogurt Strawberries", "FrozenYogurt Strawberries" },
+                screen.Where(line => line.StartsWith("Player/Content/Popsicle/") && !line.Contains("(Clone)") && !line.Contains("/Cream")).Select(line => line.Split('/')[3].Split(" pos=")[0]));
+            Assert.Equal(new[] { "Level/CollectableIceCreamCone(Clone) pos=(-2.50, 0.50, 8.50)", "Level/CollectableFrozenYogurt(Clone) pos=(-2.50, 0.50, 14.50)", "Level/CollectableIceCreamCone(Clone) pos=(-2.50, 0.50, 19.50)" },
+                screen.Where(line => line.StartsWith("Level/Collectable") && line.Split('/').Length == 2));
+        }
+
         /// <summary>An entity as the level would have it, on the player's cell or at a place away from the run.</summary>
         private static Entity Spawn(EntityID id, params int[] flexData) => Spawn(Player.Instance.transform.position + new Vector3(-0.5f, 0f, 0.5f), id, flexData);
 

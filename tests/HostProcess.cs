@@ -57,6 +57,7 @@ namespace Tests
             Directory.CreateDirectory(data);
             foreach ((string file, string text) in files)
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(data, file)));
                 File.WriteAllText(Path.Combine(data, file), text);
             }
             return new Dictionary<string, string> { ["GAME_DATA_DIR"] = data, ["GAME_GDPR_APPLIES"] = "false" };

@@ -23,6 +23,7 @@ namespace Main.CoreModule
         public void FlyToPlayer()
         {
             IsFlying = true;
+            CurrentPickingContainerModel.Instance.Take(frozenYogurt);
             var scale = transform.localScale;
             // Reparenting can change the apparent scale, so the world-space scale read before it
             // is written back as local scale.
@@ -45,14 +46,14 @@ namespace Main.CoreModule
             frozenYogurt = (FrozenYogurt)flexData[0];
         }
 
-        private void OnTriggerEnter(Collider other)
+        /// <summary>
+        /// Whether the stack takes this yogurt now, touched or pulled by the magnet: its front container
+        /// has room for another scoop.
+        /// </summary>
+        public bool CanBeCollected()
         {
-            // Only colliders on layer 3 trigger collection; every other contact is ignored.
-            if (other.gameObject.layer != 3) return;
-        
             if (!CurrentPickingContainerModel.Instance.AllowContainer(frozenYogurt,
-                    out var targetCollectIndex, out var mappedCone)) return;
-            Debug.Log("FY CHECK");
+                    out var targetCollectIndex, out var mappedCone)) return false;
             // Counts the yogurts already in the container so the per-container limit can be
             // checked.
             var currentCollectedCount = 0;
@@ -68,8 +69,18 @@ namespace Main.CoreModule
             if (targetCollectIndex < GStack5.IceCreamLimitsForContainers.Count)
             {
                 if (currentCollectedCount >= GStack5.IceCreamLimitsForContainers[targetCollectIndex].ToPlainInt())
-                    return;
+                    return false;
             }
+            return true;
+        }
+
+        private void OnTriggerEnter(Collider other)
+        {
+            // Only colliders on layer 3 trigger collection; every other contact is ignored.
+            if (other.gameObject.layer != 3) return;
+        
+            if (!CanBeCollected()) return;
+            Debug.Log("FY CHECK");
         
             Camera.main.DOShakeRotation(0.3f,15,10,15);
         

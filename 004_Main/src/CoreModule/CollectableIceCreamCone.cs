@@ -23,6 +23,7 @@ namespace Main.CoreModule
         public void FlyToPlayer()
         {
             IsFlying = true;
+            CurrentPickingContainerModel.Instance.Take(rank);
             var scale = transform.localScale;
             // Keeps the scale from before reparenting so the cone does not visibly jump in size.
             transform.SetParent(ConeFlyingToPlayerFlyingContainer.Instance.Transform);
@@ -30,6 +31,14 @@ namespace Main.CoreModule
             transform.DOLocalMove(ConeFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
                 .SetEase(Ease.InCubic).OnComplete(()=>Collected?.Invoke(rank));
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
+        }
+
+        /// <summary>
+        /// Whether the stack takes this cone now, touched or pulled by the magnet: one cone a popsicle.
+        /// </summary>
+        public bool CanBeCollected()
+        {
+            return CurrentPickingContainerModel.Instance.AllowContainer(rank, out _);
         }
 
          public override List<int> PackFlexData()

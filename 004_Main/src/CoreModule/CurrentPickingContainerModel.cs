@@ -19,8 +19,15 @@ namespace Main.CoreModule
         {
             LevelMapper.LevelUnpacked += collectedItems.Clear;
             CollectableMold.Collected += mold => collectedItems.Clear();
-            CollectableIceCreamCone.Collected += rank => collectedItems.Add(rank);
-            CollectableFrozenYogurt.Collected += frozenYogurt => collectedItems.Add(frozenYogurt);
+        }
+
+        /// <summary>
+        /// A cone (its rank) or frozen yogurt the container takes counts as it sets off to the player, so
+        /// one checked while it flies sees it.
+        /// </summary>
+        public void Take(object item)
+        {
+            collectedItems.Add(item);
         }
 
         /// <summary>

@@ -40,7 +40,8 @@ namespace Main.CoreModule
         }
 
         /// <summary>
-        /// While the player has the magnet, pickups in range fly to it.
+        /// While the player has the magnet, pickups in range fly to it; a cone or frozen yogurt only if the
+        /// stack takes it, as a touch would (the Where is checked one pickup at a time, after the last set off).
         /// </summary>
         private void Update()
         {
@@ -62,7 +63,7 @@ namespace Main.CoreModule
         private void PullIceCreamCones()
         {
             iceCreamCones.RemoveAll(cone => cone == null);
-            foreach (CollectableIceCreamCone cone in iceCreamCones.Where(cone => !cone.IsFlying && InRange(cone)))
+            foreach (CollectableIceCreamCone cone in iceCreamCones.Where(cone => !cone.IsFlying && InRange(cone) && cone.CanBeCollected()))
             {
                 cone.FlyToPlayer();
             }
@@ -71,7 +72,7 @@ namespace Main.CoreModule
         private void PullFrozenYogurts()
         {
             frozenYogurts.RemoveAll(frozenYogurt => frozenYogurt == null);
-            foreach (CollectableFrozenYogurt frozenYogurt in frozenYogurts.Where(frozenYogurt => !frozenYogurt.IsFlying && InRange(frozenYogurt)))
+            foreach (CollectableFrozenYogurt frozenYogurt in frozenYogurts.Where(frozenYogurt => !frozenYogurt.IsFlying && InRange(frozenYogurt) && frozenYogurt.CanBeCollected()))
             {
                 frozenYogurt.FlyToPlayer();
             }
