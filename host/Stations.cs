@@ -22,6 +22,14 @@ namespace Host
             }
             GameObject cone = SceneObjects.Add("Prefabs/IceCreamCone", typeof(Cone), typeof(BoxCollider));
             SceneObjects.Set(cone.GetComponent<Cone>(), "creamParticles", SceneObjects.Add("Prefabs/IceCreamCone/Cream", typeof(ParticleSystem)).GetComponent<ParticleSystem>());
+            // Its canvas: a slot for the ice cream of each colour, grown from nothing by a dispenser of that colour.
+            SceneObjects.Set(cone.GetComponent<Cone>(), "canvas", Enumerable.Range(0, 2).Select(colorID =>
+            {
+                SceneObjects.Set(SceneObjects.Add($"Prefabs/IceCreamCone/Slot {colorID}/Scoop", typeof(Scoop)).GetComponent<Scoop>(), "colorID", colorID);
+                Transform slot = SceneObjects.Find($"Prefabs/IceCreamCone/Slot {colorID}").transform;
+                slot.localScale = Vector3.zero;
+                return slot;
+            }).ToList());
 
             Station("JuiceDispenser", typeof(JuiceDispenser));
             SceneObjects.Set(SceneObjects.Find("Prefabs/JuiceDispenser").GetComponent<JuiceDispenser>(), "juiceMeshRenderer", SceneObjects.Add("Prefabs/JuiceDispenser/Nozzle", typeof(MeshRenderer)).GetComponent<MeshRenderer>());

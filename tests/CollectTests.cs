@@ -15,8 +15,8 @@ namespace Tests
             string[] screens = HostProcess.PlayGame("collect.txt");
             Assert.Equal(new[] { "Collected: mold 0", "Collected: ice-cream cone 1", "Collected: frozen yogurt Strawberries", "Collected: power-up Magnet", "Collected: frozen yogurt Mangoes" },
                 screens[0].Split('\n').Concat(screens[1].Split('\n')).Where(line => line.StartsWith("Collected")));
-            Assert.Contains("Player/Content/Popsicle/IceCreamCone 1 pos=(0.00, 1.50, 19.40)\nPlayer/Content/Popsicle/IceCreamCone 1/Cream pos=(0.00, 1.50, 19.40)\n"
-                + "Player/Content/Popsicle/FrozenYogurt Strawberries pos=(0.00, 2.50, 19.40)\nPlayer/Content/Popsicle/FrozenYogurt Mangoes pos=(0.00, 3.50, 19.40)", screens[2]);
+            Assert.Contains("Player/Content/Popsicle/IceCreamCone 1 pos=(0.00, 1.50, 19.40)\nPlayer/Content/Popsicle/IceCreamCone 1/Cream pos=(0.00, 1.50, 19.40)\n", screens[2]);
+            Assert.Contains("Player/Content/Popsicle/FrozenYogurt Strawberries pos=(0.00, 2.50, 19.40)\nPlayer/Content/Popsicle/FrozenYogurt Mangoes pos=(0.00, 3.50, 19.40)", screens[2]);
             // The mold collected earns its task money, counted up over its label.
             Assert.Contains("Canvas/MoneyForTasks/Label 0 text=\"+1\"", screens[2]);
             // Pulled by the magnet: the mold off the lane, then the molds of the track and the rotator.
@@ -32,7 +32,7 @@ namespace Tests
             string[] screen = output.Split("--- screen ---")[1].Split('\n');
             // One cone of the two side by side and three of the four scoops; the cone further on stays too.
             Assert.Equal(new[] { "IceCreamCone 1", "FrozenYogurt Berries", "FrozenYogurt Strawberries", "FrozenYogurt Strawberries" },
-                screen.Where(line => line.StartsWith("Player/Content/Popsicle/") && !line.Contains("(Clone)") && !line.Contains("/Cream")).Select(line => line.Split('/')[3].Split(" pos=")[0]));
+                screen.Select(line => line.Split(" pos=")[0].Split('/')).Where(path => path.Length == 4 && path[2] == "Popsicle" && !path[3].Contains("(Clone)")).Select(path => path[3]));
             Assert.Equal(new[] { "Level/CollectableIceCreamCone(Clone) pos=(-2.50, 0.50, 8.50)", "Level/CollectableFrozenYogurt(Clone) pos=(-2.50, 0.50, 14.50)", "Level/CollectableIceCreamCone(Clone) pos=(-2.50, 0.50, 19.50)" },
                 screen.Where(line => line.StartsWith("Level/Collectable") && line.Split('/').Length == 2));
         }

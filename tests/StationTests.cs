@@ -14,10 +14,10 @@ namespace Tests
     {
         private readonly List<string> changes = new List<string>();
 
-        /// <summary>The second level, whose stations the popsicles pass, started; the first level is current again after the test.</summary>
-        private static void PlaySecondLevel(Action test)
+        /// <summary>A level (the second, whose stations the popsicles pass, or another) started; the first level is current again after the test.</summary>
+        private static void PlayLevel(int level, Action test)
         {
-            PlayerPrefs.SetInt("CurrentLevelID", 1);
+            PlayerPrefs.SetInt("CurrentLevelID", level);
             try
             {
                 Scenes.Register();
@@ -40,7 +40,7 @@ namespace Tests
             Popsicle.OnSauceAdded += onSauce;
             try
             {
-                PlaySecondLevel(() => {
+                PlayLevel(1, () => {
                 float largestBody = 0f;
                 for (int frame = 0; frame < 400; frame++)
                 {
@@ -63,7 +63,7 @@ namespace Tests
                 Assert.Equal(new[] { "sauce Caramel", "sauce Caramel", "sauce DarkChocolate", "sauce DarkChocolate" }, changes);
                 // The juice tutorial level grows the fill of the dispenser's colour; the cone went to the ice-cream dispenser, filled.
                 Assert.Equal("(2.00, 2.00, 2.00)", stack[0].GetComponentsInChildren<Filler>().Single(filler => filler.ColorID == 0).transform.localScale.ToString());
-                Assert.True(SceneObjects.Find("Level/IceCreamDispenser(Clone)/Cone/IceCreamCone 0").GetComponent<Cone>().IsFilled);
+                Assert.Same(SceneObjects.Find("Level/IceCreamDispenser(Clone)").GetComponent<IceCreamDispenser>(), SceneObjects.Find("Level/IceCreamDispenser(Clone)/Cone/IceCreamCone 0").GetComponent<Cone>().IceCream);
                 // The freezer swapped the runner, which popped out with a spring past its size.
                 Assert.Equal(16, SceneObjects.Find("Player").layer);
                 Assert.InRange(largestBody, 1.05f, 1.3f);
@@ -76,9 +76,33 @@ namespace Tests
         }
 
         [Fact]
+        public void OnTheIceCreamTutorialLevelTheDispenserFillsTheConeWithTheScoopOfItsColour()
+        {
+            // An edited fourth level: a cone, then an ice-cream dispenser.
+            string edited = System.IO.Path.Combine(Application.persistentDataPath, "Levels", "Level04.json");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(edited));
+            System.IO.File.Copy(HostProcess.Input("ice-cream-level.json"), edited, true);
+            try
+            {
+                PlayLevel(3, () => Program.Play(new[] { "frames 120" }));
+            }
+            finally
+            {
+                System.IO.File.Delete(edited);
+            }
+            IceCreamDispenser dispenser = SceneObjects.Find("Level/IceCreamDispenser(Clone)").GetComponent<IceCreamDispenser>();
+            Cone cone = dispenser.GetComponentInChildren<Cone>();
+            Assert.Same(dispenser, cone.IceCream);
+            // The cone sits in the dispenser's holder, a quarter before it.
+            Assert.Equal(dispenser.transform.position + new Vector3(0f, 0f, -0.25f), cone.transform.position);
+            Assert.InRange(cone.Canvas.First().localScale.x, 10f, 11f);
+            Assert.Equal(Vector3.zero, cone.Canvas.Last().localScale);
+        }
+
+        [Fact]
         public void JuiceSettlesLevelAndAMeltEndsOrIsStoppedByARevive()
         {
-            PlaySecondLevel(() => {
+            PlayLevel(1, () => {
             Program.Play(new[] { "frames 150" });
             Popsicle[] stack = Stack();
             List<float> juice = stack[0].JuiceLevel;
@@ -109,7 +133,7 @@ namespace Tests
         [Fact]
         public void GameHookHearsThePopsiclesWhileEnabled()
         {
-            PlaySecondLevel(() =>
+            PlayLevel(1, () =>
             {
                 JuiceCounter hook = new GameObject("Hook").AddComponent<JuiceCounter>();
                 Program.Play(new[] { "frames 90" });

@@ -8,7 +8,7 @@ namespace Main.CoreModule
     /// <summary>
     /// Places a passing cone under coneTransform and fills it with this dispenser's ice cream.
     /// </summary>
-    public class IceCreamDispenser : Entity
+    public class IceCreamDispenser : Entity, IceCream
     {
         /// <summary>
         /// These are the chocolate and vanilla tints as RGBA bytes.
@@ -22,6 +22,7 @@ namespace Main.CoreModule
         [SerializeField] private Transform valveTransform;
         [SerializeField] private Transform coneTransform;
         protected virtual int ColorID => 0;
+        int IceCream.ColorID => ColorID;
 
         private void OnTriggerEnter(Collider other)
         {
@@ -33,12 +34,11 @@ namespace Main.CoreModule
 
                 if (cone != null)
                 {
-                    // The cast gives null unless this dispenser is an IceCream subclass.
                     cone.SetIceCream(this as IceCream);
                     cone.transform.parent = coneTransform;
                     cone.transform.localPosition = Vector3.zero;
                     cone.transform.localRotation = Quaternion.identity;
-                    coneTransform.position = new Vector3(0f, 0f, -0.25f);
+                    coneTransform.localPosition = new Vector3(0f, 0f, -0.25f);
                     cone.CreamParticles.Play();
                     
                     var intervalColor = (this as IceCream).ColorID;
@@ -75,7 +75,7 @@ namespace Main.CoreModule
                 cone0.transform.parent = coneTransform;
                 cone0.transform.localPosition = Vector3.zero;
                 cone0.transform.localRotation = Quaternion.identity;
-                coneTransform.position = new Vector3(0f, 0f, -0.25f);
+                coneTransform.localPosition = new Vector3(0f, 0f, -0.25f);
                 cone0.CreamParticles.Play();
             }
         }
