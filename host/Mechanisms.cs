@@ -88,7 +88,10 @@ namespace Host
             SceneObjects.Set(slider, "to", 4f);
             SceneObjects.Set(slider, "spikesContainer", SceneObjects.Add("Prefabs/SpikesSlider/Spikes").transform);
             Scenes.Pickup("Prefabs/SpikesSlider/Spikes/Spike", typeof(ObstacleSpike));
-            Stations.Station("Flamethrower", typeof(Flamethrower));
+            // The flame reaches from the nozzles down to the runway, over a runner passing under it.
+            BoxCollider flame = Stations.Station("Flamethrower", typeof(Flamethrower)).GetComponent<BoxCollider>();
+            flame.center = new Vector3(2.5f, 1f, 0.5f);
+            flame.size = new Vector3(5f, 4f, 1f);
             FinishLine();
         }
 

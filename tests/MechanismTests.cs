@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Host;
 using Main.CoreModule;
-using Main.Logic.DataModule;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -93,17 +92,16 @@ namespace Tests
             Popsicle.OnSquashed -= onSquashed;
             Assert.Equal(1, squashed);
             Assert.Equal(GameState.Retryable, GameController.Instance.State);
+        }
 
-            Run();
-            int errors = RateManager.Instance.PlayerErrors;
-            Spawn<Flamethrower>(EntityID.Flamethrower, new Vector3(-2.5f, 0f, -0.5f));
-            Program.Play(new[] { "frames 1" });
-            // The flamethrower restarts the level.
-            Assert.Equal(errors + 1, RateManager.Instance.PlayerErrors);
-            Player burnt = Player.Instance;
-            Program.Play(new[] { "frames 60" });
-            Assert.NotSame(burnt, Player.Instance);
-            Assert.Equal(GameState.LevelIntro, GameController.Instance.State);
+        [Fact]
+        public void TheThirdLevelsFlamethrowerBurnsTheRunnerPassingUnderItAndRestartsTheLevel()
+        {
+            // Shielded, the runner gets past the spikes to the flamethrower.
+            string output = HostProcess.Run(HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 2}"), ("upgrades.json", "{\"Shield\": 3}")), "Game", HostProcess.Input("flamethrower.txt"));
+            Assert.DoesNotContain("Error", output);
+            Assert.Contains("Log: Audio: flamethrower\nLog: Player failed by own error: firethrewer", output);
+            Assert.Contains("Level unpacked: Normal\nGame state: LevelIntro", output.Substring(output.IndexOf("firethrewer")));
         }
 
         [Fact]
