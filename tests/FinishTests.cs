@@ -30,6 +30,7 @@ namespace Tests
                 Program.Play(new[] { "frames 380" });
                 // The sale shows its payout over the popsicle.
                 Assert.Equal("+10", SceneObjects.Find("Canvas/PopsicleSold").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single().text);
+                Assert.Equal("10", SceneObjects.Find("Canvas/PopsiclesSoldSum/Content/Text").GetComponent<TMPro.TextMeshProUGUI>().text);
                 Program.Play(new[] { "frames 920" });
             }
             finally
@@ -42,6 +43,7 @@ namespace Tests
             Assert.Equal(100, MoneyTracker.Instance.MoneyEarned);
             Assert.Equal(0, Player.Instance.Length);
             Assert.Equal(GameState.GameWin, GameController.Instance.State);
+            Assert.False(SceneObjects.Find("Canvas/PopsiclesSoldSum/Content").activeSelf);
             Assert.Equal(1f, SceneObjects.Find("Canvas/LevelSlider/Fill").GetComponent<UnityEngine.UI.Image>().fillAmount);
             // The banner names the level won, and a second on, "tap to continue" fades in.
             Assert.Equal("LEVEL 4", SceneObjects.Find("Canvas/LevelCleared/Content/Title").GetComponent<TMPro.TextMeshProUGUI>().text);

@@ -18,29 +18,32 @@ namespace Main.UIModule
 		private GameObject content;
 		[SerializeField]
 		private TextMeshProUGUI textMesh;
+		private bool eolSequenceBegun;
 
 		private void OnEnable()
 		{
 			Player.StateUpdated += this.OnPlayerStateUpdated;
-			MoneyManager.OnMoneyUpdated += this.OnMoneyUpdated;
+			MoneyTracker.MoneyEarnedUpdated += this.OnMoneyUpdated;
 			EndOfLevelManager.OnEolSequenceBegin += OnEOLSequenceBegin;
 		}
 
 		private void OnDisable()
 		{
 			Player.StateUpdated -= this.OnPlayerStateUpdated;
-			MoneyManager.OnMoneyUpdated -= this.OnMoneyUpdated;
+			MoneyTracker.MoneyEarnedUpdated -= this.OnMoneyUpdated;
 			EndOfLevelManager.OnEolSequenceBegin -= this.OnEOLSequenceBegin;
 		}
 
 		private void OnPlayerStateUpdated(PlayerState state)
 		{
-			// Any other player state hides the total.
-			this.content.gameObject.SetActive(state == PlayerState.Waiting || state == PlayerState.Moving);
+			// Any other player state hides the total, and so does the end-of-level sequence once begun (the
+			// player waits at the end of a level won).
+			this.content.gameObject.SetActive(!this.eolSequenceBegun && (state == PlayerState.Waiting || state == PlayerState.Moving));
 		}
 
 		private void OnEOLSequenceBegin()
 		{
+			this.eolSequenceBegun = true;
 			this.content.gameObject.SetActive(false);
 		}
 
