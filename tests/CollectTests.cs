@@ -15,13 +15,26 @@ namespace Tests
             string[] screens = HostProcess.PlayGame("collect.txt");
             Assert.Equal(new[] { "Collected: mold 0", "Collected: ice-cream cone 1", "Collected: frozen yogurt Strawberries", "Collected: power-up Magnet", "Collected: frozen yogurt Mangoes" },
                 screens[0].Split('\n').Concat(screens[1].Split('\n')).Where(line => line.StartsWith("Collected")));
-            Assert.Contains("Player/Content/Popsicle/IceCreamCone 1 pos=(0.00, 1.50, 19.40)\nPlayer/Content/Popsicle/IceCreamCone 1/Cream pos=(0.00, 1.50, 19.40)\n"
-                + "Player/Content/Popsicle/FrozenYogurt Strawberries pos=(0.00, 2.50, 19.40)\nPlayer/Content/Popsicle/FrozenYogurt Mangoes pos=(0.00, 3.50, 19.40)", screens[2]);
+            Assert.Contains("Player/Content/Popsicle/IceCreamCone 1 pos=(0.00, 1.50, 19.40)\nPlayer/Content/Popsicle/IceCreamCone 1/Cream pos=(0.00, 1.50, 19.40)\n", screens[2]);
+            Assert.Contains("Player/Content/Popsicle/FrozenYogurt Strawberries pos=(0.00, 2.50, 19.40)\nPlayer/Content/Popsicle/FrozenYogurt Mangoes pos=(0.00, 3.50, 19.40)", screens[2]);
             // The mold collected earns its task money, counted up over its label.
             Assert.Contains("Canvas/MoneyForTasks/Label 0 text=\"+1\"", screens[2]);
             // Pulled by the magnet: the mold off the lane, then the molds of the track and the rotator.
             Assert.Contains("Player/MoldTarget/CollectableMold(Clone) pos=(-2.25, 1.06, 20.07)", screens[2]);
             Assert.Equal(6, screens[3].Split('\n').Count(line => line.StartsWith("Player/Content/Popsicle pos=")));
+        }
+
+        [Fact]
+        public void TheMagnetPullsOnlyWhatTheStackTakes()
+        {
+            string output = HostProcess.Run(HostProcess.SaveData(("Levels/Level01.json", System.IO.File.ReadAllText(HostProcess.Input("magnet-level.json")))), "Game", HostProcess.Input("magnet.txt"));
+            Assert.DoesNotContain("Error", output);
+            string[] screen = output.Split("--- screen ---")[1].Split('\n');
+            // One cone of the two side by side and three of the four scoops; the cone further on stays too.
+            Assert.Equal(new[] { "IceCreamCone 1", "FrozenYogurt Berries", "FrozenYogurt Strawberries", "FrozenYogurt Strawberries" },
+                screen.Select(line => line.Split(" pos=")[0].Split('/')).Where(path => path.Length == 4 && path[2] == "Popsicle" && !path[3].Contains("(Clone)")).Select(path => path[3]));
+            Assert.Equal(new[] { "Level/CollectableIceCreamCone(Clone) pos=(-2.50, 0.50, 8.50)", "Level/CollectableFrozenYogurt(Clone) pos=(-2.50, 0.50, 14.50)", "Level/CollectableIceCreamCone(Clone) pos=(-2.50, 0.50, 19.50)" },
+                screen.Where(line => line.StartsWith("Level/Collectable") && line.Split('/').Length == 2));
         }
 
         /// <summary>An entity as the level would have it, on the player's cell or at a place away from the run.</summary>

@@ -30,6 +30,7 @@ namespace Tests
                 Program.Play(new[] { "frames 380" });
                 // The sale shows its payout over the popsicle.
                 Assert.Equal("+10", SceneObjects.Find("Canvas/PopsicleSold").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single().text);
+                Assert.Equal("10", SceneObjects.Find("Canvas/PopsiclesSoldSum/Content/Text").GetComponent<TMPro.TextMeshProUGUI>().text);
                 Program.Play(new[] { "frames 920" });
             }
             finally
@@ -42,6 +43,7 @@ namespace Tests
             Assert.Equal(100, MoneyTracker.Instance.MoneyEarned);
             Assert.Equal(0, Player.Instance.Length);
             Assert.Equal(GameState.GameWin, GameController.Instance.State);
+            Assert.False(SceneObjects.Find("Canvas/PopsiclesSoldSum/Content").activeSelf);
             Assert.Equal(1f, SceneObjects.Find("Canvas/LevelSlider/Fill").GetComponent<UnityEngine.UI.Image>().fillAmount);
             // The banner names the level won, and a second on, "tap to continue" fades in.
             Assert.Equal("LEVEL 4", SceneObjects.Find("Canvas/LevelCleared/Content/Title").GetComponent<TMPro.TextMeshProUGUI>().text);
@@ -54,16 +56,18 @@ namespace Tests
         }
 
         [Fact]
-        public void TheBalanceIsKeptAcrossARestart()
+        public void AnEarlyTapKeepsTheEarningsAndTheBalanceIsKeptAcrossARestart()
         {
             Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"Money\": 40}"));
-            string won = HostProcess.Run(environment, "Game", HostProcess.Input("finish.txt"));
-            Assert.Contains("Money: 100 transferred, balance 140", won);
+            string won = HostProcess.Run(environment, "Game", HostProcess.Input("early-tap.txt"));
             // A level won asks the store for a review.
             Assert.Contains("Log: Review: requested\nLog: Review: launched", won);
-            // A tap goes on to the next level, which the save data keeps.
+            // A tap goes on to the next level, which the save data keeps, before the earnings' stack reached the counter; the balance has them.
             Assert.Contains("Level unpacked: Normal\nGame state: LevelIntro", won.Substring(won.IndexOf("Game state: GameWin")));
-            Assert.Contains("\"CurrentLevelID\": 4", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
+            Assert.DoesNotContain("Money:", won);
+            string saved = File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json"));
+            Assert.Contains("\"CurrentLevelID\": 4", saved);
+            Assert.Contains("\"Money\": 140", saved);
             Assert.Contains("Canvas/Money/Content/Text text=\"140\"", HostProcess.Run(environment, "Game"));
         }
 
