@@ -274,7 +274,6 @@ namespace Main.UIModule
             if (!awaitingAdCallback)
                 return;
             awaitingAdCallback = false;
-            raycastBlockerOverlay.SetActive(false);
             if (!rewardedAdCompleted)
                 return;
             rewardedAdCompleted = false;
@@ -314,7 +313,6 @@ namespace Main.UIModule
             }
             rewardedAdSource = RewardedAdSource.Random;
             awaitingAdCallback = true;
-            raycastBlockerOverlay.SetActive(true);
             MAXHandler.Instance.ShowAd(LionStudios.Suite.Ads.LionAdType.Rewarded, "store");
         }
 
