@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Host;
 using Main.CoreModule;
@@ -20,7 +21,7 @@ namespace Tests
             // The mold collected earns its task money, counted up over its label.
             Assert.Contains("Canvas/MoneyForTasks/Label 0 text=\"+1\"", screens[2]);
             // Pulled by the magnet: the mold off the lane, then the molds of the track and the rotator.
-            Assert.Contains("Player/MoldTarget/CollectableMold(Clone) pos=(-2.25, 1.06, 20.07)", screens[2]);
+            Assert.Contains("Player/MoldTarget/CollectableMold(Clone) pos=(-2.25, 0.75, 20.07)", screens[2]);
             Assert.Equal(6, screens[3].Split('\n').Count(line => line.StartsWith("Player/Content/Popsicle pos=")));
         }
 
@@ -93,6 +94,9 @@ namespace Tests
             // Every mold has moved: the first two went round and let the others on.
             Assert.All(Heights(up).Zip(upBefore), pair => Assert.NotEqual(pair.First, pair.Second));
             Assert.All(Heights(down), height => Assert.True(height > -2f && height <= 11f));
+            // A mold taken from the front of a track on the run: its slot goes round at once and the next two move on.
+            float[] taken = Heights((MoldsTrack)Spawn(EntityID.MoldsTrack, 1));
+            Assert.Equal(new[] { -11f, 5f, 7.9f, 9f }, taken.Select(height => (float)Math.Round(height, 1)));
 
             CollectableMoldsRotator rotator = (CollectableMoldsRotator)Spawn(new Vector3(40f, 0f, 0f), EntityID.CollectableMoldsRotator, 3, -1);
             Transform[] molds = rotator.transform.Cast<Transform>().First().Cast<Transform>().ToArray();

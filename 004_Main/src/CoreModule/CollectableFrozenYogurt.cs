@@ -31,7 +31,7 @@ namespace Main.CoreModule
             transform.localScale = scale;
             // Both tweens last 0.5s, so Collected fires about when the scale-down finishes and the
             // object is destroyed.
-            transform.DOLocalMove(FrozenYogurtFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
+            transform.DOLocalMove(Vector3.zero, 0.5f)
                 .SetEase(Ease.InCubic).OnComplete(()=>Collected?.Invoke(frozenYogurt));
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
         }
@@ -78,6 +78,8 @@ namespace Main.CoreModule
         {
             // Only colliders on layer 3 trigger collection; every other contact is ignored.
             if (other.gameObject.layer != 3) return;
+            // Already flying (touched or pulled by the magnet): collected once only.
+            if (IsFlying) return;
         
             if (!CanBeCollected()) return;
             Debug.Log("FY CHECK");

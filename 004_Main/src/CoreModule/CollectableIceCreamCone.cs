@@ -28,7 +28,7 @@ namespace Main.CoreModule
             // Keeps the scale from before reparenting so the cone does not visibly jump in size.
             transform.SetParent(ConeFlyingToPlayerFlyingContainer.Instance.Transform);
             transform.localScale = scale;
-            transform.DOLocalMove(ConeFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
+            transform.DOLocalMove(Vector3.zero, 0.5f)
                 .SetEase(Ease.InCubic).OnComplete(()=>Collected?.Invoke(rank));
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
         }
@@ -54,6 +54,8 @@ namespace Main.CoreModule
         private void OnTriggerEnter(Collider other)
         {
             if (other.gameObject.layer != 3) return;
+            // Already flying (touched or pulled by the magnet): collected once only.
+            if (IsFlying) return;
         
             // The target index is not used here; acceptance alone decides collection.
             if (!CurrentPickingContainerModel.Instance.AllowContainer(rank, out var targetCollectIndex)) return;

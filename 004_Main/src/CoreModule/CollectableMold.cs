@@ -41,7 +41,7 @@ namespace Main.CoreModule
             // change.
             OverrideIsFlipped(isFlipped);
 
-            transform.DOLocalMove(MoldFlyingToPlayerFlyingContainer.Instance.Transform.localPosition, 0.5f)
+            transform.DOLocalMove(Vector3.zero, 0.5f)
                 .SetEase(Ease.InCubic).OnComplete(()=>Collected?.Invoke(this));
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.OutCubic).OnComplete(()=>Destroy(gameObject));
         }
@@ -80,6 +80,8 @@ namespace Main.CoreModule
         private void OnTriggerEnter(Collider other)
         {
             if (other.gameObject.layer != 3) return;
+            // Already flying (touched or pulled by the magnet): collected once only.
+            if (IsFlying) return;
 
             // Acceptance depends on this mold's sauce and mold type in the popsicle data, indexed
             // by PopsicleID.

@@ -101,7 +101,7 @@ namespace Main.CoreModule
 
             if (direction == -1)
             {
-                if (mold1.position.y <= -2)
+                if (mold1.position.y <= -2 || moldsFlyingToPlayer.Contains(mold1))
                 {
                     molds.Remove(mold1);
                     // Moving downward, a mold passing y -2 goes to the back of the list and jumps
@@ -112,7 +112,7 @@ namespace Main.CoreModule
                     moldsFlyingToPlayer.Remove(mold1);
                 }
 
-                if (mold2.position.y <= -2)
+                if (mold2.position.y <= -2 || moldsFlyingToPlayer.Contains(mold2))
                 {
                     molds.Remove(mold2);
                     molds.Add(mold2);
@@ -123,7 +123,7 @@ namespace Main.CoreModule
             }
             else
             {
-                if (mold1.position.y >= 11f)
+                if (mold1.position.y >= 11f || moldsFlyingToPlayer.Contains(mold1))
                 {
                     molds.Remove(mold1);
                     // Moving upward, a mold reaching y 11 goes to the back and jumps to y -11,
@@ -135,7 +135,7 @@ namespace Main.CoreModule
                     moldsFlyingToPlayer.Remove(mold1);
                 }
 
-                if (mold2.position.y >= 11f)
+                if (mold2.position.y >= 11f || moldsFlyingToPlayer.Contains(mold2))
                 {
                     molds.Remove(mold2);
                     molds.Add(mold2);
