@@ -44,14 +44,10 @@ namespace Main.CoreModule
             }
         }
 
-        private void Start()
+        private void OnEnable()
         {
             Player.StateUpdated += OnPlayerStateUpdated;
             Player.FinishLineStepCleared += OnPlayerClearedStep;
-        }
-
-        private void OnEnable()
-        {
             if (SceneDatabase.ActiveLevel != null)
             {
                 if (LevelDatabase.GetCurrentLevelID() == ProgressData.FinishLineTutorialLevel) SceneDatabase.ActiveLevel.SetTutorial(this, 1f);
@@ -74,6 +70,8 @@ namespace Main.CoreModule
                 return path.path;
             }
 
+            // Built once: a later enable keeps the path and its two objects.
+            if (Path != null) return;
             Path = Travel();
         }
         
