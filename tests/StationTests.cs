@@ -123,6 +123,40 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void AToppingShowsOnThePopsicleOnceItsClipHasPlayed()
+        {
+            AnimationSprite clip = null;
+            float rate = 0f;
+            Popsicle topped = null;
+            Action<Popsicle> onTopping = popsicle => topped ??= popsicle;
+            Popsicle.OnToppingAdded += onTopping;
+            try
+            {
+                PlayLevel(1, () =>
+                {
+                    // The topping pieces play their one-second clip at 30 frames a second.
+                    clip = Resources.Load<GameObject>("ToppingStack").GetComponent<PopsicleToppingStack>().Toppings[ToppingMaterialType.MESH].AnimationSprite;
+                    rate = clip.rate;
+                    clip.rate = 30f;
+                    while (topped == null)
+                    {
+                        Program.Play(new[] { "frames 1" });
+                    }
+                    Program.Play(new[] { "frames 90" });
+                    Assert.Equal(1f, topped.MeshRenderer.materials[0].GetFloat("VFXAmp"));
+                });
+            }
+            finally
+            {
+                Popsicle.OnToppingAdded -= onTopping;
+                if (clip != null)
+                {
+                    clip.rate = rate;
+                }
+            }
+        }
+
         private class JuiceCounter : GameHook
         {
             public int Count;

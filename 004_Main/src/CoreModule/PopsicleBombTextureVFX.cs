@@ -20,6 +20,8 @@ namespace Main.CoreModule
 
         private IEnumerator AnimateRoutine()
         {
+            // The interrupted wobble's tweens stop too, or they would go on turning the popsicle.
+            transform.DOKill();
             // Resets the rotation so an interrupted wobble does not leave the popsicle tilted
             // before the new one starts.
             transform.localEulerAngles = Vector3.zero;

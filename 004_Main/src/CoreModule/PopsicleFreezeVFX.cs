@@ -42,9 +42,9 @@ namespace Main.CoreModule
         {
             MaterialPropertyBlock propertyBlock = new MaterialPropertyBlock();
             popsicleComponents.PopsicleStick.GetComponent<MeshRenderer>().GetPropertyBlock(propertyBlock);
-            // Reads the colour from the stick's property block. This is the value that odd steps
-            // restore.
-            Color originalColor = propertyBlock.GetColor("_BaseColor");
+            // Reads the colour from the stick's material, which the flashes leave as it is. This is
+            // the value that odd steps restore.
+            Color originalColor = popsicleComponents.PopsicleStick.GetComponent<MeshRenderer>().material.GetColor("_BaseColor");
             // Four steps 0.4 s apart: even steps set the freeze colour and odd steps restore the
             // original, giving two flashes over 1.6 s.
             for (int i = 0; i < 4; i++)

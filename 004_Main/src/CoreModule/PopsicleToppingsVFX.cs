@@ -76,8 +76,9 @@ namespace Main.CoreModule
             meshRenderer.GetComponent<ParticleSystem>().SetParticles(particles, particleCount);
             sauceRenderer.GetComponent<ParticleSystem>().SetParticles(particles, particleCount);
             
-            // The wait is the clip's rate divided by its length.
-            yield return new WaitForSeconds((float) meshToppingData.AnimationSprite.rate / meshToppingData.AnimationSprite.length);
+            // The wait is the clip's length, the particles' lifetime: the topping shows once they
+            // have played.
+            yield return new WaitForSeconds(meshToppingData.AnimationSprite.length);
             // ToppingIndex is 1-based here. A value of 0 makes the index -1 and throws.
             m_PopsicleMeshRenderer.materials[popsicle.ToppingIndex - 1].DOFloat(1f, "VFXAmp", 0.25f);
             GameTaskTracker.Instance.TaskFinished(GameTask.VFX_POPSICLE_INSERT_TOPPING);
