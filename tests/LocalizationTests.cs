@@ -34,5 +34,41 @@ namespace Tests
             Assert.Contains("Canvas/Label text=\"Traduction manquante\"", french);
             Assert.DoesNotContain("Error", french);
         }
+
+        /// <summary>The game's Strings read a file of the test's own (device language as given), with English and French as the game's.</summary>
+        private static void Parse(string language, string name, string csv)
+        {
+            Scenes.Register();
+            SceneManager.LoadScene("Game");
+            Environment.SetEnvironmentVariable("GAME_LANGUAGE", language);
+            Resources.Register(name, new TextAsset(csv));
+            Strings.ParseStringsFile(new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.French }, name);
+        }
+
+        [Fact]
+        public void AQuotedCellWithALineBreakIsOneCell()
+        {
+            Parse("English", "TwoLines", "ID,English,French\nTest_Two_Lines,\"First line\nSecond line\",Deux lignes\nTest_After,After,Après\n");
+            Assert.Equal("First line\nSecond line", Strings.Get("Test_Two_Lines"));
+            Assert.Equal("After", Strings.Get("Test_After"));
+        }
+
+        [Fact]
+        public void ALabelWithAnEmptyCellInItsLanguageStaysEmpty()
+        {
+            try
+            {
+                // French is on the scene's caps-lock black list: a label raises only its first letter.
+                Parse("French", "Untranslated", "ID,English,French\nTest_Untranslated,Later,\n");
+                GameObject label = SceneObjects.Add("Canvas/Untranslated", typeof(Text), typeof(LocalizeText));
+                SceneObjects.Set(label.GetComponent<LocalizeText>(), "keyword", "Test_Untranslated");
+                label.GetComponent<LocalizeText>().Localize();
+                Assert.Equal("", label.GetComponent<Text>().text);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_LANGUAGE", "English");
+            }
+        }
     }
 }

@@ -26,14 +26,15 @@ namespace LionStudios.Localization
             {
                 // Languages on capslockBlackList get only their first letter raised; other
                 // languages get the whole string upper-cased.
-                if (Strings.CheckIfNotCapsLockText())
+                // An empty text has no first letter: it stays empty.
+                if (Strings.CheckIfNotCapsLockText() && Strings.Get(keyword).Length > 0)
                     text.text = char.ToUpper(Strings.Get(keyword)[0]) + Strings.Get(keyword).Substring(1);
                 else
                     text.text = Strings.Get(keyword).ToUpper();
             }
             else if (tmp != null)
             {
-                if (Strings.CheckIfNotCapsLockText())
+                if (Strings.CheckIfNotCapsLockText() && Strings.Get(keyword).Length > 0)
                     tmp.text = char.ToUpper(Strings.Get(keyword)[0]) + Strings.Get(keyword).Substring(1);
                 else
                     tmp.text = Strings.Get(keyword).ToUpper();

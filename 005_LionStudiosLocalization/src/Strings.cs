@@ -120,7 +120,9 @@ namespace LionStudios.Localization
                     builder.Remove(0, builder.Length);
                     continue;
                 }
-                if (currChar == '\n')
+                // A line break inside quotes is part of the cell text too; only one outside ends
+                // the row.
+                if (currChar == '\n' && !hasDataBBetweenQuotationMarks)
                 {
                     cellsFromParsedRow.Add(builder.ToString());
                     builder.Remove(0, builder.Length);
