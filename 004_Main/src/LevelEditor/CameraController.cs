@@ -39,7 +39,7 @@ namespace Main.LevelEditor
 			InputData inputState = Main.LevelEditor.InputModule.InputProcessor.InputData;
 			if (inputState.MMBZWorldDelta != 0f)
 			{
-				Vector3 translation = (inputState.MMBZWorldDelta > 0f) ? (0.05f * base.transform.forward + 0.1f * base.transform.up) : (0.05f * -(base.transform.forward + base.transform.up));
+				Vector3 translation = (inputState.MMBZWorldDelta > 0f) ? (0.05f * base.transform.forward + 0.05f * base.transform.up) : (0.05f * -(base.transform.forward + base.transform.up));
 				base.transform.Translate(translation, Space.World);
 			}
 			// Orthographic size follows depth, e.g. z of -2 on a 1000-pixel screen gives 1 + 5 =

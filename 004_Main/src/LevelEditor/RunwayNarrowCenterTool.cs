@@ -37,7 +37,7 @@ public class RunwayNarrowCenterTool : Tool
             Options = Enumerable.Range(1, 36).Select(value =>
                 new EntitySettingsOption(value.ToString(),
                     value.ToString(),
-                    Type.GetType($"Main.CoreModule.EntityAvailableOptions`1[System.Int32]"),
+                    System.Type.GetType($"Main.CoreModule.EntityAvailableOptions`1[System.Int32]"),
                     Activator.CreateInstance(typeof(EntityAvailableOptions<int>), value)
                 )
             ).ToList(),
@@ -85,7 +85,7 @@ public class RunwayNarrowCenterTool : Tool
 
     /// <summary>
     /// Clicking on a piece of this type removes it; otherwise a sample piece is built and placed
-    /// only when the fit test reports the spot as obstructed.
+    /// only where the fit test finds the spot free.
     /// </summary>
     public override void OnGridClick(Vector2Int position)
     {
@@ -105,13 +105,13 @@ public class RunwayNarrowCenterTool : Tool
             // The fit test starts one row above the click and checks the rounded tile size less
             // one in each axis; for a 2x2 piece that is a 1x1 area.
             bool obstructed = !tilemap.CanFit(position + new Vector2Int(0, 1), tilemap.RoundDownTileSize(entityToGrab.GridSize) - new Vector2Int(1,1));
-            if (obstructed)
+            if (!obstructed)
                 tilemap.SwitchTile(position, entityToGrab);
             else
                 tilemap.RemoveEntityAt(position);
             // entityToGrab is never null once constructed, so the snap sound plays exactly when
             // the tile was switched.
-            if (obstructed && entityToGrab != null)
+            if (!obstructed && entityToGrab != null)
                 InvokeSnapSound();
         }
     }
@@ -123,9 +123,7 @@ public class RunwayNarrowCenterTool : Tool
     public override void OnGridDragBegin(Vector2Int position)
     {
         selectedRunway = Level.Current.Entities.GetEntityAt(position);
-        // Throws if no entity is at the pressed cell, because selectedRunway is dereferenced
-        // without a null check.
-        if (type.IsSameAs(selectedRunway.Type))
+        if (selectedRunway != null && type.IsSameAs(selectedRunway.Type))
         {
             var anchor = selectedRunway.Anchor;
             var center = selectedRunway.Center;
@@ -154,7 +152,7 @@ public class RunwayNarrowCenterTool : Tool
     public override void OnGridDrag(Vector2Int from, Vector2Int to)
     {
         Tilemap tilemap = Level.Current.Entities as Tilemap;
-        if (type.IsSameAs(selectedRunway.Type))
+        if (selectedRunway != null && type.IsSameAs(selectedRunway.Type))
         {
             if (selectedRunwayModification == EntityModificationMode.ResizeLeft)
             {
@@ -163,7 +161,7 @@ public class RunwayNarrowCenterTool : Tool
                 Vector2Int vector2Int = selectedRunway.Anchor;
                 // Height is clamped to at least 1. The anchor is captured before resizing and
                 // restored afterwards, so the resize never shifts the piece.
-                selectedRunway.Resize(new Vector2Int(transform - 1, Mathf.Max(orientation, 1)));
+                selectedRunway.Resize(new Vector2Int(transform + 1, Mathf.Max(orientation, 1)));
                 selectedRunway.Move(vector2Int);
             }
             else if (selectedRunwayModification == EntityModificationMode.ResizeRight)
@@ -188,7 +186,7 @@ public class RunwayNarrowCenterTool : Tool
     {
         // A piece whose "Number" value compares equal to 0 is removed at the end of the drag,
         // together with every "Narrowings_Narrow_Full_Vertical_V2" wall on the map.
-        bool shouldDelete = selectedRunway.Metadata.Settings.Find(setting => setting.Name == "Number").CompareValue == 0;
+        bool shouldDelete = selectedRunway != null && type.IsSameAs(selectedRunway.Type) && selectedRunway.Metadata.Settings.Find(setting => setting.Name == "Number").CompareValue == 0;
         Tilemap tilemap = Level.Current.Entities as Tilemap;
         if (shouldDelete)
         {

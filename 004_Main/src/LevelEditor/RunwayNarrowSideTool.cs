@@ -38,7 +38,7 @@ public class RunwayNarrowSideTool : Tool
             Options = Enumerable.Range(1, 36).Select(value =>
                 new EntitySettingsOption(value.ToString(),
                     value.ToString(),
-                    Type.GetType($"Main.CoreModule.EntityAvailableOptions`1[System.Int32]"),
+                    System.Type.GetType($"Main.CoreModule.EntityAvailableOptions`1[System.Int32]"),
                     Activator.CreateInstance(typeof(EntityAvailableOptions<int>), value)
                 )
             ).ToList(),
@@ -89,25 +89,25 @@ public class RunwayNarrowSideTool : Tool
             (tilemap.GetIntAt("CoreModule.Coinladder", position)) > 0 
            )
             return;
-        // Doubling maps the clicked cell onto this piece's grid; removal and the fallback path
-        // still use the undoubled cell.
+        // Doubling maps the clicked cell onto this piece's grid, where pieces are found, placed
+        // and removed.
         Vector2Int vector2Int1 = new Vector2Int(position.x * 2, position.y * 2);
-        Entity entity = tilemap.GetEntityAt(position);
+        Entity entity = tilemap.GetEntityAt(vector2Int1);
         if (entity != null && type.IsSameAs(entity.Type))
         {
             FindAnyObjectByType<RunwayPreview>().enabled = false;
-            tilemap.RemoveEntityAt(position);
+            tilemap.RemoveEntityAt(vector2Int1);
         }
         else
         {
             FindAnyObjectByType<RunwayPreview>().enabled = false;
             Entity entityToGrab = new Entity(type, EntityState.Alive, vector2Int1, tilemap, DefaultGridSize, BuildSampleOptions(type));
             bool obstructed = !tilemap.CanFit(vector2Int1 + new Vector2Int(0, 1), tilemap.RoundDownTileSize(entityToGrab.GridSize) - new Vector2Int(1, 1));
-            if (obstructed)
+            if (!obstructed)
                 tilemap.SwitchTile(vector2Int1, entityToGrab);
             else
-                tilemap.RemoveEntityAt(position);
-            if (obstructed && entityToGrab != null)
+                tilemap.RemoveEntityAt(vector2Int1);
+            if (!obstructed && entityToGrab != null)
                 InvokeSnapSound();
         }
     }
@@ -121,6 +121,8 @@ public class RunwayNarrowSideTool : Tool
         var tilemap = Level.Current.Entities as Tilemap;
         var vector2Int1 = new Vector2Int(position.x * 2, position.y * 2);
         selectedRunway = tilemap.GetEntityAt(vector2Int1);
+        if (selectedRunway == null || !type.IsSameAs(selectedRunway.Type))
+            return;
         // Reads "Number" from whatever entity lies at the doubled cell, so one must exist there.
         var oldNumber = (int)selectedRunway.SettingsMap["Number"].CurrentValue;
         var vector2Int3 = new Vector2Int(-2, -2);
@@ -141,7 +143,7 @@ public class RunwayNarrowSideTool : Tool
         };
         // Because every diagonal entry is zero, a match needs position to equal the doubled cell
         // shifted down by index; the index-0 match yields zero and falls into the early return.
-        for (var index = 0; index < oldNumber + 1; ++index)
+        for (var index = 0; index < Mathf.Min(oldNumber + 1, vector2IntArray2.GetLength(0)); ++index)
         {
             for (var y = 0; y < index + 1; ++y)
             {
@@ -152,7 +154,7 @@ public class RunwayNarrowSideTool : Tool
         if (vector2Int2 == Vector2Int.zero)
             return;
         selectedRunway = Level.Current.Entities.GetEntityAt(vector2Int1 + vector2Int2);
-        if (!type.IsSameAs(selectedRunway.Type))
+        if (selectedRunway == null || !type.IsSameAs(selectedRunway.Type))
             return;
         var position1 = selectedRunway.Anchor;
         var vector2Int8 = position1 + new Vector2Int(1, 1);
@@ -205,7 +207,7 @@ public class RunwayNarrowSideTool : Tool
         }
         // Only left hit gives 1, only right hit gives 2, both hit gives 3 (move), and neither
         // gives 0.
-        state = flag1 != true || flag2 != true ? (flag1 != false || flag2 != true ? (flag1 != true || flag2 != false ? 0 : 2) : 3) : 1;
+        state = flag1 != true || flag2 != true ? (flag1 != false || flag2 != true ? (flag1 != true || flag2 != false ? 0 : 1) : 2) : 3;
     }
 
     public override void OnGridDrag(Vector2Int from, Vector2Int to)
@@ -213,6 +215,8 @@ public class RunwayNarrowSideTool : Tool
         var tilemap = Level.Current.Entities as Tilemap;
         var vector2Int1 = new Vector2Int(from.x * 2, from.y * 2);
         selectedRunway = tilemap.GetEntityAt(vector2Int1);
+        if (selectedRunway == null || !type.IsSameAs(selectedRunway.Type))
+            return;
         var oldNumber = (int)selectedRunway.SettingsMap["Number"].CurrentValue;
         var vector2Int3 = new Vector2Int(-2, -2);
         var vector2Int4 = new Vector2Int(0, -2);
@@ -228,7 +232,7 @@ public class RunwayNarrowSideTool : Tool
             {vector2Int7, vector2Int7, vector2Int7, vector2Int6, vector2Int5},
             {vector2Int7, vector2Int7, vector2Int7, vector2Int7, vector2Int6}
         };
-        for (var index = 0; index < oldNumber + 1; ++index)
+        for (var index = 0; index < Mathf.Min(oldNumber + 1, vector2IntArray2.GetLength(0)); ++index)
         {
             for (var y = 0; y < index + 1; ++y)
             {
@@ -242,7 +246,7 @@ public class RunwayNarrowSideTool : Tool
         // Ignores the drag in state 0, for another type, or when a resize points the wrong way:
         // state 1 needs to.x > from.x or to.x at least 12 right of the anchor, and state 2 the
         // mirror of that.
-        if (!(type.IsSameAs(selectedRunway.Type) && state != 0 && ((state != 1 || (to.x > from.x || to.x >= selectedRunway.Anchor.x + 12)) && (state != 2 || (to.x < from.x || to.x <= selectedRunway.Anchor.x - 12)))))
+        if (selectedRunway == null || !(type.IsSameAs(selectedRunway.Type) && state != 0 && ((state != 1 || (to.x > from.x || to.x >= selectedRunway.Anchor.x + 12)) && (state != 2 || (to.x < from.x || to.x <= selectedRunway.Anchor.x - 12)))))
             return;
         var vector2Int8 = to - from;
         switch (state)
@@ -251,13 +255,13 @@ public class RunwayNarrowSideTool : Tool
                 int transform1 = -vector2Int8.x;
                 int orientation1 = from.y - selectedRunway.Anchor.y;
                 var anchor = selectedRunway.Anchor;
-                // Width subtracts twice Number from the drag distance; vertical pieces are then
-                // moved 3 rows up from the anchor they have after the resize.
-                selectedRunway.Resize(new Vector2Int(transform1 - 1 - oldNumber * 2, Mathf.Max(orientation1, 1)));
+                // Width adds one and twice Number to the drag distance, as in state 2; the anchor
+                // is then put back.
+                selectedRunway.Resize(new Vector2Int(transform1 + 1 + oldNumber * 2, Mathf.Max(orientation1, 1)));
                 if (selectedRunway.Orientation == Orientation.Horizontal)
                     selectedRunway.Move(new Vector2Int(anchor.x, selectedRunway.Anchor.y));
                 else
-                    selectedRunway.Move(new Vector2Int(anchor.x, selectedRunway.Anchor.y + 3));
+                    selectedRunway.Move(new Vector2Int(anchor.x, anchor.y));
                 break;
             case 2:
                 int transform2 = vector2Int8.x;
@@ -267,7 +271,7 @@ public class RunwayNarrowSideTool : Tool
                 if (selectedRunway.Orientation == Orientation.Horizontal)
                     selectedRunway.Move(new Vector2Int(anchor1.x, selectedRunway.Anchor.y));
                 else
-                    selectedRunway.Move(new Vector2Int(anchor1.x, selectedRunway.Anchor.y + 3));
+                    selectedRunway.Move(new Vector2Int(anchor1.x, anchor1.y));
                 break;
             case 3:
                 if (selectedRunway.Orientation == Orientation.Horizontal)
@@ -281,7 +285,7 @@ public class RunwayNarrowSideTool : Tool
     public override void OnGridDragEnd(Vector2Int from, Vector2Int to)
     {
         // Same end-of-drag cleanup as the other runway tools; state is left as it is.
-        bool shouldDelete = selectedRunway.Metadata.Settings.Find(setting => setting.Name == "Number").CompareValue == 0;
+        bool shouldDelete = selectedRunway != null && type.IsSameAs(selectedRunway.Type) && selectedRunway.Metadata.Settings.Find(setting => setting.Name == "Number").CompareValue == 0;
         Tilemap tilemap = Level.Current.Entities as Tilemap;
         if (shouldDelete)
         {

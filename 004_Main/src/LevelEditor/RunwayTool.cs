@@ -34,7 +34,7 @@ public class RunwayTool : Tool
             Options = Enumerable.Range(1, 36).Select(value =>
                 new EntitySettingsOption(value.ToString(),
                     value.ToString(),
-                    Type.GetType($"Main.CoreModule.EntityAvailableOptions`1[System.Int32]"),
+                    System.Type.GetType($"Main.CoreModule.EntityAvailableOptions`1[System.Int32]"),
                     Activator.CreateInstance(typeof(EntityAvailableOptions<int>), value)
                 )
             ).ToList(),
@@ -90,11 +90,11 @@ public class RunwayTool : Tool
         {
             Entity entityToGrab = new Entity(type, EntityState.Alive, position, tilemap, DefaultGridSize, BuildSampleOptions(type));
             bool obstructed = !tilemap.CanFit(position + new Vector2Int(0, 1), tilemap.RoundDownTileSize(entityToGrab.GridSize) - new Vector2Int(1, 1));
-            if (obstructed)
+            if (!obstructed)
                 tilemap.SwitchTile(position, entityToGrab);
             else
                 tilemap.RemoveEntityAt(position);
-            if (obstructed && entityToGrab != null)
+            if (!obstructed && entityToGrab != null)
                 InvokeSnapSound();
         }
     }
@@ -102,6 +102,8 @@ public class RunwayTool : Tool
     public override void OnGridDragBegin(Vector2Int position)
     {
         Entity entityAt1 = Level.Current.Entities.GetEntityAt(position);
+        if (entityAt1 == null)
+            return;
         var gridSize = entityAt1.GridSize;
         var anchor = entityAt1.Anchor;
 
@@ -149,6 +151,8 @@ public class RunwayTool : Tool
     {
         Tilemap entities = Level.Current.Entities as Tilemap;
         var entityAt = entities.GetEntityAt(from);
+        if (entityAt == null || !type.IsSameAs(entityAt.Type))
+            return;
         var settingsMap = entityAt.SettingsMap;
         int oldNumber = (int)settingsMap["number"].CurrentValue;
         selectedRunway = entityAt;
@@ -161,13 +165,12 @@ public class RunwayTool : Tool
             int transform1 = -(to.x - from.x);
             int orientation1 = to.y - selectedRunway.Anchor.y;
             var vector2Int2 = selectedRunway.Anchor;
-            // Dragging left 5 with Number 3 gives a width of 5-1-6 = -2; the value is passed to
-            // Resize as is.
-            selectedRunway.Resize(new Vector2Int(transform1 - 1 - oldNumber * 2, Mathf.Max(orientation1, 1)));
+            // Dragging left 5 with Number 3 gives a width of 5+1+6 = 12, as the right resize does.
+            selectedRunway.Resize(new Vector2Int(transform1 + 1 + oldNumber * 2, Mathf.Max(orientation1, 1)));
             if (selectedRunway.Orientation == Orientation.Horizontal)
                 selectedRunway.Move(new Vector2Int(vector2Int2.x, selectedRunway.Anchor.y));
             else
-                selectedRunway.Move(new Vector2Int(vector2Int2.x, selectedRunway.Anchor.y + 3));
+                selectedRunway.Move(new Vector2Int(vector2Int2.x, vector2Int2.y));
         }
         else if (selectedRunwayModification == EntityModificationMode.ResizeRight)
         {
@@ -178,7 +181,7 @@ public class RunwayTool : Tool
             if (selectedRunway.Orientation == Orientation.Horizontal)
                 selectedRunway.Move(new Vector2Int(vector2Int2.x, selectedRunway.Anchor.y));
             else
-                selectedRunway.Move(new Vector2Int(vector2Int2.x, selectedRunway.Anchor.y + 3));
+                selectedRunway.Move(new Vector2Int(vector2Int2.x, vector2Int2.y));
         }
         else if (selectedRunway.Orientation == Orientation.Horizontal)
             entities.MoveEntity(selectedRunway, new Vector2Int(to.x - grabPosition, selectedRunway.Anchor.y), grabPosition);
@@ -189,7 +192,7 @@ public class RunwayTool : Tool
     public override void OnGridDragEnd(Vector2Int from, Vector2Int to)
     {
         // Looks the setting up by "number" to match Awake.
-        bool shouldDelete = selectedRunway.Metadata.Settings.Find(setting => setting.Name == "number").CompareValue == 0;
+        bool shouldDelete = selectedRunway != null && type.IsSameAs(selectedRunway.Type) && selectedRunway.Metadata.Settings.Find(setting => setting.Name == "number").CompareValue == 0;
         Tilemap tilemap = Level.Current.Entities as Tilemap;
         if (shouldDelete)
         {
