@@ -37,6 +37,20 @@ namespace Tests
                 screen.Where(line => line.StartsWith("Level/Collectable") && line.Split('/').Length == 2));
         }
 
+        [Fact]
+        public void ATaskLabelComesOverItsMoldFloatsAndGoes()
+        {
+            Scenes.Register();
+            SceneManager.LoadScene("Game");
+            Program.Play(new[] { "frames 70" });
+            Spawn(EntityID.CollectableMold, 0);
+            Transform label = SceneObjects.Find("Canvas/MoneyForTasks/Label 0").transform;
+            Assert.True(label.gameObject.activeSelf);
+            Assert.NotEqual(Vector3.zero, label.localPosition);
+            Program.Play(new[] { "frames 120" });
+            Assert.False(label.gameObject.activeSelf);
+        }
+
         /// <summary>An entity as the level would have it, on the player's cell or at a place away from the run.</summary>
         private static Entity Spawn(EntityID id, params int[] flexData) => Spawn(Player.Instance.transform.position + new Vector3(-0.5f, 0f, 0.5f), id, flexData);
 

@@ -31,6 +31,8 @@ namespace Tests
                 // The sale shows its payout over the popsicle.
                 Assert.Equal("+10", SceneObjects.Find("Canvas/PopsicleSold").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single().text);
                 Assert.Equal("10", SceneObjects.Find("Canvas/PopsiclesSoldSum/Content/Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+                // The multiplier label grows in over the sale.
+                Assert.Equal(Vector3.one, SceneObjects.Find("Player/Multiplier/Label").transform.localScale);
                 Program.Play(new[] { "frames 920" });
             }
             finally
@@ -99,6 +101,19 @@ namespace Tests
             Assert.Contains("Money: 100 transferred, balance 100", output);
             Assert.Contains("Money: 150 transferred, balance 250", output);
             Assert.Contains("\"BallTheraPass\": 0", File.ReadAllText(Path.Combine(environment["GAME_DATA_DIR"], "PlayerPrefs.json")));
+        }
+
+        [Fact]
+        public void ThePassAdThatDoesNotRewardLeavesThePassOnOfferAndAnotherTryGrantsIt()
+        {
+            Dictionary<string, string> environment = HostProcess.SaveData(("PlayerPrefs.json", "{\"CurrentLevelID\": 3, \"Money\": 40}"));
+            string input = Path.Combine(environment["GAME_DATA_DIR"], "pass.txt");
+            File.WriteAllLines(input, new[] { "frames 70", "touch 540 900", "frames 1", "release", "frames 1330", "touch 540 960", "frames 1", "release", "frames 90",
+                "ad fail", "click Canvas/RVMeter/Content/MultiplierButton", "frames 10", "click Canvas/RVMeter/Content/MultiplierButton", "frames 10",
+                "click Canvas/RVMeter/Content/PassButton", "frames 10", "click Canvas/RVMeter/Content/PassButton", "frames 60" });
+            string output = HostProcess.Run(environment, "Game", input);
+            // The failed multiplier ad leaves none ready, so the pass is offered; its first try finds no ad, the second grants it.
+            Assert.Contains("Money: 200 transferred, balance 340", output);
         }
     }
 }

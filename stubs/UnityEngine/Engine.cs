@@ -264,9 +264,13 @@ namespace UnityEngine
                     }
                     go.transform.SetParent(null, false);
                 }
+                else if (obj is Component component)
+                {
+                    DestroyComponent(component);
+                }
                 else
                 {
-                    DestroyComponent((Component)obj);
+                    obj.destroyed = true;
                 }
             }
         }

@@ -59,8 +59,8 @@ namespace Main.CoreModule
 
         private static List<ItemInfo> GetPotentialRewards()
         {
-            // This always looks up owned toppings, even when the reward type is different.
-            var ownedItems = GameDataUtils.GetPurchasedItemType(ItemInfo.VISUAL_TYPE.TOPPING);
+            // Owned items of the reward's own visual type are left out.
+            var ownedItems = GameDataUtils.GetPurchasedItemType(RewardsInfo.ProgressionReward.VisualType);
             var rewards = new List<ItemInfo>();
             
             foreach (var data in GameDataUtils.SkinsDatabase.skinData)

@@ -44,6 +44,12 @@ namespace Main.UIModule
             SetMat();
         }
 
+        private void OnDestroy()
+        {
+            // The copy is this component's own, so it goes with it.
+            Destroy(material);
+        }
+
         private void SetMat()
         {
             // Copies the material so the shine value does not change other images sharing it.

@@ -102,6 +102,7 @@ namespace Main.UIModule
             itemUnlockedTextMesh.gameObject.SetActive(false);
 
             itemUnlockedTextMesh.text = LionAnalytics.ABManager.GetString("ITEM_UNLOCKED_TEXT");
+            itemUnlockedTextMeshOutline.text = itemUnlockedTextMesh.text;
 
             HudManager.Instance.AnimateTextIn(itemUnlockedTextMesh, HudManager.TextAnimation.Load, true);
             HudManager.Instance.AnimateTextIn(itemUnlockedTextMeshOutline, HudManager.TextAnimation.Load, true);

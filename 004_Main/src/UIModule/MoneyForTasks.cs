@@ -172,6 +172,8 @@ namespace Main.UIModule
 				MoneyValue = money
 			};
 			
+			// A label taken again drops the task it showed before.
+			this.tasks.RemoveAll(t => t.TextMesh == task.TextMesh);
 			this.tasks.Add(task);
 			
 			task.TextMesh.gameObject.SetActive(true);
@@ -181,6 +183,7 @@ namespace Main.UIModule
 			task.TextMesh.text = this.GetFormattedMoneyString(money);
 
 			this.StartCoroutine(this.AnimateTextMeshRoutine(task.TextMesh.transform));
+			this.StartCoroutine(this.AnimateFloatingTextRoutine(task.TextMesh, textPosition, spawnPosition));
 		}
 
 		/// <summary>

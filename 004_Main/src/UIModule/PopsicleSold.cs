@@ -53,7 +53,7 @@ namespace Main.UIModule
 			position.z = this.transform.position.z;
 			
 			TextMeshProUGUI textMesh = this.GetTextMesh();
-			textMesh.transform.position = position;
+			textMesh.transform.position = this.canvasRectTransform.TransformPoint(position);
 			textMesh.gameObject.SetActive(true);
 			// The amount shown is the popsicle's base money times the order multiplier, e.g. 5 x 4
 			// shows "+20".
@@ -91,7 +91,7 @@ namespace Main.UIModule
 			Vector3 startPosition = textMesh.gameObject.transform.position;
 			
 			RectTransform rect = textMesh.gameObject.GetComponent<RectTransform>();
-			Vector2 to = GetScreenPosition(worldPosition);
+			Vector3 to = this.canvasRectTransform.TransformPoint(GetScreenPosition(worldPosition));
             
 			yield return textMesh.transform.MoveTo(rect: to, 1.0f, direction: Direction.Up);
 

@@ -130,7 +130,11 @@ namespace Main.UIModule
                         OnRewardedAdHidden();
                     }
                     else
+                    {
+                        // Nothing was granted, so the pass stays on offer for another try.
                         Debug.Log("Rewarded Ad Skipped");
+                        State = RVMeterState.SelectingPass;
+                    }
                 });
 
                 FenbeMexLogManager.Instance.LogRewarededAdStarted(source: "rv_multiplier");

@@ -144,6 +144,7 @@ namespace Main.UIModule
                 rvDrivenCanvasGroup.RVNotAvailable += LoseIt;
                 rvContentObject.SetActive(false);
                 noRv = false;
+                rewardedAdCompleted = false;
                 // The game pauses until Claim or LoseIt sets the time scale back to 1.
                 LevelManager.Instance.SetTimeScale(0f);
                 State = RewardObstainedState.AwaitingClaim;
@@ -164,13 +165,13 @@ namespace Main.UIModule
 
         private void OnEnable()
         {
-            LionAdsManager.Instance.AdCallbackReceived += OnRewardedAdCompleted;
+            Trudy.startListeningToAds += OnRewardedAdCompleted;
             LionAdsManager.Instance.AdCallbackReceived += OnRewardedAdHidden;
         }
 
         private void OnDisable()
         {
-            LionAdsManager.Instance.AdCallbackReceived -= OnRewardedAdCompleted;
+            Trudy.startListeningToAds -= OnRewardedAdCompleted;
             LionAdsManager.Instance.AdCallbackReceived -= OnRewardedAdHidden;
         }
 
