@@ -241,13 +241,13 @@ public class MAXHandler : ILionSdk, ILionSettingsProvider, ILionAdProvider
             case var _ when adUnit == InterstitialAdUnit:
                 Debug.Log($"{nameof(MAXHandler)}: interstitial ad failed to display = {errorInfo.Message}");
                 OnInterstitialHidden(adUnit, adInfo);
-                Trudy.StopListeningToInterstitialAds?.Invoke();
+                Trudy.InterstitialAdHidden?.Invoke();
                 break;
             
             case var _ when adUnit == RewardedAdUnit:
                 Debug.Log($"{nameof(MAXHandler)}: rewarded ad failed to display = {errorInfo.Message}");
                 LionEventBus<string>.Publish(LionInternalDataKeys.RV_LABELED_SHOW_FAILED, shownRewardedPlacement);
-                Trudy.endListeningToAds?.Invoke();
+                Trudy.RewardedAdHidden?.Invoke();
                 break;
         }
     }

@@ -34,13 +34,13 @@ namespace Main.AdsModule
             Action onClosed = null;
             onClosed = () =>
             {
-                Trudy.startListeningToAds -= onRewarded;
-                Trudy.endListeningToAds -= onClosed;
+                Trudy.RewardedAdCompleted -= onRewarded;
+                Trudy.RewardedAdHidden -= onClosed;
                 success(rewarded);
                 AdCallbackReceived?.Invoke();
             };
-            Trudy.startListeningToAds += onRewarded;
-            Trudy.endListeningToAds += onClosed;
+            Trudy.RewardedAdCompleted += onRewarded;
+            Trudy.RewardedAdHidden += onClosed;
             MAXHandler.Instance.ShowAd(LionAdType.Rewarded);
         }
     }

@@ -96,16 +96,16 @@ namespace Main.CoreModule
         {
             InputProcessor.GoldLevelTVTouched += OnGoldLevelTVTouched;
             GameController.StateUpdated += OnGameStateUpdated;
-            Trudy.startListeningToAds += OnRewardedAdCompleted;
-            Trudy.endListeningToAds += OnRewardedAdHidden;
+            Trudy.RewardedAdCompleted += OnRewardedAdCompleted;
+            Trudy.RewardedAdHidden += OnRewardedAdHidden;
         }
 
         private void OnDisable()
         {
             InputProcessor.GoldLevelTVTouched -= OnGoldLevelTVTouched;
             GameController.StateUpdated -= OnGameStateUpdated;
-            Trudy.startListeningToAds -= OnRewardedAdCompleted;
-            Trudy.endListeningToAds -= OnRewardedAdHidden;
+            Trudy.RewardedAdCompleted -= OnRewardedAdCompleted;
+            Trudy.RewardedAdHidden -= OnRewardedAdHidden;
         }
 
         private void OnGoldLevelTVTouched()

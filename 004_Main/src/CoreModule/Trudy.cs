@@ -9,9 +9,9 @@ namespace Main.CoreModule
     /// </summary>
     public static class Trudy
     {
-        public static Action startListeningToAds;
-        public static Action endListeningToAds;
-        public static Action StopListeningToInterstitialAds;
+        public static Action RewardedAdCompleted;
+        public static Action RewardedAdHidden;
+        public static Action InterstitialAdHidden;
 
         /// <summary>
         /// The save data is read at start, before any screen asks.
@@ -38,15 +38,15 @@ namespace Main.CoreModule
             MAXHandler.Instance.ShowAd(LionAdType.Interstitial, cause.ToString());
             if (!willShow)
             {
-                StopListeningToInterstitialAds?.Invoke();
+                InterstitialAdHidden?.Invoke();
             }
         }
 
         static Trudy()
         {
-            MaxSdkCallbacks.Rewarded.OnAdReceivedRewardEvent += (adUnitId, reward, adInfo) => startListeningToAds?.Invoke();
-            MaxSdkCallbacks.Rewarded.OnAdHiddenEvent += (adUnitId, adInfo) => endListeningToAds?.Invoke();
-            MaxSdkCallbacks.Interstitial.OnAdHiddenEvent += (adUnitId, adInfo) => StopListeningToInterstitialAds?.Invoke();
+            MaxSdkCallbacks.Rewarded.OnAdReceivedRewardEvent += (adUnitId, reward, adInfo) => RewardedAdCompleted?.Invoke();
+            MaxSdkCallbacks.Rewarded.OnAdHiddenEvent += (adUnitId, adInfo) => RewardedAdHidden?.Invoke();
+            MaxSdkCallbacks.Interstitial.OnAdHiddenEvent += (adUnitId, adInfo) => InterstitialAdHidden?.Invoke();
         }
     }
 }

@@ -137,9 +137,9 @@ namespace Main.UIModule
 
             // Subscriptions here are removed in OnDisable; both must stay paired or a hidden
             // screen keeps reacting to ad callbacks.
-            Trudy.startListeningToAds += OnRewardedAdCompleted;
-            Trudy.endListeningToAds += OnRewardedAdHidden;
-            Trudy.StopListeningToInterstitialAds += OnInterstitialAdHidden;
+            Trudy.RewardedAdCompleted += OnRewardedAdCompleted;
+            Trudy.RewardedAdHidden += OnRewardedAdHidden;
+            Trudy.InterstitialAdHidden += OnInterstitialAdHidden;
             GameController.StateUpdated += OnGameStateUpdated;
 
             // Outside the Lose state all ad flags start satisfied; in Lose the flags reset. Retry is
@@ -162,9 +162,9 @@ namespace Main.UIModule
 
         void OnDisable()
         {
-            Trudy.startListeningToAds -= OnRewardedAdCompleted;
-            Trudy.endListeningToAds -= OnRewardedAdHidden;
-            Trudy.StopListeningToInterstitialAds -= OnInterstitialAdHidden;
+            Trudy.RewardedAdCompleted -= OnRewardedAdCompleted;
+            Trudy.RewardedAdHidden -= OnRewardedAdHidden;
+            Trudy.InterstitialAdHidden -= OnInterstitialAdHidden;
             GameController.StateUpdated -= OnGameStateUpdated;
         }
 

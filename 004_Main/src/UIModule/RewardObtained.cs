@@ -165,13 +165,13 @@ namespace Main.UIModule
 
         private void OnEnable()
         {
-            Trudy.startListeningToAds += OnRewardedAdCompleted;
+            Trudy.RewardedAdCompleted += OnRewardedAdCompleted;
             LionAdsManager.Instance.AdCallbackReceived += OnRewardedAdHidden;
         }
 
         private void OnDisable()
         {
-            Trudy.startListeningToAds -= OnRewardedAdCompleted;
+            Trudy.RewardedAdCompleted -= OnRewardedAdCompleted;
             LionAdsManager.Instance.AdCallbackReceived -= OnRewardedAdHidden;
         }
 

@@ -107,10 +107,10 @@ namespace Main.UIModule
             IsOpen = true;
             // Ad callbacks are hooked only while the store is open and unhooked in HideStore; any
             // hook left by an earlier open is dropped first, so the handlers never fire twice.
-            Trudy.startListeningToAds -= OnRewardedAdCompleted;
-            Trudy.endListeningToAds -= OnRewardedAdHidden;
-            Trudy.startListeningToAds += OnRewardedAdCompleted;
-            Trudy.endListeningToAds += OnRewardedAdHidden;
+            Trudy.RewardedAdCompleted -= OnRewardedAdCompleted;
+            Trudy.RewardedAdHidden -= OnRewardedAdHidden;
+            Trudy.RewardedAdCompleted += OnRewardedAdCompleted;
+            Trudy.RewardedAdHidden += OnRewardedAdHidden;
 
             content.SetActive(true);
             UpdateUnlockButtons();
@@ -136,8 +136,8 @@ namespace Main.UIModule
         public void HideStore()
         {
             IsOpen = false;
-            Trudy.startListeningToAds -= OnRewardedAdCompleted;
-            Trudy.endListeningToAds -= OnRewardedAdHidden;
+            Trudy.RewardedAdCompleted -= OnRewardedAdCompleted;
+            Trudy.RewardedAdHidden -= OnRewardedAdHidden;
 
             // Only fire when the current item differs from the one at open, avoiding a redundant
             // reselect.

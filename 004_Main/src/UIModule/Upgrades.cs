@@ -77,8 +77,8 @@ namespace Main.UIModule
 			GameController.StateUpdated += this.OnGameStateUpdated;
 			OfflineEarnings.OfflineEarningsCollected += this.OnOfflineEarningsCollected;
 			Store.CoinsSpentViaStore += this.OnCoinsSpentInStore;
-			Trudy.startListeningToAds += this.OnRewardedAdCompleted;
-			Trudy.endListeningToAds += this.OnRewardedAdHidden;
+			Trudy.RewardedAdCompleted += this.OnRewardedAdCompleted;
+			Trudy.RewardedAdHidden += this.OnRewardedAdHidden;
 			// Refreshing on enable covers state changes that happened while the shop was hidden
 			// and unsubscribed.
 			this.UpdateGUI();
@@ -89,8 +89,8 @@ namespace Main.UIModule
 			GameController.StateUpdated -= this.OnGameStateUpdated;
 			OfflineEarnings.OfflineEarningsCollected -= this.OnOfflineEarningsCollected;
 			Store.CoinsSpentViaStore -= this.OnCoinsSpentInStore;
-			Trudy.startListeningToAds -= this.OnRewardedAdCompleted;
-			Trudy.endListeningToAds -= this.OnRewardedAdHidden;
+			Trudy.RewardedAdCompleted -= this.OnRewardedAdCompleted;
+			Trudy.RewardedAdHidden -= this.OnRewardedAdHidden;
 		}
 
 		/// <summary>
