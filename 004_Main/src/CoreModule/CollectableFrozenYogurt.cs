@@ -66,9 +66,9 @@ namespace Main.CoreModule
             }
             // The limit applies to the containers that have one configured; past those, no limit is
             // checked.
-            if (targetCollectIndex < GStack5.IceCreamLimitsForContainers.Count)
+            if (targetCollectIndex < ContainerLimits.IceCreamLimitsForContainers.Count)
             {
-                if (currentCollectedCount >= GStack5.IceCreamLimitsForContainers[targetCollectIndex].ToPlainInt())
+                if (currentCollectedCount >= ContainerLimits.IceCreamLimitsForContainers[targetCollectIndex])
                     return false;
             }
             return true;

@@ -63,7 +63,7 @@ namespace Main.CoreModule
 
             // Advances the shared index, then reads the same entry for the rotation, so both calls
             // must stay in this order.
-            meshFilter.mesh = MoldMeshProvider.Instance.Meshes[SequencedIndex.Increase.ToPlainInt()].mesh;
+            meshFilter.mesh = MoldMeshProvider.Instance.Meshes[SequencedIndex.Increase].mesh;
             meshTransform.localEulerAngles = new Vector3(0, MoldMeshProvider.Instance.Meshes[SequencedIndex.Value].rotation, 0);
         }
 

@@ -11,13 +11,5 @@ namespace Main.CoreModule
         /// Moves to the next mesh and gives its index.
         /// </summary>
         public static int Increase => Value = (Value + 1) % MoldMeshProvider.Instance.Meshes.Count;
-
-        /// <summary>
-        /// The index as a plain number.
-        /// </summary>
-        public static int ToPlainInt(this int index)
-        {
-            return index;
-        }
     }
 }
