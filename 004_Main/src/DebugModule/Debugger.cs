@@ -5,7 +5,6 @@ using UnityEngine.SceneManagement;
 
 namespace Main.DebugModule
 {
-	// Token: 0x02000125 RID: 293
 	public partial class Debugger : MonoBehaviour
 	{
 		/// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x02000128 RID: 296
 	public class AddEntityAction : EditorAction
 	{
 		public AddEntityAction(EntityRepresentation entityRepresentation)

@@ -4,7 +4,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x0200012C RID: 300
 	public class CameraController : MonoBehaviour
 	{
 		/// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x02000129 RID: 297
 	public class DeleteEntityAction : EditorAction
 	{
 		public DeleteEntityAction(EntityRepresentation entityRepresentation)

@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x0200012A RID: 298
 	public abstract class EditorAction
 	{
 		public static Action<EditorAction> ActionInitialized;

@@ -5,7 +5,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x0200012D RID: 301
 	public class EntitiesHandler : MonoBehaviour
 	{
 		public Dictionary<Vector2Int, Entity> SurfaceLayerEntities

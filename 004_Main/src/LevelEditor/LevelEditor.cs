@@ -9,7 +9,6 @@ using UnityEngine.UI;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x0200012E RID: 302
 	public partial class LevelEditor : MonoBehaviour
 	{
 		/// <summary>

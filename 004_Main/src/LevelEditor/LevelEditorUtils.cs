@@ -5,7 +5,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x0200012F RID: 303
 	public static class LevelEditorUtils
 	{
 		/// <summary>

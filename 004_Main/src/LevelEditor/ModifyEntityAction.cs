@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x0200012B RID: 299
 	public class ModifyEntityAction : EditorAction
 	{
 		public ModifyEntityAction(EntityRepresentation from, EntityRepresentation to)

@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace Main.LevelEditor
 {
-	// Token: 0x02000131 RID: 305
 	public static class ToolKit<T> where T : Tool
 	{
 		/// <summary>

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 
 namespace Main.UIModule
 {
-	// Token: 0x02000121 RID: 289
 	public class Upgrades : MonoBehaviour
 	{
 		/// <summary>
@@ -244,7 +243,6 @@ namespace Main.UIModule
 		private bool rewardedAdCompleted;
 	}
 
-	// Token: 0x02000123 RID: 291
 	public struct UpgradePurchaseTransaction
 	{
 		public UpgradePurchaseTransaction(UpgradeType type, int coinsCost, bool rvWatched)

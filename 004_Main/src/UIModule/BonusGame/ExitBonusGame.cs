@@ -2,7 +2,6 @@ using UnityEngine;
 
 namespace Main.UIModule.BonusGame
 {
-	// Token: 0x02000124 RID: 292
 	public class ExitBonusGame : MonoBehaviour
 	{
 		public void Exit()
