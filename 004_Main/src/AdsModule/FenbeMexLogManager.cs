@@ -15,7 +15,7 @@ namespace Main.AdsModule
         /// <summary>
         /// The player asked for the labelled rewarded ad.
         /// </summary>
-        public void LogRewarededAdStarted(string source)
+        public void LogRewardedAdStarted(string source)
         {
             LionEventBus<string>.Publish(LionInternalDataKeys.RV_LABELED_CLICKED, source);
         }

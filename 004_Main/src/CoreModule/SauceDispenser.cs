@@ -18,7 +18,7 @@ namespace Main.CoreModule
 		public static Color32 RaspberrySauceColor => new Color32(233, 17, 51, 255);
 		public static Color32 CaramelColor => new Color32(227, 105, 45, 255);
 		public static Color32 SugarLimeColor => new Color32(102, 255, 0, 255);
-		public static Color32 SourCherries => new Color32(156, 16, 17, 255);
+		public static Color32 SourCherriesColor => new Color32(156, 16, 17, 255);
 		public static Color32 DarkChocolateColor => new Color32(98, 76, 67, 255);
 		public static Color32 OrangeAvalancheColor => new Color32(242, 137, 30, 255);
 		public static Color32 BlueRaspberryColor => new Color32(120, 190, 230, 255);
@@ -86,7 +86,7 @@ namespace Main.CoreModule
 				Sauce.RaspberrySauce => RaspberrySauceColor,
 				Sauce.Caramel => CaramelColor,
 				Sauce.SugarLime => SugarLimeColor,
-				Sauce.SourCherries => SourCherries,
+				Sauce.SourCherries => SourCherriesColor,
 				Sauce.DarkChocolate => DarkChocolateColor,
 				Sauce.OrangeAvalanche => OrangeAvalancheColor,
 				Sauce.BlueRaspberry => BlueRaspberryColor,

@@ -24,7 +24,7 @@ namespace Main.Managers
             public float Mold = 1f;
             public float Pouring = 2f;
             public float Frozen = 2f;
-            public float Toping = 3f;
+            public float Topping = 3f;
             public float Sauce = 3f;
             public float Fruit = 3f;
             public float Decorating = 3f;

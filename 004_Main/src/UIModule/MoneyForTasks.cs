@@ -195,7 +195,7 @@ namespace Main.UIModule
 			{
 				TaskType.Frozen => StableDataBaseManager.Instance.GameData.RewardData.Popsicle.Frozen,
 				TaskType.FillJuice => StableDataBaseManager.Instance.GameData.RewardData.Popsicle.Pouring,
-				TaskType.ToppingAdded => StableDataBaseManager.Instance.GameData.RewardData.Popsicle.Toping,
+				TaskType.ToppingAdded => StableDataBaseManager.Instance.GameData.RewardData.Popsicle.Topping,
 				TaskType.FruitsAdded => StableDataBaseManager.Instance.GameData.RewardData.Popsicle.Fruit,
 				TaskType.CollectMold => StableDataBaseManager.Instance.GameData.RewardData.Popsicle.Mold,
 				TaskType.SauceAdded => StableDataBaseManager.Instance.GameData.RewardData.Popsicle.Sauce,

@@ -98,7 +98,7 @@ namespace Main.UIModule
                     Debug.Log("Rewarded Ad Skipped");
             });
 
-            FenbeMexLogManager.Instance.LogRewarededAdStarted(source: "rv_multiplier");
+            FenbeMexLogManager.Instance.LogRewardedAdStarted(source: "rv_multiplier");
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace Main.UIModule
                     }
                 });
 
-                FenbeMexLogManager.Instance.LogRewarededAdStarted(source: "rv_multiplier");
+                FenbeMexLogManager.Instance.LogRewardedAdStarted(source: "rv_multiplier");
                 return;
             }
 

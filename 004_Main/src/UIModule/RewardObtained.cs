@@ -318,7 +318,7 @@ namespace Main.UIModule
                     return;
                 }
                 
-                FenbeMexLogManager.Instance.LogRewarededAdStarted(source: "level_reward");
+                FenbeMexLogManager.Instance.LogRewardedAdStarted(source: "level_reward");
             });
         }
         
