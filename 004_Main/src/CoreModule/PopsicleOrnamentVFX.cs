@@ -17,7 +17,7 @@ namespace Main.CoreModule
         {
             var originalPosition = ornament.localPosition;
             yield return new WaitForSeconds(0.05f);
-            VFXManager.Spawn(VFXManager.VFXType.ORNAMENT, ornament.position, Quaternion.identity, plMaterial: GetVFXColor());
+            VFXManager.Spawn(VFXManager.VFXType.ORNAMENT, ornament.position, Quaternion.identity, color: GetVFXColor());
             // A 0.0065 upward nudge for 0.025 s gives a small bounce before the popsicle returns
             // to its original position.
             ornament.localPosition = originalPosition + new Vector3(0f, 0.0065f, 0f);

@@ -19,7 +19,7 @@ namespace Main.CoreModule
         {
             // The white is multiplied by 10, which pushes the colour above 1 for a brighter or HDR
             // tint.
-            VFXManager.Spawn(VFXManager.VFXType.SAUCE_DROP, PopsicleVFXUpdater.Instance.vfxTransform.position, Quaternion.identity, plMaterial: Color.white * 10);
+            VFXManager.Spawn(VFXManager.VFXType.SAUCE_DROP, PopsicleVFXUpdater.Instance.vfxTransform.position, Quaternion.identity, color: Color.white * 10);
             yield return new WaitForSeconds(0.2f);
             VFXManager.Spawn(VFXManager.VFXType.SAUCE_DRIP, PopsicleVFXUpdater.Instance.vfxTransform.position, Quaternion.identity);
         }

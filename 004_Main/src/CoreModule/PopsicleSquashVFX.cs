@@ -17,7 +17,7 @@ namespace Main.CoreModule
             m_ContentPositionFrom = popsicle.ContentPosition;
             m_MeshPositionFrom = popsicle.MeshPosition;
             // The colour is scaled by 10, giving channel values above 1.
-            VFXManager.Spawn(VFXManager.VFXType.SQUASH, PopsicleVFXUpdater.Instance.vfxTransform.position, Quaternion.identity, plMaterial: new Color(1f, 0.3607843f, 0.1921569f, 1f) * 10);
+            VFXManager.Spawn(VFXManager.VFXType.SQUASH, PopsicleVFXUpdater.Instance.vfxTransform.position, Quaternion.identity, color: new Color(1f, 0.3607843f, 0.1921569f, 1f) * 10);
         }
 
         protected override void OnRevived()

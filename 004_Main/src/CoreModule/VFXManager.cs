@@ -22,10 +22,10 @@ namespace Main.CoreModule
         /// <summary>
         /// A one-off effect at a place, tinted; it goes when its particles are done.
         /// </summary>
-        public static void Spawn(VFXType type, Vector3 position, Quaternion rotation, Color plMaterial = default)
+        public static void Spawn(VFXType type, Vector3 position, Quaternion rotation, Color color = default)
         {
             GameObject vfx = Object.Instantiate(Prefab(type), position, rotation, null);
-            vfx.GetComponent<ParticleSystemRenderer>().material.SetColor("_BaseColor", plMaterial);
+            vfx.GetComponent<ParticleSystemRenderer>().material.SetColor("_BaseColor", color);
             Object.Destroy(vfx, vfx.GetComponent<ParticleSystem>().main.duration);
         }
 

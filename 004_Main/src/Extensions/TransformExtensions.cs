@@ -7,23 +7,23 @@ namespace Main.Extensions
     public static class TransformExtensions
     {
         /// <summary>
-        /// Moves the transform (its local position when local) to rect over duration, bowing the
+        /// Moves the transform (its local position when local) to target over duration, bowing the
         /// way of direction by a quarter of the distance at half way.
         /// </summary>
-        public static IEnumerator MoveTo(this Transform transform, Vector3 rect, float duration, bool local = false, Direction direction = default)
+        public static IEnumerator MoveTo(this Transform transform, Vector3 target, float duration, bool local = false, Direction direction = default)
         {
             Vector3 from = local ? transform.localPosition : transform.position;
-            Vector3 bow = Vector3.up * (Vector3.Distance(from, rect) * 0.25f);
+            Vector3 bow = Vector3.up * (Vector3.Distance(from, target) * 0.25f);
             for (float t = 0f; t < duration; t += Time.deltaTime)
             {
                 float progress = t / duration;
-                Vector3 position = from + (rect - from) * progress + bow * Mathf.Sin(progress * Mathf.PI);
+                Vector3 position = from + (target - from) * progress + bow * Mathf.Sin(progress * Mathf.PI);
                 if (local) transform.localPosition = position;
                 else transform.position = position;
                 yield return null;
             }
-            if (local) transform.localPosition = rect;
-            else transform.position = rect;
+            if (local) transform.localPosition = target;
+            else transform.position = target;
         }
 
         public static IEnumerator ScaleTo(this Transform transform, Vector3 scale, float duration)

@@ -249,7 +249,7 @@ namespace Main.UIModule
 			RectTransform rect = textMesh.gameObject.GetComponent<RectTransform>();
 			rect.localPosition = from;
 
-			yield return textMesh.transform.MoveTo(rect: to, 2.0f, direction: Direction.Up);
+			yield return textMesh.transform.MoveTo(target: to, 2.0f, direction: Direction.Up);
             
 			textMesh.gameObject.SetActive(false);
 		}

@@ -93,7 +93,7 @@ namespace Main.UIModule
 			RectTransform rect = textMesh.gameObject.GetComponent<RectTransform>();
 			Vector3 to = this.canvasRectTransform.TransformPoint(GetScreenPosition(worldPosition));
             
-			yield return textMesh.transform.MoveTo(rect: to, 1.0f, direction: Direction.Up);
+			yield return textMesh.transform.MoveTo(target: to, 1.0f, direction: Direction.Up);
 
 			// The start position is restored so a reused label does not begin from where its last
 			// run ended.
