@@ -23,18 +23,18 @@ namespace Main.LevelEditor
 			if (inputState.MMBActive)
 			{
 				// Pan speed scales with screen width and camera depth.
-				float d = base.transform.localPosition.z * (0.2f * (float)Screen.width / 1000f);
-				Vector3 translation = -inputState.MMBDelta.x * d * base.transform.right;
-				float d2 = 0.9f * (0.5f * ((float)Screen.height / 100f) / base.transform.GetComponent<Camera>().orthographicSize);
-				Vector3 translation2 = -inputState.MMBDelta.y * d2 * base.transform.up;
-				base.transform.Translate(translation, Space.World);
-				base.transform.Translate(translation2, Space.World);
+				float horizontalSpeed = base.transform.localPosition.z * (0.2f * (float)Screen.width / 1000f);
+				Vector3 horizontalTranslation = -inputState.MMBDelta.x * horizontalSpeed * base.transform.right;
+				float verticalSpeed = 0.9f * (0.5f * ((float)Screen.height / 100f) / base.transform.GetComponent<Camera>().orthographicSize);
+				Vector3 verticalTranslation = -inputState.MMBDelta.y * verticalSpeed * base.transform.up;
+				base.transform.Translate(horizontalTranslation, Space.World);
+				base.transform.Translate(verticalTranslation, Space.World);
 			}
 		}
 
 		private void Dolly()
 		{
-			Camera component = base.transform.GetComponent<Camera>();
+			Camera camera = base.transform.GetComponent<Camera>();
 			InputData inputState = Main.LevelEditor.InputModule.InputProcessor.InputData;
 			if (inputState.MMBZWorldDelta != 0f)
 			{
@@ -43,7 +43,7 @@ namespace Main.LevelEditor
 			}
 			// Orthographic size follows depth, e.g. z of -2 on a 1000-pixel screen gives 1 + 5 =
 			// 6.
-			component.orthographicSize = base.transform.localPosition.z * -0.5f + 0.5f * ((float)Screen.height / 100f);
+			camera.orthographicSize = base.transform.localPosition.z * -0.5f + 0.5f * ((float)Screen.height / 100f);
 		}
 
 		private void Pivot()

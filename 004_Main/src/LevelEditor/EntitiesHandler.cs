@@ -38,8 +38,8 @@ namespace Main.LevelEditor
 					Vector2Int key = keyValuePair.Key;
 					keyValuePair = enumerator.Current;
 					Entity value = keyValuePair.Value;
-					Vector2Int vector2Int = new Vector2Int(key.x + value.GridSize.x - 1, key.y + value.GridSize.y - 1);
-					if (targetCell.x >= key.x && targetCell.x <= vector2Int.x && targetCell.y >= key.y && targetCell.y <= vector2Int.y)
+					Vector2Int lastCell = new Vector2Int(key.x + value.GridSize.x - 1, key.y + value.GridSize.y - 1);
+					if (targetCell.x >= key.x && targetCell.x <= lastCell.x && targetCell.y >= key.y && targetCell.y <= lastCell.y)
 					{
 						return value;
 					}
@@ -63,10 +63,10 @@ namespace Main.LevelEditor
 					Vector2Int key = keyValuePair.Key;
 					keyValuePair = enumerator.Current;
 					Entity value = keyValuePair.Value;
-					Vector2Int vector2Int = new Vector2Int(key.x + value.GridSize.x - 1, key.y + value.GridSize.y - 1);
-					foreach (Vector2Int vector2Int2 in targetCells)
+					Vector2Int lastCell = new Vector2Int(key.x + value.GridSize.x - 1, key.y + value.GridSize.y - 1);
+					foreach (Vector2Int targetCell in targetCells)
 					{
-						if (vector2Int2.x >= key.x && vector2Int2.x <= vector2Int.x && vector2Int2.y >= key.y && vector2Int2.y <= vector2Int.y)
+						if (targetCell.x >= key.x && targetCell.x <= lastCell.x && targetCell.y >= key.y && targetCell.y <= lastCell.y)
 						{
 							list.Add(value);
 						}
@@ -86,21 +86,21 @@ namespace Main.LevelEditor
 			{
 				return;
 			}
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(entityRepresentation.EntitySO.Prefab);
-			Vector3Int vector3Int = entityRepresentation.MapLayer.ToMapCoords(entityRepresentation.GridPosition);
-			Vector3Int vector3Int2 = entityRepresentation.EntitySO.offset;
+			GameObject entityObject = UnityEngine.Object.Instantiate<GameObject>(entityRepresentation.EntitySO.Prefab);
+			Vector3Int mapCoords = entityRepresentation.MapLayer.ToMapCoords(entityRepresentation.GridPosition);
+			Vector3Int offset = entityRepresentation.EntitySO.offset;
 			if (entityRepresentation.MapLayer == MapLayer.Runway)
 			{
 				// On the runway layer the map y becomes world x and world y is fixed at 0.
-				vector3Int.x = vector3Int.y;
-				vector3Int.y = 0;
+				mapCoords.x = mapCoords.y;
+				mapCoords.y = 0;
 			}
 			// The half-unit shift puts the object's position on the cell's corner rather than its
 			// centre.
-			gameObject.transform.position = vector3Int + vector3Int2 - Vector3.one * 0.5f;
+			entityObject.transform.position = mapCoords + offset - Vector3.one * 0.5f;
 			// Only the origin cell is stored as a key; availability checks and look-ups cover the
 			// whole footprint.
-			Entity entity = gameObject.GetComponent<Entity>();
+			Entity entity = entityObject.GetComponent<Entity>();
 			entity.GridPosition = entityRepresentation.GridPosition;
 			entity.EntitySO = entityRepresentation.EntitySO;
 			entity.OverrideGridSize(entityRepresentation.GridSize);

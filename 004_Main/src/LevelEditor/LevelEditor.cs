@@ -41,17 +41,8 @@ namespace Main.LevelEditor
 				tool.OnToolSelected();
 			}
 			this.activeTool = tool;
-			Action<Tool> toolSelected = LevelEditor.ToolSelected;
-			if (toolSelected != null)
-			{
-				toolSelected(this.activeTool);
-			}
-			Action<Tool> toolToggled = LevelEditor.ToolToggled;
-			if (toolToggled == null)
-			{
-				return;
-			}
-			toolToggled(this.activeTool);
+			LevelEditor.ToolSelected?.Invoke(this.activeTool);
+			LevelEditor.ToolToggled?.Invoke(this.activeTool);
 		}
 
 		private void Awake()
@@ -112,12 +103,7 @@ namespace Main.LevelEditor
 			}
 			this.activeViewsStack.Add(view);
 			this.view.gameObject.SetActive(false);
-			Action<EditorView> viewDisplayedUpdated = LevelEditor.ViewDisplayedUpdated;
-			if (viewDisplayedUpdated == null)
-			{
-				return;
-			}
-			viewDisplayedUpdated(this.ActiveView);
+			LevelEditor.ViewDisplayedUpdated?.Invoke(this.ActiveView);
 		}
 
 		/// <summary>
@@ -136,12 +122,7 @@ namespace Main.LevelEditor
 			{
 				this.SelectTool(new CameraTool());
 			}
-			Action<EditorView> viewDisplayedUpdated = LevelEditor.ViewDisplayedUpdated;
-			if (viewDisplayedUpdated == null)
-			{
-				return;
-			}
-			viewDisplayedUpdated(this.ActiveView);
+			LevelEditor.ViewDisplayedUpdated?.Invoke(this.ActiveView);
 		}
 
 		private void OnKeyPressed(KeyCode keyCode)

@@ -20,11 +20,11 @@ namespace Main.LevelEditor
 					return new EntityRepresentation(keyValuePair.Key, entity.GridSize, entity.EntitySO.ID, MapLayer.Surface, entity.IsFlipped, entity.PackFlexData() ?? new List<int>());
 				}
 			}
-			foreach (KeyValuePair<Vector2Int, Entity> keyValuePair2 in EntitiesHandler.Instance.RunwayLayerEntities)
+			foreach (KeyValuePair<Vector2Int, Entity> keyValuePair in EntitiesHandler.Instance.RunwayLayerEntities)
 			{
-				if (keyValuePair2.Value == entity)
+				if (keyValuePair.Value == entity)
 				{
-					return new EntityRepresentation(keyValuePair2.Key, entity.GridSize, entity.EntitySO.ID, MapLayer.Runway, entity.IsFlipped, entity.PackFlexData() ?? new List<int>());
+					return new EntityRepresentation(keyValuePair.Key, entity.GridSize, entity.EntitySO.ID, MapLayer.Runway, entity.IsFlipped, entity.PackFlexData() ?? new List<int>());
 				}
 			}
 			return default(EntityRepresentation);

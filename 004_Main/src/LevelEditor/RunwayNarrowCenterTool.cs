@@ -145,10 +145,6 @@ public class RunwayNarrowCenterTool : Tool
         }
     }
 
-    /// <summary>
-    /// The "transform" and "orientation" locals are plain ints that shadow the component property:
-    /// the horizontal drag distance and the height from the anchor.
-    /// </summary>
     public override void OnGridDrag(Vector2Int from, Vector2Int to)
     {
         Tilemap tilemap = Level.Current.Entities as Tilemap;
@@ -156,21 +152,21 @@ public class RunwayNarrowCenterTool : Tool
         {
             if (selectedRunwayModification == EntityModificationMode.ResizeLeft)
             {
-                int transform = -(to.x - from.x);
-                int orientation = to.y - selectedRunway.Anchor.y;
-                Vector2Int vector2Int = selectedRunway.Anchor;
+                int dragDistance = -(to.x - from.x);
+                int height = to.y - selectedRunway.Anchor.y;
+                Vector2Int anchor = selectedRunway.Anchor;
                 // Height is clamped to at least 1. The anchor is captured before resizing and
                 // restored afterwards, so the resize never shifts the piece.
-                selectedRunway.Resize(new Vector2Int(transform + 1, Mathf.Max(orientation, 1)));
-                selectedRunway.Move(vector2Int);
+                selectedRunway.Resize(new Vector2Int(dragDistance + 1, Mathf.Max(height, 1)));
+                selectedRunway.Move(anchor);
             }
             else if (selectedRunwayModification == EntityModificationMode.ResizeRight)
             {
-                int transform = (to.x - from.x);
-                int orientation = to.y - selectedRunway.Anchor.y;
-                Vector2Int vector2Int = selectedRunway.Anchor;
-                selectedRunway.Resize(new Vector2Int(transform + 1, Mathf.Max(orientation, 1)));
-                selectedRunway.Move(vector2Int);
+                int dragDistance = (to.x - from.x);
+                int height = to.y - selectedRunway.Anchor.y;
+                Vector2Int anchor = selectedRunway.Anchor;
+                selectedRunway.Resize(new Vector2Int(dragDistance + 1, Mathf.Max(height, 1)));
+                selectedRunway.Move(anchor);
             }
             else
             {

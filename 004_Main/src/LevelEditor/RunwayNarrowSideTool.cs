@@ -91,22 +91,22 @@ public class RunwayNarrowSideTool : Tool
             return;
         // Doubling maps the clicked cell onto this piece's grid, where pieces are found, placed
         // and removed.
-        Vector2Int vector2Int1 = new Vector2Int(position.x * 2, position.y * 2);
-        Entity entity = tilemap.GetEntityAt(vector2Int1);
+        Vector2Int doubledCell = new Vector2Int(position.x * 2, position.y * 2);
+        Entity entity = tilemap.GetEntityAt(doubledCell);
         if (entity != null && type.IsSameAs(entity.Type))
         {
             FindAnyObjectByType<RunwayPreview>().enabled = false;
-            tilemap.RemoveEntityAt(vector2Int1);
+            tilemap.RemoveEntityAt(doubledCell);
         }
         else
         {
             FindAnyObjectByType<RunwayPreview>().enabled = false;
-            Entity entityToGrab = new Entity(type, EntityState.Alive, vector2Int1, tilemap, DefaultGridSize, BuildSampleOptions(type));
-            bool obstructed = !tilemap.CanFit(vector2Int1 + new Vector2Int(0, 1), tilemap.RoundDownTileSize(entityToGrab.GridSize) - new Vector2Int(1, 1));
+            Entity entityToGrab = new Entity(type, EntityState.Alive, doubledCell, tilemap, DefaultGridSize, BuildSampleOptions(type));
+            bool obstructed = !tilemap.CanFit(doubledCell + new Vector2Int(0, 1), tilemap.RoundDownTileSize(entityToGrab.GridSize) - new Vector2Int(1, 1));
             if (!obstructed)
-                tilemap.SwitchTile(vector2Int1, entityToGrab);
+                tilemap.SwitchTile(doubledCell, entityToGrab);
             else
-                tilemap.RemoveEntityAt(vector2Int1);
+                tilemap.RemoveEntityAt(doubledCell);
             if (!obstructed && entityToGrab != null)
                 InvokeSnapSound();
         }
@@ -119,8 +119,8 @@ public class RunwayNarrowSideTool : Tool
     public override void OnGridDragBegin(Vector2Int position)
     {
         var tilemap = Level.Current.Entities as Tilemap;
-        var vector2Int1 = new Vector2Int(position.x * 2, position.y * 2);
-        selectedRunway = tilemap.GetEntityAt(vector2Int1);
+        var doubledCell = new Vector2Int(position.x * 2, position.y * 2);
+        selectedRunway = tilemap.GetEntityAt(doubledCell);
         if (selectedRunway == null || !type.IsSameAs(selectedRunway.Type))
             return;
         // Reads "Number" from whatever entity lies at the doubled cell, so one must exist there.
@@ -130,10 +130,10 @@ public class RunwayNarrowSideTool : Tool
         var vector2Int5 = new Vector2Int(-2, 0);
         var vector2Int6 = new Vector2Int(0, 0);
         var vector2Int7 = new Vector2Int(0, 1);
-        Vector2Int vector2Int2 = Vector2Int.zero;
+        Vector2Int pieceOffset = Vector2Int.zero;
         // The offset table is only read on its diagonal, so only the entries (0,0), (0,0), (0,0),
         // (0,0) and (0,0) take part in the match.
-        Vector2Int[,] vector2IntArray2 = new Vector2Int[,]
+        Vector2Int[,] offsetTable = new Vector2Int[,]
         {
             {vector2Int6, vector2Int5, vector2Int5, vector2Int4, vector2Int3},
             {vector2Int7, vector2Int6, vector2Int5, vector2Int4, vector2Int3},
@@ -143,38 +143,38 @@ public class RunwayNarrowSideTool : Tool
         };
         // Because every diagonal entry is zero, a match needs position to equal the doubled cell
         // shifted down by index; the index-0 match yields zero and falls into the early return.
-        for (var index = 0; index < Mathf.Min(oldNumber + 1, vector2IntArray2.GetLength(0)); ++index)
+        for (var index = 0; index < Mathf.Min(oldNumber + 1, offsetTable.GetLength(0)); ++index)
         {
             for (var y = 0; y < index + 1; ++y)
             {
-                if (position == vector2Int1 + new Vector2Int(0, -index) + vector2IntArray2[index, index] + vector2IntArray2[y, y])
-                    vector2Int2 = new Vector2Int(0, -index);
+                if (position == doubledCell + new Vector2Int(0, -index) + offsetTable[index, index] + offsetTable[y, y])
+                    pieceOffset = new Vector2Int(0, -index);
             }
         }
-        if (vector2Int2 == Vector2Int.zero)
+        if (pieceOffset == Vector2Int.zero)
             return;
-        selectedRunway = Level.Current.Entities.GetEntityAt(vector2Int1 + vector2Int2);
+        selectedRunway = Level.Current.Entities.GetEntityAt(doubledCell + pieceOffset);
         if (selectedRunway == null || !type.IsSameAs(selectedRunway.Type))
             return;
-        var position1 = selectedRunway.Anchor;
-        var vector2Int8 = position1 + new Vector2Int(1, 1);
+        var anchor = selectedRunway.Anchor;
+        var center = anchor + new Vector2Int(1, 1);
         var minLeft = new Vector2Int(0, 0);
         var maxLeft = new Vector2Int(0, 0);
         var range = new Vector2Int(0, 0);
         var vector2Int9 = new Vector2Int(0, 0);
         var minRight = new Vector2Int(0, 0);
         var maxRight = new Vector2Int(0, 0);
-        bool flag1 = false,  flag2 = false;
+        bool leftHit = false,  rightHit = false;
         // Each pass tests the bounds built in the previous pass, so the first pass sees zero-sized
         // left and right ranges.
         for (int index = 0; index < oldNumber; index++)
         {
             if (selectedRunway.Orientation == Orientation.Horizontal)
             {
-                minLeft = position1;
-                maxLeft = position1 + new Vector2Int(range.x, vector2Int9.y);
-                minRight = position1 + new Vector2Int(1, 0);
-                maxRight = position1 + new Vector2Int(range.x + 1, range.y);
+                minLeft = anchor;
+                maxLeft = anchor + new Vector2Int(range.x, vector2Int9.y);
+                minRight = anchor + new Vector2Int(1, 0);
+                maxRight = anchor + new Vector2Int(range.x + 1, range.y);
                 vector2Int9 = new Vector2Int(index, index);
                 // With Number 2, range grows from 3 to 4 across passes, widening the bands by one
                 // per pass.
@@ -182,39 +182,39 @@ public class RunwayNarrowSideTool : Tool
             }
             else if (selectedRunway.Orientation == Orientation.Vertical)
             {
-                minLeft = position1;
-                maxLeft = position1 + new Vector2Int(range.x, vector2Int9.y);
-                minRight = position1 + new Vector2Int(1, 1);
-                maxRight = position1 + new Vector2Int(range.x + 1, range.y + 2);
+                minLeft = anchor;
+                maxLeft = anchor + new Vector2Int(range.x, vector2Int9.y);
+                minRight = anchor + new Vector2Int(1, 1);
+                maxRight = anchor + new Vector2Int(range.x + 1, range.y + 2);
                 vector2Int9 = new Vector2Int(index, index);
                 range = new Vector2Int(oldNumber + 1 + index, oldNumber + 1 + index);
             }
-            // flag1 and flag2 record whether the left band or the right band was hit on any pass.
-            if (position.x >= minLeft.x - 1 && position.x < vector2Int8.x && position.y >= minLeft.y && position.y <= maxLeft.y && !flag1)
+            // leftHit and rightHit record whether the left or right band was hit on any pass.
+            if (position.x >= minLeft.x - 1 && position.x < center.x && position.y >= minLeft.y && position.y <= maxLeft.y && !leftHit)
             {
                 selectedRunwayModification = EntityModificationMode.ResizeLeft;
-                flag1 = true;
+                leftHit = true;
             }
-            else if (position.x >= vector2Int8.x && position.x <= maxRight.x && position.y >= minRight.y - 1 && position.y <= maxRight.y && !flag2)
+            else if (position.x >= center.x && position.x <= maxRight.x && position.y >= minRight.y - 1 && position.y <= maxRight.y && !rightHit)
             {
                 selectedRunwayModification = EntityModificationMode.ResizeRight;
-                flag2 = true;
+                rightHit = true;
             }
-            else if (position.y == vector2Int8.y)
+            else if (position.y == center.y)
                 grabPosition = position.x - minLeft.x;
-            else if (position.x == vector2Int8.x)
+            else if (position.x == center.x)
                 grabPosition = position.y - minLeft.y;
         }
         // Only left hit gives 1, only right hit gives 2, both hit gives 3 (move), and neither
         // gives 0.
-        state = flag1 != true || flag2 != true ? (flag1 != false || flag2 != true ? (flag1 != true || flag2 != false ? 0 : 1) : 2) : 3;
+        state = leftHit != true || rightHit != true ? (leftHit != false || rightHit != true ? (leftHit != true || rightHit != false ? 0 : 1) : 2) : 3;
     }
 
     public override void OnGridDrag(Vector2Int from, Vector2Int to)
     {
         var tilemap = Level.Current.Entities as Tilemap;
-        var vector2Int1 = new Vector2Int(from.x * 2, from.y * 2);
-        selectedRunway = tilemap.GetEntityAt(vector2Int1);
+        var doubledCell = new Vector2Int(from.x * 2, from.y * 2);
+        selectedRunway = tilemap.GetEntityAt(doubledCell);
         if (selectedRunway == null || !type.IsSameAs(selectedRunway.Type))
             return;
         var oldNumber = (int)selectedRunway.SettingsMap["Number"].CurrentValue;
@@ -223,8 +223,8 @@ public class RunwayNarrowSideTool : Tool
         var vector2Int5 = new Vector2Int(-2, 0);
         var vector2Int6 = new Vector2Int(0, 0);
         var vector2Int7 = new Vector2Int(0, 1);
-        Vector2Int vector2Int2 = Vector2Int.zero;
-        Vector2Int[,] vector2IntArray2 = new Vector2Int[,]
+        Vector2Int pieceOffset = Vector2Int.zero;
+        Vector2Int[,] offsetTable = new Vector2Int[,]
         {
             {vector2Int6, vector2Int5, vector2Int5, vector2Int4, vector2Int3},
             {vector2Int7, vector2Int6, vector2Int5, vector2Int4, vector2Int3},
@@ -232,42 +232,42 @@ public class RunwayNarrowSideTool : Tool
             {vector2Int7, vector2Int7, vector2Int7, vector2Int6, vector2Int5},
             {vector2Int7, vector2Int7, vector2Int7, vector2Int7, vector2Int6}
         };
-        for (var index = 0; index < Mathf.Min(oldNumber + 1, vector2IntArray2.GetLength(0)); ++index)
+        for (var index = 0; index < Mathf.Min(oldNumber + 1, offsetTable.GetLength(0)); ++index)
         {
             for (var y = 0; y < index + 1; ++y)
             {
-                if (from == vector2Int1 + new Vector2Int(0, -index) + vector2IntArray2[index, index] + vector2IntArray2[y, y])
-                    vector2Int2 = new Vector2Int(0, -index);
+                if (from == doubledCell + new Vector2Int(0, -index) + offsetTable[index, index] + offsetTable[y, y])
+                    pieceOffset = new Vector2Int(0, -index);
             }
         }
-        if (vector2Int2 == Vector2Int.zero)
+        if (pieceOffset == Vector2Int.zero)
             return;
-        selectedRunway = Level.Current.Entities.GetEntityAt(vector2Int1 + vector2Int2);
+        selectedRunway = Level.Current.Entities.GetEntityAt(doubledCell + pieceOffset);
         // Ignores the drag in state 0, for another type, or when a resize points the wrong way:
         // state 1 needs to.x > from.x or to.x at least 12 right of the anchor, and state 2 the
         // mirror of that.
         if (selectedRunway == null || !(type.IsSameAs(selectedRunway.Type) && state != 0 && ((state != 1 || (to.x > from.x || to.x >= selectedRunway.Anchor.x + 12)) && (state != 2 || (to.x < from.x || to.x <= selectedRunway.Anchor.x - 12)))))
             return;
-        var vector2Int8 = to - from;
+        var dragDelta = to - from;
         switch (state)
         {
             case 1:
-                int transform1 = -vector2Int8.x;
-                int orientation1 = from.y - selectedRunway.Anchor.y;
+                int leftDragDistance = -dragDelta.x;
+                int leftHeight = from.y - selectedRunway.Anchor.y;
                 var anchor = selectedRunway.Anchor;
                 // Width adds one and twice Number to the drag distance, as in state 2; the anchor
                 // is then put back.
-                selectedRunway.Resize(new Vector2Int(transform1 + 1 + oldNumber * 2, Mathf.Max(orientation1, 1)));
+                selectedRunway.Resize(new Vector2Int(leftDragDistance + 1 + oldNumber * 2, Mathf.Max(leftHeight, 1)));
                 if (selectedRunway.Orientation == Orientation.Horizontal)
                     selectedRunway.Move(new Vector2Int(anchor.x, selectedRunway.Anchor.y));
                 else
                     selectedRunway.Move(new Vector2Int(anchor.x, anchor.y));
                 break;
             case 2:
-                int transform2 = vector2Int8.x;
-                int orientation2 = from.y - selectedRunway.Anchor.y;
+                int rightDragDistance = dragDelta.x;
+                int rightHeight = from.y - selectedRunway.Anchor.y;
                 var anchor1 = selectedRunway.Anchor;
-                selectedRunway.Resize(new Vector2Int(transform2 + 1 + oldNumber * 2, Mathf.Max(orientation2, 1)));
+                selectedRunway.Resize(new Vector2Int(rightDragDistance + 1 + oldNumber * 2, Mathf.Max(rightHeight, 1)));
                 if (selectedRunway.Orientation == Orientation.Horizontal)
                     selectedRunway.Move(new Vector2Int(anchor1.x, selectedRunway.Anchor.y));
                 else

@@ -101,28 +101,28 @@ public class RunwayTool : Tool
     
     public override void OnGridDragBegin(Vector2Int position)
     {
-        Entity entityAt1 = Level.Current.Entities.GetEntityAt(position);
-        if (entityAt1 == null)
+        Entity entity = Level.Current.Entities.GetEntityAt(position);
+        if (entity == null)
             return;
-        var gridSize = entityAt1.GridSize;
-        var anchor = entityAt1.Anchor;
+        var gridSize = entity.GridSize;
+        var anchor = entity.Anchor;
 
-        selectedRunway = entityAt1;
+        selectedRunway = entity;
         if (!type.IsSameAs(selectedRunway.Type))
             return;
         var center = selectedRunway.Center;
         gridSize = selectedRunway.GridSize;
         // The hit box is one wider than the grid size: for size (3,2) it is (4,2), so the left
         // band reaches anchor.x+4.
-        var vector2Int1 = gridSize[0] + 1;
+        var hitWidth = gridSize[0] + 1;
         gridSize = selectedRunway.GridSize;
-        int index1 = gridSize[1];
-        Vector2Int gridSize1 = new Vector2Int(vector2Int1, index1);
-        var vector2Int2 = anchor;
-        var vector2Int3 = anchor + new Vector2Int(gridSize1.x, gridSize1.y - 1);
-        var vector2Int4 = anchor + new Vector2Int(1, 0);
-        var vector2Int5 = anchor + new Vector2Int(gridSize1.x + 1, gridSize1.y);
-        if (position.x >= vector2Int2.x - 1 && position.x < center.x && position.y >= vector2Int2.y && position.y <= vector2Int3.y)
+        int hitHeight = gridSize[1];
+        Vector2Int hitSize = new Vector2Int(hitWidth, hitHeight);
+        var minLeft = anchor;
+        var maxLeft = anchor + new Vector2Int(hitSize.x, hitSize.y - 1);
+        var minRight = anchor + new Vector2Int(1, 0);
+        var maxRight = anchor + new Vector2Int(hitSize.x + 1, hitSize.y);
+        if (position.x >= minLeft.x - 1 && position.x < center.x && position.y >= minLeft.y && position.y <= maxLeft.y)
         {
             selectedRunwayModification = EntityModificationMode.ResizeLeft;
         }
@@ -130,16 +130,16 @@ public class RunwayTool : Tool
         {
             // Outside the right band the press selects move mode, recording the offset along the
             // centre row or, failing that, the centre column.
-            if (position.x <= center.x || position.x > vector2Int5.x || position.y < vector2Int4.y - 1 || position.y > vector2Int5.y)
+            if (position.x <= center.x || position.x > maxRight.x || position.y < minRight.y - 1 || position.y > maxRight.y)
             {
                 if (position.y == center.y)
                 {
-                    grabPosition = position.x - vector2Int2.x;
+                    grabPosition = position.x - minLeft.x;
                     return;
                 }
 
                 if (position.x == center.x)
-                    grabPosition = position.y - vector2Int2.y;
+                    grabPosition = position.y - minLeft.y;
 
                 return;
             }
@@ -162,26 +162,26 @@ public class RunwayTool : Tool
             return;
         if (selectedRunwayModification == EntityModificationMode.ResizeLeft)
         {
-            int transform1 = -(to.x - from.x);
-            int orientation1 = to.y - selectedRunway.Anchor.y;
-            var vector2Int2 = selectedRunway.Anchor;
+            int dragDistance = -(to.x - from.x);
+            int height = to.y - selectedRunway.Anchor.y;
+            var anchor = selectedRunway.Anchor;
             // Dragging left 5 with Number 3 gives a width of 5+1+6 = 12, as the right resize does.
-            selectedRunway.Resize(new Vector2Int(transform1 + 1 + oldNumber * 2, Mathf.Max(orientation1, 1)));
+            selectedRunway.Resize(new Vector2Int(dragDistance + 1 + oldNumber * 2, Mathf.Max(height, 1)));
             if (selectedRunway.Orientation == Orientation.Horizontal)
-                selectedRunway.Move(new Vector2Int(vector2Int2.x, selectedRunway.Anchor.y));
+                selectedRunway.Move(new Vector2Int(anchor.x, selectedRunway.Anchor.y));
             else
-                selectedRunway.Move(new Vector2Int(vector2Int2.x, vector2Int2.y));
+                selectedRunway.Move(new Vector2Int(anchor.x, anchor.y));
         }
         else if (selectedRunwayModification == EntityModificationMode.ResizeRight)
         {
-            int transform2 = to.x - from.x;
-            int orientation2 = to.y - selectedRunway.Anchor.y;
-            var vector2Int2 = selectedRunway.Anchor;
-            selectedRunway.Resize(new Vector2Int(transform2 + 1 + oldNumber * 2, Mathf.Max(orientation2, 1)));
+            int dragDistance = to.x - from.x;
+            int height = to.y - selectedRunway.Anchor.y;
+            var anchor = selectedRunway.Anchor;
+            selectedRunway.Resize(new Vector2Int(dragDistance + 1 + oldNumber * 2, Mathf.Max(height, 1)));
             if (selectedRunway.Orientation == Orientation.Horizontal)
-                selectedRunway.Move(new Vector2Int(vector2Int2.x, selectedRunway.Anchor.y));
+                selectedRunway.Move(new Vector2Int(anchor.x, selectedRunway.Anchor.y));
             else
-                selectedRunway.Move(new Vector2Int(vector2Int2.x, vector2Int2.y));
+                selectedRunway.Move(new Vector2Int(anchor.x, anchor.y));
         }
         else if (selectedRunway.Orientation == Orientation.Horizontal)
             entities.MoveEntity(selectedRunway, new Vector2Int(to.x - grabPosition, selectedRunway.Anchor.y), grabPosition);

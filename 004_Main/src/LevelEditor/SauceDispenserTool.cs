@@ -40,10 +40,10 @@ public class SauceDispenserTool : Tool
     /// </summary>
     public override void OnGridClick(Vector2Int position)
     {
-        Entity entity2 = Find(ID, position);
-        if (entity2 != null)
+        Entity entity = Find(ID, position);
+        if (entity != null)
         {
-            selectedEntity = Modify(entity2, Vector2Int.zero, new System.Collections.Generic.List<int> { sauce });
+            selectedEntity = Modify(entity, Vector2Int.zero, new System.Collections.Generic.List<int> { sauce });
         }
         else
         {
@@ -57,7 +57,7 @@ public class SauceDispenserTool : Tool
     public override void OnGridDragBegin(Vector2Int position)
     {
         selectedEntity = Find(ID, position);
-        if (!(selectedEntity != null))
+        if (selectedEntity == null)
             return;
         grabPosition = position.y;
         state = 3;

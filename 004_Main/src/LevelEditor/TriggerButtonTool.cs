@@ -45,10 +45,7 @@ namespace Main.LevelEditor {
 		private int ID {
 			[Il2CppDummyDll.TokenAttribute(Token = "0x60008FD")]
 			[Il2CppDummyDll.AddressAttribute(RVA = "0x67FBAC", Offset = "0x67FBAC", VA = "0x67FBAC")]
-			get {
-				int id = (int)EntityID.TriggerButton;
-				return id;
-			}
+			get { return (int)EntityID.TriggerButton; }
 		}
 
 		/// <summary>
