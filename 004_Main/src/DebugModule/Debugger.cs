@@ -27,32 +27,32 @@ namespace Main.DebugModule
 		/// </summary>
 		public void NextLevel()
 		{
-			int num = StateManager.CurrentLevel;
-			if (num < 786)
+			int level = StateManager.CurrentLevel;
+			if (level < 786)
 			{
-				num++;
+				level++;
 				StateManager.TargetGoldLevel = 1;
 			}
 			else
 			{
-				num = 786;
+				level = 786;
 				StateManager.TargetGoldLevel = 10;
 			}
-			StateManager.CurrentLevel = num;
+			StateManager.CurrentLevel = level;
 			StateManager.Update();
 			SceneManager.LoadScene("Game");
 		}
 
 		public void PreviousLevel()
 		{
-			int num = StateManager.CurrentLevel;
+			int level = StateManager.CurrentLevel;
 			// At level 33 nothing changes but the scene still reloads.
-			if (num > 33)
+			if (level > 33)
 			{
-				num--;
+				level--;
 				StateManager.TargetGoldLevel = 1;
 			}
-			StateManager.CurrentLevel = num;
+			StateManager.CurrentLevel = level;
 			StateManager.Update();
 			SceneManager.LoadScene("Game");
 		}
@@ -63,38 +63,38 @@ namespace Main.DebugModule
 		/// </summary>
 		public void NextGoldLevel()
 		{
-			int num = StateManager.TargetGoldLevel;
-			int num2 = StateManager.CurrentLevel;
-			if (num < 10)
+			int targetGoldLevel = StateManager.TargetGoldLevel;
+			int level = StateManager.CurrentLevel;
+			if (targetGoldLevel < 10)
 			{
-				num++;
+				targetGoldLevel++;
 			}
-			else if (num2 < 786)
+			else if (level < 786)
 			{
-				num = 1;
-				num2++;
+				targetGoldLevel = 1;
+				level++;
 			}
-			StateManager.TargetGoldLevel = num;
-			StateManager.CurrentLevel = num2;
+			StateManager.TargetGoldLevel = targetGoldLevel;
+			StateManager.CurrentLevel = level;
 			StateManager.Update();
 			SceneManager.LoadScene("Game");
 		}
 
 		public void PreviousGoldLevel()
 		{
-			int num = StateManager.TargetGoldLevel;
-			int num2 = StateManager.CurrentLevel;
-			if (num > 1)
+			int targetGoldLevel = StateManager.TargetGoldLevel;
+			int level = StateManager.CurrentLevel;
+			if (targetGoldLevel > 1)
 			{
-				num--;
+				targetGoldLevel--;
 			}
-			else if (num2 > 33)
+			else if (level > 33)
 			{
-				num = 10;
-				num2--;
+				targetGoldLevel = 10;
+				level--;
 			}
-			StateManager.TargetGoldLevel = num;
-			StateManager.CurrentLevel = num2;
+			StateManager.TargetGoldLevel = targetGoldLevel;
+			StateManager.CurrentLevel = level;
 			StateManager.Update();
 			SceneManager.LoadScene("Game");
 		}
@@ -106,20 +106,20 @@ namespace Main.DebugModule
 		/// </summary>
 		public void ShiftLevels(int shiftAmount)
 		{
-			int num = StateManager.TargetGoldLevel;
-			int num2 = StateManager.CurrentLevel;
+			int targetGoldLevel = StateManager.TargetGoldLevel;
+			int level = StateManager.CurrentLevel;
 			if (shiftAmount > 0)
 			{
 				for (int i = 0; i < shiftAmount; i++)
 				{
-					if (num < 10)
+					if (targetGoldLevel < 10)
 					{
-						num++;
+						targetGoldLevel++;
 					}
-					else if (num2 < 786)
+					else if (level < 786)
 					{
-						num = 1;
-						num2++;
+						targetGoldLevel = 1;
+						level++;
 					}
 				}
 			}
@@ -127,19 +127,19 @@ namespace Main.DebugModule
 			{
 				for (int j = 0; j > shiftAmount; j--)
 				{
-					if (num > 1)
+					if (targetGoldLevel > 1)
 					{
-						num--;
+						targetGoldLevel--;
 					}
-					else if (num2 > 33)
+					else if (level > 33)
 					{
-						num = 10;
-						num2--;
+						targetGoldLevel = 10;
+						level--;
 					}
 				}
 			}
-			StateManager.TargetGoldLevel = num;
-			StateManager.CurrentLevel = num2;
+			StateManager.TargetGoldLevel = targetGoldLevel;
+			StateManager.CurrentLevel = level;
 			StateManager.Update();
 			SceneManager.LoadScene("Game");
 		}
@@ -175,7 +175,6 @@ namespace Main.DebugModule
 		/// </summary>
 		private void UnlockEverything()
 		{
-			int num = 33;
 			for (int i = 1; i <= 5; i++)
 			{
 				StateManager.UnlockTheme(i);
