@@ -89,9 +89,7 @@ namespace Main.UIModule
         {
             // The whole units only, written the locale's way, e.g. 9999 gives "$99" (and "99 €"
             // where the symbol follows the amount).
-            string s = decimal.Floor((decimal)(money) / 100).ToString("C0", CultureInfo.GetCultureInfo(LocaleSettings.Instance.Locale));
-
-            return s;
+            return decimal.Floor((decimal)(money) / 100).ToString("C0", CultureInfo.GetCultureInfo(LocaleSettings.Instance.Locale));
         }
     }
 }

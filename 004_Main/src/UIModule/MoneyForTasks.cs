@@ -117,7 +117,7 @@ namespace Main.UIModule
 		/// </summary>
 		private (Vector3 textPosition, Vector3 spawnPosition) PrepText(Transform target)
 		{
-			Vector3 textPosition = this.GetScreenPosition(target.position);
+			Vector3 textPosition = this.GetCanvasLocalPosition(target.position);
 			// The label keeps this object's depth rather than the target's.
 			textPosition.z = this.transform.position.z;
 
@@ -218,17 +218,17 @@ namespace Main.UIModule
 			return textMesh;
 		}
 
-		private Vector2 GetScreenPosition(Vector3 worldPosition)
+		private Vector2 GetCanvasLocalPosition(Vector3 worldPosition)
 		{
-			Vector2 screenPoint;
+			Vector2 canvasLocalPoint;
 
 			// WorldToScreenPoint returns a non-nullable Vector3, so this pattern always matches
 			// and the warning branch is never reached.
-			if (Camera.main.WorldToScreenPoint(worldPosition) is { } canvasPosition)
+			if (Camera.main.WorldToScreenPoint(worldPosition) is { } screenPosition)
 			{
 				// A null camera is what a Screen Space Overlay canvas expects.
-				RectTransformUtility.ScreenPointToLocalPointInRectangle(this.canvasRectTransform, canvasPosition, null, out screenPoint);
-				return screenPoint;
+				RectTransformUtility.ScreenPointToLocalPointInRectangle(this.canvasRectTransform, screenPosition, null, out canvasLocalPoint);
+				return canvasLocalPoint;
 			}
 
 			Debug.LogWarning("[UIText] Failed to convert world position to screen position.");

@@ -51,7 +51,7 @@ namespace Main.UIModule
 
 		private IEnumerator AnimateRoutine()
 		{
-			Transform transform = this.textMesh.transform;
+			Transform textTransform = this.textMesh.transform;
 			
 			float timelapse = 1.2f;
 			float timestamp = Time.time;
@@ -65,7 +65,7 @@ namespace Main.UIModule
 			// the 180 degree turn makes the text face the viewer rather than away.
 			while (Time.time <= timestamp + timelapse)
 			{
-				Vector3 target = transform.position;
+				Vector3 target = textTransform.position;
 				
 				target.z = this.transform.position.z;
 				

@@ -47,7 +47,7 @@ namespace Main.UIModule
 			popsicle.transform.LookAt(target);
 			popsicle.transform.Rotate(new Vector3(0f, 180f, 0f));
 			
-			Vector3 position = this.GetScreenPosition(popsicle.transform.position);
+			Vector3 position = this.GetCanvasLocalPosition(popsicle.transform.position);
 			// Offset in canvas units places the label up and to the left of the popsicle.
 			position += new Vector3(-45, 100);
 			position.z = this.transform.position.z;
@@ -73,13 +73,13 @@ namespace Main.UIModule
 			return textMesh;
 		}
 		
-		private Vector2 GetScreenPosition(Vector3 worldPosition)
+		private Vector2 GetCanvasLocalPosition(Vector3 worldPosition)
 		{
-			if (Camera.main.WorldToScreenPoint(worldPosition) is { } canvasPosition)
+			if (Camera.main.WorldToScreenPoint(worldPosition) is { } screenPosition)
 			{
-				RectTransformUtility.ScreenPointToLocalPointInRectangle(this.canvasRectTransform, canvasPosition, null, out Vector2 screenPoint);
+				RectTransformUtility.ScreenPointToLocalPointInRectangle(this.canvasRectTransform, screenPosition, null, out Vector2 canvasLocalPoint);
                 
-				return screenPoint;
+				return canvasLocalPoint;
 			}
 			
 			Debug.LogWarning("[UIText] Failed to convert world position to screen position.");
@@ -90,8 +90,7 @@ namespace Main.UIModule
 		{
 			Vector3 startPosition = textMesh.gameObject.transform.position;
 			
-			RectTransform rect = textMesh.gameObject.GetComponent<RectTransform>();
-			Vector3 to = this.canvasRectTransform.TransformPoint(GetScreenPosition(worldPosition));
+			Vector3 to = this.canvasRectTransform.TransformPoint(GetCanvasLocalPosition(worldPosition));
             
 			yield return textMesh.transform.MoveTo(target: to, 1.0f, direction: Direction.Up);
 

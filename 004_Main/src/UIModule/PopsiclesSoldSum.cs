@@ -59,7 +59,7 @@ namespace Main.UIModule
 
 		private IEnumerator AnimateScaleRoutine()
 		{
-			yield return this.transform.ScaleTo(Vector3.one * 1f, 0.15f);
+			yield return this.transform.ScaleTo(Vector3.one, 0.15f);
 		}
 		
 		private string GetFormattedMoneyString(float money)

@@ -17,48 +17,34 @@ namespace Main.UIModule
 		public void PurchaseShieldUpgrade()
 		{
 			int upgradeLevel = UpgradesInfo.Shield;
-			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.Shield, UpgradesUtils.GetUpgradeCost(UpgradesInfo.Shield), upgradeLevel < 1);
-			if (!this.Pay(obj))
+			UpgradePurchaseTransaction transaction = new UpgradePurchaseTransaction(UpgradeType.Shield, UpgradesUtils.GetUpgradeCost(UpgradesInfo.Shield), upgradeLevel < 1);
+			if (!this.Pay(transaction))
 			{
 				return;
 			}
-			// The static event is copied to a local before the null check so a handler removed
-			// between check and call cannot cause a null invocation.
-			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
-			if (upgradePurchased != null)
-			{
-				upgradePurchased(obj);
-			}
+			Upgrades.UpgradePurchased?.Invoke(transaction);
 		}
 
 		public void PurchaseOfflineEarningsUpgrade()
 		{
 			int upgradeLevel = UpgradesInfo.OfflineEarnings;
-			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.OfflineEarnings, UpgradesUtils.GetUpgradeCost(UpgradesInfo.OfflineEarnings), upgradeLevel < 1);
-			if (!this.Pay(obj))
+			UpgradePurchaseTransaction transaction = new UpgradePurchaseTransaction(UpgradeType.OfflineEarnings, UpgradesUtils.GetUpgradeCost(UpgradesInfo.OfflineEarnings), upgradeLevel < 1);
+			if (!this.Pay(transaction))
 			{
 				return;
 			}
-			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
-			if (upgradePurchased != null)
-			{
-				upgradePurchased(obj);
-			}
+			Upgrades.UpgradePurchased?.Invoke(transaction);
 		}
 
 		public void PurchasePopsicleValueUpgrade()
 		{
 			int upgradeLevel = UpgradesInfo.PopsicleValue;
-			UpgradePurchaseTransaction obj = new UpgradePurchaseTransaction(UpgradeType.PopsicleValue, UpgradesUtils.GetUpgradeCost(UpgradesInfo.PopsicleValue), upgradeLevel < 1);
-			if (!this.Pay(obj))
+			UpgradePurchaseTransaction transaction = new UpgradePurchaseTransaction(UpgradeType.PopsicleValue, UpgradesUtils.GetUpgradeCost(UpgradesInfo.PopsicleValue), upgradeLevel < 1);
+			if (!this.Pay(transaction))
 			{
 				return;
 			}
-			Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
-			if (upgradePurchased != null)
-			{
-				upgradePurchased(obj);
-			}
+			Upgrades.UpgradePurchased?.Invoke(transaction);
 		}
 
 		/// <summary>
@@ -109,7 +95,7 @@ namespace Main.UIModule
 			this.UpdateGUI();
 		}
 
-		private void OnCoinsSpentInStore(int a)
+		private void OnCoinsSpentInStore(int coinsSpent)
 		{
 			this.UpdateGUI();
 		}
@@ -129,13 +115,9 @@ namespace Main.UIModule
 				this.adLoadRaycastBlocker.SetActive(false);
 				this.RaiseLevel(this.rvUpgrade);
 				LionEventBus<UpgradePurchaseTransaction>.Publish(LionInternalDataKeys.NEW_UPGRADE_PURCHASED, new UpgradePurchaseTransaction(this.rvUpgrade, 0, true));
-				Action<UpgradePurchaseTransaction> upgradePurchased = Upgrades.UpgradePurchased;
-				if (upgradePurchased != null)
-				{
-					// An ad-granted upgrade is sent with a cost of 0 and RVWatched true for
-					// whatever rvUpgrade holds.
-					upgradePurchased(new UpgradePurchaseTransaction(this.rvUpgrade, 0, true));
-				}
+				// An ad-granted upgrade is sent with a cost of 0 and RVWatched true for
+				// whatever rvUpgrade holds.
+				Upgrades.UpgradePurchased?.Invoke(new UpgradePurchaseTransaction(this.rvUpgrade, 0, true));
 				this.rewardedAdCompleted = false;
 			}
 		}
