@@ -2,6 +2,6 @@ namespace Main.CoreModule
 {
     public static partial class RewardsInfo
     {
-        private static RewardsData rewardsData = BinarySerializer.Read<RewardsData>(Path);
+        private static RewardsData rewardsData = JsonStorage.Read<RewardsData>(Path);
     }
 }

@@ -15,7 +15,7 @@ namespace Main.CoreModule
             set
             {
                 rewardsData.RandomItemsPurchasedWithCoinsCount = value;
-                BinarySerializer.Write(Path, rewardsData);
+                JsonStorage.Write(Path, rewardsData);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Main.CoreModule
             set
             {
                 rewardsData.RandomItemsPurchasedWithRVCount = value;
-                BinarySerializer.Write(Path, rewardsData);
+                JsonStorage.Write(Path, rewardsData);
             }
         }
 
@@ -35,7 +35,7 @@ namespace Main.CoreModule
             set
             {
                 rewardsData.ProgressionItemsCompletedCount = value;
-                BinarySerializer.Write(Path, rewardsData);
+                JsonStorage.Write(Path, rewardsData);
             }
         }
 
@@ -45,7 +45,7 @@ namespace Main.CoreModule
             set
             {
                 rewardsData.AwardedFreeRewardPostProgressionRV = value;
-                BinarySerializer.Write(Path, rewardsData);
+                JsonStorage.Write(Path, rewardsData);
             }
         }
         
@@ -55,7 +55,7 @@ namespace Main.CoreModule
             set
             {
                 rewardsData.TimedRewardTimeStamp = value;
-                BinarySerializer.Write(Path, rewardsData);
+                JsonStorage.Write(Path, rewardsData);
             }
         }
 
@@ -65,7 +65,7 @@ namespace Main.CoreModule
             set
             {
                 rewardsData.ProgressionReward = value;
-                BinarySerializer.Write(Path, rewardsData);
+                JsonStorage.Write(Path, rewardsData);
             }
         }
         
@@ -75,7 +75,7 @@ namespace Main.CoreModule
             set
             {
                 rewardsData.ProgressionRewardProgress = value;
-                BinarySerializer.Write(Path, rewardsData);
+                JsonStorage.Write(Path, rewardsData);
             }
         }
 
@@ -85,10 +85,9 @@ namespace Main.CoreModule
         private static string Path => $"{FileHandler.GetSaveDirectory()}/{nameof(RewardsInfo)}.json";
 
         /// <summary>
-        /// The data is stored as JSON despite the class name. Read returns a new T when nothing has
-        /// been saved.
+        /// The data is stored as JSON. Read returns a new T when nothing has been saved.
         /// </summary>
-        private static class BinarySerializer
+        private static class JsonStorage
         {
             public static void Write<T>(string filePath, T objectToWrite)
             {
@@ -97,11 +96,7 @@ namespace Main.CoreModule
 
             public static T Read<T>(string filePath) where T : new()
             {
-                var dataResult = default(T);
-                var contents = SaveLoad.ExistsData("_reward")?JsonConvert.DeserializeObject<T>(SaveLoad.Load("_reward")) : new T();
-
-                dataResult = contents;
-                return dataResult;
+                return SaveLoad.ExistsData("_reward")?JsonConvert.DeserializeObject<T>(SaveLoad.Load("_reward")) : new T();
             }
         }
         

@@ -9,7 +9,7 @@ namespace Main.CoreModule {
         /// Writes and reads the saved data file; Read requires a parameterless constructor so it
         /// can produce a fresh object.
         /// </summary>
-        private static class BinarySerializer {
+        private static class JsonStorage {
             private static readonly System.Text.Json.JsonSerializerOptions Options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
 
             public static void Write<T>(string filePath, T objectToWrite) {
@@ -47,61 +47,61 @@ namespace Main.CoreModule {
         /// </summary>
         public static int Shield {
             get {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 return upgradeData.Shield;
             }
             set {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 upgradeData.Shield = value;
-                BinarySerializer.Write(Path, upgradeData);
+                JsonStorage.Write(Path, upgradeData);
             }
         }
 
         public static int OfflineEarnings {
             get {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 return upgradeData.OfflineEarnings;
             }
             set {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 upgradeData.OfflineEarnings = value;
-                BinarySerializer.Write(Path, upgradeData);
+                JsonStorage.Write(Path, upgradeData);
             }
         }
 
         public static int PopsicleValue {
             get {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 return upgradeData.PopsicleValue;
             }
             set {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 upgradeData.PopsicleValue = value;
-                BinarySerializer.Write(Path, upgradeData);
+                JsonStorage.Write(Path, upgradeData);
             }
         }
 
         public static DateTime OfflineEarningsTimeStamp {
             get {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 return upgradeData.OfflineEarningsTimeStamp;
             }
             set {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 upgradeData.OfflineEarningsTimeStamp = value;
-                BinarySerializer.Write(Path, upgradeData);
+                JsonStorage.Write(Path, upgradeData);
             }
         }
 
         public static bool OfflineEarningsEnabled {
             get {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 return upgradeData.OfflineEarningsEnabled;
             }
             set {
-                var upgradeData = BinarySerializer.Read<UpgradesData>(Path);
+                var upgradeData = JsonStorage.Read<UpgradesData>(Path);
                 upgradeData.OfflineEarningsEnabled = value;
-                BinarySerializer.Write(Path, upgradeData);
+                JsonStorage.Write(Path, upgradeData);
             }
         }
     }
