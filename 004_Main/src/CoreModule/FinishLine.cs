@@ -59,9 +59,9 @@ namespace Main.CoreModule
             {
                 var root = new GameObject("Spline Root").transform;
                 root.position = new Vector3(0f, 0f, ZPosition);
-                var bleh = new List<Vector3>();
-                for (int i = 0; i < steps.Count; i++) bleh.Add(steps[i].transform.position);
-                var bezierPath = new BezierPath(bleh);
+                var stepPositions = new List<Vector3>();
+                for (int i = 0; i < steps.Count; i++) stepPositions.Add(steps[i].transform.position);
+                var bezierPath = new BezierPath(stepPositions);
                 var vertexPath = new VertexPath(bezierPath, root);
                 var path = new GameObject("Spline").AddComponent<PathCreator>();
                 path.bezierPath = bezierPath;
@@ -92,9 +92,9 @@ namespace Main.CoreModule
             GetStep(stepID).Toss(true).OnComplete(() =>
             {
                 var totalSteps = steps.Count - 1;
-                var plePartDone = 0.5f / totalSteps;
+                var stepPartDone = 0.5f / totalSteps;
                 var playerPartDone = 0.5f / totalSteps;
-                var percentage = (stepID * plePartDone) + playerPartDone + 0.5f;
+                var percentage = (stepID * stepPartDone) + playerPartDone + 0.5f;
                 LevelSlider.Instance.IncreaseFillAmount(percentage);
             });
         }

@@ -65,19 +65,19 @@ namespace Main.CoreModule
 
             var beginningTime = Time.time;
             var duration = 1f;
-            var buoy = 5f;
+            var extraTime = 5f;
 
             foreach (var player in order)
             {
                 var momentTimer = 0f;
 
-                while (momentTimer < duration + buoy)
+                while (momentTimer < duration + extraTime)
                 {
                     if (!player.isActiveAndEnabled) break;
 
                     momentTimer += Time.deltaTime;
                     // The cubic ease makes progress pass 1 after one second, so the 6-second cap
-                    // (duration + buoy) is never reached while the player stays active.
+                    // (duration + extraTime) is never reached while the player stays active.
                     var progress = Mathf.Pow(momentTimer / duration, 3);
 
                     player.transform.position
@@ -117,20 +117,20 @@ namespace Main.CoreModule
             GameEvents.PlayerFreezerReleaseStarted?.Invoke();
 
             var scale = Vector3.zero;
-            var acceleration = Vector3.zero;
+            var velocity = Vector3.zero;
 
             var overshoot = 1.15f;
             var epsilon = 0.001f;
 
-            // A damped spring: it passes the target by (buoy - 1) of the way and settles in about
+            // A damped spring: it passes the target by (overshoot - 1) of the way and settles in about
             // duration; speed is carried from one frame to the next.
             Vector3 SpringInterpolation(Vector3 from,
                                         Vector3 to,
                                         ref Vector3 speed,
                                         float duration,
-                                        float buoy = 1f)
+                                        float overshoot = 1f)
             {
-                var logOvershoot = Mathf.Log(buoy - 1f);
+                var logOvershoot = Mathf.Log(overshoot - 1f);
                 var dampingRatio = -logOvershoot / Mathf.Sqrt(Mathf.PI * Mathf.PI + logOvershoot * logOvershoot);
                 var stiffness = 2 * Mathf.PI / duration * (2 * Mathf.PI / duration);
                 var damping = 2 * dampingRatio * Mathf.Sqrt(stiffness);
@@ -138,17 +138,15 @@ namespace Main.CoreModule
 
                 var acceleration = -stiffness * delta - damping * speed;
                 speed += acceleration * Time.deltaTime;
-                var value = from + speed * Time.deltaTime;
-
-                return value;
+                return from + speed * Time.deltaTime;
             }
 
             // Loops until the scale is within 0.001 of one, then snaps it to one at the end.
-            while (Vector3.Distance(scale, new Vector3(1f, 1f, 1f)) > epsilon)
+            while (Vector3.Distance(scale, Vector3.one) > epsilon)
             {
                 scale = SpringInterpolation(scale,
-                                            new Vector3(1, 1 , 1),
-                                            ref acceleration,
+                                            Vector3.one,
+                                            ref velocity,
                                             0.5f,
                                             overshoot);
 

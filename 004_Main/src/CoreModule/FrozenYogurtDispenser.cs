@@ -58,8 +58,7 @@ namespace Main.CoreModule
         /// </summary>
         public static int GetColorID(FrozenYogurt frozenYogurt)
         {
-            int colorID = (int)frozenYogurt;
-            return colorID;
+            return (int)frozenYogurt;
         }
 
         /// <summary>

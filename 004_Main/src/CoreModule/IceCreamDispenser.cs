@@ -34,17 +34,17 @@ namespace Main.CoreModule
 
                 if (cone != null)
                 {
-                    cone.SetIceCream(this as IceCream);
+                    cone.SetIceCream(this);
                     cone.transform.parent = coneTransform;
                     cone.transform.localPosition = Vector3.zero;
                     cone.transform.localRotation = Quaternion.identity;
                     coneTransform.localPosition = new Vector3(0f, 0f, -0.25f);
                     cone.CreamParticles.Play();
                     
-                    var intervalColor = (this as IceCream).ColorID;
+                    var colorID = ColorID;
                     // First() throws when no canvas slot holds an IceCream with a matching
                     // ColorID.
-                    var iceCream = cone.Canvas.Where(ice => ice.childCount > 0 && ice.GetChild(0).GetComponent<IceCream>().ColorID == intervalColor).First();
+                    var iceCream = cone.Canvas.Where(ice => ice.childCount > 0 && ice.GetChild(0).GetComponent<IceCream>().ColorID == colorID).First();
                     iceCream.localScale = new Vector3(10f, 10f, 10f);
 
                     // Adds ten full turns over 3 seconds, matching the 3-second fill tween.
@@ -71,7 +71,7 @@ namespace Main.CoreModule
             var cone0 = other.gameObject.GetComponent<Cone>();
             if (cone0 != null)
             {
-                cone0.SetIceCream(this as IceCream);
+                cone0.SetIceCream(this);
                 cone0.transform.parent = coneTransform;
                 cone0.transform.localPosition = Vector3.zero;
                 cone0.transform.localRotation = Quaternion.identity;

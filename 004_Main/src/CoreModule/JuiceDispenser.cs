@@ -34,7 +34,7 @@ namespace Main.CoreModule
                     cup.SetJuice(this);
                     other.transform.position = juiceMeshRenderer.transform.position;
 
-                    particles[(int) colorID].Play();
+                    particles[colorID].Play();
 
                     valveTransform.DORotate(new Vector3(0f, 0f, 3600f), 3f, RotateMode.LocalAxisAdd);
                     valveTransform.DOLocalMove(new Vector3(0f, 0.25f, 0f), 3f).SetEase(Ease.Linear);
@@ -64,7 +64,7 @@ namespace Main.CoreModule
                 cup.SetJuice(this);
                 other.transform.position = juiceMeshRenderer.transform.position;
 
-                particles[(int) colorID].Play();
+                particles[colorID].Play();
             }
         }
 

@@ -100,7 +100,7 @@ namespace Main.CoreModule
             var upPoint = new Vector3(0f, 0f, 0f);
             var downPoint = new Vector3(0f, -3.5f, 0f);
             var doorClosedPosition = new Vector3(4f, 0f, 0f);
-            var doorOpenPostion = new Vector3(5.5f, 0f, 0f);
+            var doorOpenPosition = new Vector3(5.5f, 0f, 0f);
 
             yield return liftPlatform.DOLocalMove(downPoint, 1.5f).SetEase(Ease.Linear).WaitForCompletion();
 
@@ -109,8 +109,8 @@ namespace Main.CoreModule
                 var barOne = mold.GetChild(0).GetChild(0).GetChild(1);
                 var barTwo = mold.GetChild(0).GetChild(0).GetChild(2);
 
-                barOne.DOLocalRotate(new Vector3(0f, 081f, 0f), 0.5f);
-                barTwo.DOLocalRotate(new Vector3(0f, 081f, 0f), 0.5f);
+                barOne.DOLocalRotate(new Vector3(0f, 81f, 0f), 0.5f);
+                barTwo.DOLocalRotate(new Vector3(0f, 81f, 0f), 0.5f);
 
                 mold.GetChild(2).DOLocalRotate(new Vector3(180f, 0f, 0f), 0.5f).OnComplete(() =>
                     mold.GetChild(2).DOLocalRotate(new Vector3(0f, 0f, 0f), 0.5f));
@@ -154,8 +154,8 @@ namespace Main.CoreModule
             // Gives the 1-second mold tweens time to finish before the doors open.
             yield return new WaitForSeconds(1f);
 
-            yield return leftDoor.DOLocalMove(doorOpenPostion, 0.25f).WaitForCompletion();
-            yield return rightDoor.DOLocalMove(-doorOpenPostion, 0.25f).WaitForCompletion();
+            yield return leftDoor.DOLocalMove(doorOpenPosition, 0.25f).WaitForCompletion();
+            yield return rightDoor.DOLocalMove(-doorOpenPosition, 0.25f).WaitForCompletion();
 
             foreach (var mold in molds)
             {

@@ -13,7 +13,7 @@ namespace Main.CoreModule
     {
         private MeshRenderer juiceMeshRenderer;
         private MeshRenderer popsicleMeshRenderer;
-        private float fruitsWidth;
+        private float fruitYPosition;
         
         protected override void OnFruitAdded()
         {
@@ -32,11 +32,11 @@ namespace Main.CoreModule
             fruitObject.transform.localPosition = Vector3.zero;
             fruitObject.transform.localEulerAngles = Vector3.zero;
             fruitObject.transform.localScale = Vector3.one * 0.75f;
-            // SetRelative moves the fruit up by fruitsWidth from its start point: the fruit's height
+            // SetRelative moves the fruit up by fruitYPosition from its start point: the fruit's height
             // in this popsicle's mold.
-            fruitsWidth = PopsicleData.Get(popsicle.PopsicleType).PopsicleFruitYPosition;
+            fruitYPosition = PopsicleData.Get(popsicle.PopsicleType).PopsicleFruitYPosition;
             fruitObject.transform
-                .DOLocalMove(new Vector3(0, fruitsWidth, 0), 0.3f)
+                .DOLocalMove(new Vector3(0, fruitYPosition, 0), 0.3f)
                 .SetRelative()
                 .SetEase(Ease.OutQuart);
         }
@@ -105,9 +105,8 @@ namespace Main.CoreModule
                     Random.Range(-8f, 8)
                 );
 
-                int listIndex = i;
                 rigidbody.gameObject.AddComponent<FruitCollisionToneVFX>();
-                fruitObjects[listIndex] = rigidbody.gameObject;
+                fruitObjects[i] = rigidbody.gameObject;
 
                 // Physics only takes over here; until now each body was kinematic or at rest.
                 rigidbody.isKinematic = false;

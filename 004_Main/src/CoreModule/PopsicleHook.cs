@@ -31,11 +31,11 @@ namespace Main.CoreModule
             Popsicle.OnOrnamentInserted += OnPopsicleOrnamentInserted;
             Popsicle.OnBombTextureAdded += OnPopsicleBombTextureAdded;
             Popsicle.OnDelivered += OnPopsicleDelivered;
-            Popsicle.OnFreezed += OnPopsicleFreezed;
+            Popsicle.OnFreezed += OnPopsicleFrozen;
             Popsicle.OnSquashed += OnPopsicleSquashed;
             Popsicle.OnMelted += OnPopsicleMelted;
             Popsicle.OnRevived += OnPopsicleRevived;
-            Popsicle.OnReachedEnd += OnPopsicledReachedEnd;
+            Popsicle.OnReachedEnd += OnPopsicleReachedEnd;
         }
 
         protected virtual void OnDisable()
@@ -50,11 +50,11 @@ namespace Main.CoreModule
             Popsicle.OnOrnamentInserted -= OnPopsicleOrnamentInserted;
             Popsicle.OnBombTextureAdded -= OnPopsicleBombTextureAdded;
             Popsicle.OnDelivered -= OnPopsicleDelivered;
-            Popsicle.OnFreezed -= OnPopsicleFreezed;
+            Popsicle.OnFreezed -= OnPopsicleFrozen;
             Popsicle.OnSquashed -= OnPopsicleSquashed;
             Popsicle.OnMelted -= OnPopsicleMelted;
             Popsicle.OnRevived -= OnPopsicleRevived;
-            Popsicle.OnReachedEnd -= OnPopsicledReachedEnd;
+            Popsicle.OnReachedEnd -= OnPopsicleReachedEnd;
         }
 
         /// <summary>
@@ -69,11 +69,11 @@ namespace Main.CoreModule
         private void OnPopsicleOrnamentInserted(Popsicle popsicle, Ornament ornament) { if (popsicle == this.popsicle) OnOrnamentInserted(ornament); }
         private void OnPopsicleBombTextureAdded(Popsicle popsicle, Texture2D texture) { if (popsicle == this.popsicle) OnBombTextureAdded(texture); }
         private void OnPopsicleDelivered(Popsicle popsicle) { if (popsicle == this.popsicle) OnDelivery(); }
-        private void OnPopsicleFreezed(Popsicle popsicle) { if (popsicle == this.popsicle) OnFreezed(); }
+        private void OnPopsicleFrozen(Popsicle popsicle) { if (popsicle == this.popsicle) OnFreezed(); }
         private void OnPopsicleSquashed(Popsicle popsicle) { if (popsicle == this.popsicle) OnSquashed(); }
         private void OnPopsicleMelted(Popsicle popsicle) { if (popsicle == this.popsicle) OnMelted(); }
         private void OnPopsicleRevived(Popsicle popsicle) { if (popsicle == this.popsicle) OnRevived(); }
-        private void OnPopsicledReachedEnd(Popsicle popsicle) { if (popsicle == this.popsicle) OnReachedEnd(); }
+        private void OnPopsicleReachedEnd(Popsicle popsicle) { if (popsicle == this.popsicle) OnReachedEnd(); }
 
         protected virtual void OnInitialized()
         {

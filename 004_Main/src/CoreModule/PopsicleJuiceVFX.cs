@@ -74,15 +74,15 @@ namespace Main.CoreModule
             var targetAmp = 0f;
             for (var i = 0; i < 30; i++)
             {
-                var yArrangeAmp = GetJuiceSurfaceAmplitude();
-                targetAmp += yArrangeAmp;
+                var step = GetJuiceSurfaceAmplitude();
+                targetAmp += step;
                 // The loop stops early once the surface is balanced to within the smallest step.
                 if (Mathf.Abs(popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 2] - 1 + popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 1]) < 0.001f)
                     break;
                 
                 var newJuiceLevel = popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 1];
                 // The last level stays within 0..1 whatever the step.
-                newJuiceLevel = Mathf.Clamp01(newJuiceLevel + yArrangeAmp);
+                newJuiceLevel = Mathf.Clamp01(newJuiceLevel + step);
                 popsicle.JuiceLevel[popsicle.JuiceLevel.Count - 1] = newJuiceLevel;
                 UpdateTexture(popsicle.JuiceLevel);
                 yield return new WaitForSeconds(0.04f);                
@@ -103,8 +103,7 @@ namespace Main.CoreModule
             if (total > 0f)
                 return Mathf.Clamp(-total, -0.1f, -0.001f);
                 
-            var yArrangeAmp = Mathf.Clamp(-total, 0.001f, 0.1f);
-            return yArrangeAmp;
+            return Mathf.Clamp(-total, 0.001f, 0.1f);
         }
         
         private void UpdateTexture(List<float> juiceLevels)

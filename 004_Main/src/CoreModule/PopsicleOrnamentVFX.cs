@@ -31,10 +31,10 @@ namespace Main.CoreModule
             var delta = 1 / 0.05f * PopsicleVFXUpdater.Instance.vfxDeltaTime;
             while (true)
             {
-                var nextDeltaTime = ornament.localScale.x - delta;
-                if (nextDeltaTime < 0)
+                var nextScale = ornament.localScale.x - delta;
+                if (nextScale < 0)
                     break;
-                ornament.localScale = new Vector3(nextDeltaTime, nextDeltaTime, nextDeltaTime);
+                ornament.localScale = new Vector3(nextScale, nextScale, nextScale);
                 yield return null;
             }
             

@@ -39,13 +39,11 @@ namespace Main.CoreModule
             while (true)
             {
                 var finished = Time.time - startTime >= revivingTime;
-                // The naming of these two deltas is swapped: the first is the mesh delta and the
-                // second is the content delta.
-                var meshContentPositionDelta = m_MeshPositionFrom - popsicle.MeshPosition;
-                var contentMeshPositionDelta = m_ContentPositionFrom - popsicle.ContentPosition;
+                var meshPositionDeltaGoal = m_MeshPositionFrom - popsicle.MeshPosition;
+                var contentPositionDeltaGoal = m_ContentPositionFrom - popsicle.ContentPosition;
                 
-                var meshPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * meshContentPositionDelta / revivingTime;
-                var contentPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * contentMeshPositionDelta / revivingTime;
+                var meshPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * meshPositionDeltaGoal / revivingTime;
+                var contentPositionDeltaAmount = PopsicleVFXUpdater.Instance.vfxDeltaTime * contentPositionDeltaGoal / revivingTime;
                 
                 popsicle.AddMeshPositionOffset(meshPositionDeltaAmount);
                 popsicle.AddContentPositionOffset(contentPositionDeltaAmount);

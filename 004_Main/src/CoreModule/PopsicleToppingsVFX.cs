@@ -20,18 +20,18 @@ namespace Main.CoreModule
             var toppingStack = toppingTransform.GetComponent<PopsicleToppingStack>();
 
             var meshParticleSystem = VFXManager.Spawn(VFXManager.VFXType.MESH_PARTICLES, toppingTransform).GetComponent<ParticleSystem>();
-            var meshToppingStackRenderer = meshParticleSystem.GetComponent<ParticleSystemRenderer>();
+            var meshParticleRenderer = meshParticleSystem.GetComponent<ParticleSystemRenderer>();
             // The topping stack must contain both MESH and SAUCE entries, or the dictionary lookup
             // throws.
             var meshToppingData = toppingStack.Toppings[ToppingMaterialType.MESH];
             AddTopping(meshParticleSystem, meshToppingData);
 
             var sauceParticleSystem = VFXManager.Spawn(VFXManager.VFXType.SAUCE_PARTICLES, toppingTransform).GetComponent<ParticleSystem>();
-            var sauceToppingStackRenderer = sauceParticleSystem.GetComponent<ParticleSystemRenderer>();
+            var sauceParticleRenderer = sauceParticleSystem.GetComponent<ParticleSystemRenderer>();
             var sauceToppingData = toppingStack.Toppings[ToppingMaterialType.SAUCE];
             AddTopping(sauceParticleSystem, sauceToppingData);
             
-            StartCoroutine(ShowToppingsDelayedRoutine(meshToppingStackRenderer, sauceToppingStackRenderer, meshToppingData));
+            StartCoroutine(ShowToppingsDelayedRoutine(meshParticleRenderer, sauceParticleRenderer, meshToppingData));
         }
 
         private void AddTopping(ParticleSystem ps, ToppingData toppingData)

@@ -31,7 +31,7 @@ namespace Main.CoreModule
                 FindObjectOfType<RunwayManager>().PlaceOnPath(popsicle.transform, TotalPopsiclesGenerated + 1, RunwayManager.PlacementObjectType.POPSICLE);
                 popsicle.AddComponent<Popsicle>();
                 // The popsicle starts at zero scale and pops in with OutBack over 0.5 s.
-                popsicle.transform.localScale = Vector3.one * 0f;
+                popsicle.transform.localScale = Vector3.zero;
                 popsicle.transform.DOScale(1f, 0.5f).SetEase(Ease.OutBack);
                 // The order is copied, so the edit to the first level's stick does not change the
                 // shared order table.

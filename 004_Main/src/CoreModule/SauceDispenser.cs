@@ -55,9 +55,7 @@ namespace Main.CoreModule
 		/// </summary>
 		public static int GetColorID(Sauce sauce)
 		{
-			int result = (int)sauce;
-
-			return result;
+			return (int)sauce;
 		}
 		public static string GetSauceName(Sauce sauce)
 		{
