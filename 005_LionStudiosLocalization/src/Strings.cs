@@ -107,14 +107,14 @@ namespace LionStudios.Localization
             int currentRowsCount = 0;
 
             StringBuilder builder = new StringBuilder();
-            bool hasDataBBetweenQuotationMarks = false;
+            bool hasDataBetweenQuotationMarks = false;
             List<string> cellsFromParsedRow = new List<string>();
             char[] contentsArray = contents.ToArray();
             for (int idx = 0; idx < contentsArray.Length; idx++)
             {
                 char currChar = contentsArray[idx];
                 // Commas inside quotes are part of the cell text, not separators.
-                if (currChar == ',' && !hasDataBBetweenQuotationMarks)
+                if (currChar == ',' && !hasDataBetweenQuotationMarks)
                 {
                     cellsFromParsedRow.Add(builder.ToString());
                     builder.Remove(0, builder.Length);
@@ -122,7 +122,7 @@ namespace LionStudios.Localization
                 }
                 // A line break inside quotes is part of the cell text too; only one outside ends
                 // the row.
-                if (currChar == '\n' && !hasDataBBetweenQuotationMarks)
+                if (currChar == '\n' && !hasDataBetweenQuotationMarks)
                 {
                     cellsFromParsedRow.Add(builder.ToString());
                     builder.Remove(0, builder.Length);
@@ -131,7 +131,7 @@ namespace LionStudios.Localization
                         // The header row picks the translation column before any data row is
                         // stored. Without a newline in the file, this never runs and column 1
                         // stays in use.
-                        SetIndicies(cellsFromParsedRow.ToArray(), overrideDeviceLanguage ? languageOverride : Application.systemLanguage);
+                        SetIndices(cellsFromParsedRow.ToArray(), overrideDeviceLanguage ? languageOverride : Application.systemLanguage);
                     }
                     rows.Add(cellsFromParsedRow.ToArray());
                     cellsFromParsedRow.Clear();
@@ -143,7 +143,7 @@ namespace LionStudios.Localization
                     // Carriage returns are dropped, so CRLF files parse the same as LF files.
                     continue;
                 }
-                else if (hasDataBBetweenQuotationMarks && currChar == '"' && idx + 1 < contentsArray.Length && contentsArray[idx + 1] == '"')
+                else if (hasDataBetweenQuotationMarks && currChar == '"' && idx + 1 < contentsArray.Length && contentsArray[idx + 1] == '"')
                 {
                     builder.Append('"');
                     idx++;
@@ -152,7 +152,7 @@ namespace LionStudios.Localization
                 {
                     // Quote characters only switch quoted mode on or off and are never kept as
                     // text.
-                    hasDataBBetweenQuotationMarks = !hasDataBBetweenQuotationMarks;
+                    hasDataBetweenQuotationMarks = !hasDataBetweenQuotationMarks;
                 }
                 else
                 {
@@ -188,7 +188,7 @@ namespace LionStudios.Localization
             }
         }
 
-        private void SetIndicies(string[] headerRow, SystemLanguage deviceLanguage)
+        private void SetIndices(string[] headerRow, SystemLanguage deviceLanguage)
         {
             var headerCount = 0;
             for (int i = 0; i < headerRow.Length; i++)
